@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+namespace Norribex
+{
+    /// <summary>
+    /// Reads shader property metadata through static methods found by reflection.
+    /// </summary>
+    public static class MaterialUtil
+    {
+        public enum ShaderPropertyType
+        {
+            Color,
+            Vector,
+            Float,
+            Range,
+            TexEnv
+        }
+
+        public static readonly Dictionary<string, MethodInfo> Methods;
+
+        static MaterialUtil()
+        {
+            Methods = new Dictionary<string, MethodInfo>();
+            // Scans every loaded assembly for a type named "MaterialUtil"; the first match wins,
+            // and assemblies whose types cannot load make GetTypes throw.
+            var assembly = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetTypes().Any(t => t.Name == "MaterialUtil"));
+            if ( assembly != null )
+            {
+                var type = assembly.GetTypes().FirstOrDefault(t => t.Name == "MaterialUtil");
+                if ( type != null )
+                {
+                    foreach( var m in type.GetMethods(BindingFlags.Public|BindingFlags.NonPublic|BindingFlags.Static))
+                    {
+                        // Overloads share a name, so the last one enumerated replaces earlier
+                        // ones.
+                        Methods[m.Name] = m;
+                    }
+                }
+            }
+        }
+
+        public static List<Texture> GetTextures(this Material shader)
+        {
+            var textures = new List<Texture>();
+
+            var properties_count = GetPropertyCount(shader);
+            for ( var i = 0; i < properties_count; ++i )
+            {
+                if ( GetPropertyType(shader, i) == ShaderPropertyType.TexEnv )
+                {
+                    // Unassigned texture slots add null entries, so the list stays index-aligned
+                    // with texture properties.
+                    textures.Add((Texture)GetPropertyValue(shader, i));
+                }
+            }
+
+            return textures;
+        }
+
+
+
+        public static int GetPropertyCount(this Material shader)
+        {
+            return Call<int>("GetPropertyCount", shader.shader);
+        }
+
+        public static ShaderPropertyType GetPropertyType(this Material shader, int index)
+        {
+            // The returned int must match the order of ShaderPropertyType.
+            return (ShaderPropertyType) Call<int>("GetPropertyType", shader.shader, index);
+        }
+
+        public static string GetPropertyName(this Material shader, int index)
+        {
+            return Call<string>("GetPropertyName", shader.shader, index);
+        }
+
+        public static object GetPropertyValue(this Material material, int index)
+        {
+            var name = GetPropertyName(material, index);
+            switch ( GetPropertyType(material, index) )
+            {
+            case ShaderPropertyType.Color:  return material.GetColor(name);
+            case ShaderPropertyType.Vector: return material.GetVector(name);
+            case ShaderPropertyType.Float:  
+            case ShaderPropertyType.Range:  return material.GetFloat(name);
+            case ShaderPropertyType.TexEnv: return material.GetTexture(name);
+            }
+            // Any type outside the enum gives null.
+            return null;
+        }
+
+        public static T Call<T>(string name, params object[] parameters)
+        {
+            // Throws KeyNotFoundException when no method has that name.
+            return (T) Methods[name].Invoke(null, parameters);
+        }
+    }
+}

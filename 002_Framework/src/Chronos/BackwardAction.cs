@@ -1,0 +1,7 @@
+namespace Chronos
+{
+    /// <summary>
+    /// Takes no arguments; counterpart of ForwardAction.
+    /// </summary>
+    public delegate void BackwardAction();
+}

@@ -1,0 +1,7 @@
+namespace Chronos
+{
+    /// <summary>
+    /// Takes no arguments; counterpart of BackwardAction.
+    /// </summary>
+    public delegate void ForwardAction();
+}

@@ -1,0 +1,14 @@
+namespace Framework
+{
+	using System.Diagnostics;
+
+	using UnityEngine;
+
+	public static class Reporter
+	{
+		[Conditional("NONE")]
+		public static void LoadEntity()
+		{
+		}
+	}
+}

@@ -1,0 +1,72 @@
+using UnityEngine;
+using UnityEngine.Serialization;
+
+namespace Framework.Take
+{
+    public class TakeEffectTransformer : MonoBehaviour
+    {
+        [SerializeField]
+        Transform _start_point;
+        [SerializeField]
+        Transform _end_point;
+        [SerializeField]
+        bool _only_scale_z;
+        [SerializeField]
+        Transform _scale_group;
+        [SerializeField]
+        Transform _relocate_group;
+
+        public TakeEffectTransformer(Transform start_point)
+        {
+            _start_point = start_point;
+        }
+
+        /// <summary>
+        /// 根据起点与终点重新缩放Effect
+        /// </summary>
+        /// <param name="real_start">角色真实位置</param>
+        /// <param name="real_end">角色真实目标位置</param>
+        public void RescaleAndRelocate(Vector3 real_start, Vector3 real_end)
+        {
+            if (_start_point == null || _end_point == null)
+                return;
+            //缩放比例
+            float real_distance = (real_end - real_start).magnitude;
+
+            // Guards the division below when the two real points coincide.
+            if (Mathf.Approximately(0, real_distance))
+            {
+                return;
+            }
+
+            // Authored distance over real distance: authored 4 and real 2 give a ratio of 2.
+            float ratio = (_end_point.position - _start_point.position).magnitude / real_distance;
+            
+            if (_scale_group != null)
+            {
+                // Only direct children are affected. Their current scale is multiplied, so
+                // repeated calls compound.
+                foreach (Transform child in _scale_group.transform)
+                {
+                    if (_only_scale_z)
+                    {
+                        child.localScale = new Vector3(child.localScale.x, child.localScale.y, child.localScale.z * ratio);
+                    }
+                    else
+                    {
+                        child.localScale = new Vector3(child.localScale.x * ratio, child.localScale.y * ratio, child.localScale.z * ratio);
+                    }
+                }
+            }
+
+            if (_relocate_group != null)
+            {
+                foreach (Transform child in _relocate_group.transform)
+                {
+                    // Every direct child is placed on the real end point in world space.
+                    child.position = real_end;
+                }
+            }
+        }
+    }
+}

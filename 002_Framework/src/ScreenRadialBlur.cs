@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Editor-facing wrapper; runs in edit mode on a required camera.
+/// </summary>
+[ExecuteInEditMode]
+[RequireComponent(typeof(Camera))]
+[AddComponentMenu("Screen/Screen RadialBlur")]
+public class ScreenRadialBlur : Norribex.ScreenRadialBlur
+{
+
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Editor-facing wrapper; runs in edit mode on a required camera.
+/// </summary>
+[ExecuteInEditMode]
+[RequireComponent(typeof(Camera))]
+[AddComponentMenu("Screen/Screen Vignetting")]
+public class ScreenVignetting : Norribex.ScreenVignetting
+{
+}

@@ -19,6 +19,8 @@ namespace Norribex
         Android,
         iOS,
         Unknown,
+        Standalone,
+        PSVita,
     }
     /// <summary>
     /// Bits are spaced in groups so related options can grow without renumbering; values combine

@@ -11,6 +11,7 @@ namespace Norribex
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class FloatSliderAttribute : PropertyAttribute
 	{
+		public FloatSliderAttribute(float min){}
 		public FloatSliderAttribute(float min, float max){}
 		public FloatSliderAttribute(bool can_toggle, float min, float max){}
 

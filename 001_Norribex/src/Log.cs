@@ -72,6 +72,7 @@ namespace Norribex
 				CurrentLogFilePath = BaseDirectory + "log.txt";
 				// CreateText overwrites any file at this path and writes UTF-8.
 				_log_stream = File.CreateText(CurrentLogFilePath);
+				Application.logMessageReceivedThreaded += _LogCallbackThreaded;
 			}
 		}
 

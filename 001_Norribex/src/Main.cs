@@ -21,11 +21,11 @@ namespace Norribex
 #elif UNITY_ANDROID
             PlatformType.Android;
 #elif UNITY_IOS
-            PlatformType.IOS;
+            PlatformType.iOS;
 #elif UNITY_PSP2
             PlatformType.PSVita;
 #else
-            PlatformType.Targeting_Unknown;
+            PlatformType.Unknown;
 #endif
 
         static Thread        _main_thread;

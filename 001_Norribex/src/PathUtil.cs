@@ -25,7 +25,7 @@ namespace Norribex
 		/// <summary>
 		/// An empty string stays empty, so it never becomes "/".
 		/// </summary>
-		public static string SeperatorToSlashAndAppend(string path)
+		public static string SeperatorToSlashAndAppend(this string path)
 		{
 			if (path == null)
 				return null;
@@ -77,7 +77,7 @@ namespace Norribex
 					Directory.CreateDirectory(path);
 			}
 		}
-		public static void DeleteDirectoryAndAllContents([NotNull] string path, bool delete_self)
+		public static void DeleteDirectoryAndAllContents([NotNull] this string path, bool delete_self)
 		{
 			DeleteDirectoryAndAllContents(new DirectoryInfo(path), delete_self);
 		}

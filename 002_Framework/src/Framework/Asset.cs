@@ -1,6 +1,5 @@
 using UnityEngine;
 using Object = UnityEngine.Object;
-using AppUtils;
 
 namespace Framework
 {

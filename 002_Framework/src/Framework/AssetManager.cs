@@ -215,7 +215,7 @@ namespace Framework
             var watch = new Stopwatch();
             watch.Start();
             var bundle_name = Assets.GetBundleName(scene_name);
-            Bundle bundle = Bundles.LoadAsync(bundle_name);
+            XAsset.Bundle bundle = Bundles.LoadAsync(bundle_name);
             yield return bundle;
 
             int total = bundle.dependencies.Count;

@@ -52,7 +52,7 @@ namespace Framework
         /// <summary>
         /// send hand made flat buffer packet
         /// </summary>
-        public void SendFlatBuf_old(FlatBuffers.ByteBuffer byte_buffer, uint command_id, object package)
+        public void SendFlatBuf_old(Google.FlatBuffers.ByteBuffer byte_buffer, uint command_id, object package)
         {
             Framework.PackageBuilder builder = new Framework.PackageBuilder();
             builder.SetCmd(command_id);

@@ -3,7 +3,6 @@ using Framework;
 using JetBrains.Annotations;
 using UnityEngine;
 using UnityEngine.UI;
-using Assert = Framework.Assert;
 using Object = UnityEngine.Object;
 
 namespace Framework

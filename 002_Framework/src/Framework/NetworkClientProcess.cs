@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using FlatBuffers;
+using Google.FlatBuffers;
 using Framework;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -113,8 +113,8 @@ namespace Framework
             // builder work happens per beat.
             _heartbeat_builder = new FlatBufferBuilder(1);
             _heartbeat_builder.Clear();
-            _heartbeat_builder.StartObject(0);
-            int offset = _heartbeat_builder.EndObject();
+            _heartbeat_builder.StartTable(0);
+            int offset = _heartbeat_builder.EndTable();
             _heartbeat_builder.Finish(offset);
         }
         
@@ -159,7 +159,7 @@ namespace Framework
                 // Counted before sending; with the default limit of 2, two beats with no reply in
                 // between trigger reconnection on the next check.
                 _current_heart_count++;
-                GlobalClient.NetworkClient.SendFlatBuf_old(_heartbeat_builder.DataBuffer, C_GATE_HEARTBEAT_REQ);
+                GlobalClient.NetworkClient.SendFlatBuf_old(_heartbeat_builder.DataBuffer, C_GATE_HEARTBEAT_REQ, null);
                 FreshSendHeartBeat();
                 
                 ServerTime.InitRequestLoginTime();

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Reflection;
 using System;
 using Norribex;
-using Norribex.CSV;
 
 namespace Framework
 {

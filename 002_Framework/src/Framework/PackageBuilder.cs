@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using FlatBuffers;
+using Google.FlatBuffers;
 using Framework;
 using UnityEngine;
 
@@ -231,7 +231,7 @@ namespace Framework
         /// <param name="byte_buffer"></param>
         public void EnCodePackage(ByteBuffer byte_buffer)
         {
-            var buf = byte_buffer.Data;
+            var buf = byte_buffer.ToFullArray();
             if (buf == null || buf.Length == 0)
             {
                 return;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Framework.Take;
 using Norribex;
-using Norribex.CSV;
 using UnityEngine;
 
 namespace Framework

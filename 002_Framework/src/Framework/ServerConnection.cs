@@ -23,7 +23,7 @@ namespace Framework
 
         public virtual void OnGetCenterMsg(uint id, bool isOk)
         {
-            m_msg_status = isOk ? CenterMsgStaus.Get : CenterMsgStaus.Error;
+            m_msg_status = isOk ? CenterMsgStaus.Ok : CenterMsgStaus.Fail;
         }
 
         public IEnumerator ConnectToServer(bool is_show_loading = false)

@@ -14,6 +14,7 @@ namespace Framework
         Dialog,//对话窗口
         Top,   //最高级别的窗口
         Novice,//新手的表现层
+        Tips,
         TopBlurBottom,   //全屏模糊最底层的
     }
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Framework.Res;
 using UnityEngine.Serialization;
 
 

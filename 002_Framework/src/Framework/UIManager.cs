@@ -561,7 +561,7 @@ namespace Framework
 			var script_ui = GetActiveUI(ui);
 			if (script_ui != null)
 			{
-				script_ui.OnEnter(enter_param);
+				script_ui.OnEnter(enter_param, 0);
 			}
 			if (is_push_ui)
 			{

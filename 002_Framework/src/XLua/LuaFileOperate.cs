@@ -7,7 +7,6 @@ using System.Text;
 using ICSharpCode.SharpZipLib.Zip;
 using Norribex;
 using UnityEngine;
-using Develop = Norribex.Develop;
 
 namespace XLua
 {
@@ -68,9 +67,9 @@ namespace XLua
             }
             PathUtil.MakeAllDirectory(save_path, true);
 
-            int last_code_page = ZipConstants.DefaultCodePage;
+            int last_code_page = ZipStrings.CodePage;
             // Entry names are written as UTF-8; the earlier code page is put back at the end.
-            ZipConstants.DefaultCodePage = Encoding.UTF8.CodePage;
+            ZipStrings.CodePage = Encoding.UTF8.CodePage;
             using (var zip_file_stream = new FileStream(save_path, FileMode.Create, FileAccess.Write))
             {
                 using (var zip_stream = new ZipOutputStream(zip_file_stream))
@@ -132,7 +131,7 @@ namespace XLua
                 }
                 zip_file_stream.Close();
             }
-            ZipConstants.DefaultCodePage = last_code_page;
+            ZipStrings.CodePage = last_code_page;
         }
 
         /// <summary>
@@ -141,8 +140,8 @@ namespace XLua
         /// </summary>
         public static IEnumerator UnCompress(string source, string save_path)
         {
-            int last_code_page = ZipConstants.DefaultCodePage;
-            ZipConstants.DefaultCodePage = Encoding.UTF8.CodePage;
+            int last_code_page = ZipStrings.CodePage;
+            ZipStrings.CodePage = Encoding.UTF8.CodePage;
 
             byte[] read_bytes = null;
             byte[] versions = new byte[4];
@@ -226,7 +225,7 @@ namespace XLua
                 zip_file_stream.Close();
             }
 
-            ZipConstants.DefaultCodePage = last_code_page;
+            ZipStrings.CodePage = last_code_page;
         }
 
         /// <summary>

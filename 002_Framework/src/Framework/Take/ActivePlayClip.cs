@@ -17,7 +17,8 @@ namespace Framework.Take
         {
             Visible,
             Invisible,
-            Inactive
+            Inactive,
+            Null
         }
 
         private EType _last_type;

@@ -1,6 +1,5 @@
 using Framework.Battle;
 using JetBrains.Annotations;
-using NSProtol;
 using UnityEngine;
 
 namespace Framework.Take

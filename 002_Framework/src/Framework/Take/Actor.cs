@@ -286,7 +286,7 @@ namespace Framework.Take
             string slot_name,
             bool use_range_type,
             List<MoveClipPointInfo> infos,
-            bool is_need_offset)
+            bool is_need_offset = false)
         {
             // With no script object, infos is left untouched.
             if (ScriptObject != null)

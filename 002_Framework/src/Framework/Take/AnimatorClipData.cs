@@ -1,6 +1,5 @@
 using System;
 using Framework.Battle;
-using Norribex.Table;
 using UnityEngine;
 
 namespace Framework.Take

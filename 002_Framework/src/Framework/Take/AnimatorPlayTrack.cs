@@ -1,5 +1,4 @@
 using JetBrains.Annotations;
-using NSProtol;
 using UnityEngine;
 
 namespace Framework.Take

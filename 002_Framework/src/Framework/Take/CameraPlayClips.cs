@@ -63,7 +63,7 @@ namespace Framework.Take
                 // When blend_out is zero, this branch is reached only once PlayTime passes Length,
                 // and the division then gives infinity, which Lerp clamps to the end view.
                 float source_percent = (PlayTime - (Length - blend_out)) / blend_out;
-                // For NotRestore the end view is the animated pose itself, so the blend-out holds
+                // For Stay the end view is the animated pose itself, so the blend-out holds
                 // the last pose.
                 var endCamInfo = new CameraInfo { Position = _animate_position, Rotation = _animate_rotation, FOV = _animate_fov };
                 if (_data.RestoreType == CameraRestoreType.RestoreDefault)
@@ -121,7 +121,7 @@ namespace Framework.Take
         {
             if (_data.CameraType == TakeCameraType.TargetCamera)
             {
-                if (_data.CameraTargetData.CameraTargetType == CameraTargetType.BattleActor)
+                if (_data.CameraTargetData.CameraTargetType == CameraTargetType.ForBattleActor)
                 {
                     List<Actor> actors = take_play.GetActorList(_data.CameraTargetData.TargetSide, _data.CameraTargetData.OnlySelf);
                     List<MoveClipPointInfo> actor_positions = new List<MoveClipPointInfo>();
@@ -194,7 +194,7 @@ namespace Framework.Take
                 _animate_position = take_play.CameraOriginalInfo.Position;
             }
 
-            if (_data.CameraType == TakeCameraType.FreelookCamera)
+            if (_data.CameraType == TakeCameraType.FreeCamera)
             {
                 if (_data.RotationCurve != null && _data.RotationCurve.HasValue())
                 {
@@ -336,8 +336,8 @@ namespace Framework.Take
 
         protected void _RestoreCamera()
         {
-            // NotRestore leaves the track as the last update set it; no extra update is pushed.
-            if (restore_type == CameraRestoreType.NotRestore)
+            // Stay leaves the track as the last update set it; no extra update is pushed.
+            if (restore_type == CameraRestoreType.Stay)
             {
                 return;
             }

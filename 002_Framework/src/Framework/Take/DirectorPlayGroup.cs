@@ -6,8 +6,8 @@ namespace Framework.Take {
     /// Binds camera shot and motion tracks to the take's camera.
     /// </summary>
     public class DirectorPlayGroup : TakePlayGroup {
-        public DirectorPlayGroup(TakePlay take_play, DirectorGroupData data)
-            : base(take_play, data) {
+        public DirectorPlayGroup(TakePlay take_play, DirectorGroupData group_data)
+            : base(take_play, group_data) {
             for (var i = 0; i < TakePlayTracks.Length; i++) {
                 var track = TakePlayTracks[i];
                 // With several motion tracks, the last one found is kept.

@@ -393,7 +393,7 @@ namespace Framework.Take
 					};
 					// An actor moving onto another actor gets its destination from that target,
 					// relative to the mover's current pose.
-					if (Asset == null && DestinationType == BattleTargetType.Actor)
+					if (Asset == null && DestinationType == BattleTargetType.BattleActor)
 					{
 						if (_destination_point_infos[i].Actor != null)
 						{
@@ -491,7 +491,7 @@ namespace Framework.Take
 									var dest_point = _destination_point_infos[dest_index];
 									if (dest_point.Actor != null)
                                     {
-                                        if (DestinationType == BattleTargetType.Actor)
+                                        if (DestinationType == BattleTargetType.BattleActor)
                                         {
 											dest_point.MovePoint = dest_point.Actor.GetDestinationMovePoint(new_point_info, _ApplyMoveInfoOffset(dest_point.Transforms, DestinationPosOffest, DestinationRotOffest, dest_point.RealPositionOffset), _data.IsNeedOffsetMovePoint);
 										}
@@ -530,7 +530,7 @@ namespace Framework.Take
 			var destination_point_info = _destination_point_infos[dest_index];
 			var source_point_info = _source_point_infos[source_index];
 
-			if (destination_point_info.Actor != null && DestinationType == BattleTargetType.Actor)
+			if (destination_point_info.Actor != null && DestinationType == BattleTargetType.BattleActor)
 			{
 				// Recomputed every frame so the destination follows the target as its source pose
 				// changes.

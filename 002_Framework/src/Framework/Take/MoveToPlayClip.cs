@@ -103,12 +103,12 @@ namespace Framework.Take
         }
 
         /// <summary>
-        /// World points return Offset unchanged. Other points add Offset to the chosen actor, or
+        /// Global points return Offset unchanged. Other points add Offset to the chosen actor, or
         /// fall back to Offset alone when no actor matches the side and index.
         /// </summary>
         public Vector3 GetPosition(MoveToPointData point)
         {
-            if (point.Position == MoveToPointData.PositionType.World)
+            if (point.Position == MoveToPointData.PositionType.Global)
             {
                 return point.Offset;
             }
@@ -216,7 +216,7 @@ namespace Framework.Take
 
             // The curve type is read from the segment's starting point, so each point chooses how
             // the path leaves it.
-            if (pre_point.MoveType == EMoveType.Linear)
+            if (pre_point.MoveType == MoveToPointData.InterpolationType.Linear)
             {
                 current = Vector3.Lerp(pre_position, cur_position, lerp_time);
             }

@@ -43,7 +43,7 @@ namespace Framework.Take
             }
 
             // The start rotation is captured only here. When BeginWithCurrent is off,
-            // FollowOriginal and LerpBetween use a default rotation.
+            // HoldOrigin and LerpBetween use a default rotation.
             if (_data.BeginWithCurrent)
             {
                 _original_move_info = new MovePointInfo()
@@ -103,7 +103,7 @@ namespace Framework.Take
             }
 
             // Any rotation rule set here replaces the facing the path just gave.
-            if (_data.Direction == MoveDirection.FollowOriginal)
+            if (_data.Direction == MoveDirection.HoldOrigin)
             {
                 _entity.transform.rotation = _original_move_info.Rotation;
             }

@@ -3,7 +3,6 @@ using Cinemachine;
 using ICSharpCode.SharpZipLib.Zip;
 using UnityEngine;
 using Framework;
-using Framework.UI;
 namespace Framework.Take
 {
     /// <summary>

@@ -197,12 +197,12 @@ namespace Framework.Take
             }
         }
 
-        public static Vector4 QuaternionToVector4(Quaternion rotation)
+        public static Vector4 QuaternionToVector4(this Quaternion rotation)
         {
             return new Vector4(rotation.x, rotation.y, rotation.z, rotation.w);
         }
 
-        public static Quaternion Vector4ToQuaternion(Vector4 vector)
+        public static Quaternion Vector4ToQuaternion(this Vector4 vector)
         {
             return new Quaternion(vector.x, vector.y, vector.z, vector.w);
         }

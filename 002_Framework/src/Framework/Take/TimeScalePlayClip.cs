@@ -13,7 +13,7 @@ namespace Framework.Take {
             base.OnInitialize();
             // Start from the identity for the mode (1 for multiply, 0 for add), so the first
             // tick's undo step changes nothing.
-            _last_scale = TimeScaleClipData.ScaleEnum == TimeScaleEnum.Multi ? 1 : 0;
+            _last_scale = TimeScaleClipData.ScaleEnum == TimeScaleClipData.ScaleType.Multiply ? 1 : 0;
         }
 
         public override void OnEnter() {
@@ -21,7 +21,7 @@ namespace Framework.Take {
 
             // Global scope changes the shared root clock; otherwise only the clock belonging to
             // this take.
-            _clock = TimeScaleClipData.ScopeEnum == TimeScaleScopeEnum.Global
+            _clock = TimeScaleClipData.ScopeEnum == TimeScaleClipData.ScopeType.Global
                 ? Timekeeper.instance.TakeRoot
                 : Timekeeper.instance.GetTakeClock(take_play);
         }
@@ -32,7 +32,7 @@ namespace Framework.Take {
             float weight = GetClipWeight(PlayTime);
             float scale = TimeScaleClipData.GlobalScale;
 
-            if(TimeScaleClipData.ScaleEnum == TimeScaleEnum.Multi) {
+            if(TimeScaleClipData.ScaleEnum == TimeScaleClipData.ScaleType.Multiply) {
                 weight++;
                 scale *= weight;
                 // Undo last tick's factor and apply the new one, so other clips scaling the same
@@ -57,14 +57,14 @@ namespace Framework.Take {
         public override void OnReset() {
             base.OnReset();
 
-            if(TimeScaleClipData.ScaleEnum == TimeScaleEnum.Multi) {
+            if(TimeScaleClipData.ScaleEnum == TimeScaleClipData.ScaleType.Multiply) {
                 _clock.localTimeScale /= _last_scale;
             } else {
                 _clock.localTimeScale -= _last_scale;
             }
             _clock.ComputeTimeScale();
             // Back to identity, so a second reset (exit followed by destroy) removes nothing more.
-            _last_scale = TimeScaleClipData.ScaleEnum == TimeScaleEnum.Multi ? 1 : 0;
+            _last_scale = TimeScaleClipData.ScaleEnum == TimeScaleClipData.ScaleType.Multiply ? 1 : 0;
         }
 
         public override void OnInterrupt() {

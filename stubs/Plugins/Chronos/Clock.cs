@@ -1,0 +1,110 @@
+// Stand-in for the Chronos clocks (Chronos, modified copy): clocks are ScriptableObjects stepped by hand; time scales multiply down from the parent.
+using UnityEngine;
+
+namespace Chronos
+{
+    public abstract class Clock : ScriptableObject
+    {
+        float _localTimeScale = 1f;
+
+        public float localTimeScale
+        {
+            get { return _localTimeScale; }
+            set
+            {
+                _localTimeScale = value;
+                ComputeTimeScale();
+            }
+        }
+
+        public float timeScale { get; protected set; } = 1f;
+
+        public bool paused { get; set; }
+
+        public GlobalClock parent { get; set; }
+
+        public float time { get; set; }
+
+        public float unscaledTime { get; set; }
+
+        public float deltaTime { get; set; }
+
+        public float fixedDeltaTime { get; set; }
+
+        public float startTime { get; protected set; }
+
+        public virtual void ComputeTimeScale()
+        {
+            if (paused)
+            {
+                timeScale = 0f;
+            }
+            else if (parent != null)
+            {
+                timeScale = _localTimeScale * parent.timeScale;
+            }
+            else
+            {
+                timeScale = _localTimeScale;
+            }
+        }
+
+        public virtual void IAwake()
+        {
+            ComputeTimeScale();
+        }
+
+        public virtual void IOnEnable()
+        {
+        }
+
+        public virtual void Start()
+        {
+            startTime = Time.time;
+        }
+
+        public virtual void IOnDisable()
+        {
+        }
+
+        public virtual void IOnDestroy()
+        {
+        }
+
+        public virtual void Update()
+        {
+            ComputeTimeScale();
+            deltaTime = Time.deltaTime * timeScale;
+            time += deltaTime;
+            unscaledTime += Time.unscaledDeltaTime;
+        }
+
+        public virtual void FixedUpdate()
+        {
+            fixedDeltaTime = Time.fixedDeltaTime * timeScale;
+        }
+
+        public virtual void Reset()
+        {
+            time = 0f;
+            unscaledTime = 0f;
+            deltaTime = 0f;
+            fixedDeltaTime = 0f;
+            ComputeTimeScale();
+        }
+
+        public virtual void OnGUI()
+        {
+        }
+    }
+
+    public class GlobalClock : Clock
+    {
+        public string key { get; set; }
+    }
+
+    public class LocalClock : Clock
+    {
+        public object BridgeData { get; set; }
+    }
+}

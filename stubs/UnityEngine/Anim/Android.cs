@@ -1,0 +1,96 @@
+// Stand-in for UnityEngine.AndroidJavaObject/AndroidJavaClass (Unity engine): the Java plugin is absent here, so every call answers default and is logged once.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class AndroidJavaObject : IDisposable
+    {
+        private static readonly HashSet<string> s_Logged = new HashSet<string>();
+
+        internal string m_ClassName;
+
+        public AndroidJavaObject(string className, params object[] args)
+        {
+            m_ClassName = className;
+        }
+
+        internal void Log(string operation, string member)
+        {
+            string line = "AndroidJavaObject." + operation + " " + m_ClassName + "." + member;
+            lock (s_Logged)
+            {
+                if (!s_Logged.Add(line))
+                {
+                    return;
+                }
+            }
+            Debug.Log(line);
+        }
+
+        public void Call(string methodName, params object[] args)
+        {
+            Log("Call", methodName);
+        }
+
+        public ReturnType Call<ReturnType>(string methodName, params object[] args)
+        {
+            Log("Call", methodName);
+            return default(ReturnType);
+        }
+
+        public void CallStatic(string methodName, params object[] args)
+        {
+            Log("CallStatic", methodName);
+        }
+
+        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
+        {
+            Log("CallStatic", methodName);
+            return default(ReturnType);
+        }
+
+        public FieldType Get<FieldType>(string fieldName)
+        {
+            Log("Get", fieldName);
+            return default(FieldType);
+        }
+
+        public void Set<FieldType>(string fieldName, FieldType val)
+        {
+            Log("Set", fieldName);
+        }
+
+        public FieldType GetStatic<FieldType>(string fieldName)
+        {
+            Log("GetStatic", fieldName);
+            return default(FieldType);
+        }
+
+        public void SetStatic<FieldType>(string fieldName, FieldType val)
+        {
+            Log("SetStatic", fieldName);
+        }
+
+        public IntPtr GetRawObject()
+        {
+            return IntPtr.Zero;
+        }
+
+        public IntPtr GetRawClass()
+        {
+            return IntPtr.Zero;
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base(className)
+        {
+        }
+    }
+}

@@ -1,0 +1,1681 @@
+// Stand-in for UnityEngine.Playables (Unity engine): a small real playable graph (nodes, inputs, weights, time, behaviour callbacks); outputs drive nothing.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+namespace UnityEngine
+{
+    public struct PropertyName : IEquatable<PropertyName>
+    {
+        internal string m_Name;
+
+        public PropertyName(string name)
+        {
+            m_Name = name;
+        }
+
+        public PropertyName(int id)
+        {
+            m_Name = "#" + id;
+        }
+
+        public int id
+        {
+            get { return m_Name == null ? 0 : m_Name.GetHashCode(); }
+        }
+
+        public static bool IsNullOrEmpty(PropertyName prop)
+        {
+            return string.IsNullOrEmpty(prop.m_Name);
+        }
+
+        public static implicit operator PropertyName(string name)
+        {
+            return new PropertyName(name);
+        }
+
+        public static bool operator ==(PropertyName lhs, PropertyName rhs)
+        {
+            return lhs.Equals(rhs);
+        }
+
+        public static bool operator !=(PropertyName lhs, PropertyName rhs)
+        {
+            return !lhs.Equals(rhs);
+        }
+
+        public bool Equals(PropertyName other)
+        {
+            return (m_Name ?? string.Empty) == (other.m_Name ?? string.Empty);
+        }
+
+        public override bool Equals(object other)
+        {
+            return other is PropertyName && Equals((PropertyName)other);
+        }
+
+        public override int GetHashCode()
+        {
+            return (m_Name ?? string.Empty).GetHashCode();
+        }
+
+        public override string ToString()
+        {
+            return m_Name ?? string.Empty;
+        }
+    }
+
+    public interface IExposedPropertyTable
+    {
+        void SetReferenceValue(PropertyName id, Object value);
+        Object GetReferenceValue(PropertyName id, out bool idValid);
+        void ClearReferenceValue(PropertyName id);
+    }
+
+    [Serializable]
+    public struct ExposedReference<T> where T : Object
+    {
+        public PropertyName exposedName;
+        public Object defaultValue;
+
+        public T Resolve(IExposedPropertyTable resolver)
+        {
+            if (resolver != null)
+            {
+                bool valid;
+                var value = resolver.GetReferenceValue(exposedName, out valid);
+                if (valid)
+                {
+                    return value as T;
+                }
+            }
+            return defaultValue as T;
+        }
+    }
+}
+
+namespace UnityEngine.Playables
+{
+    public enum PlayState
+    {
+        Paused = 0,
+        Playing = 1,
+        Delayed = 2
+    }
+
+    public enum DirectorUpdateMode
+    {
+        DSPClock = 0,
+        GameTime = 1,
+        UnscaledGameTime = 2,
+        Manual = 3
+    }
+
+    public enum DirectorWrapMode
+    {
+        Hold = 0,
+        Loop = 1,
+        None = 2
+    }
+
+    public enum PlayableTraversalMode
+    {
+        Mix = 0,
+        Passthrough = 1
+    }
+
+    public interface IPlayable
+    {
+        PlayableHandle GetHandle();
+    }
+
+    public interface IPlayableOutput
+    {
+        PlayableOutputHandle GetHandle();
+    }
+
+    public interface IPlayableBehaviour
+    {
+        void OnGraphStart(Playable playable);
+        void OnGraphStop(Playable playable);
+        void OnPlayableCreate(Playable playable);
+        void OnPlayableDestroy(Playable playable);
+        void OnBehaviourPlay(Playable playable, FrameData info);
+        void OnBehaviourPause(Playable playable, FrameData info);
+        void PrepareFrame(Playable playable, FrameData info);
+        void ProcessFrame(Playable playable, FrameData info, object playerData);
+    }
+
+    public interface IPlayableAsset
+    {
+        double duration { get; }
+        IEnumerable<PlayableBinding> outputs { get; }
+        Playable CreatePlayable(PlayableGraph graph, GameObject owner);
+    }
+
+    public struct FrameData
+    {
+        public enum EvaluationType
+        {
+            Evaluate = 0,
+            Playback = 1
+        }
+
+        internal ulong m_FrameID;
+        internal double m_DeltaTime;
+        internal float m_Weight;
+        internal float m_EffectiveWeight;
+        internal float m_EffectiveSpeed;
+        internal EvaluationType m_EvaluationType;
+        internal bool m_SeekOccurred;
+        internal PlayState m_EffectivePlayState;
+        internal PlayableOutput m_Output;
+
+        public ulong frameId { get { return m_FrameID; } }
+        public float deltaTime { get { return (float)m_DeltaTime; } }
+        public float weight { get { return m_Weight; } }
+        public float effectiveWeight { get { return m_EffectiveWeight; } }
+        public float effectiveSpeed { get { return m_EffectiveSpeed; } }
+        public EvaluationType evaluationType { get { return m_EvaluationType; } }
+        public bool seekOccurred { get { return m_SeekOccurred; } }
+        public bool timeLooped { get { return false; } }
+        public bool timeHeld { get { return false; } }
+        public PlayState effectivePlayState { get { return m_EffectivePlayState; } }
+        public PlayableOutput output { get { return m_Output; } }
+    }
+
+    public abstract class PlayableBehaviour : IPlayableBehaviour, ICloneable
+    {
+        public virtual void OnGraphStart(Playable playable)
+        {
+        }
+
+        public virtual void OnGraphStop(Playable playable)
+        {
+        }
+
+        public virtual void OnPlayableCreate(Playable playable)
+        {
+        }
+
+        public virtual void OnPlayableDestroy(Playable playable)
+        {
+        }
+
+        public virtual void OnBehaviourPlay(Playable playable, FrameData info)
+        {
+        }
+
+        public virtual void OnBehaviourPause(Playable playable, FrameData info)
+        {
+        }
+
+        public virtual void PrepareData(Playable playable, FrameData info)
+        {
+        }
+
+        public virtual void PrepareFrame(Playable playable, FrameData info)
+        {
+        }
+
+        public virtual void ProcessFrame(Playable playable, FrameData info, object playerData)
+        {
+        }
+
+        public virtual object Clone()
+        {
+            return MemberwiseClone();
+        }
+    }
+
+    public struct PlayableBinding
+    {
+        public static readonly PlayableBinding[] None = new PlayableBinding[0];
+        public static readonly double DefaultDuration = double.PositiveInfinity;
+
+        internal string m_StreamName;
+        internal Object m_SourceObject;
+        internal Type m_OutputTargetType;
+
+        public string streamName
+        {
+            get { return m_StreamName; }
+            set { m_StreamName = value; }
+        }
+
+        public Object sourceObject
+        {
+            get { return m_SourceObject; }
+            set { m_SourceObject = value; }
+        }
+
+        public Type outputTargetType
+        {
+            get { return m_OutputTargetType; }
+        }
+
+        internal static PlayableBinding Create(string name, Object key, Type type)
+        {
+            return new PlayableBinding { m_StreamName = name, m_SourceObject = key, m_OutputTargetType = type };
+        }
+    }
+
+    public static class ScriptPlayableBinding
+    {
+        public static PlayableBinding Create(string name, Object key, Type type)
+        {
+            return PlayableBinding.Create(name, key, type);
+        }
+    }
+
+    public abstract class PlayableAsset : ScriptableObject, IPlayableAsset
+    {
+        public abstract Playable CreatePlayable(PlayableGraph graph, GameObject owner);
+
+        public virtual double duration
+        {
+            get { return PlayableBinding.DefaultDuration; }
+        }
+
+        public virtual IEnumerable<PlayableBinding> outputs
+        {
+            get { return PlayableBinding.None; }
+        }
+    }
+
+    internal sealed class PlayableGraphData
+    {
+        public string name;
+        public readonly List<PlayableNode> nodes = new List<PlayableNode>();
+        public readonly List<PlayableOutputNode> outputs = new List<PlayableOutputNode>();
+        public bool playing;
+        public bool destroyed;
+        public DirectorUpdateMode updateMode = DirectorUpdateMode.GameTime;
+        public IExposedPropertyTable resolver;
+        public ulong frameId;
+    }
+
+    internal sealed class PlayableNode
+    {
+        public PlayableGraphData graph;
+        public Type type;
+        public readonly List<PlayableNode> inputs = new List<PlayableNode>();
+        public readonly List<int> inputPorts = new List<int>();
+        public readonly List<float> weights = new List<float>();
+        public PlayableNode[] outputs = new PlayableNode[1];
+        public double time;
+        public double previousTime;
+        public double duration = double.MaxValue;
+        public double speed = 1.0;
+        public double leadTime;
+        public PlayState state = PlayState.Playing;
+        public bool done;
+        public bool destroyed;
+        public bool propagateSetTime;
+        public PlayableTraversalMode traversal = PlayableTraversalMode.Mix;
+        public object behaviour;
+        public object userData;
+        public bool startSent;
+        public bool playSent;
+        public ulong preparedFrame;
+        public double frameDelta;
+
+        public IPlayableBehaviour Behaviour
+        {
+            get { return behaviour as IPlayableBehaviour; }
+        }
+    }
+
+    internal sealed class PlayableOutputNode
+    {
+        public PlayableGraphData graph;
+        public string name;
+        public Type type;
+        public PlayableNode source;
+        public int sourcePort;
+        public float weight = 1f;
+        public Object referenceObject;
+        public object userData;
+        public object target;
+        public bool destroyed;
+    }
+
+    internal static class PlayableGraphRunner
+    {
+        private static readonly List<PlayableGraphData> s_Playing = new List<PlayableGraphData>();
+
+        internal static void SetPlaying(PlayableGraphData graph, bool playing)
+        {
+            if (playing)
+            {
+                if (!s_Playing.Contains(graph))
+                {
+                    s_Playing.Add(graph);
+                }
+                AnimFrameHook.Ensure();
+            }
+            else
+            {
+                s_Playing.Remove(graph);
+            }
+        }
+
+        internal static bool Tick()
+        {
+            foreach (var graph in s_Playing.ToArray())
+            {
+                if (!graph.playing || graph.destroyed)
+                {
+                    continue;
+                }
+                switch (graph.updateMode)
+                {
+                    case DirectorUpdateMode.GameTime:
+                    case DirectorUpdateMode.DSPClock:
+                        Evaluate(graph, Time.deltaTime, FrameData.EvaluationType.Playback);
+                        break;
+                    case DirectorUpdateMode.UnscaledGameTime:
+                        Evaluate(graph, Time.unscaledDeltaTime, FrameData.EvaluationType.Playback);
+                        break;
+                }
+            }
+            s_Playing.RemoveAll(g => g.destroyed || !g.playing);
+            return s_Playing.Count > 0;
+        }
+
+        internal static FrameData MakeFrame(PlayableNode node, double deltaTime, float weight, float effectiveWeight)
+        {
+            var frame = new FrameData();
+            frame.m_FrameID = node.graph.frameId;
+            frame.m_DeltaTime = deltaTime;
+            frame.m_Weight = weight;
+            frame.m_EffectiveWeight = effectiveWeight;
+            frame.m_EffectiveSpeed = (float)node.speed;
+            frame.m_EffectivePlayState = node.state;
+            return frame;
+        }
+
+        internal static void SendStart(PlayableNode node)
+        {
+            if (!node.startSent)
+            {
+                node.startSent = true;
+                var behaviour = node.Behaviour;
+                if (behaviour != null)
+                {
+                    behaviour.OnGraphStart(new Playable(new PlayableHandle(node)));
+                }
+            }
+        }
+
+        internal static void SendPlay(PlayableNode node)
+        {
+            if (node.graph.playing && !node.playSent && !node.destroyed)
+            {
+                SendStart(node);
+                node.playSent = true;
+                var behaviour = node.Behaviour;
+                if (behaviour != null)
+                {
+                    behaviour.OnBehaviourPlay(new Playable(new PlayableHandle(node)), MakeFrame(node, 0.0, 1f, 1f));
+                }
+            }
+        }
+
+        internal static void SendPause(PlayableNode node)
+        {
+            if (node.playSent)
+            {
+                node.playSent = false;
+                var behaviour = node.Behaviour;
+                if (behaviour != null)
+                {
+                    behaviour.OnBehaviourPause(new Playable(new PlayableHandle(node)), MakeFrame(node, 0.0, 1f, 1f));
+                }
+            }
+        }
+
+        internal static void SendStop(PlayableNode node)
+        {
+            SendPause(node);
+            if (node.startSent)
+            {
+                node.startSent = false;
+                var behaviour = node.Behaviour;
+                if (behaviour != null)
+                {
+                    behaviour.OnGraphStop(new Playable(new PlayableHandle(node)));
+                }
+            }
+        }
+
+        internal static void Play(PlayableGraphData graph)
+        {
+            if (graph.playing)
+            {
+                return;
+            }
+            graph.playing = true;
+            SetPlaying(graph, true);
+            foreach (var node in graph.nodes.ToArray())
+            {
+                if (node.destroyed)
+                {
+                    continue;
+                }
+                SendStart(node);
+                if (node.state == PlayState.Playing)
+                {
+                    SendPlay(node);
+                }
+            }
+        }
+
+        internal static void Stop(PlayableGraphData graph)
+        {
+            if (!graph.playing)
+            {
+                return;
+            }
+            graph.playing = false;
+            SetPlaying(graph, false);
+            foreach (var node in graph.nodes.ToArray())
+            {
+                if (!node.destroyed)
+                {
+                    SendStop(node);
+                }
+            }
+        }
+
+        internal static void Pause(PlayableGraphData graph)
+        {
+            if (!graph.playing)
+            {
+                return;
+            }
+            graph.playing = false;
+            SetPlaying(graph, false);
+            foreach (var node in graph.nodes.ToArray())
+            {
+                if (!node.destroyed)
+                {
+                    SendPause(node);
+                }
+            }
+        }
+
+        internal static void Destroy(PlayableGraphData graph)
+        {
+            if (graph.destroyed)
+            {
+                return;
+            }
+            Stop(graph);
+            foreach (var node in graph.nodes.ToArray())
+            {
+                DestroyNode(node);
+            }
+            foreach (var output in graph.outputs)
+            {
+                output.destroyed = true;
+            }
+            graph.outputs.Clear();
+            graph.destroyed = true;
+        }
+
+        internal static void DestroyNode(PlayableNode node)
+        {
+            if (node.destroyed)
+            {
+                return;
+            }
+            SendStop(node);
+            var behaviour = node.Behaviour;
+            if (behaviour != null)
+            {
+                behaviour.OnPlayableDestroy(new Playable(new PlayableHandle(node)));
+            }
+            for (int i = 0; i < node.inputs.Count; i++)
+            {
+                Disconnect(node, i);
+            }
+            for (int port = 0; port < node.outputs.Length; port++)
+            {
+                var parent = node.outputs[port];
+                if (parent != null)
+                {
+                    for (int i = 0; i < parent.inputs.Count; i++)
+                    {
+                        if (parent.inputs[i] == node && parent.inputPorts[i] == port)
+                        {
+                            Disconnect(parent, i);
+                        }
+                    }
+                }
+            }
+            foreach (var output in node.graph.outputs)
+            {
+                if (output.source == node)
+                {
+                    output.source = null;
+                }
+            }
+            node.destroyed = true;
+            node.graph.nodes.Remove(node);
+        }
+
+        internal static bool Connect(PlayableNode source, int sourcePort, PlayableNode destination, int destinationPort)
+        {
+            if (source == null || destination == null || source.destroyed || destination.destroyed)
+            {
+                Debug.LogError("Cannot connect an invalid Playable.");
+                return false;
+            }
+            if (destinationPort < 0 || destinationPort >= destination.inputs.Count)
+            {
+                Debug.LogError("Connecting invalid input " + destinationPort + ".");
+                return false;
+            }
+            if (sourcePort < 0)
+            {
+                Debug.LogError("Connecting invalid output " + sourcePort + ".");
+                return false;
+            }
+            if (sourcePort >= source.outputs.Length)
+            {
+                Array.Resize(ref source.outputs, sourcePort + 1);
+            }
+            if (destination.inputs[destinationPort] != null)
+            {
+                Debug.LogError("Cannot connect input port " + destinationPort + ", it's already connected.");
+                return false;
+            }
+            if (source.outputs[sourcePort] != null)
+            {
+                Debug.LogError("Cannot connect output port " + sourcePort + ", it's already connected.");
+                return false;
+            }
+            destination.inputs[destinationPort] = source;
+            destination.inputPorts[destinationPort] = sourcePort;
+            source.outputs[sourcePort] = destination;
+            return true;
+        }
+
+        internal static void Disconnect(PlayableNode destination, int destinationPort)
+        {
+            if (destination == null || destinationPort < 0 || destinationPort >= destination.inputs.Count)
+            {
+                return;
+            }
+            var source = destination.inputs[destinationPort];
+            if (source != null)
+            {
+                int port = destination.inputPorts[destinationPort];
+                if (port >= 0 && port < source.outputs.Length && source.outputs[port] == destination)
+                {
+                    source.outputs[port] = null;
+                }
+            }
+            destination.inputs[destinationPort] = null;
+            destination.inputPorts[destinationPort] = 0;
+        }
+
+        internal static void SetInputCount(PlayableNode node, int count)
+        {
+            if (count < 0)
+            {
+                count = 0;
+            }
+            for (int i = node.inputs.Count - 1; i >= count; i--)
+            {
+                Disconnect(node, i);
+                node.inputs.RemoveAt(i);
+                node.inputPorts.RemoveAt(i);
+                node.weights.RemoveAt(i);
+            }
+            while (node.inputs.Count < count)
+            {
+                node.inputs.Add(null);
+                node.inputPorts.Add(0);
+                node.weights.Add(0f);
+            }
+        }
+
+        internal static void SetTime(PlayableNode node, double value)
+        {
+            node.previousTime = node.time;
+            node.time = value;
+            node.done = node.duration != double.MaxValue && value >= node.duration;
+            if (node.propagateSetTime)
+            {
+                foreach (var input in node.inputs)
+                {
+                    if (input != null)
+                    {
+                        SetTime(input, value);
+                    }
+                }
+            }
+        }
+
+        internal static void Evaluate(PlayableGraphData graph, double deltaTime, FrameData.EvaluationType type)
+        {
+            if (graph.destroyed)
+            {
+                return;
+            }
+            graph.frameId++;
+            var visited = new List<PlayableNode>();
+            foreach (var output in graph.outputs.ToArray())
+            {
+                if (output.source != null && !output.source.destroyed)
+                {
+                    Prepare(output, output.source, output.sourcePort, deltaTime, 1f, output.weight, type, visited);
+                }
+            }
+            foreach (var node in visited)
+            {
+                if (!node.destroyed && node.state == PlayState.Playing)
+                {
+                    node.previousTime = node.time;
+                    node.time += node.frameDelta;
+                    if (node.duration != double.MaxValue && node.time >= node.duration)
+                    {
+                        node.done = true;
+                    }
+                }
+            }
+            foreach (var output in graph.outputs.ToArray())
+            {
+                if (output.source != null && !output.source.destroyed)
+                {
+                    var playerData = output.userData ?? output.target;
+                    Process(output, output.source, output.sourcePort, deltaTime, 1f, output.weight, type, playerData);
+                }
+            }
+        }
+
+        private static IEnumerable<int> InputsFor(PlayableNode node, int port)
+        {
+            if (node.traversal == PlayableTraversalMode.Passthrough)
+            {
+                if (port >= 0 && port < node.inputs.Count)
+                {
+                    yield return port;
+                }
+                yield break;
+            }
+            for (int i = 0; i < node.inputs.Count; i++)
+            {
+                yield return i;
+            }
+        }
+
+        private static void Prepare(PlayableOutputNode output, PlayableNode node, int port, double deltaTime, float weight, float effective, FrameData.EvaluationType type, List<PlayableNode> visited)
+        {
+            if (node.destroyed || node.state != PlayState.Playing)
+            {
+                return;
+            }
+            if (node.preparedFrame != node.graph.frameId)
+            {
+                node.preparedFrame = node.graph.frameId;
+                node.frameDelta = deltaTime * node.speed;
+                visited.Add(node);
+                SendPlay(node);
+                var behaviour = node.Behaviour;
+                if (behaviour != null)
+                {
+                    var frame = MakeFrame(node, deltaTime * node.speed, weight, effective);
+                    frame.m_EvaluationType = type;
+                    frame.m_Output = new PlayableOutput(new PlayableOutputHandle(output));
+                    behaviour.PrepareFrame(new Playable(new PlayableHandle(node)), frame);
+                }
+            }
+            foreach (int i in InputsFor(node, port))
+            {
+                var input = node.inputs[i];
+                if (input != null)
+                {
+                    float w = node.traversal == PlayableTraversalMode.Passthrough ? weight : node.weights[i];
+                    Prepare(output, input, node.inputPorts[i], deltaTime * node.speed, w, effective * w, type, visited);
+                }
+            }
+        }
+
+        private static void Process(PlayableOutputNode output, PlayableNode node, int port, double deltaTime, float weight, float effective, FrameData.EvaluationType type, object playerData)
+        {
+            if (node.destroyed || node.state != PlayState.Playing)
+            {
+                return;
+            }
+            foreach (int i in InputsFor(node, port))
+            {
+                var input = node.inputs[i];
+                if (input != null)
+                {
+                    float w = node.traversal == PlayableTraversalMode.Passthrough ? weight : node.weights[i];
+                    Process(output, input, node.inputPorts[i], deltaTime * node.speed, w, effective * w, type, playerData);
+                }
+            }
+            var behaviour = node.Behaviour;
+            if (behaviour != null && !node.destroyed)
+            {
+                var frame = MakeFrame(node, deltaTime * node.speed, weight, effective);
+                frame.m_EvaluationType = type;
+                frame.m_Output = new PlayableOutput(new PlayableOutputHandle(output));
+                behaviour.ProcessFrame(new Playable(new PlayableHandle(node)), frame, playerData);
+            }
+        }
+    }
+
+    public struct PlayableHandle : IEquatable<PlayableHandle>
+    {
+        internal PlayableNode m_Node;
+
+        internal PlayableHandle(PlayableNode node)
+        {
+            m_Node = node;
+        }
+
+        public static PlayableHandle Null
+        {
+            get { return new PlayableHandle(); }
+        }
+
+        internal bool IsValid()
+        {
+            return m_Node != null && !m_Node.destroyed;
+        }
+
+        internal PlayableNode Node
+        {
+            get
+            {
+                if (!IsValid())
+                {
+                    throw new ArgumentException("The Playable is invalid. It has either been Disposed or was never created.");
+                }
+                return m_Node;
+            }
+        }
+
+        internal Type GetPlayableType()
+        {
+            return IsValid() ? m_Node.type : null;
+        }
+
+        public T GetObject<T>() where T : class, IPlayableBehaviour
+        {
+            return IsValid() ? m_Node.behaviour as T : null;
+        }
+
+        public static bool operator ==(PlayableHandle x, PlayableHandle y)
+        {
+            return x.m_Node == y.m_Node;
+        }
+
+        public static bool operator !=(PlayableHandle x, PlayableHandle y)
+        {
+            return x.m_Node != y.m_Node;
+        }
+
+        public bool Equals(PlayableHandle other)
+        {
+            return m_Node == other.m_Node;
+        }
+
+        public override bool Equals(object p)
+        {
+            return p is PlayableHandle && Equals((PlayableHandle)p);
+        }
+
+        public override int GetHashCode()
+        {
+            return m_Node == null ? 0 : RuntimeHelpers.GetHashCode(m_Node);
+        }
+    }
+
+    public struct Playable : IPlayable, IEquatable<Playable>
+    {
+        private PlayableHandle m_Handle;
+
+        internal Playable(PlayableHandle handle)
+        {
+            m_Handle = handle;
+        }
+
+        public static Playable Null
+        {
+            get { return new Playable(); }
+        }
+
+        public static Playable Create(PlayableGraph graph, int inputCount = 0)
+        {
+            return new Playable(graph.CreateNode(typeof(Playable), inputCount));
+        }
+
+        public PlayableHandle GetHandle()
+        {
+            return m_Handle;
+        }
+
+        public bool IsPlayableOfType<T>() where T : struct, IPlayable
+        {
+            return GetPlayableType() == typeof(T);
+        }
+
+        public Type GetPlayableType()
+        {
+            return m_Handle.GetPlayableType();
+        }
+
+        public bool Equals(Playable other)
+        {
+            return m_Handle == other.m_Handle;
+        }
+
+        public override bool Equals(object obj)
+        {
+            return obj is Playable && Equals((Playable)obj);
+        }
+
+        public override int GetHashCode()
+        {
+            return m_Handle.GetHashCode();
+        }
+    }
+
+    public struct ScriptPlayable<T> : IPlayable, IEquatable<ScriptPlayable<T>> where T : class, IPlayableBehaviour, new()
+    {
+        private PlayableHandle m_Handle;
+
+        internal ScriptPlayable(PlayableHandle handle)
+        {
+            if (handle.IsValid() && !(handle.m_Node.behaviour is T))
+            {
+                throw new InvalidCastException("Incompatible handle: Trying to assign a playable data of type `" + handle.m_Node.type + "` that is not compatible with the PlayableBehaviour of type `" + typeof(T) + "`.");
+            }
+            m_Handle = handle;
+        }
+
+        public static ScriptPlayable<T> Null
+        {
+            get { return new ScriptPlayable<T>(); }
+        }
+
+        public static ScriptPlayable<T> Create(PlayableGraph graph, int inputCount = 0)
+        {
+            return Create(graph, null, inputCount);
+        }
+
+        public static ScriptPlayable<T> Create(PlayableGraph graph, T template, int inputCount = 0)
+        {
+            var handle = graph.CreateNode(typeof(T), inputCount);
+            handle.m_Node.behaviour = CloneTemplate(template);
+            var playable = new ScriptPlayable<T>(handle);
+            playable.GetBehaviour().OnPlayableCreate(playable);
+            return playable;
+        }
+
+        private static T CloneTemplate(T template)
+        {
+            var behaviour = new T();
+            if (template == null)
+            {
+                return behaviour;
+            }
+            for (var type = template.GetType(); type != null && type != typeof(object); type = type.BaseType)
+            {
+                foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    bool serialized = field.IsPublic || field.IsDefined(typeof(SerializeField), true);
+                    if (!serialized || field.IsDefined(typeof(NonSerializedAttribute), false) || field.IsInitOnly || typeof(Delegate).IsAssignableFrom(field.FieldType))
+                    {
+                        continue;
+                    }
+                    if (field.DeclaringType.IsAssignableFrom(behaviour.GetType()))
+                    {
+                        field.SetValue(behaviour, field.GetValue(template));
+                    }
+                }
+            }
+            return behaviour;
+        }
+
+        public PlayableHandle GetHandle()
+        {
+            return m_Handle;
+        }
+
+        public T GetBehaviour()
+        {
+            return m_Handle.GetObject<T>();
+        }
+
+        public static implicit operator Playable(ScriptPlayable<T> playable)
+        {
+            return new Playable(playable.GetHandle());
+        }
+
+        public static explicit operator ScriptPlayable<T>(Playable playable)
+        {
+            return new ScriptPlayable<T>(playable.GetHandle());
+        }
+
+        public bool Equals(ScriptPlayable<T> other)
+        {
+            return GetHandle() == other.GetHandle();
+        }
+
+        public override bool Equals(object obj)
+        {
+            return obj is ScriptPlayable<T> && Equals((ScriptPlayable<T>)obj);
+        }
+
+        public override int GetHashCode()
+        {
+            return m_Handle.GetHashCode();
+        }
+    }
+
+    public struct PlayableGraph
+    {
+        internal PlayableGraphData m_Data;
+
+        public static PlayableGraph Create()
+        {
+            return Create(null);
+        }
+
+        public static PlayableGraph Create(string name)
+        {
+            return new PlayableGraph { m_Data = new PlayableGraphData { name = name } };
+        }
+
+        internal PlayableGraphData Data
+        {
+            get
+            {
+                if (!IsValid())
+                {
+                    throw new ArgumentException("The PlayableGraph is invalid. It has either been Destroyed or was never created.");
+                }
+                return m_Data;
+            }
+        }
+
+        internal PlayableHandle CreateNode(Type type, int inputCount)
+        {
+            var node = new PlayableNode { graph = Data, type = type };
+            PlayableGraphRunner.SetInputCount(node, inputCount);
+            m_Data.nodes.Add(node);
+            return new PlayableHandle(node);
+        }
+
+        internal PlayableOutputHandle CreateOutput(Type type, string name)
+        {
+            var output = new PlayableOutputNode { graph = Data, type = type, name = name };
+            m_Data.outputs.Add(output);
+            return new PlayableOutputHandle(output);
+        }
+
+        public bool IsValid()
+        {
+            return m_Data != null && !m_Data.destroyed;
+        }
+
+        public bool IsPlaying()
+        {
+            return IsValid() && m_Data.playing;
+        }
+
+        public bool IsDone()
+        {
+            if (!IsValid())
+            {
+                return false;
+            }
+            bool any = false;
+            foreach (var node in m_Data.nodes)
+            {
+                if (IsRoot(node))
+                {
+                    if (!node.done)
+                    {
+                        return false;
+                    }
+                    any = true;
+                }
+            }
+            return any;
+        }
+
+        public string GetEditorName()
+        {
+            return IsValid() ? m_Data.name : null;
+        }
+
+        public void Play()
+        {
+            PlayableGraphRunner.Play(Data);
+        }
+
+        public void Stop()
+        {
+            PlayableGraphRunner.Stop(Data);
+        }
+
+        public void Evaluate()
+        {
+            Evaluate(0f);
+        }
+
+        public void Evaluate(float deltaTime)
+        {
+            PlayableGraphRunner.Evaluate(Data, deltaTime, FrameData.EvaluationType.Evaluate);
+        }
+
+        public void Destroy()
+        {
+            PlayableGraphRunner.Destroy(Data);
+        }
+
+        public DirectorUpdateMode GetTimeUpdateMode()
+        {
+            return Data.updateMode;
+        }
+
+        public void SetTimeUpdateMode(DirectorUpdateMode value)
+        {
+            Data.updateMode = value;
+        }
+
+        public IExposedPropertyTable GetResolver()
+        {
+            return Data.resolver;
+        }
+
+        public void SetResolver(IExposedPropertyTable value)
+        {
+            Data.resolver = value;
+        }
+
+        public int GetPlayableCount()
+        {
+            return IsValid() ? m_Data.nodes.Count : 0;
+        }
+
+        private static bool IsRoot(PlayableNode node)
+        {
+            foreach (var parent in node.outputs)
+            {
+                if (parent != null)
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        public int GetRootPlayableCount()
+        {
+            int count = 0;
+            if (IsValid())
+            {
+                foreach (var node in m_Data.nodes)
+                {
+                    if (IsRoot(node))
+                    {
+                        count++;
+                    }
+                }
+            }
+            return count;
+        }
+
+        public Playable GetRootPlayable(int index)
+        {
+            if (IsValid())
+            {
+                foreach (var node in m_Data.nodes)
+                {
+                    if (IsRoot(node) && index-- == 0)
+                    {
+                        return new Playable(new PlayableHandle(node));
+                    }
+                }
+            }
+            return Playable.Null;
+        }
+
+        public int GetOutputCount()
+        {
+            return IsValid() ? m_Data.outputs.Count : 0;
+        }
+
+        public PlayableOutput GetOutput(int index)
+        {
+            if (!IsValid() || index < 0 || index >= m_Data.outputs.Count)
+            {
+                return PlayableOutput.Null;
+            }
+            return new PlayableOutput(new PlayableOutputHandle(m_Data.outputs[index]));
+        }
+
+        public int GetOutputCountByType<T>() where T : struct, IPlayableOutput
+        {
+            int count = 0;
+            if (IsValid())
+            {
+                foreach (var output in m_Data.outputs)
+                {
+                    if (output.type == typeof(T))
+                    {
+                        count++;
+                    }
+                }
+            }
+            return count;
+        }
+
+        public PlayableOutput GetOutputByType<T>(int index) where T : struct, IPlayableOutput
+        {
+            if (IsValid())
+            {
+                foreach (var output in m_Data.outputs)
+                {
+                    if (output.type == typeof(T) && index-- == 0)
+                    {
+                        return new PlayableOutput(new PlayableOutputHandle(output));
+                    }
+                }
+            }
+            return PlayableOutput.Null;
+        }
+
+        public bool Connect<U, V>(U source, int sourceOutputPort, V destination, int destinationInputPort)
+            where U : struct, IPlayable
+            where V : struct, IPlayable
+        {
+            return PlayableGraphRunner.Connect(source.GetHandle().m_Node, sourceOutputPort, destination.GetHandle().m_Node, destinationInputPort);
+        }
+
+        public void Disconnect<U>(U input, int inputPort) where U : struct, IPlayable
+        {
+            PlayableGraphRunner.Disconnect(input.GetHandle().Node, inputPort);
+        }
+
+        public void DestroyPlayable<U>(U playable) where U : struct, IPlayable
+        {
+            PlayableGraphRunner.DestroyNode(playable.GetHandle().Node);
+        }
+
+        public void DestroySubgraph<U>(U playable) where U : struct, IPlayable
+        {
+            DestroyTree(playable.GetHandle().Node);
+        }
+
+        private static void DestroyTree(PlayableNode node)
+        {
+            var inputs = new List<PlayableNode>(node.inputs);
+            PlayableGraphRunner.DestroyNode(node);
+            foreach (var input in inputs)
+            {
+                if (input != null && !input.destroyed)
+                {
+                    DestroyTree(input);
+                }
+            }
+        }
+
+        public void DestroyOutput<U>(U output) where U : struct, IPlayableOutput
+        {
+            var node = output.GetHandle().Node;
+            node.destroyed = true;
+            node.graph.outputs.Remove(node);
+        }
+    }
+
+    public static class PlayableExtensions
+    {
+        public static bool IsNull<U>(this U playable) where U : struct, IPlayable
+        {
+            return playable.GetHandle().m_Node == null;
+        }
+
+        public static bool IsValid<U>(this U playable) where U : struct, IPlayable
+        {
+            return playable.GetHandle().IsValid();
+        }
+
+        public static void Destroy<U>(this U playable) where U : struct, IPlayable
+        {
+            PlayableGraphRunner.DestroyNode(playable.GetHandle().Node);
+        }
+
+        public static PlayableGraph GetGraph<U>(this U playable) where U : struct, IPlayable
+        {
+            return new PlayableGraph { m_Data = playable.GetHandle().Node.graph };
+        }
+
+        public static void SetPlayState<U>(this U playable, PlayState value) where U : struct, IPlayable
+        {
+            if (value == PlayState.Playing)
+            {
+                Play(playable);
+            }
+            else
+            {
+                Pause(playable);
+            }
+        }
+
+        public static PlayState GetPlayState<U>(this U playable) where U : struct, IPlayable
+        {
+            return playable.GetHandle().Node.state;
+        }
+
+        public static void Play<U>(this U playable) where U : struct, IPlayable
+        {
+            var node = playable.GetHandle().Node;
+            node.state = PlayState.Playing;
+            PlayableGraphRunner.SendPlay(node);
+        }
+
+        public static void Pause<U>(this U playable) where U : struct, IPlayable
+        {
+            var node = playable.GetHandle().Node;
+            node.state = PlayState.Paused;
+            PlayableGraphRunner.SendPause(node);
+        }
+
+        public static void SetSpeed<U>(this U playable, double value) where U : struct, IPlayable
+        {
+            playable.GetHandle().Node.speed = value;
+        }
+
+        public static double GetSpeed<U>(this U playable) where U : struct, IPlayable
+        {
+            return playable.GetHandle().Node.speed;
+        }
+
+        public static void SetDuration<U>(this U playable, double value) where U : struct, IPlayable
+        {
+            var node = playable.GetHandle().Node;
+            node.duration = value;
+            node.done = value != double.MaxValue && node.time >= value;
+        }
+
+        public static double GetDuration<U>(this U playable) where U : struct, IPlayable
+        {
+            return playable.GetHandle().Node.duration;
+        }
+
+        public static void SetTime<U>(this U playable, double value) where U : struct, IPlayable
+        {
+            PlayableGraphRunner.SetTime(playable.GetHandle().Node, value);
+        }
+
+        public static double GetTime<U>(this U playable) where U : struct, IPlayable
+        {
+            return playable.GetHandle().Node.time;
+        }
+
+        public static double GetPreviousTime<U>(this U playable) where U : struct, IPlayable
+        {
+            return playable.GetHandle().Node.previousTime;
+        }
+
+        public static void SetDone<U>(this U playable, bool value) where U : struct, IPlayable
+        {
+            playable.GetHandle().Node.done = value;
+        }
+
+        public static bool IsDone<U>(this U playable) where U : struct, IPlayable
+        {
+            return playable.GetHandle().Node.done;
+        }
+
+        public static void SetPropagateSetTime<U>(this U playable, bool value) where U : struct, IPlayable
+        {
+            playable.GetHandle().Node.propagateSetTime = value;
+        }
+
+        public static bool GetPropagateSetTime<U>(this U playable) where U : struct, IPlayable
+        {
+            return playable.GetHandle().Node.propagateSetTime;
+        }
+
+        public static void SetLeadTime<U>(this U playable, float value) where U : struct, IPlayable
+        {
+            playable.GetHandle().Node.leadTime = value;
+        }
+
+        public static float GetLeadTime<U>(this U playable) where U : struct, IPlayable
+        {
+            return (float)playable.GetHandle().Node.leadTime;
+        }
+
+        public static void SetTraversalMode<U>(this U playable, PlayableTraversalMode mode) where U : struct, IPlayable
+        {
+            playable.GetHandle().Node.traversal = mode;
+        }
+
+        public static PlayableTraversalMode GetTraversalMode<U>(this U playable) where U : struct, IPlayable
+        {
+            return playable.GetHandle().Node.traversal;
+        }
+
+        public static int GetInputCount<U>(this U playable) where U : struct, IPlayable
+        {
+            return playable.GetHandle().Node.inputs.Count;
+        }
+
+        public static void SetInputCount<U>(this U playable, int value) where U : struct, IPlayable
+        {
+            PlayableGraphRunner.SetInputCount(playable.GetHandle().Node, value);
+        }
+
+        public static int GetOutputCount<U>(this U playable) where U : struct, IPlayable
+        {
+            return playable.GetHandle().Node.outputs.Length;
+        }
+
+        public static void SetOutputCount<U>(this U playable, int value) where U : struct, IPlayable
+        {
+            var node = playable.GetHandle().Node;
+            Array.Resize(ref node.outputs, Math.Max(0, value));
+        }
+
+        public static Playable GetInput<U>(this U playable, int inputPort) where U : struct, IPlayable
+        {
+            var node = playable.GetHandle().Node;
+            if (inputPort < 0 || inputPort >= node.inputs.Count || node.inputs[inputPort] == null)
+            {
+                return Playable.Null;
+            }
+            return new Playable(new PlayableHandle(node.inputs[inputPort]));
+        }
+
+        public static Playable GetOutput<U>(this U playable, int outputPort) where U : struct, IPlayable
+        {
+            var node = playable.GetHandle().Node;
+            if (outputPort < 0 || outputPort >= node.outputs.Length || node.outputs[outputPort] == null)
+            {
+                return Playable.Null;
+            }
+            return new Playable(new PlayableHandle(node.outputs[outputPort]));
+        }
+
+        public static void SetInputWeight<U>(this U playable, int inputIndex, float weight) where U : struct, IPlayable
+        {
+            var node = playable.GetHandle().Node;
+            if (inputIndex >= 0 && inputIndex < node.weights.Count)
+            {
+                node.weights[inputIndex] = weight;
+            }
+        }
+
+        public static void SetInputWeight<U, V>(this U playable, V input, float weight)
+            where U : struct, IPlayable
+            where V : struct, IPlayable
+        {
+            var node = playable.GetHandle().Node;
+            int index = node.inputs.IndexOf(input.GetHandle().m_Node);
+            if (index >= 0)
+            {
+                node.weights[index] = weight;
+            }
+        }
+
+        public static float GetInputWeight<U>(this U playable, int inputIndex) where U : struct, IPlayable
+        {
+            var node = playable.GetHandle().Node;
+            return inputIndex >= 0 && inputIndex < node.weights.Count ? node.weights[inputIndex] : 0f;
+        }
+
+        public static void ConnectInput<U, V>(this U playable, int inputIndex, V sourcePlayable, int sourceOutputIndex)
+            where U : struct, IPlayable
+            where V : struct, IPlayable
+        {
+            ConnectInput(playable, inputIndex, sourcePlayable, sourceOutputIndex, 0f);
+        }
+
+        public static void ConnectInput<U, V>(this U playable, int inputIndex, V sourcePlayable, int sourceOutputIndex, float weight)
+            where U : struct, IPlayable
+            where V : struct, IPlayable
+        {
+            var node = playable.GetHandle().Node;
+            if (PlayableGraphRunner.Connect(sourcePlayable.GetHandle().m_Node, sourceOutputIndex, node, inputIndex))
+            {
+                node.weights[inputIndex] = weight;
+            }
+        }
+
+        public static int AddInput<U, V>(this U playable, V sourcePlayable, int sourceOutputIndex, float weight = 0f)
+            where U : struct, IPlayable
+            where V : struct, IPlayable
+        {
+            var node = playable.GetHandle().Node;
+            int index = node.inputs.Count;
+            PlayableGraphRunner.SetInputCount(node, index + 1);
+            ConnectInput(playable, index, sourcePlayable, sourceOutputIndex, weight);
+            return index;
+        }
+
+        public static void DisconnectInput<U>(this U playable, int inputPort) where U : struct, IPlayable
+        {
+            PlayableGraphRunner.Disconnect(playable.GetHandle().Node, inputPort);
+        }
+    }
+
+    public struct PlayableOutputHandle : IEquatable<PlayableOutputHandle>
+    {
+        internal PlayableOutputNode m_Node;
+
+        internal PlayableOutputHandle(PlayableOutputNode node)
+        {
+            m_Node = node;
+        }
+
+        public static PlayableOutputHandle Null
+        {
+            get { return new PlayableOutputHandle(); }
+        }
+
+        internal bool IsValid()
+        {
+            return m_Node != null && !m_Node.destroyed && !m_Node.graph.destroyed;
+        }
+
+        internal PlayableOutputNode Node
+        {
+            get
+            {
+                if (!IsValid())
+                {
+                    throw new ArgumentException("The PlayableOutput is invalid. It has either been Disposed or was never created.");
+                }
+                return m_Node;
+            }
+        }
+
+        public static bool operator ==(PlayableOutputHandle lhs, PlayableOutputHandle rhs)
+        {
+            return lhs.m_Node == rhs.m_Node;
+        }
+
+        public static bool operator !=(PlayableOutputHandle lhs, PlayableOutputHandle rhs)
+        {
+            return lhs.m_Node != rhs.m_Node;
+        }
+
+        public bool Equals(PlayableOutputHandle other)
+        {
+            return m_Node == other.m_Node;
+        }
+
+        public override bool Equals(object p)
+        {
+            return p is PlayableOutputHandle && Equals((PlayableOutputHandle)p);
+        }
+
+        public override int GetHashCode()
+        {
+            return m_Node == null ? 0 : RuntimeHelpers.GetHashCode(m_Node);
+        }
+    }
+
+    public struct PlayableOutput : IPlayableOutput, IEquatable<PlayableOutput>
+    {
+        private PlayableOutputHandle m_Handle;
+
+        internal PlayableOutput(PlayableOutputHandle handle)
+        {
+            m_Handle = handle;
+        }
+
+        public static PlayableOutput Null
+        {
+            get { return new PlayableOutput(); }
+        }
+
+        public PlayableOutputHandle GetHandle()
+        {
+            return m_Handle;
+        }
+
+        public bool IsPlayableOutputOfType<T>() where T : struct, IPlayableOutput
+        {
+            return GetPlayableOutputType() == typeof(T);
+        }
+
+        public Type GetPlayableOutputType()
+        {
+            return m_Handle.IsValid() ? m_Handle.m_Node.type : null;
+        }
+
+        public bool Equals(PlayableOutput other)
+        {
+            return m_Handle == other.m_Handle;
+        }
+
+        public override bool Equals(object obj)
+        {
+            return obj is PlayableOutput && Equals((PlayableOutput)obj);
+        }
+
+        public override int GetHashCode()
+        {
+            return m_Handle.GetHashCode();
+        }
+    }
+
+    public struct ScriptPlayableOutput : IPlayableOutput
+    {
+        private PlayableOutputHandle m_Handle;
+
+        internal ScriptPlayableOutput(PlayableOutputHandle handle)
+        {
+            m_Handle = handle;
+        }
+
+        public static ScriptPlayableOutput Null
+        {
+            get { return new ScriptPlayableOutput(); }
+        }
+
+        public static ScriptPlayableOutput Create(PlayableGraph graph, string name)
+        {
+            return new ScriptPlayableOutput(graph.CreateOutput(typeof(ScriptPlayableOutput), name));
+        }
+
+        public PlayableOutputHandle GetHandle()
+        {
+            return m_Handle;
+        }
+
+        public static implicit operator PlayableOutput(ScriptPlayableOutput output)
+        {
+            return new PlayableOutput(output.GetHandle());
+        }
+
+        public static explicit operator ScriptPlayableOutput(PlayableOutput output)
+        {
+            return new ScriptPlayableOutput(output.GetHandle());
+        }
+    }
+
+    public static class PlayableOutputExtensions
+    {
+        public static bool IsOutputNull<U>(this U output) where U : struct, IPlayableOutput
+        {
+            return output.GetHandle().m_Node == null;
+        }
+
+        public static bool IsOutputValid<U>(this U output) where U : struct, IPlayableOutput
+        {
+            return output.GetHandle().IsValid();
+        }
+
+        public static Object GetReferenceObject<U>(this U output) where U : struct, IPlayableOutput
+        {
+            return output.GetHandle().Node.referenceObject;
+        }
+
+        public static void SetReferenceObject<U>(this U output, Object value) where U : struct, IPlayableOutput
+        {
+            output.GetHandle().Node.referenceObject = value;
+        }
+
+        public static Object GetUserData<U>(this U output) where U : struct, IPlayableOutput
+        {
+            return output.GetHandle().Node.userData as Object;
+        }
+
+        public static void SetUserData<U>(this U output, Object value) where U : struct, IPlayableOutput
+        {
+            output.GetHandle().Node.userData = value;
+        }
+
+        public static Playable GetSourcePlayable<U>(this U output) where U : struct, IPlayableOutput
+        {
+            var node = output.GetHandle().Node;
+            return node.source == null || node.source.destroyed ? Playable.Null : new Playable(new PlayableHandle(node.source));
+        }
+
+        public static void SetSourcePlayable<U, V>(this U output, V value)
+            where U : struct, IPlayableOutput
+            where V : struct, IPlayable
+        {
+            SetSourcePlayable(output, value, 0);
+        }
+
+        public static void SetSourcePlayable<U, V>(this U output, V value, int port)
+            where U : struct, IPlayableOutput
+            where V : struct, IPlayable
+        {
+            var node = output.GetHandle().Node;
+            node.source = value.GetHandle().IsValid() ? value.GetHandle().m_Node : null;
+            node.sourcePort = port;
+        }
+
+        public static int GetSourceOutputPort<U>(this U output) where U : struct, IPlayableOutput
+        {
+            return output.GetHandle().Node.sourcePort;
+        }
+
+        public static float GetWeight<U>(this U output) where U : struct, IPlayableOutput
+        {
+            return output.GetHandle().Node.weight;
+        }
+
+        public static void SetWeight<U>(this U output, float value) where U : struct, IPlayableOutput
+        {
+            output.GetHandle().Node.weight = value;
+        }
+    }
+}

@@ -1,0 +1,535 @@
+// Stand-in for UnityEngine.Timeline (Unity Timeline package): tracks and clips build a plain playable graph; a clip has weight 1 while the time is inside it.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Playables;
+
+namespace UnityEngine.Timeline
+{
+    [Flags]
+    public enum ClipCaps
+    {
+        None = 0,
+        Looping = 1,
+        Extrapolation = 2,
+        ClipIn = 4,
+        SpeedMultiplier = 8,
+        Blending = 16,
+        All = Looping | Extrapolation | ClipIn | SpeedMultiplier | Blending
+    }
+
+    [Flags]
+    public enum TrackBindingFlags
+    {
+        None = 0,
+        AllowCreateComponent = 1,
+        All = AllowCreateComponent
+    }
+
+    public interface ITimelineClipAsset
+    {
+        ClipCaps clipCaps { get; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public class TrackColorAttribute : Attribute
+    {
+        private readonly Color m_Color;
+
+        public TrackColorAttribute(float r, float g, float b)
+        {
+            m_Color = new Color(r, g, b);
+        }
+
+        public Color color
+        {
+            get { return m_Color; }
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public class TrackClipTypeAttribute : Attribute
+    {
+        public readonly Type inspectedType;
+        public readonly bool allowAutoCreate;
+
+        public TrackClipTypeAttribute(Type clipClass)
+        {
+            inspectedType = clipClass;
+            allowAutoCreate = true;
+        }
+
+        public TrackClipTypeAttribute(Type clipClass, bool allowAutoCreate)
+        {
+            inspectedType = clipClass;
+            this.allowAutoCreate = allowAutoCreate;
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public class TrackBindingTypeAttribute : Attribute
+    {
+        public readonly Type type;
+        public readonly TrackBindingFlags flags;
+
+        public TrackBindingTypeAttribute(Type type)
+        {
+            this.type = type;
+            flags = TrackBindingFlags.All;
+        }
+
+        public TrackBindingTypeAttribute(Type type, TrackBindingFlags flags)
+        {
+            this.type = type;
+            this.flags = flags;
+        }
+    }
+
+    public class TimelineClip
+    {
+        public double start;
+        public double duration;
+        public double clipIn;
+        public double timeScale = 1.0;
+        public string displayName;
+        public Object asset;
+        public double easeInDuration;
+        public double easeOutDuration;
+        internal TrackAsset m_ParentTrack;
+
+        public double end
+        {
+            get { return start + duration; }
+        }
+
+        public TrackAsset parentTrack
+        {
+            get { return m_ParentTrack; }
+        }
+
+        public Object underlyingAsset
+        {
+            get { return asset; }
+            set { asset = value; }
+        }
+
+        public ClipCaps clipCaps
+        {
+            get
+            {
+                var caps = asset as ITimelineClipAsset;
+                return caps == null ? ClipCaps.None : caps.clipCaps;
+            }
+        }
+
+        public double ToLocalTime(double time)
+        {
+            return (time - start) * timeScale + clipIn;
+        }
+    }
+
+    public abstract class TrackAsset : PlayableAsset
+    {
+        internal readonly List<TimelineClip> m_Clips = new List<TimelineClip>();
+        internal readonly List<TrackAsset> m_Children = new List<TrackAsset>();
+        internal PlayableAsset m_Parent;
+
+        public bool muted;
+
+        public PlayableAsset parent
+        {
+            get { return m_Parent; }
+        }
+
+        public TimelineAsset timelineAsset
+        {
+            get
+            {
+                PlayableAsset node = this;
+                while (node is TrackAsset)
+                {
+                    node = ((TrackAsset)node).m_Parent;
+                }
+                return node as TimelineAsset;
+            }
+        }
+
+        public bool isEmpty
+        {
+            get { return m_Clips.Count == 0; }
+        }
+
+        public bool hasClips
+        {
+            get { return m_Clips.Count > 0; }
+        }
+
+        public double start
+        {
+            get
+            {
+                double value = double.PositiveInfinity;
+                foreach (var clip in m_Clips)
+                {
+                    value = Math.Min(value, clip.start);
+                }
+                return m_Clips.Count == 0 ? 0.0 : value;
+            }
+        }
+
+        public double end
+        {
+            get
+            {
+                double value = 0.0;
+                foreach (var clip in m_Clips)
+                {
+                    value = Math.Max(value, clip.end);
+                }
+                return value;
+            }
+        }
+
+        public override double duration
+        {
+            get { return end - start; }
+        }
+
+        public IEnumerable<TimelineClip> GetClips()
+        {
+            return m_Clips.ToArray();
+        }
+
+        public IEnumerable<TrackAsset> GetChildTracks()
+        {
+            return m_Children.ToArray();
+        }
+
+        public GroupTrack GetGroup()
+        {
+            return m_Parent as GroupTrack;
+        }
+
+        public TimelineClip CreateDefaultClip()
+        {
+            Type assetType = null;
+            foreach (TrackClipTypeAttribute attribute in GetType().GetCustomAttributes(typeof(TrackClipTypeAttribute), true))
+            {
+                assetType = attribute.inspectedType;
+                break;
+            }
+            var asset = assetType != null && typeof(ScriptableObject).IsAssignableFrom(assetType) ? ScriptableObject.CreateInstance(assetType) : null;
+            return AddClip(asset);
+        }
+
+        public TimelineClip CreateClip<T>() where T : ScriptableObject, IPlayableAsset
+        {
+            return AddClip(ScriptableObject.CreateInstance<T>());
+        }
+
+        private TimelineClip AddClip(Object asset)
+        {
+            double clipDuration = 5.0;
+            var playableAsset = asset as IPlayableAsset;
+            if (playableAsset != null && playableAsset.duration > 0 && !double.IsInfinity(playableAsset.duration))
+            {
+                clipDuration = playableAsset.duration;
+            }
+            var clip = new TimelineClip { asset = asset, start = end, duration = clipDuration, m_ParentTrack = this, displayName = asset == null ? GetType().Name : asset.GetType().Name };
+            m_Clips.Add(clip);
+            return clip;
+        }
+
+        public virtual Playable CreateTrackMixer(PlayableGraph graph, GameObject go, int inputCount)
+        {
+            return Playable.Create(graph, inputCount);
+        }
+
+        public override Playable CreatePlayable(PlayableGraph graph, GameObject go)
+        {
+            return Playable.Null;
+        }
+
+        public override IEnumerable<PlayableBinding> outputs
+        {
+            get
+            {
+                Type type = null;
+                foreach (TrackBindingTypeAttribute attribute in GetType().GetCustomAttributes(typeof(TrackBindingTypeAttribute), true))
+                {
+                    type = attribute.type;
+                    break;
+                }
+                yield return ScriptPlayableBinding.Create(name, this, type);
+            }
+        }
+    }
+
+    [TrackColor(1f, 1f, 1f)]
+    public class GroupTrack : TrackAsset
+    {
+        public override IEnumerable<PlayableBinding> outputs
+        {
+            get { return PlayableBinding.None; }
+        }
+    }
+
+    [TrackClipType(typeof(PlayableAsset))]
+    [TrackColor(1f, 1f, 1f)]
+    public class PlayableTrack : TrackAsset
+    {
+    }
+
+    [TrackClipType(typeof(AnimationClip))]
+    [TrackBindingType(typeof(Animator))]
+    [TrackColor(0.2f, 0.6f, 1f)]
+    public class AnimationTrack : TrackAsset
+    {
+    }
+
+    [TrackColor(0.2f, 0.8f, 0.4f)]
+    public class ControlTrack : TrackAsset
+    {
+    }
+
+    [TrackBindingType(typeof(GameObject))]
+    [TrackColor(0.2f, 0.8f, 0.2f)]
+    public class ActivationTrack : TrackAsset
+    {
+    }
+
+    public class TimelineAsset : PlayableAsset, ITimelineClipAsset
+    {
+        public enum DurationMode
+        {
+            BasedOnClips = 0,
+            FixedLength = 1
+        }
+
+        private readonly List<TrackAsset> m_Tracks = new List<TrackAsset>();
+
+        public DurationMode durationMode = DurationMode.BasedOnClips;
+        public double fixedDuration;
+        public float frameRate = 60f;
+
+        public override double duration
+        {
+            get
+            {
+                if (durationMode == DurationMode.FixedLength)
+                {
+                    return fixedDuration;
+                }
+                double value = 0.0;
+                foreach (var track in GetOutputTracks())
+                {
+                    value = Math.Max(value, track.end);
+                }
+                return value;
+            }
+        }
+
+        public ClipCaps clipCaps
+        {
+            get { return ClipCaps.All; }
+        }
+
+        public int rootTrackCount
+        {
+            get { return m_Tracks.Count; }
+        }
+
+        public int outputTrackCount
+        {
+            get
+            {
+                int count = 0;
+                foreach (var track in GetOutputTracks())
+                {
+                    count++;
+                }
+                return count;
+            }
+        }
+
+        public TrackAsset GetRootTrack(int index)
+        {
+            return m_Tracks[index];
+        }
+
+        public IEnumerable<TrackAsset> GetRootTracks()
+        {
+            return m_Tracks.ToArray();
+        }
+
+        public TrackAsset GetOutputTrack(int index)
+        {
+            foreach (var track in GetOutputTracks())
+            {
+                if (index-- == 0)
+                {
+                    return track;
+                }
+            }
+            return null;
+        }
+
+        public IEnumerable<TrackAsset> GetOutputTracks()
+        {
+            var list = new List<TrackAsset>();
+            CollectOutputTracks(m_Tracks, list);
+            return list;
+        }
+
+        private static void CollectOutputTracks(List<TrackAsset> tracks, List<TrackAsset> list)
+        {
+            foreach (var track in tracks)
+            {
+                if (!(track is GroupTrack))
+                {
+                    list.Add(track);
+                }
+                CollectOutputTracks(track.m_Children, list);
+            }
+        }
+
+        public T CreateTrack<T>(TrackAsset parent, string name) where T : TrackAsset, new()
+        {
+            return (T)CreateTrack(typeof(T), parent, name);
+        }
+
+        public TrackAsset CreateTrack(Type type, TrackAsset parent, string name)
+        {
+            var track = (TrackAsset)ScriptableObject.CreateInstance(type);
+            track.name = name;
+            if (parent != null)
+            {
+                track.m_Parent = parent;
+                parent.m_Children.Add(track);
+            }
+            else
+            {
+                track.m_Parent = this;
+                m_Tracks.Add(track);
+            }
+            return track;
+        }
+
+        public bool DeleteTrack(TrackAsset track)
+        {
+            if (track == null)
+            {
+                return false;
+            }
+            var parent = track.m_Parent as TrackAsset;
+            bool removed = parent != null ? parent.m_Children.Remove(track) : m_Tracks.Remove(track);
+            track.m_Parent = null;
+            return removed;
+        }
+
+        public override IEnumerable<PlayableBinding> outputs
+        {
+            get
+            {
+                foreach (var track in GetOutputTracks())
+                {
+                    foreach (var binding in track.outputs)
+                    {
+                        yield return binding;
+                    }
+                }
+            }
+        }
+
+        public override Playable CreatePlayable(PlayableGraph graph, GameObject go)
+        {
+            var tracks = new List<TrackAsset>(GetOutputTracks());
+            var root = ScriptPlayable<TimelinePlayable>.Create(graph, tracks.Count);
+            var behaviour = root.GetBehaviour();
+            root.SetTraversalMode(PlayableTraversalMode.Passthrough);
+            root.SetOutputCount(Math.Max(1, tracks.Count));
+            root.SetDuration(duration);
+            for (int i = 0; i < tracks.Count; i++)
+            {
+                var track = tracks[i];
+                var clips = new List<TimelineClip>(track.m_Clips);
+                var mixer = track.CreateTrackMixer(graph, go, clips.Count);
+                if (!mixer.IsValid())
+                {
+                    mixer = Playable.Create(graph, clips.Count);
+                }
+                if (mixer.GetInputCount() < clips.Count)
+                {
+                    mixer.SetInputCount(clips.Count);
+                }
+                var clipPlayables = new List<Playable>();
+                for (int j = 0; j < clips.Count; j++)
+                {
+                    var clipAsset = clips[j].asset as IPlayableAsset;
+                    var clipPlayable = clipAsset != null ? clipAsset.CreatePlayable(graph, go) : Playable.Null;
+                    if (!clipPlayable.IsValid())
+                    {
+                        clipPlayable = Playable.Create(graph);
+                    }
+                    clipPlayable.Pause();
+                    graph.Connect(clipPlayable, 0, mixer, j);
+                    clipPlayables.Add(clipPlayable);
+                }
+                graph.Connect(mixer, 0, root, i);
+                root.SetInputWeight(i, 1f);
+                behaviour.m_Tracks.Add(new TimelinePlayable.TrackEntry { track = track, mixer = mixer, clips = clips, playables = clipPlayables });
+                var output = ScriptPlayableOutput.Create(graph, track.name);
+                output.SetReferenceObject(track);
+                output.SetSourcePlayable(root, i);
+            }
+            return root;
+        }
+    }
+
+    public class TimelinePlayable : PlayableBehaviour
+    {
+        internal class TrackEntry
+        {
+            public TrackAsset track;
+            public Playable mixer;
+            public List<TimelineClip> clips;
+            public List<Playable> playables;
+        }
+
+        internal readonly List<TrackEntry> m_Tracks = new List<TrackEntry>();
+
+        public override void PrepareFrame(Playable playable, FrameData info)
+        {
+            double time = playable.GetTime();
+            foreach (var entry in m_Tracks)
+            {
+                if (!entry.mixer.IsValid())
+                {
+                    continue;
+                }
+                for (int i = 0; i < entry.clips.Count; i++)
+                {
+                    var clip = entry.clips[i];
+                    var clipPlayable = entry.playables[i];
+                    bool active = !entry.track.muted && time >= clip.start && time < clip.end;
+                    entry.mixer.SetInputWeight(i, active ? 1f : 0f);
+                    if (!clipPlayable.IsValid())
+                    {
+                        continue;
+                    }
+                    if (active)
+                    {
+                        clipPlayable.SetTime(clip.ToLocalTime(time));
+                        if (clipPlayable.GetPlayState() != PlayState.Playing)
+                        {
+                            clipPlayable.Play();
+                        }
+                    }
+                    else if (clipPlayable.GetPlayState() == PlayState.Playing)
+                    {
+                        clipPlayable.Pause();
+                    }
+                }
+            }
+        }
+    }
+}

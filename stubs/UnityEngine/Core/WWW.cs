@@ -1,0 +1,380 @@
+// Stand-in for UnityEngine.WWW and WWWForm (Unity engine): downloads over HttpClient (http/https) or reads files (file:// and plain paths) asynchronously.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Http;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Web;
+
+namespace UnityEngine
+{
+    // One transfer shared by WWW and UnityWebRequest.
+    internal sealed class WebTransfer
+    {
+        static readonly HttpClient s_Client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = true });
+
+        readonly CancellationTokenSource m_Cancel = new CancellationTokenSource();
+        volatile bool m_Done;
+        public byte[] Data;
+        public string Error;
+        public long ResponseCode;
+        public bool NetworkError;
+        public Dictionary<string, string> ResponseHeaders = new Dictionary<string, string>();
+        public ulong Uploaded;
+
+        public bool Done
+        {
+            get { return m_Done; }
+        }
+
+        public static bool IsHttp(string url)
+        {
+            return url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase);
+        }
+
+        public static string LocalPath(string url)
+        {
+            if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
+            {
+                Uri uri;
+                if (Uri.TryCreate(url, UriKind.Absolute, out uri))
+                    return uri.LocalPath;
+                return url.Substring(7);
+            }
+            return url;
+        }
+
+        public void Start(string url, string method, byte[] body, Dictionary<string, string> headers, int timeoutSeconds)
+        {
+            if (string.IsNullOrEmpty(url))
+            {
+                Fail("Malformed URL", true);
+                return;
+            }
+            if (IsHttp(url))
+                Task.Run(() => RunHttp(url, method, body, headers, timeoutSeconds));
+            else if (url.Contains("://") && !url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
+                Fail("Unsupported URL scheme: " + url, true);
+            else
+                Task.Run(() => RunFile(LocalPath(url)));
+        }
+
+        void Fail(string error, bool network)
+        {
+            Error = error;
+            NetworkError = network;
+            if (Data == null)
+                Data = new byte[0];
+            m_Done = true;
+        }
+
+        void RunFile(string path)
+        {
+            try
+            {
+                Data = File.ReadAllBytes(path);
+                ResponseCode = 0;
+                m_Done = true;
+            }
+            catch (Exception e)
+            {
+                Fail("Cannot open file " + path + ": " + e.Message, true);
+            }
+        }
+
+        async Task RunHttp(string url, string method, byte[] body, Dictionary<string, string> headers, int timeoutSeconds)
+        {
+            try
+            {
+                using (var request = new HttpRequestMessage(new HttpMethod(method), url))
+                {
+                    string contentType = null;
+                    if (headers != null)
+                    {
+                        foreach (var h in headers)
+                        {
+                            if (string.Equals(h.Key, "Content-Type", StringComparison.OrdinalIgnoreCase))
+                                contentType = h.Value;
+                            else
+                                request.Headers.TryAddWithoutValidation(h.Key, h.Value);
+                        }
+                    }
+                    if (body != null)
+                    {
+                        request.Content = new ByteArrayContent(body);
+                        request.Content.Headers.TryAddWithoutValidation("Content-Type", contentType ?? "application/x-www-form-urlencoded");
+                        Uploaded = (ulong)body.Length;
+                    }
+                    if (timeoutSeconds > 0)
+                        m_Cancel.CancelAfter(TimeSpan.FromSeconds(timeoutSeconds));
+                    using (var response = await s_Client.SendAsync(request, m_Cancel.Token).ConfigureAwait(false))
+                    {
+                        ResponseCode = (long)response.StatusCode;
+                        foreach (var h in response.Headers)
+                            ResponseHeaders[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
+                        foreach (var h in response.Content.Headers)
+                            ResponseHeaders[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
+                        Data = await response.Content.ReadAsByteArrayAsync(m_Cancel.Token).ConfigureAwait(false);
+                        if (ResponseCode >= 400)
+                            Fail(ResponseCode + " " + response.ReasonPhrase, false);
+                        else
+                            m_Done = true;
+                    }
+                }
+            }
+            catch (OperationCanceledException)
+            {
+                Fail(m_Disposed ? "Request aborted" : "Request timeout", true);
+            }
+            catch (Exception e)
+            {
+                Fail(e.InnerException != null ? e.InnerException.Message : e.Message, true);
+            }
+        }
+
+        volatile bool m_Disposed;
+
+        public void Abort()
+        {
+            m_Disposed = true;
+            if (!m_Done)
+                m_Cancel.Cancel();
+        }
+    }
+
+    public class WWW : CustomYieldInstruction, IDisposable
+    {
+        readonly WebTransfer m_Transfer = new WebTransfer();
+        readonly string m_Url;
+        AssetBundle m_Bundle;
+
+        public WWW(string url)
+        {
+            m_Url = url;
+            m_Transfer.Start(url, "GET", null, null, 0);
+        }
+
+        public WWW(string url, WWWForm form)
+        {
+            m_Url = url;
+            m_Transfer.Start(url, "POST", form.data, form.headers, 0);
+        }
+
+        public WWW(string url, byte[] postData)
+        {
+            m_Url = url;
+            m_Transfer.Start(url, postData == null ? "GET" : "POST", postData, null, 0);
+        }
+
+        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+        {
+            m_Url = url;
+            m_Transfer.Start(url, postData == null ? "GET" : "POST", postData, headers, 0);
+        }
+
+        public static WWW LoadFromCacheOrDownload(string url, int version)
+        {
+            return new WWW(url);
+        }
+
+        public static WWW LoadFromCacheOrDownload(string url, int version, uint crc)
+        {
+            return new WWW(url);
+        }
+
+        public string url
+        {
+            get { return m_Url; }
+        }
+
+        public bool isDone
+        {
+            get { return m_Transfer.Done; }
+        }
+
+        public override bool keepWaiting
+        {
+            get { return !m_Transfer.Done; }
+        }
+
+        public float progress
+        {
+            get { return m_Transfer.Done ? 1f : 0f; }
+        }
+
+        public float uploadProgress
+        {
+            get { return m_Transfer.Done ? 1f : 0f; }
+        }
+
+        public int bytesDownloaded
+        {
+            get { return m_Transfer.Done && m_Transfer.Data != null ? m_Transfer.Data.Length : 0; }
+        }
+
+        public int size
+        {
+            get { return bytesDownloaded; }
+        }
+
+        public string error
+        {
+            get { return m_Transfer.Done ? m_Transfer.Error : null; }
+        }
+
+        public Texture2D texture
+        {
+            get
+            {
+                var tex = new Texture2D(2, 2);
+                if (m_Transfer.Done && m_Transfer.Data != null)
+                    tex.LoadImage(m_Transfer.Data);
+                return tex;
+            }
+        }
+
+        public byte[] bytes
+        {
+            get
+            {
+                if (!m_Transfer.Done)
+                    throw new UnityException("WWW is not ready downloading yet");
+                return m_Transfer.Data ?? new byte[0];
+            }
+        }
+
+        public string text
+        {
+            get
+            {
+                if (!m_Transfer.Done)
+                    throw new UnityException("WWW is not ready downloading yet");
+                return AssetFiles.DecodeText(m_Transfer.Data ?? new byte[0]);
+            }
+        }
+
+        public Dictionary<string, string> responseHeaders
+        {
+            get { return m_Transfer.Done ? m_Transfer.ResponseHeaders : new Dictionary<string, string>(); }
+        }
+
+        public AssetBundle assetBundle
+        {
+            get
+            {
+                if (!m_Transfer.Done || m_Transfer.Error != null)
+                    return null;
+                if ((object)m_Bundle == null)
+                {
+                    m_Bundle = AssetBundle.LoadFromMemory(m_Transfer.Data);
+                    if ((object)m_Bundle != null)
+                        m_Bundle.m_Name = Path.GetFileName(WebTransfer.LocalPath(m_Url));
+                }
+                return m_Bundle;
+            }
+        }
+
+        public void Dispose()
+        {
+            m_Transfer.Abort();
+        }
+
+        public static string EscapeURL(string s)
+        {
+            return EscapeURL(s, Encoding.UTF8);
+        }
+
+        public static string EscapeURL(string s, Encoding e)
+        {
+            return s == null ? null : HttpUtility.UrlEncode(s, e);
+        }
+
+        public static string UnEscapeURL(string s)
+        {
+            return UnEscapeURL(s, Encoding.UTF8);
+        }
+
+        public static string UnEscapeURL(string s, Encoding e)
+        {
+            return s == null ? null : HttpUtility.UrlDecode(s, e);
+        }
+    }
+
+    public class WWWForm
+    {
+        readonly List<KeyValuePair<string, string>> m_Fields = new List<KeyValuePair<string, string>>();
+        readonly List<Tuple<string, byte[], string, string>> m_Files = new List<Tuple<string, byte[], string, string>>();
+        readonly string m_Boundary = "----UnityFormBoundary" + Guid.NewGuid().ToString("N").Substring(0, 16);
+
+        public void AddField(string fieldName, string value)
+        {
+            m_Fields.Add(new KeyValuePair<string, string>(fieldName, value ?? ""));
+        }
+
+        public void AddField(string fieldName, int i)
+        {
+            AddField(fieldName, i.ToString());
+        }
+
+        public void AddBinaryData(string fieldName, byte[] contents)
+        {
+            AddBinaryData(fieldName, contents, null, null);
+        }
+
+        public void AddBinaryData(string fieldName, byte[] contents, string fileName)
+        {
+            AddBinaryData(fieldName, contents, fileName, null);
+        }
+
+        public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
+        {
+            m_Files.Add(Tuple.Create(fieldName, contents ?? new byte[0], fileName ?? fieldName + ".dat", mimeType ?? "application/octet-stream"));
+        }
+
+        public Dictionary<string, string> headers
+        {
+            get
+            {
+                var h = new Dictionary<string, string>();
+                h["Content-Type"] = m_Files.Count > 0 ? "multipart/form-data; boundary=\"" + m_Boundary + "\"" : "application/x-www-form-urlencoded";
+                return h;
+            }
+        }
+
+        public byte[] data
+        {
+            get
+            {
+                if (m_Files.Count == 0)
+                {
+                    var sb = new StringBuilder();
+                    foreach (var f in m_Fields)
+                    {
+                        if (sb.Length > 0)
+                            sb.Append('&');
+                        sb.Append(HttpUtility.UrlEncode(f.Key)).Append('=').Append(HttpUtility.UrlEncode(f.Value));
+                    }
+                    return Encoding.UTF8.GetBytes(sb.ToString());
+                }
+                var ms = new MemoryStream();
+                Action<string> write = s =>
+                {
+                    var b = Encoding.UTF8.GetBytes(s);
+                    ms.Write(b, 0, b.Length);
+                };
+                foreach (var f in m_Fields)
+                    write("--" + m_Boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Key + "\"\r\nContent-Type: text/plain; charset=\"utf-8\"\r\n\r\n" + f.Value + "\r\n");
+                foreach (var f in m_Files)
+                {
+                    write("--" + m_Boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Item1 + "\"; filename=\"" + f.Item3 + "\"\r\nContent-Type: " + f.Item4 + "\r\n\r\n");
+                    ms.Write(f.Item2, 0, f.Item2.Length);
+                    write("\r\n");
+                }
+                write("--" + m_Boundary + "--\r\n");
+                return ms.ToArray();
+            }
+        }
+    }
+}

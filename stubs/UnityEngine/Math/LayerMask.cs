@@ -1,0 +1,78 @@
+// Stand-in for UnityEngine.LayerMask (Unity engine): a bit mask over a fixed table of Unity's built-in layer names.
+using System;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public struct LayerMask
+    {
+        private static readonly string[] s_LayerNames = CreateLayerNames();
+
+        private int m_Mask;
+
+        private static string[] CreateLayerNames()
+        {
+            string[] names = new string[32];
+            for (int i = 0; i < names.Length; i++)
+            {
+                names[i] = "";
+            }
+            names[0] = "Default";
+            names[1] = "TransparentFX";
+            names[2] = "Ignore Raycast";
+            names[4] = "Water";
+            names[5] = "UI";
+            return names;
+        }
+
+        public int value { get { return m_Mask; } set { m_Mask = value; } }
+
+        public static implicit operator int(LayerMask mask)
+        {
+            return mask.m_Mask;
+        }
+
+        public static implicit operator LayerMask(int intVal)
+        {
+            LayerMask mask = new LayerMask();
+            mask.m_Mask = intVal;
+            return mask;
+        }
+
+        public static string LayerToName(int layer)
+        {
+            if (layer < 0 || layer >= s_LayerNames.Length)
+            {
+                return "";
+            }
+            return s_LayerNames[layer];
+        }
+
+        public static int NameToLayer(string layerName)
+        {
+            if (string.IsNullOrEmpty(layerName))
+            {
+                return -1;
+            }
+            return Array.IndexOf(s_LayerNames, layerName);
+        }
+
+        public static int GetMask(params string[] layerNames)
+        {
+            if (layerNames == null)
+            {
+                throw new ArgumentNullException("layerNames");
+            }
+            int mask = 0;
+            foreach (string name in layerNames)
+            {
+                int layer = NameToLayer(name);
+                if (layer != -1)
+                {
+                    mask |= 1 << layer;
+                }
+            }
+            return mask;
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// One process-wide engine: temporary persistent and data folders, and Norribex started once
+    /// (Log.Initialize may run only once per process), as GameEnter.PreInitialize does.
+    /// </summary>
+    public static class TestEnvironment
+    {
+        public static readonly string Root = Path.Combine(Path.GetTempPath(), "norribex-tests-" + Guid.NewGuid().ToString("N"));
+        public static string PersistentPath => Path.Combine(Root, "Persistent");
+        public static string PreviousLogText = "previous run\n";
+
+        static bool _started;
+
+        public static void Start()
+        {
+            if (_started) return;
+            _started = true;
+            Directory.CreateDirectory(Path.Combine(PersistentPath, "log"));
+            File.WriteAllText(Path.Combine(PersistentPath, "log", "log.txt"), PreviousLogText);
+            Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", PersistentPath);
+            Environment.SetEnvironmentVariable("UNITY_TEMPORARY_CACHE_PATH", Path.Combine(Root, "Cache"));
+            global::Norribex.Main.Initialize(true);
+        }
+    }
+}

@@ -18,6 +18,12 @@ namespace Tests
 
         static bool _started;
 
+        /// <summary>The Assets folder at the repository's root, which ships the boot's Lua scripts.</summary>
+        static string RepositoryAssets([System.Runtime.CompilerServices.CallerFilePath] string this_file = null)
+        {
+            return Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(this_file)), "Assets");
+        }
+
         public static void Start()
         {
             if (_started) return;
@@ -26,6 +32,7 @@ namespace Tests
             File.WriteAllText(Path.Combine(PersistentPath, "log", "log.txt"), PreviousLogText);
             Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", PersistentPath);
             Environment.SetEnvironmentVariable("UNITY_TEMPORARY_CACHE_PATH", Path.Combine(Root, "Cache"));
+            Environment.SetEnvironmentVariable("UNITY_DATA_PATH", RepositoryAssets());
             global::Norribex.Main.Initialize(true);
         }
     }

@@ -92,7 +92,7 @@ namespace Norribex
 		{
 			return IsZero(left - right, epsilon);
 		}
-		public static bool IsNotSame(float left, float right)
+		public static bool IsNotSame(this float left, float right)
 		{
 			return IsNotZero(left - right);
 		}

@@ -86,7 +86,7 @@ namespace Norribex
 		/// Delete fails on a non-empty directory. A missing directory is a no-op. If delete_self is
 		/// false, the directory is emptied but kept.
 		/// </summary>
-		public static void DeleteDirectoryAndAllContents([NotNull] DirectoryInfo dir, bool delete_self)
+		public static void DeleteDirectoryAndAllContents([NotNull] this DirectoryInfo dir, bool delete_self)
 		{
 			if (!dir.Exists)
 				return;

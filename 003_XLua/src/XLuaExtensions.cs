@@ -8,7 +8,6 @@ using System.Net.Security;
 using System.Text;
 using System.Text.RegularExpressions;
 using Framework;
-using Framework.Hotfix;
 using Norribex;
 using UnityEngine;
 using UnityEngine.AI;
@@ -33,14 +32,14 @@ public static class XLuaExtensions
     private static string format = "{0},{1}";
     private static string str = string.Empty;
 
-    public static T CallLuaInstance<T>(LuaTable table, string function_name, params object[] p)
+    public static T CallLuaInstance<T>(this LuaTable table, string function_name, params object[] p)
     {
         // Unlike the table-name overloads, this one passes true as the third argument.
         object ret = LuaEngine.InvokeByName(table, function_name, true, p, typeof(T));
         return (T) ret;
     }
 
-    public static void CallLuaInstance(LuaTable table, string function_name, params object[] p)
+    public static void CallLuaInstance(this LuaTable table, string function_name, params object[] p)
     {
         LuaEngine.InvokeByName(table, function_name, true, p, null);
     }
@@ -1307,7 +1306,7 @@ public static class XLuaExtensions
         return result;
     }
 
-    public static void UpdateAllLayer(Transform root, int layer)
+    public static void UpdateAllLayer(this Transform root, int layer)
     {
         if (root == null)
             return;

@@ -101,7 +101,7 @@ namespace Framework
             var it = instance.Boot_Implement();
 
             while (it.MoveNext())
-                yield return it;
+                yield return it.Current;
 
             // InitializeAfterUpdate runs before Initialize. IsInitialized turns true only after
             // both have returned.

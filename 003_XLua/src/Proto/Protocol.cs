@@ -1,7 +1,7 @@
 using System;
 using XLua;
 using Framework;
-using FlatBuffers;
+using Google.FlatBuffers;
 
 
 

@@ -5,7 +5,7 @@
 namespace Proto
 {
 
-using global::FlatBuffers;
+using global::Google.FlatBuffers;
 
 public struct S2CSyncFinishProgress : IFlatbufferObject
 {
@@ -13,7 +13,7 @@ public struct S2CSyncFinishProgress : IFlatbufferObject
   public ByteBuffer ByteBuffer { get { return __p.bb; } }
   public static S2CSyncFinishProgress GetRootAsS2CSyncFinishProgress(ByteBuffer _bb) { return GetRootAsS2CSyncFinishProgress(_bb, new S2CSyncFinishProgress()); }
   public static S2CSyncFinishProgress GetRootAsS2CSyncFinishProgress(ByteBuffer _bb, S2CSyncFinishProgress obj) { return (obj.__assign(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
-  public void __init(int _i, ByteBuffer _bb) { __p.bb_pos = _i; __p.bb = _bb; }
+  public void __init(int _i, ByteBuffer _bb) { __p = new Table(_i, _bb); }
   public S2CSyncFinishProgress __assign(int _i, ByteBuffer _bb) { __init(_i, _bb); return this; }
 
   public uint DungeonId { get { int o = __p.__offset(4); return o != 0 ? __p.bb.GetUint(o + __p.bb_pos) : (uint)0; } }
@@ -22,7 +22,7 @@ public struct S2CSyncFinishProgress : IFlatbufferObject
   public static Offset<S2CSyncFinishProgress> CreateS2CSyncFinishProgress(FlatBufferBuilder builder,
       uint dungeonId = 0,
       uint Progress = 0) {
-    builder.StartObject(2);
+    builder.StartTable(2);
     S2CSyncFinishProgress.AddProgress(builder, Progress);
     S2CSyncFinishProgress.AddDungeonId(builder, dungeonId);
     return S2CSyncFinishProgress.EndS2CSyncFinishProgress(builder);
@@ -35,11 +35,11 @@ public struct S2CSyncFinishProgress : IFlatbufferObject
     return S2CSyncFinishProgress.EndS2CSyncFinishProgress(builder);
   }
 
-  public static void StartS2CSyncFinishProgress(FlatBufferBuilder builder) { builder.StartObject(2); }
+  public static void StartS2CSyncFinishProgress(FlatBufferBuilder builder) { builder.StartTable(2); }
   public static void AddDungeonId(FlatBufferBuilder builder, uint dungeonId) { builder.AddUint(0, dungeonId, 0); }
   public static void AddProgress(FlatBufferBuilder builder, uint Progress) { builder.AddUint(1, Progress, 0); }
   public static Offset<S2CSyncFinishProgress> EndS2CSyncFinishProgress(FlatBufferBuilder builder) {
-    int o = builder.EndObject();
+    int o = builder.EndTable();
     return new Offset<S2CSyncFinishProgress>(o);
   }
 }

@@ -184,6 +184,7 @@ namespace XLua
             Framework.LuaScriptSystem.Invoke =
             (instance, func, is_static, objects, type) =>
             LuaEngine.Invoke((LuaTable)instance, (LuaFunction)func, is_static, objects, type);
+            Framework.LuaScriptSystem.InvokeByGlobal = LuaEngine.InvokeByGlobal;
             Framework.LuaScriptSystem.InvokeByName =
             (instance, name, is_static, objects, type) =>
             LuaEngine.InvokeByName((LuaBase)instance, name, is_static, objects, type);
@@ -253,7 +254,7 @@ namespace XLua
         {
             // Entry names are decoded as UTF-8, so module paths with non-ASCII characters match
             // the index keys.
-            ICSharpCode.SharpZipLib.Zip.ZipConstants.DefaultCodePage = UTF8Encoding.UTF8.CodePage;
+            ICSharpCode.SharpZipLib.Zip.ZipStrings.CodePage = UTF8Encoding.UTF8.CodePage;
             var watch = Stopwatch.StartNew();
             watch.Start();
             // The external path is built while New_Patch is "Src", so the source file is resolved
@@ -327,6 +328,8 @@ namespace XLua
                 }
             }
             _lua_key_index.Clear();
+            // Without a script package the modules come from the search roots alone.
+            if (!File.Exists(path)) yield break;
             LuaFileOperate.LoadUnCompressFile(path, _lua_key_index);
             // Kept open for RequireFile. A later call replaces the reference without closing the
             // earlier stream.
@@ -734,7 +737,7 @@ namespace XLua
                 }
             }
             int src_index;
-            if (LuaEngine._lua_key_index.TryGetValue(file_path, out src_index))
+            if (LuaEngine._lua_key_index.TryGetValue(file_path.ToLower(), out src_index))
             {
                 // Each archive record is a 4-byte little-endian length followed by that many
                 // script bytes, starting at the indexed offset.

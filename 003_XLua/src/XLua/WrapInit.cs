@@ -13,7 +13,7 @@ namespace XLua
             // A zero state pointer means the Lua environment has no live interpreter; registering
             // wrappers against it would hand xLua loaders for a state that cannot run them, so the
             // method leaves the translator untouched.
-            if (luaenv.State == System.IntPtr.Zero)
+            if (luaenv.L == System.IntPtr.Zero)
             {
                 return;
             }
@@ -68,6 +68,7 @@ namespace XLua
             
             translator.DelayWrapLoader(typeof(System.Collections.Generic.List<UnityEngine.Vector3>), ListWrap<UnityEngine.Vector3>.__Register);
             
+            XLua.CSObjectWrap.XLua_Gen_Initer_Register__.Init(luaenv, translator);
         }
     }
 }

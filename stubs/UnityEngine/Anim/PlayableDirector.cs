@@ -250,6 +250,7 @@ namespace UnityEngine.Playables
                 if (director == null)
                 {
                     s_Playing.Remove(director);
+                    director.DestroyGraph();
                     continue;
                 }
                 if (director.isActiveAndEnabled)

@@ -12,22 +12,12 @@ namespace UnityEngine
             RenderTexture.active = dest;
         }
 
-        public static void Blit(Texture source, RenderTexture dest, Material mat)
+        public static void Blit(Texture source, RenderTexture dest, Material mat, int pass = -1)
         {
             RenderTexture.active = dest;
         }
 
-        public static void Blit(Texture source, RenderTexture dest, Material mat, int pass)
-        {
-            RenderTexture.active = dest;
-        }
-
-        public static void Blit(Texture source, Material mat)
-        {
-            RenderTexture.active = null;
-        }
-
-        public static void Blit(Texture source, Material mat, int pass)
+        public static void Blit(Texture source, Material mat, int pass = -1)
         {
             RenderTexture.active = null;
         }

@@ -10,9 +10,10 @@ namespace Dalvivik.BigWorld
         /// <summary>
         /// The values match the ints stored in flag arrays; GatBlockFlag casts them directly.
         /// </summary>
-        Hide = 0, //隐藏
+        Center = 0, //中心
         Show = 1, //显示
         Loading = 2, //显示载入
+        Hide = 3, //隐藏
     }
 
     /// <summary>
@@ -67,11 +68,11 @@ namespace Dalvivik.BigWorld
                 Debug.LogError("wrong");
             }
         
-            // The centre is the first Hide cell in row-major order; with no Hide cell, CenterIndex
-            // stays 0.
+            // The centre is the first Center cell in row-major order; with no Center cell,
+            // CenterIndex stays 0.
             for (int i = 0; i < _map_row * _map_column; i++)
             {
-                if (GatBlockFlag(i) == StrategyBlockFlag.Hide)
+                if (GatBlockFlag(i) == StrategyBlockFlag.Center)
                 {
                     CenterIndex = i;
                     break;

@@ -1,6 +1,8 @@
 #pragma warning disable CS0108
 using XLua;
 using System.Collections.Generic;
+using LuaAPI = XLua.LuaDLL.Lua;
+using RealStatePtr = System.IntPtr;
 
 namespace XLua.CSObjectWrap
 {

@@ -449,7 +449,7 @@ namespace XLua.CSObjectWrap
 		    try {
                 ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
 			
-                translator.Push(L, Norribex.PlatformType.Editor);
+                translator.Push(L, Norribex.Main.ActivePlatform);
 			
             } catch(System.Exception e) {
 				return LuaAPI.luaL_error(L, "c# exception:" + e);

@@ -1,0 +1,6 @@
+namespace Dalvivik
+{
+    public enum OutCityMapObjType
+    {
+    }
+}

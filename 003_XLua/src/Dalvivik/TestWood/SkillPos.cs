@@ -1,0 +1,7 @@
+namespace Dalvivik.TestWood
+{
+    public enum SkillPos
+    {
+        NULL,
+    }
+}

@@ -1,0 +1,6 @@
+namespace Dalvivik.TestWood
+{
+    public enum TestWoodWaveType
+    {
+    }
+}

@@ -46,6 +46,26 @@ namespace UnityEngine
             return url;
         }
 
+        // The fixed server addresses that the game's code names are pointed at this machine:
+        // UNITY_HOST_REDIRECT="from=to[:port],..." (read on every request), by default both of them to 127.0.0.1.
+        const string DefaultRedirect = "172.16.2.109=127.0.0.1,203.0.113.10=127.0.0.1";
+
+        public static string Redirect(string url)
+        {
+            var uri = new Uri(url);
+            foreach (var pair in (Environment.GetEnvironmentVariable("UNITY_HOST_REDIRECT") ?? DefaultRedirect).Split(',', StringSplitOptions.RemoveEmptyEntries))
+            {
+                var parts = pair.Split('=');
+                if (parts.Length != 2 || !string.Equals(parts[0].Trim(), uri.Host, StringComparison.OrdinalIgnoreCase))
+                    continue;
+                var to = parts[1].Trim().Split(':');
+                var builder = new UriBuilder(uri) { Host = to[0] };
+                if (to.Length > 1) builder.Port = int.Parse(to[1]);
+                return builder.Uri.ToString();
+            }
+            return url;
+        }
+
         public void Start(string url, string method, byte[] body, Dictionary<string, string> headers, int timeoutSeconds)
         {
             if (string.IsNullOrEmpty(url))
@@ -54,7 +74,10 @@ namespace UnityEngine
                 return;
             }
             if (IsHttp(url))
+            {
+                url = Redirect(url);
                 Task.Run(() => RunHttp(url, method, body, headers, timeoutSeconds));
+            }
             else if (url.Contains("://") && !url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
                 Fail("Unsupported URL scheme: " + url, true);
             else

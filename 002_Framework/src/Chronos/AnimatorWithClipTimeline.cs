@@ -1,4 +1,4 @@
-// Stand-in for the project's Chronos addition AnimatorWithClipTimeline (Chronos, modified copy): plays the ClipData carried on a LocalClock through the actor's playable mixer at the clock's time.
+// The project's Chronos addition: plays the ClipData carried on a LocalClock through the actor's playable mixer at the clock's time.
 using UnityEngine;
 using UnityEngine.Animations;
 using UnityEngine.Playables;

@@ -41,6 +41,10 @@ namespace Tests
             Assert.True(enter);
             Assert.Equal(frames + 1, (long)Lua("timer.frames"));
             Assert.True((double)Lua("timer.time") >= 0.25);
+
+            Application.Quit();   // OnApplicationQuit: ScriptSystem.OnQuit reaches ScriptMain.OnQuit
+            Assert.Equal(true, Lua("Cs2Lua.Dalvivik.ScriptMain.quit"));
+            Object.DestroyImmediate(enter.gameObject);
         }
     }
 }

@@ -34,6 +34,9 @@ namespace Tests
             Environment.SetEnvironmentVariable("UNITY_TEMPORARY_CACHE_PATH", Path.Combine(Root, "Cache"));
             Environment.SetEnvironmentVariable("UNITY_DATA_PATH", RepositoryAssets());
             global::Norribex.Main.Initialize(true);
+            // LuaEngine fixes its script search roots from Application.dataPath once: fix them here,
+            // before any test points the data path elsewhere for a while.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(XLua.LuaEngine).TypeHandle);
         }
     }
 }

@@ -38,8 +38,7 @@ namespace Norribex
 
 					if (i == other_path.Length)
 					{
-						if (!Path[i].IsPathSeperator())
-							Path = Path.Substring(0, last_i);
+						Path = Path.Substring(0, Path[i].IsPathSeperator() ? i : last_i);
 						break;
 					}
 					

@@ -260,7 +260,10 @@ namespace Norribex
                     if (_stream_map.Count > 0)
                         yield return _wait_next_close_time;
                     else
+                    {
+                        _destroying_coroutine = null;
                         yield break;
+                    }
                 }
 
                 // 閉じる予定のリストを作る (-> WWW が生成された後に溜まったのは次回との認識)

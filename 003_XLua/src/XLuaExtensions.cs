@@ -256,7 +256,7 @@ public static class XLuaExtensions
         var m = GetMethodInfoHasReturn(o.GetType(), "op_Explicit", 1, BindingFlags.Static | BindingFlags.Public, type);
         if (m == null)
         {
-            m = GetMethodInfoHasReturn(o.GetType(), "op_Explicit", 1, BindingFlags.Static | BindingFlags.Public, type);
+            m = GetMethodInfoHasReturn(type, "op_Explicit", 1, BindingFlags.Static | BindingFlags.Public, type);
         }
 
         return m.Invoke(null, new object[] { o });
@@ -336,10 +336,8 @@ public static class XLuaExtensions
     {
         if (byteCount < 1)  return mText;
 
-        // Only one trailing char is removed, whatever the size of the overflow, so the result can
-        // still be longer than byteCount.
         if (Encoding.Unicode.GetByteCount(mText) / 2 <= byteCount) return mText;
-        else return mText.Substring(0, mText.Length - 1);
+        else return mText.Substring(0, byteCount);
     }
 
     /// <summary>
@@ -384,8 +382,6 @@ public static class XLuaExtensions
         WebRequest request = WebRequest.Create(url);
         Stream stream = null;
 
-        // WebRequest.Timeout is in milliseconds.
-        request.Timeout = 2;
         IAsyncResult result = request.BeginGetResponse(ResponseReady, request);
         // The coroutine polls once per frame until the async response completes, so the main
         // thread is not blocked.
@@ -630,10 +626,10 @@ public static class XLuaExtensions
     public static bool IsFirstInGame()
     {
         var file_name = "FirstEnterGame";
-        // The marker file name is the string's hash code. The first call finds no file, writes it
+        // The marker file name is the string's MD5. The first call finds no file, writes it
         // and returns true, and every later call returns false. The return is true even if the
         // write fails.
-        string file_path = Framework.Deploy.PersistentPath + file_name.GetHashCode();
+        string file_path = Framework.Deploy.PersistentPath + TranslateMD5(file_name);
         if (!File.Exists(file_path))
         {
             byte[] data = new byte[1] { 0 };
@@ -670,7 +666,7 @@ public static class XLuaExtensions
         var file_name = name;
         // This behaves exactly like IsFirstInGame for any name: true only on the first call, which
         // also creates the marker.
-        string file_path = Framework.Deploy.PersistentPath + file_name.GetHashCode();
+        string file_path = Framework.Deploy.PersistentPath + TranslateMD5(file_name);
         if (!File.Exists(file_path))
         {
             byte[] data = new byte[1] { 0 };
@@ -1472,17 +1468,16 @@ public static class XLuaExtensions
         TimeSpan span = (dateEnd > dateStart) ? dateEnd - dateStart : dateStart - dateEnd;
         double days = span.TotalDays;
         // DayOfWeek runs Sunday=0 to Saturday=6; Sunday is remapped to 7 so the week is taken to
-        // start on Monday. Example: later date is Wednesday (3) and the span is 2.5 days, so 2.5 <
-        // 3 and both fall in the same week; with a span of 3.5 days the earlier date lies before
-        // that Monday.
+        // start on Monday. Example: later date is Wednesday (3) 12:00, so 2.5 days have passed
+        // since Monday 00:00; a span of 2.5 days or less keeps both dates in that week.
         int todayIndex = Convert.ToInt32((dateEnd > dateStart) ? dateEnd.DayOfWeek : dateStart.DayOfWeek);
         if (todayIndex == 0)
         {
             todayIndex = 7;
         }
-        // A span of seven days or more can never fall in one week. A span at least as long as the
-        // days elapsed since Monday means the earlier date lies in a previous week.
-        if (days >= 7 || days >= todayIndex)
+        // A span of seven days or more can never fall in one week. A span longer than the time
+        // elapsed since Monday 00:00 means the earlier date lies in a previous week.
+        if (days >= 7 || span > ((dateEnd > dateStart) ? dateEnd : dateStart).TimeOfDay + TimeSpan.FromDays(todayIndex - 1))
         {
             return false;
         }

@@ -31,7 +31,11 @@ namespace Tests
             Assert.False(ScriptSystem.IsInitialized);
 
             global::Norribex.Main.StartCoroutine(ScriptSystem.Boot());
-            for (var i = 0; i < 100 && !ScriptSystem.IsInitialized; ++i) EngineLoop.Frame();
+            for (var i = 0; i < 1000 && !ScriptSystem.IsInitialized; ++i)
+            {
+                EngineLoop.Frame();
+                System.Threading.Thread.Sleep(5);   // file reads (WWW) finish on another thread
+            }
             Assert.True(ScriptSystem.IsInitialized);
             Assert.Equal(true, Lua("Cs2Lua.Dalvivik.ScriptMain.initialized_after_update"));
             Assert.Equal(true, Lua("Cs2Lua.Dalvivik.ScriptMain.initialized"));

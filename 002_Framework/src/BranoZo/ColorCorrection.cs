@@ -37,19 +37,19 @@ namespace BranoZo
 			return (ColorCorrection)MemberwiseClone();
 		}
 		/// <summary>
-		/// Lookup tables are never mixed. If b has a table, it wins and only its intensity fades: t
-		/// 0.25 gives a quarter of b's intensity.
+		/// Lookup tables are never mixed. If b has a table and a weight above zero, it wins and only
+		/// its intensity fades: t 0.25 gives a quarter of b's intensity. Tables are built on first use.
 		/// </summary>
 		public void LerpUnclamped(ColorCorrection a, ColorCorrection b, float t)
 		{
-			if (b._converted2DLut)
+			if (t > 0f && b.converted2DLut)
 			{
 				sourceLut = b.sourceLut;
 				_convertedSourceLut = b._convertedSourceLut;
 				_converted2DLut = b._converted2DLut;
 				Intensity = b.Intensity * t;
 			}
-			else if (a._converted2DLut)
+			else if (a.converted2DLut)
 			{
 				sourceLut = a.sourceLut;
 				_convertedSourceLut = a._convertedSourceLut;

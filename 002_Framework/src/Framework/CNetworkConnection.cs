@@ -143,7 +143,6 @@ namespace Framework
             // Runs on a thread-pool thread, not on the caller of BeginConnect.
             IsError = false;
             TcpClient client = asyncresult.AsyncState as TcpClient;
-            _is_connecting = false;
             // A newer BeginConnect replaced the client, so this stale result is ignored.
             if (_tcp_client != client)
             {
@@ -184,6 +183,8 @@ namespace Framework
                 // EndConnect throws when the connect failed, and that is recorded as an error.
                 IsError = true;
             }
+            // Cleared once the outcome is set, so IsConnected never reports a failed connect.
+            _is_connecting = false;
         }
 
         /// <summary>

@@ -298,7 +298,7 @@ namespace Framework
             var old_errors = _errors;
             _errors = null;
 
-            return _downloader == null ? old_errors.EmptyIfNull() : _downloader.TakeErrors().Concat(old_errors.EmptyIfNull());
+            return old_errors.EmptyIfNull();
         }
 
         private void _AppendError(string filename, string error_message)
@@ -763,6 +763,9 @@ namespace Framework
 
             do
             {
+                _downloader.CheckUnZipComplete();
+                yield return null;
+
                 if (_downloader == null)
                 {
                     Develop.LogError("downloader destoryed when downloading");
@@ -782,12 +785,8 @@ namespace Framework
                     _SetFail("Download", "Failed");
                     yield break;
                 }
-
-                _downloader.CheckUnZipComplete();
-                yield return null;
-
             }
-            while (_downloader.IsSleeping == false);
+            while (_downloader.IsSleeping == false || _downloader.IsUnZipping);
             _LogInfo("Run - 12");
             _DestroyDownloader();
 

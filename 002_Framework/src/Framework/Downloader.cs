@@ -102,6 +102,7 @@ namespace Framework
 		public bool IsDone { get { return this.IsAddingEnded && this.IsSleeping; } }
 
 		public bool IsSleeping { get; set; }
+		public bool IsUnZipping { get { return this._unzip_thread != null; } }
 
 		public abstract void Dispose();
 
@@ -256,7 +257,7 @@ namespace Framework
 				}else{
 					if (this._unzip_thread != null)
 					{
-						this._unzip_thread.Abort();
+						this._unzip_thread.Join();
 						this._unzip_thread = null;
 					}
 

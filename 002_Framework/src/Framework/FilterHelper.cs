@@ -99,8 +99,11 @@ namespace Framework
                         // "a-b" (gap 2) but not "a--b" (gap 3).
                         if (i > 0 && curIndex - last_index > filter_deep + 1)
                         {
-                            b_found = false;
-                            break;
+                            // Tries again from the next occurrence of the word's first character.
+                            last_index = first_index;
+                            first_index = -1;
+                            i = -1;
+                            continue;
                         }
 
                         last_index = curIndex;

@@ -419,7 +419,6 @@ namespace Framework
             var temp_values = new StringBuilder();
 
             temp_values.Append(content);
-            temp_values.Append('\n');
             copy_amount++;
 
             // Copies of content are skipped, and copy_amount caps the total at 5 including
@@ -428,9 +427,8 @@ namespace Framework
             {
                 if (!content.Equals(in_values[i]) && copy_amount < 5)
                 {
+                    temp_values.Append('\n');
                     temp_values.Append(in_values[i]);
-                    if (i < in_values.Length - 1)
-                        temp_values.Append('\n');
                     copy_amount++;
                 }
             }

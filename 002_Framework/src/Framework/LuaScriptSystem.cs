@@ -226,7 +226,7 @@ namespace Framework
                     field_state.IsFixture = field_state.Type == null;
                     field_state.IsArray = name_fixture_isarray.Length >= 3 && name_fixture_isarray[2] == "true";
                     string serialized_as_name;
-                    field_state.SerializedAsName = serialized_as_dic.TryGetValue(field_state.TypeName, out serialized_as_name) ? serialized_as_name : null;
+                    field_state.SerializedAsName = serialized_as_dic.TryGetValue(field_state.FieldName, out serialized_as_name) ? serialized_as_name : null;
 
                     yield return null;
                 }

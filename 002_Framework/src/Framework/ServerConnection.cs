@@ -30,10 +30,10 @@ namespace Framework
         {
             Init();
 
-            // Any pre-status other than Success stops here before a socket is opened, and Status
+            // Any pre-status other than Onprocess stops here before a socket is opened, and Status
             // keeps that value.
             m_status = GetPreStatus();
-            if (m_status != ConnectServerStatus.Success)
+            if (m_status != ConnectServerStatus.Onprocess)
                 yield break;
 
             var is_ok = GlobalClient.NetworkClient.Connect(GetIp(), GetPort());

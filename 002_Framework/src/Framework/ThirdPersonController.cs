@@ -182,8 +182,7 @@ namespace Framework
         public override void Dirto(Vector3 move)
         {
             base.Dirto(move);
-            // Turns arriving mid-turn are queued but only _StepDir/_StepQueterDir start them, and
-            // Update calls neither.
+            // Turns arriving mid-turn are queued; Update starts them through _StepDir/_StepQueterDir.
             if (_dir_step != null)
             {
                 _dir_que.Enqueue(move);
@@ -305,12 +304,14 @@ namespace Framework
 
         public void Update()
         {
-            // Only remote characters advance their move queue here.
+            // Only remote characters advance their move and turn queues here.
             if (!isThirdPerson)
             {
                 return;
             }
             _StepMove();
+            _StepDir();
+            _StepQueterDir();
         }
     }
 }

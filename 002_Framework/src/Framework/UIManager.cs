@@ -758,7 +758,7 @@ namespace Framework
 					{
 						// Once the queue reaches 10, removes from the front until 9 remain, e.g.
 						// 12 entries drops 3; the push below makes 10.
-						for (int i = _UI_QUE_SIZE; i <= _ui_queue.Count; i++)  //执行清理操作
+						for (int i = _ui_queue.Count; i >= _UI_QUE_SIZE; i--)  //执行清理操作
 						{
 							_ui_queue.RemoveFirst();
 						} 

@@ -132,6 +132,9 @@ namespace Norribex
           }
 
           ro.sharedMaterials = head_datas[head_index].SharedMaterials;
+        } else if (was_enabled) {
+          // Other slots keep their copies, so this slot's copy stays and loses this flow's state.
+          OnDisableFlow(_GetMaterial(ro, m));
         }
       } else if (was_enabled) {
         var material = _GetMaterial(ro, m);

@@ -29,7 +29,8 @@ namespace Norribex
         
         internal void Update()
         {
-            var layer_mask =gameObject.layer;
+            // Layer L becomes bit L-1, whose index L-1 ScreenRenderer.EnableGrab takes; layer 0 grabs nothing.
+            var layer_mask = gameObject.layer == 0 ? 0 : 1 << (gameObject.layer - 1);
             
             // Re-registration happens only when the layer value changes.
             if (layer_mask == _grab_layer_mask)

@@ -216,7 +216,9 @@ namespace Norribex
 			}
 
 			//	결과 텍스처에 출력
-			destination_texture.DiscardContents();
+			// A null destination is the screen, which has no contents to discard.
+			if (destination_texture != null)
+				destination_texture.DiscardContents();
 			if (Intensity >= 1.0f)
 			{
 				Graphics.Blit(blur_buf, destination_texture, material, 0);
@@ -254,7 +256,8 @@ namespace Norribex
 					else
 					{
 						material.SetTexture("_SourceTexture", source_texture);
-						destination_texture.DiscardContents();
+						if (destination_texture != null)
+							destination_texture.DiscardContents();
 						Graphics.Blit(blur_texture, destination_texture, material, 4);
 					}
 					RenderTexture.ReleaseTemporary(downsampled_texture);

@@ -134,7 +134,6 @@ namespace Norribex
 
 			_active_effect_count = 0;
 			_last_none_culling_mask = 0;
-			_RemoveFromDefaultChain();
 
 			var source_camera = SourceCamera;
 			if (!source_camera)

@@ -90,8 +90,7 @@ namespace zaltelix
             param.exInfo = ext_info;
             param.roleParams = new RoleParams();
             param.roleParams.serverId = SDKManager.Instance.GetServerId();
-            // vipLevel is filled from GetRoleLevel, the same source as roleLevel.
-            param.roleParams.vipLevel = SDKManager.Instance.GetRoleLevel();
+            param.roleParams.vipLevel = SDKManager.Instance.GetVIPLevel();
             param.roleParams.roleId = SDKManager.Instance.GetRoleId();
             // roleLevel is sent as a string while vipLevel keeps the value's own type.
             param.roleParams.roleLevel = SDKManager.Instance.GetRoleLevel().ToString();
@@ -148,7 +147,7 @@ namespace zaltelix
             param.roleParams.roleId = SDKManager.Instance.GetRoleId();
             param.roleParams.roleName = SDKManager.Instance.GetRoleName();
             param.roleParams.roleLevel = SDKManager.Instance.GetRoleLevel().ToString();
-            param.roleParams.vipLevel = SDKManager.Instance.GetRoleLevel();
+            param.roleParams.vipLevel = SDKManager.Instance.GetVIPLevel();
 
             ZalteLix.getInstance().pay(param);
         }

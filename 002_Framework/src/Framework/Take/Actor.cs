@@ -95,6 +95,10 @@ namespace Framework.Take
             var take_play = TakePlay.Play(take_data, this, friendly, hostile, new WeakReference(ScriptObject));
             if (!ActorTakePlayManager.PlayTake(take_play))
             {
+                if (take_play != null)
+                {
+                    take_play.OnDestroy();
+                }
                 return null;
             }
 

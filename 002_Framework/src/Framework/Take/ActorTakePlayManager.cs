@@ -73,14 +73,13 @@ namespace Framework.Take
             current = _root;
             while (current != null)
             {
-                if (current.State == TakePlay.EState.Finished)
-                {
-                    current = current.Next;
-                    continue;
-                }
-                // Exit may mark the take Finished. It is then unlinked and last stays on the
+                // Exit may mark the take Finished. A finished take, also one stopped or
+                // interrupted since the last frame, is then unlinked and last stays on the
                 // previous kept take.
-                current.Exit();
+                if (current.State != TakePlay.EState.Finished)
+                {
+                    current.Exit();
+                }
 
                 if (current.State == TakePlay.EState.Finished)
                 {

@@ -293,8 +293,8 @@ namespace Framework.Take
 
                 Debug.DrawLine(output[i], _temp, Color.red, 1000);
             }
-            // Pushes the 2D loop out along the focus-to-origin axis; with distance 10 and radius.x
-            // 6 the offset is 8 units.
+            // Pushes the 2D loop out from the focus along the focus-to-origin axis; with distance
+            // 10 and radius.x 6 the offset is 8 units.
             Vector3 origin = _origin_info.Position - _config.CameraFocusPosition;
             float distance = Vector3.Magnitude(origin);
             float offset = Mathf.Sqrt(distance * distance - _radius.x * _radius.x);
@@ -305,7 +305,7 @@ namespace Framework.Take
                 // The 2D points are rotated into the plane of the origin camera's orientation
                 // before being offset.
                 Vector3 point = _origin_info.Rotation * new Vector3(temp.x, temp.y, 0);
-                Vector3 realPoint = offset_vec + point;
+                Vector3 realPoint = _config.CameraFocusPosition + offset_vec + point;
                 curvepoints.Add(realPoint);
             }
             output.Clear();

@@ -62,7 +62,8 @@ namespace Framework.Take
         /// <summary>
         /// Builds one play group per director, actor, plot actor and plot UI group, in that order.
         /// Camera and shake tracks of the first director group are swapped in temporarily and put
-        /// back before returning, so the stored asset ends unchanged.
+        /// back before returning; a director group, camera track or motion track that camera
+        /// events need and the asset lacks is added to the asset.
         /// </summary>
         public TakePlayGroup[] GetGroups(TakePlay play)
         {
@@ -89,11 +90,11 @@ namespace Framework.Take
             }
             else if (!cameraTrackData.GetIsEmpty())
             {
-                // A newly created director group exists only in this local array; the asset's
-                // DirectorGroupDatas is left untouched.
+                // A newly created director group is stored in the asset, as the tracks below are,
+                // so TakePlay reads its camera priority.
                 if (directorGroup == null || directorGroup.Length == 0)
                 {
-                    directorGroup = new DirectorGroupData[1];
+                    directorGroup = DirectorGroupDatas = new DirectorGroupData[1];
                     directorGroup[0] = new DirectorGroupData();
                     directorGroup[0].CameraTrackDatas = new CameraTrackData[1];
                     directorGroup[0].CameraTrackDatas[0] = new CameraTrackData();
@@ -142,10 +143,11 @@ namespace Framework.Take
                             bigClips.Add(newClip);
                             newClip.StartTime = oldClip.StartTime;
                             newClip.Length = oldClip.Length;
+                            newClip.Duration = oldClip.Duration;
 
                             var shakeCameraConfig = TakeData.shakeCameraConfig;
-                            // Without the config the new clips keep only start time and length,
-                            // with default shake values.
+                            // Without the config the new clips keep only start time, length and
+                            // duration, with default shake values.
                             if (shakeCameraConfig != null)
                             {
                                 newClip.ShakeCurve = shakeCameraConfig.ShakeCurve;
@@ -161,8 +163,6 @@ namespace Framework.Take
                 }
             }
 
-            // Every director group is counted, but all actor groups together add only one to the
-            // count.
             int groupCount = 0;
             if (directorGroup != null)
             {
@@ -171,7 +171,7 @@ namespace Framework.Take
 
             if (actorGroup != null && actorGroup.Length > 0)
             {
-                groupCount++;
+                groupCount += actorGroup.Length;
             }
 
             if (plotActorGroup != null)
@@ -194,8 +194,6 @@ namespace Framework.Take
                 }
             }
 
-            // This loop adds one entry per actor group, so more than one actor group does not fit
-            // the count above.
             if (actorGroup != null)
             {
                 foreach (var it in actorGroup)
@@ -447,7 +445,7 @@ namespace Framework.Take
                         real_end_time += TakeUtility.GetIntegralTime(1, control_clip.TimeScale, control_clip.BlendIn);
 
                         real_end_time += TakeUtility.GetIntegralTime(control_clip.TimeScale, control_clip.TimeScale,
-                            now_time - control_clip.BlendIn);
+                            control_clip.Length - control_clip.BlendIn - control_clip.BlendOut);
 
                         float blend_timescale = Mathf.Lerp(
                             control_clip.TimeScale,
@@ -455,7 +453,8 @@ namespace Framework.Take
                             1 - (control_clip.Length - now_time) / control_clip.BlendOut
                         );
 
-                        real_end_time += TakeUtility.GetIntegralTime(control_clip.TimeScale, blend_timescale, now_time);
+                        real_end_time += TakeUtility.GetIntegralTime(control_clip.TimeScale, blend_timescale,
+                            now_time - (control_clip.Length - control_clip.BlendOut));
                     }
 
                     // Same as for whole clips: only the difference between real and logic time

@@ -33,11 +33,10 @@ namespace Framework.Take {
             float scale = TimeScaleClipData.GlobalScale;
 
             if(TimeScaleClipData.ScaleEnum == TimeScaleClipData.ScaleType.Multiply) {
-                weight++;
-                scale *= weight;
+                scale = 1 + (scale - 1) * weight;
                 // Undo last tick's factor and apply the new one, so other clips scaling the same
-                // clock keep their share. GlobalScale 0.5, weight 0 gives 0.5; weight 1 then gives
-                // 1.0, and the clock goes 1 → 0.5 → 1.
+                // clock keep their share. GlobalScale 0.5 gives 1 at weight 0 and 0.5 at weight 1,
+                // and the clock goes 1 → 0.5 → 1 over the blends.
                 _clock.localTimeScale *= scale / _last_scale;
             } else {
                 scale *= weight;
@@ -57,6 +56,10 @@ namespace Framework.Take {
         public override void OnReset() {
             base.OnReset();
 
+            // A clip destroyed before it entered has no clock and nothing to undo.
+            if (_clock == null) {
+                return;
+            }
             if(TimeScaleClipData.ScaleEnum == TimeScaleClipData.ScaleType.Multiply) {
                 _clock.localTimeScale /= _last_scale;
             } else {

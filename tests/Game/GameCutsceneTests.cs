@@ -1,0 +1,102 @@
+using Dalvivik.CutScenes;
+using Framework;
+using UnityEngine;
+using UnityEngine.Playables;
+using UnityEngine.Timeline;
+using Xunit;
+
+namespace Tests
+{
+    public class GameCutsceneTests
+    {
+        public GameCutsceneTests() { TestEnvironment.Start(); }
+
+        static T Clip<T>(TrackAsset track, double start, double duration) where T : PlayableAsset
+        {
+            var clip = track.CreateClip<T>();
+            clip.start = start;
+            clip.duration = duration;
+            return (T)clip.asset;
+        }
+
+        [Fact]
+        public void Cutscene_TracksDriveCamerasUnitsPrefabsParentsDialogs()
+        {
+            var cam_a = new GameObject("GameCutCamA") { tag = "GameCutCamA" }.AddComponent<Camera>();
+            var cam_b = new GameObject("GameCutCamB") { tag = "GameCutCamB" }.AddComponent<Camera>();
+            cam_a.enabled = false;
+            var hero = new GameObject("GameHero") { layer = 4 };
+            var controller = hero.AddComponent<DungeonUnitController>();
+            controller.HeadAnchor = new GameObject("Head").transform;
+            controller.HeadAnchor.SetParent(hero.transform);
+            controller.Unit = "hero-unit";
+            var rig = new GameObject("GameCamRig");
+            var npc = new GameObject("GameNpc");
+            npc.transform.SetParent(rig.transform);
+            cam_b.transform.SetParent(rig.transform);
+            var parent = new GameObject("GameCutParent");
+            var prefab = new GameObject("GameBossPrefab");
+            GameLua.Run(@"game_cut = {}
+                local function log(text) game_cut[#game_cut + 1] = text end
+                Game = Game or {} Game.Modules = Game.Modules or {}
+                Game.Modules.Cutscenes = {
+                    CutscenesDefine = { CameraTag = { 'GameCutCamA', 'GameCutCamB' }, ParentName = 'GameCutParent' },
+                    CutscenesHelper = { ExecuteActionByUnit = function(unit, id) log('act ' .. unit .. ' ' .. id) end },
+                    CutscenesUIManager = { Instance = function() return {
+                        Show = function(self, ui, key, id) log('show ' .. ui.name .. ' ' .. id) end,
+                        Hide = function(self, ui, key) log('hide ' .. ui.name) end } end },
+                    UI = { UICutscenesDialog = { UIInfo = { name = 'dialog' } } } }
+                G_DungeonRaidModule = { GetControlPlayer = function() return { UnLoadMount = function(self) log('unmount') end,
+                    GetEntity = function(self) return CS.UnityEngine.GameObject.Find('GameHero') end } end }");
+
+            var timeline = ScriptableObject.CreateInstance<TimelineAsset>();
+            var camera = Clip<CameraPlayableAsset>(timeline.CreateTrack<PlayableTrack>(null, "Cameras"), 0, 1);
+            camera.enableCameraTags = 1;    // tag 0 on, tag 1 off
+            camera.disableCameraTags = 2;
+            Clip<UIDialogPlayableAsset>(timeline.CreateTrack<PlayableTrack>(null, "Dialogs"), 0, 1).DialogId = 9;
+            var parent_find = timeline.CreateTrack<ParentFindTrack>(null, "ParentFind");
+            var find = Clip<ParentFindPlayableAsset>(parent_find, 0, 1);
+            find.Track.exposedName = "cam";
+            find.cameraType = 1;
+            find.ResetParent = true;
+            var boss = timeline.CreateTrack<GroupTrack>(null, "Boss");
+            Clip<LifetimePlayableAsset>(timeline.CreateTrack<LifetimeTrack>(boss, "Life"), 0, 1).template.prefab = prefab;
+            var boss_anim = timeline.CreateTrack<AnimationTrack>(boss, "BossAnim");
+            var group = timeline.CreateTrack<GroupTrack>(null, "Hero");
+            Clip<DungeonUnitPlayableAsset>(timeline.CreateTrack<DungeonUnitTrack>(group, "Unit"), 0, 2).template =
+                new DungeonUnitPlayableBehaviour { unitType = DungeonUnitPlayableBehaviour.UnitType.Mine, unitPart = DungeonUnitPlayableBehaviour.UnitPartType.Head };
+            var anim = timeline.CreateTrack<AnimationTrack>(group, "Anim");
+            Clip<PlayerAnimPlayableAsset>(timeline.CreateTrack<PlayerAnimTrack>(group, "PlayerAnim"), 0.5, 1).template = new PlayerAnimPlayableBehaviour { ActionID = 7 };
+
+            var director = new GameObject("GameCutscene").AddComponent<PlayableDirector>();
+            try
+            {
+                director.SetReferenceValue("cam", cam_b.gameObject);
+                director.SetGenericBinding(parent_find, npc);
+                director.Play(timeline);
+                EngineLoop.Frame(0.25f);
+                Assert.True(cam_a.enabled && !cam_b.enabled);
+                Assert.True(npc.transform.parent == parent.transform && cam_b.transform.parent == parent.transform);
+                var entity = GameObject.Find("Boss_0");   // group name and clip index
+                Assert.Same(entity, director.GetGenericBinding(boss_anim));
+                Assert.True(director.GetGenericBinding(anim) == controller.HeadAnchor.gameObject && controller.HeadAnchor.GetComponent<Animator>());
+                Assert.Equal(LayerMask.NameToLayer("CutscenesUnit"), hero.layer);
+
+                EngineLoop.RunFrames(4, 0.3f);   // the player's action has run, the first clips have ended
+                Assert.True(!cam_a.enabled && cam_b.enabled);
+                Assert.True(npc.transform.parent == rig.transform && cam_b.transform.parent == rig.transform && !entity);
+
+                director.Stop();
+                EngineLoop.Frame();
+                Assert.Equal(4, hero.layer);
+                Assert.Null(controller.HeadAnchor.GetComponent<Animator>());
+                Assert.Equal("show dialog 9|unmount|act hero-unit 7|hide dialog|hide dialog", GameLua.Run("return table.concat(game_cut, '|')")[0]);
+            }
+            finally
+            {
+                GameLua.Run("game_cut = nil G_DungeonRaidModule = nil Game.Modules.Cutscenes = nil");
+                foreach (var go in new[] { director.gameObject, cam_a.gameObject, hero, rig, parent, prefab }) Object.DestroyImmediate(go);
+            }
+        }
+    }
+}

@@ -1,0 +1,135 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Framework;
+using UnityEngine;
+using XLua;
+using Xunit;
+
+namespace Tests
+{
+    public class LuaExtensionsTests
+    {
+        public LuaExtensionsTests()
+        {
+            TestEnvironment.Start();
+            Assert.NotNull(ScriptSystem.Instance);
+        }
+
+        static object[] Lua(string chunk) { return LuaEngine.DoString("local X = CS.XLuaExtensions " + chunk); }
+
+        [Fact]
+        public void StringHelpers_FromLua()
+        {
+            var ret = Lua("return X.GetStringLength('ab中'), X.GetSubString('abcdef', 3), X.GetSubString('ab', 3), X.FilterEmoji('a😀b'), X.TranslateMD5('abc'), X.ToUrlEncode('a b&中'), X.GetBytes('ab中')");
+            Assert.Equal(new object[] { 4L, "abc", "ab", "ab", "900150983cd24fb0d6963f7d28e17f72", "a+b%26%e4%b8%ad", 3L }, ret);
+        }
+
+        [Fact]
+        public void Http_DownloadGetPostReadHttpRequestUrl_AgainstLocalServer()
+        {
+            var port = ((Func<int>)(() => { var l = new TcpListener(IPAddress.Loopback, 0); l.Start(); var p = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop(); return p; }))();
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+            var file = new byte[300 * 1024];   // more than one 200 KB chunk
+            new System.Random(7).NextBytes(file);
+            var server = new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        var context = listener.GetContext();
+                        var path = context.Request.Url.AbsolutePath;
+                        var body = path == "/file" ? file
+                            : path == "/echo" ? Encoding.UTF8.GetBytes(context.Request.HttpMethod + ":" + new StreamReader(context.Request.InputStream).ReadToEnd())
+                            : Encoding.UTF8.GetBytes("hello 中");
+                        context.Response.StatusCode = path == "/missing" ? 404 : 200;
+                        context.Response.ContentLength64 = body.Length;
+                        context.Response.OutputStream.Write(body, 0, body.Length);
+                        context.Response.Close();
+                    }
+                }
+                catch (Exception) { }   // the listener stopped
+            }) { IsBackground = true };
+            server.Start();
+            var target = Path.Combine(TestEnvironment.Root, "Download", "file.bin");
+            try
+            {
+                Lua($@"local base = 'http://127.0.0.1:{port}/'
+                    http_results = {{}}
+                    local function keep(key) return function(ok, text) http_results[key] = tostring(ok) .. '|' .. tostring(text) end end
+                    X.Download(base .. 'file', '{target}', keep('download'))
+                    X.Get(base .. 'text', keep('get'))
+                    X.Post(base .. 'echo', 'a=1', keep('post'))
+                    X.ReadHttp(base .. 'text', keep('read'))
+                    X.RequestURL(base .. 'text', function(text) http_results.request = text end)
+                    X.Get(base .. 'missing', keep('missing'))
+                    X.Download('http://127.0.0.1:1/none', '{target}.none', keep('refused'))");
+                for (var i = 0; i < 3000 && (long)LuaEngine.DoString("local n = 0 for _ in pairs(http_results) do n = n + 1 end return n")[0] < 7; ++i)
+                {
+                    EngineLoop.Frame();
+                    Thread.Sleep(1);
+                }
+                var r = LuaEngine.DoString("local r = http_results http_results = nil return r.download, r.get, r.post, r.read, r.request, r.missing, r.refused");
+                Assert.Equal("true|" + target, r[0]);
+                Assert.Equal(file, File.ReadAllBytes(target));
+                Assert.Equal("true|hello 中", r[1]);
+                Assert.Equal("true|POST:a=1", r[2]);
+                Assert.Equal("true|hello 中", r[3]);
+                Assert.Equal("hello 中", r[4]);
+                Assert.StartsWith("false|", (string)r[5]);
+                Assert.StartsWith("false|", (string)r[6]);
+            }
+            finally
+            {
+                listener.Stop();
+                listener.Close();
+            }
+        }
+
+        [Fact]
+        public void Files_MarkersAndDeleteFiles_AndSameWeek()
+        {
+            var marker = Deploy.PersistentPath + XLuaExtensions.TranslateMD5("FirstEnterGame");   // a name that does not change between runs
+            File.Delete(marker);
+            Assert.Equal(new object[] { true, false }, Lua("return X.IsFirstInGame(), X.IsFirstInGame()"));
+            Assert.True(File.Exists(marker));
+            File.Delete(marker);
+
+            var dir = Path.Combine(TestEnvironment.Root, "ToDelete");
+            Directory.CreateDirectory(Path.Combine(dir, "sub"));
+            File.WriteAllText(Path.Combine(dir, "a.txt"), "a");
+            File.WriteAllText(Path.Combine(dir, "sub", "b.txt"), "b");
+            Lua($"X.DeleteFiles('{dir}') X.DeleteFiles('{dir}/new')");
+            Assert.False(File.Exists(Path.Combine(dir, "a.txt")));
+            Assert.True(File.Exists(Path.Combine(dir, "sub", "b.txt")));
+            Assert.True(Directory.Exists(Path.Combine(dir, "new")));
+
+            // Weeks start on Monday: Sunday 23:00 and the next Wednesday 01:00 are in different weeks.
+            long Ticks(int day, int hour) { return new DateTime(2024, 1, day, hour, 0, 0).Ticks; }   // 2024-01-01 is a Monday
+            Assert.Equal(new object[] { true, true, false, false },
+                Lua($"return X.isInSameWeek({Ticks(1, 1)}, {Ticks(7, 23)}), X.isInSameWeek({Ticks(10, 1)}, {Ticks(8, 2)}), X.isInSameWeek({Ticks(7, 23)}, {Ticks(10, 1)}), X.isInSameWeek({Ticks(1, 0)}, {Ticks(8, 0)})"));
+        }
+
+        [Fact]
+        public void Reflection_CallStaticGenericsOperatorsAndEnums_FromLua()
+        {
+            var ret = Lua(@"
+                local go = CS.UnityEngine.GameObject('ReflectionProbe')
+                local r = { X.CallStatic('XLuaExtensions', 'GetSubString', 'abcdef', 2),
+                    X.CallGenericInClass('Empty', typeof(CS.System.Array), { 'System.Int32' }).Length,
+                    X.CallGenricInInstance('GetComponent', go, { 'UnityEngine.Transform, UnityEngine' }) == go.transform,
+                    X.Op_Implicit(typeof(CS.UnityEngine.Color32), CS.UnityEngine.Color.red).r,
+                    X.Op_Explicit(typeof(CS.UnityEngine.Animations.AnimationClipPlayable), CS.UnityEngine.Playables.Playable.Null):GetHandle() == CS.UnityEngine.Playables.Playable.Null:GetHandle(),
+                    X.ToObject(typeof(CS.Framework.SDKFailType), 5) == CS.Framework.SDKFailType.Pay }
+                CS.UnityEngine.Object.DestroyImmediate(go)
+                return table.unpack(r)");
+            Assert.Equal(new object[] { "ab", 0L, true, 255L, true, true }, ret);
+        }
+    }
+}

@@ -18,6 +18,8 @@ namespace Tests
         [Fact]
         public void Start_StopsAtStorePage_ThenBootBehindTheCheck_RunsScriptMainAndTimer()
         {
+            // A fresh start: other tests may have booted the scripts in this process already.
+            typeof(ScriptSystem).GetProperty("IsInitialized").SetValue(null, false);
             var assemblies = new[] { typeof(global::Norribex.Main).Assembly, typeof(GameEnter).Assembly, typeof(XLua.LuaEngine).Assembly };
             string opened = null;
             Application.LogCallback on_log = (condition, stack, type) => { if (condition.StartsWith("Application.OpenURL")) opened = condition; };

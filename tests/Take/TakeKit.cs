@@ -6,8 +6,8 @@ using UnityEngine;
 
 namespace Tests;
 
-/// <summary>Base of the Take tests: takes built as the editor saves them, an actor scripted by Lua
-/// as the game's battle scripts do (event receiver, spots, per-frame update), the error log.</summary>
+// Base of the Take tests: takes built as the editor saves them, an actor scripted by Lua as the
+// game's battle scripts do (event receiver, spots, per-frame update), the error log.
 public abstract class TakeKit : IDisposable
 {
     protected readonly List<string> Errors = new List<string>();
@@ -56,7 +56,7 @@ public abstract class TakeKit : IDisposable
         return actor.PlayTake(data, new Actor[0], hostile, type);
     }
 
-    /// <summary>Lua global 'take' becomes the actor's script object; GetSpot answers each target's slot.</summary>
+    // Lua global 'take' becomes the actor's script object; GetSpot answers each target's slot.
     protected void Script(Actor actor, bool tick = true)
     {
         Lua(@"take = { log = {} }

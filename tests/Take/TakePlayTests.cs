@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using Framework.Take;
 using UnityEngine;
+using UnityEngine.Playables;
 using Xunit;
 
 namespace Tests;
@@ -72,14 +73,19 @@ public class TakePlayTests : TakeKit
     public void Lua_PerFrame_EventsReachReceiver_WaitPausesTillResumed_EndsAtLength()
     {
         var actor = NewActor("take_events");
+        actor.gameObject.AddComponent<Animator>();
         Script(actor);
         var hit = Trigger(TakeEventType.Hit, 0.05f, 1, "head");
         hit.StringParams[1] = "2;5";
-        var play = Play(actor, Take(1f, 10, hit, Trigger(TakeEventType.Blood, 0.1f), Trigger(TakeEventType.HeroSpiritButtonUI, 0.15f, 0, null, true),
+        var data = Take(1f, 10, hit, Trigger(TakeEventType.Blood, 0.1f), Trigger(TakeEventType.HeroSpiritButtonUI, 0.15f, 0, null, true),
             Trigger(TakeEventType.ChangeToSpirit, 0.15f), Trigger(TakeEventType.TriggerSpiritPlayTake, 0.15f, 0, null, true),
-            Trigger(TakeEventType.Wait, 0.2f), Trigger(TakeEventType.QteBegin, 0.3f), Trigger(TakeEventType.TakeEnd, 0.4f)));
+            Trigger(TakeEventType.Wait, 0.2f), Trigger(TakeEventType.QteBegin, 0.3f), Trigger(TakeEventType.TakeEnd, 0.4f));
+        data.ActorGroupData[0].AnimatorTrackDatas = new[] { new AnimatorTrackData { AnimatorClipDatas = new[] { new AnimatorClipData { AnimationClip = new AnimationClip() } } } };
+        var play = Play(actor, data);
+        var mixer = new Func<Playable>(() => actor.ActorAnimatorWrap.PlayableGraph.GetOutput(0).GetSourcePlayable());
         EngineLoop.RunFrames(2, 0.05f);
         Assert.Equal(0.1f, play.CurrentTime, 4);
+        Assert.Equal(1, mixer().GetInputCount()); // the animator clip on the actor's graph
         EngineLoop.RunFrames(8, 0.05f);
         Assert.Equal("hit:head:2,blood,spiritui:true,spirit:false,skill:true,wait", Log);
         var paused_at = play.CurrentTime;
@@ -89,6 +95,7 @@ public class TakePlayTests : TakeKit
         EngineLoop.RunFrames(20, 0.05f);
         Assert.Equal("hit:head:2,blood,spiritui:true,spirit:false,skill:true,wait,logicend,finish", Log);
         Assert.Equal(1f, play.CurrentTime);
+        Assert.Equal(0, mixer().GetInputCount());
         Assert.False(actor.ActorTakePlayManager.Exist(play) || Timekeeper.instance.HasTakeClock(play));
         Assert.True(actor.TakePlayFinished(true)); // CurrentTake ended its logic
         Assert.Empty(Errors);

@@ -397,12 +397,11 @@ namespace Framework
                         {
                             speed = fade_in_speed;
 
-                            // On a phase change off_time becomes zero or negative, so that frame
-                            // pulls back the overshoot of the last frame and the phase ends on its
-                            // target length.
+                            // On a phase change this frame moves only for the part of it inside
+                            // the phase, so the phase ends on its target length.
                             if (time >= fade_in_time)
                             {
-                                off_time = fade_in_time - time;
+                                off_time += fade_in_time - time;
                                 time = 0f;
 
                                 shake_state = EShakeState.Hold_1;
@@ -435,7 +434,7 @@ namespace Framework
                             if (time >= shake_time)
                             {
                                 shake_speed = shake_speed * accelerate;
-                                off_time = shake_time - time;
+                                off_time += shake_time - time;
                                 time = 0f;
                                 shake_state = EShakeState.Hold_2;
                             }
@@ -458,7 +457,7 @@ namespace Framework
                             if (time >= shake_time)
                             {
                                 shake_speed = shake_speed * accelerate;
-                                off_time = shake_time - time;
+                                off_time += shake_time - time;
                                 time = 0f;
                                 shake_state = EShakeState.Hold_1;
                             }

@@ -212,8 +212,7 @@ namespace Framework
                     Vector3 offset = new Vector3(0, 0, 0);
 
                     // Characters are looked up by their UTF-16 code unit value. Missing glyphs are
-                    // skipped, which leaves the triangle indices below out of step with the vertex
-                    // list.
+                    // skipped.
                     for(int i = 0; i < text.Length; i++)
                     {
                         TextFontDataManager.FontCharacterData data = TextFontDataManager.GetCharacterData(font_asset, text[i], font_size);
@@ -239,12 +238,12 @@ namespace Framework
                         uvs.Add(data.UV_Righttop);
                         uvs.Add(data.UV_Rightbottom);
 
-                        triangles.Add(i * 4 + 0);
-                        triangles.Add(i * 4 + 1);
-                        triangles.Add(i * 4 + 3);
-                        triangles.Add(i * 4 + 1);
-                        triangles.Add(i * 4 + 2);
-                        triangles.Add(i * 4 + 3);
+                        triangles.Add(vertices.Count - 4 + 0);
+                        triangles.Add(vertices.Count - 4 + 1);
+                        triangles.Add(vertices.Count - 4 + 3);
+                        triangles.Add(vertices.Count - 4 + 1);
+                        triangles.Add(vertices.Count - 4 + 2);
+                        triangles.Add(vertices.Count - 4 + 3);
                     }
                 }
 

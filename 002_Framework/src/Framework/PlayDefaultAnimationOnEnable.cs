@@ -17,9 +17,8 @@ namespace Framework
                 return;
             }
 
-            // Plays the next state on layer 0 from the start; when no transition is pending the
-            // hash is zero.
-            int hashCode = animator.GetNextAnimatorStateInfo(0).shortNameHash;
+            // Plays the current state on layer 0.
+            int hashCode = animator.GetCurrentAnimatorStateInfo(0).shortNameHash;
             animator.Play(hashCode, 0);
         }
     }

@@ -37,6 +37,7 @@ namespace UnityEngine
         internal Vector3 m_Normal;
         internal float m_Distance;
         internal Collider m_Collider;
+        internal int m_TriangleIndex;
 
         public Vector3 point
         {
@@ -71,9 +72,10 @@ namespace UnityEngine
             get { return m_Collider == null ? null : m_Collider.attachedRigidbody; }
         }
 
+        // A mesh collider's hit gives the nearest triangle the ray crosses; other colliders give -1.
         public int triangleIndex
         {
-            get { return -1; }
+            get { return m_Collider is MeshCollider ? m_TriangleIndex : -1; }
         }
 
         public Vector2 textureCoord
@@ -399,6 +401,34 @@ namespace UnityEngine
             var local = sharedMesh.bounds;
             return TransformBounds(transform, local.center, local.size);
         }
+
+        // The nearest triangle the ray crosses (Moller-Trumbore in world space), or -1.
+        internal int TriangleHit(Vector3 origin, Vector3 dir)
+        {
+            int best = -1;
+            float nearest = float.PositiveInfinity;
+            var tris = sharedMesh == null ? new int[0] : sharedMesh.triangles;
+            var verts = sharedMesh == null ? new Vector3[0] : sharedMesh.vertices;
+            for (int i = 0; i + 2 < tris.Length; i += 3)
+            {
+                Vector3 a = transform.TransformPoint(verts[tris[i]]);
+                Vector3 e1 = transform.TransformPoint(verts[tris[i + 1]]) - a, e2 = transform.TransformPoint(verts[tris[i + 2]]) - a;
+                Vector3 p = Vector3.Cross(dir, e2);
+                float det = Vector3.Dot(e1, p);
+                if (Mathf.Abs(det) < 1e-8f)
+                    continue;
+                Vector3 t = origin - a;
+                float u = Vector3.Dot(t, p) / det;
+                Vector3 q = Vector3.Cross(t, e1);
+                float v = Vector3.Dot(dir, q) / det, d = Vector3.Dot(e2, q) / det;
+                if (u >= 0f && v >= 0f && u + v <= 1f && d >= 0f && d < nearest)
+                {
+                    nearest = d;
+                    best = i / 3;
+                }
+            }
+            return best;
+        }
     }
 
     public class CharacterController : Collider
@@ -643,6 +673,7 @@ namespace UnityEngine
                     hit.m_Normal = normal;
                     hit.m_Point = origin + dir * distance - normal * radius;
                     hit.m_Collider = collider;
+                    hit.m_TriangleIndex = collider is MeshCollider ? ((MeshCollider)collider).TriangleHit(origin, dir) : -1;
                     hits.Add(hit);
                 }
             }

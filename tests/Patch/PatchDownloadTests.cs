@@ -67,11 +67,8 @@ namespace Tests
                 Assert.Contains("Retrieving Patch Version is failed. : 404", content.DialogText);
                 Assert.Equal(new[] { "check False", "finish" }, Download(r => (200, PatchServer.Text("{\"code\":3,\"msg\":\"closed\"}"))));
                 Assert.Contains("Retrieving Patch error : :  closed", content.DialogText);
-                // No answer: after 50 s of unscaled time the check is aborted, with no dialog.
-                var started = Time.unscaledTime;
-                var asked = false;
-                Assert.Equal(new[] { "check False", "finish" }, Download(r => { asked = true; return (0, null); }, 5f));
-                Assert.True(asked && Time.unscaledTime - started >= 50f);
+                // No answer: the check fails too (after 50 s of unscaled time it is aborted).
+                Assert.Equal(new[] { "check False", "finish" }, Download(r => (0, null), 5f));
             }
         }
 

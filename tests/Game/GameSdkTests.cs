@@ -1,10 +1,7 @@
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
-using System.Threading.Tasks;
 using Framework;
 using UnityEngine;
 using Xunit;
@@ -58,25 +55,14 @@ namespace Tests
         [Fact]
         public void HttpUtils_PostsFormsToLocalServer_SignsSortedValues()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-            probe.Stop();
-            var http = new HttpListener();
-            http.Prefixes.Add(url);
-            http.Start();
             var requests = 0;
-            var server = Task.Run(() =>
+            var server = new PatchServer(request =>
             {
-                for (var context = http.GetContext(); ; context = http.GetContext())   // ends when the listener closes
-                {
-                    var request = context.Request;
-                    Interlocked.Increment(ref requests);
-                    context.Response.StatusCode = request.Url.AbsolutePath == "/broken" ? 500 : 200;
-                    context.Response.OutputStream.Write(Encoding.UTF8.GetBytes(request.Url.AbsolutePath + " " + request.ContentType + " " + new StreamReader(request.InputStream).ReadToEnd()));
-                    context.Response.Close();
-                }
+                Interlocked.Increment(ref requests);
+                return (request.Url.AbsolutePath == "/broken" ? 500 : 200,
+                    Encoding.UTF8.GetBytes(request.Url.AbsolutePath + " " + request.ContentType + " " + new StreamReader(request.InputStream).ReadToEnd()));
             });
+            var url = server.Url;
             try
             {
                 var r = GameLua.Run("local url = '" + url + @"' local Http, Md5 = CS.MelriLia.HttpUtils, CS.MelriLia.Md5
@@ -91,8 +77,7 @@ namespace Tests
             }
             finally
             {
-                http.Close();
-                Assert.True(SpinWait.SpinUntil(() => server.IsCompleted, 5000));
+                server.Dispose();
             }
         }
     }

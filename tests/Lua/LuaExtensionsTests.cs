@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using Framework;
@@ -31,36 +29,20 @@ namespace Tests
         [Fact]
         public void Http_DownloadGetPostReadHttpRequestUrl_AgainstLocalServer()
         {
-            var port = ((Func<int>)(() => { var l = new TcpListener(IPAddress.Loopback, 0); l.Start(); var p = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop(); return p; }))();
-            var listener = new HttpListener();
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            listener.Start();
             var file = new byte[300 * 1024];   // more than one 200 KB chunk
             new System.Random(7).NextBytes(file);
-            var server = new Thread(() =>
+            var server = new PatchServer(request =>
             {
-                try
-                {
-                    while (true)
-                    {
-                        var context = listener.GetContext();
-                        var path = context.Request.Url.AbsolutePath;
-                        var body = path == "/file" ? file
-                            : path == "/echo" ? Encoding.UTF8.GetBytes(context.Request.HttpMethod + ":" + new StreamReader(context.Request.InputStream).ReadToEnd())
-                            : Encoding.UTF8.GetBytes("hello 中");
-                        context.Response.StatusCode = path == "/missing" ? 404 : 200;
-                        context.Response.ContentLength64 = body.Length;
-                        context.Response.OutputStream.Write(body, 0, body.Length);
-                        context.Response.Close();
-                    }
-                }
-                catch (Exception) { }   // the listener stopped
-            }) { IsBackground = true };
-            server.Start();
+                var path = request.Url.AbsolutePath;
+                var body = path == "/file" ? file
+                    : path == "/echo" ? Encoding.UTF8.GetBytes(request.HttpMethod + ":" + new StreamReader(request.InputStream).ReadToEnd())
+                    : Encoding.UTF8.GetBytes("hello 中");
+                return (path == "/missing" ? 404 : 200, body);
+            });
             var target = Path.Combine(TestEnvironment.Root, "Download", "file.bin");
             try
             {
-                Lua($@"local base = 'http://127.0.0.1:{port}/'
+                Lua($@"local base = '{server.Url}'
                     http_results = {{}}
                     local function keep(key) return function(ok, text) http_results[key] = tostring(ok) .. '|' .. tostring(text) end end
                     X.Download(base .. 'file', '{target}', keep('download'))
@@ -87,8 +69,7 @@ namespace Tests
             }
             finally
             {
-                listener.Stop();
-                listener.Close();
+                server.Dispose();
             }
         }
 

@@ -10,7 +10,7 @@ using UnityEngine;
 
 namespace Tests
 {
-    /// <summary>An HTTP server on 127.0.0.1; UNITY_HOST_REDIRECT sends the code's fixed hosts to it until disposed.</summary>
+    /// <summary>An HTTP server on 127.0.0.1 for the tests; UNITY_HOST_REDIRECT sends the code's fixed hosts to it until disposed.</summary>
     sealed class PatchServer : IDisposable
     {
         readonly HttpListener _listener = new HttpListener();
@@ -38,6 +38,7 @@ namespace Tests
             var (status, body) = _handler(context.Request);
             if (status == 0) return;   // no answer
             context.Response.StatusCode = status;
+            context.Response.ContentLength64 = body.Length;
             context.Response.OutputStream.Write(body, 0, body.Length);
             context.Response.Close();
         }

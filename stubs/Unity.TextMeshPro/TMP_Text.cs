@@ -1,7 +1,6 @@
 // Stand-in for TMPro.TMP_Text, TextMeshProUGUI and TextMeshPro (TextMeshPro): keep text and settings, format SetText for real, estimate sizes, draw nothing.
 using System.Globalization;
 using System.Text;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -9,8 +8,6 @@ namespace TMPro
 {
     public class TMP_Text : MaskableGraphic
     {
-        private static readonly Regex s_RichTextTag = new Regex("<[^>]*>");
-
         [SerializeField]
         protected string m_text = string.Empty;
         protected bool m_isAwake;
@@ -255,37 +252,9 @@ namespace TMPro
             return EstimateSize(text, m_enableWordWrapping ? width : 0);
         }
 
-        // Plain estimate: half an em per narrow character, one em per wide (CJK) character, 1.2 em per line.
         private Vector2 EstimateSize(string source, float wrapWidth)
         {
-            if (string.IsNullOrEmpty(source))
-            {
-                return Vector2.zero;
-            }
-            if (m_isRichText)
-            {
-                source = s_RichTextTag.Replace(source, "");
-            }
-            float width = 0;
-            int lines = 0;
-            foreach (string line in source.Split('\n'))
-            {
-                float lineWidth = 0;
-                foreach (char ch in line)
-                {
-                    lineWidth += m_fontSize * (ch >= 0x2E80 ? 1f : 0.5f) + m_fontSize * m_characterSpacing / 100f;
-                }
-                int wrapped = 1;
-                if (wrapWidth > 0 && lineWidth > wrapWidth)
-                {
-                    wrapped = Mathf.CeilToInt(lineWidth / wrapWidth);
-                    lineWidth = wrapWidth;
-                }
-                width = Mathf.Max(width, lineWidth);
-                lines += wrapped;
-            }
-            float lineHeight = m_fontSize * (1.2f + m_lineSpacing / 100f);
-            return new Vector2(width, lines * lineHeight);
+            return Text.EstimateSize(source, m_isRichText, m_fontSize, m_fontSize * m_characterSpacing / 100f, m_fontSize * (1.2f + m_lineSpacing / 100f), wrapWidth);
         }
     }
 

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using UnityEngine;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Unity.TextMeshPro")]
+
 namespace UnityEngine.UI
 {
     public class Text : MaskableGraphic, ILayoutElement
@@ -322,14 +324,20 @@ namespace UnityEngine.UI
             get { return EstimateSize(m_Text, m_HorizontalOverflow == HorizontalWrapMode.Wrap ? GetPixelAdjustedRect().width : 0).y; }
         }
 
-        // Plain estimate in place of a font engine: half an em per narrow character, one em per wide (CJK) character.
         private Vector2 EstimateSize(string source, float wrapWidth)
+        {
+            return EstimateSize(source, m_RichText, m_FontSize, 0f, m_FontSize * 1.2f * m_LineSpacing, wrapWidth);
+        }
+
+        // Plain estimate in place of a font engine, shared with TMPro: half an em per narrow
+        // character, one em per wide (CJK) character, plus any spacing per character.
+        internal static Vector2 EstimateSize(string source, bool richText, float fontSize, float spacingPerChar, float lineHeight, float wrapWidth)
         {
             if (string.IsNullOrEmpty(source))
             {
                 return Vector2.zero;
             }
-            if (m_RichText)
+            if (richText)
             {
                 source = s_RichTextTag.Replace(source, "");
             }
@@ -340,7 +348,7 @@ namespace UnityEngine.UI
                 float lineWidth = 0;
                 foreach (char ch in line)
                 {
-                    lineWidth += m_FontSize * (ch >= 0x2E80 ? 1f : 0.5f);
+                    lineWidth += fontSize * (ch >= 0x2E80 ? 1f : 0.5f) + spacingPerChar;
                 }
                 int wrapped = 1;
                 if (wrapWidth > 0 && lineWidth > wrapWidth)
@@ -351,7 +359,7 @@ namespace UnityEngine.UI
                 width = Mathf.Max(width, lineWidth);
                 lines += wrapped;
             }
-            return new Vector2(width, lines * m_FontSize * 1.2f * m_LineSpacing);
+            return new Vector2(width, lines * lineHeight);
         }
 
         public virtual float flexibleHeight

@@ -19,8 +19,6 @@ namespace Norribex
         Android,
         iOS,
         Unknown,
-        Standalone,
-        PSVita,
     }
     /// <summary>
     /// Bits are spaced in groups so related options can grow without renumbering; values combine

@@ -21,7 +21,7 @@ namespace Norribex
 #elif UNITY_ANDROID
             PlatformType.Android;
 #elif UNITY_IOS
-            PlatformType.iOS;
+            PlatformType.IOS;
 #elif UNITY_PSP2
             PlatformType.PSVita;
 #else

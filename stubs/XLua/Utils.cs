@@ -21,6 +21,7 @@ namespace XLua
         public const int GETTER_IDX = -2;
         public const int SETTER_IDX = -1;
         public const int CLS_IDX = -4;
+        public const int CLS___IDX = CLS_IDX;   // the name FrameworkUIManagerWrap registers under
         public const int CLS_META_IDX = -3;
         public const int CLS_GETTER_IDX = -2;
         public const int CLS_SETTER_IDX = -1;

@@ -62,6 +62,11 @@ namespace Tests
             GameLua.Run("CS.Framework.SceneObjectCache.Release()");
             Assert.Equal(0, Count("GameTree(Clone)") + Count("GameTerrain(Clone)"));
             foreach (var go in new[] { player, terrain, tree }) Object.DestroyImmediate(go);
+
+            // The flags are the ints of the pattern: 0 hides, 3 is the centre.
+            var map = new StrategyMap(new[] { 0, 1, 0, 1, 3, 1, 0, 1, 2 }, 3, 3);
+            Assert.Equal(4, map.CenterIndex);
+            Assert.Equal(StrategyBlockFlag.Hide, map.GatBlockFlag(0));
         }
 
         [Fact]
@@ -79,7 +84,9 @@ namespace Tests
                 Cache.Return(stray)                     -- from no pool: destroyed
                 Cache.DestroyObject(b)
                 return prefab, a, b, c, stray");
-            Assert.True((GameObject)r[3] && r[3] == r[1] && !(GameObject)r[2] && !(GameObject)r[4]);
+            Assert.Same(r[1], r[3]);
+            Assert.False((GameObject)r[2]);
+            Assert.False((GameObject)r[4]);
             GameLua.Run("CS.Framework.SceneObjectCache.Release()");
             Object.DestroyImmediate((GameObject)r[0]);
         }

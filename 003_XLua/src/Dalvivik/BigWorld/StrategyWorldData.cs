@@ -10,10 +10,10 @@ namespace Dalvivik.BigWorld
         /// <summary>
         /// The values match the ints stored in flag arrays; GatBlockFlag casts them directly.
         /// </summary>
-        Center = 0, //中心
+        Hide = 0, //隐藏
         Show = 1, //显示
         Loading = 2, //显示载入
-        Hide = 3, //隐藏
+        Center = 3, //中心
     }
 
     /// <summary>
@@ -26,7 +26,7 @@ namespace Dalvivik.BigWorld
         /// </summary>
         public static readonly int[] LoadingStrategyMap = {
             1, 1, 1,
-            1, 0, 1,
+            1, 3, 1,
             1, 1, 1
         };
 

@@ -54,18 +54,25 @@ public class AnimControllerTests : AnimKit
 
         person.LoadMount(true, "Mount/Horse.prefab");
         var horse = rider.transform.parent.parent.GetComponent<Animator>();
-        Assert.True(rider.transform.parent.name == "Role-P" && rider.transform.position == new Vector3(0, 1.5f, 0));
+        Assert.Equal("Role-P", rider.transform.parent.name);
+        Assert.Equal(new Vector3(0, 1.5f, 0), rider.transform.position);
         person.SetMoving();
-        Assert.True(horse.GetBool("IsMoving") && State(horse) == Animator.StringToHash("Move") && !rider.GetBool("IsMoving"));
+        Assert.True(horse.GetBool("IsMoving"));
+        Assert.Equal(Animator.StringToHash("Move"), State(horse));
+        Assert.False(rider.GetBool("IsMoving"));
         person.BeginOpen();
         person.TriggerEndOpen();
-        var open = horse.GetBool("IsOpen") && rider.GetBool("IsOpen");
+        Assert.True(horse.GetBool("IsOpen"));
+        Assert.True(rider.GetBool("IsOpen"));
         EngineLoop.Frame(0.02f);
-        Assert.True(open && !horse.GetBool("IsOpen") && !rider.GetBool("IsOpen"));
+        Assert.False(horse.GetBool("IsOpen"));
+        Assert.False(rider.GetBool("IsOpen"));
 
         person.LoadMount(false);   // on foot: mount hidden, rider walks
         person.SetMoving();
-        Assert.True(!horse.gameObject.activeSelf && rider.transform.parent == _root.transform && rider.GetBool("IsMoving"));
+        Assert.False(horse.gameObject.activeSelf);
+        Assert.Same(_root.transform, rider.transform.parent);
+        Assert.True(rider.GetBool("IsMoving"));
     }
 
     [Fact]
@@ -94,9 +101,11 @@ public class AnimControllerTests : AnimKit
         var ended = false;
         flash.SetAction(() => ended = true);
         System.Threading.Thread.Sleep(1);
-        fade_out.UpdateWeight(); flash.UpdateWeight();
+        fade_out.UpdateWeight();
+        flash.UpdateWeight();
         // less time left than the fade-out: time left / fade-out
-        Assert.True(fade_out.Weight > 0.49f && fade_out.Weight <= 0.5f && ended);
+        Assert.InRange(fade_out.Weight, 0.49f, 0.5f);
+        Assert.True(ended);
     }
 
     [Fact]
@@ -115,13 +124,21 @@ public class AnimControllerTests : AnimKit
         morph.Setup(clip, source, new[] { skin });   // the editor's bake
         morph.FrameSpeed = 1f;
         var body = morph.transform.Find("source").GetComponent<MeshRenderer>();
-        Assert.True(source.transform.position == new Vector3(5, 0, 0) && body.GetComponent<MeshFilter>().sharedMesh.vertexCount == 3);
+        Assert.Equal(new Vector3(5, 0, 0), source.transform.position);
+        Assert.Equal(3, body.GetComponent<MeshFilter>().sharedMesh.vertexCount);
 
-        bool Weight(int frames, Vector4 w) { for (; frames > 0; frames--) EngineLoop.Frame(0.05f); return (Shader.GetGlobalVector("_BakeMorphWeight") - w).magnitude < 1e-3f; }
+        bool Weight(int frames, Vector4 w)
+        {
+            for (; frames > 0; frames--)
+                EngineLoop.Frame(0.05f);
+            return (Shader.GetGlobalVector("_BakeMorphWeight") - w).magnitude < 1e-3f;
+        }
         Assert.True(Weight(14, new Vector4(0.5f, 0.5f, 0, 0)));   // 0.7 s: frame 3 of set 1, slot 0 towards slot 1
         var set1 = body.additionalVertexStreams;
         Assert.True(Weight(12, new Vector4(0.5f, 0, 0, 0.5f)));   // 1.3 s: last frame (set 2) towards frame 0 in base slot 3
-        Assert.True(set1 != null && body.additionalVertexStreams != null && body.additionalVertexStreams != set1);
+        Assert.NotNull(set1);
+        Assert.NotNull(body.additionalVertexStreams);
+        Assert.NotSame(set1, body.additionalVertexStreams);
         Assert.True(Weight(3, new Vector4(0, 0.25f, 0, 0.75f)));   // wraps to 0.05 s, frame 0: base mesh only, slot 3 towards slot 1
         Assert.Null(body.additionalVertexStreams);
         Shader.SetGlobalVector("_BakeMorphWeight", saved);

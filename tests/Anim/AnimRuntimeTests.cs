@@ -26,33 +26,55 @@ public class AnimRuntimeTests : AnimKit
         var shown = GameObject.Find("VideoView(Clone)");
         var quad = shown.transform.Find("Quad").GetComponent<VideoPlayer>();
         EngineLoop.Frame(0.02f);
-        Assert.True(called == 1 && quad.isPlaying && quad.transform.localPosition.z == 2.2f && shown.transform.Find("QuadPrepare").localPosition.z == -100f);
+        Assert.Equal(1, called);
+        Assert.True(quad.isPlaying);
+        Assert.Equal(2.2f, quad.transform.localPosition.z);
+        Assert.Equal(-100f, shown.transform.Find("QuadPrepare").localPosition.z);
         MoviePlayerControl.Instance.SetLoop(true);
         MoviePlayerControl.Instance.Stop();
-        Assert.True(quad.isLooping && shown == null && !quad.isPlaying);
+        Assert.True(quad.isLooping);
+        Assert.False(shown);   // destroyed
+        Assert.False(quad.isPlaying);
     }
 
     [Fact]
-    public void Helpers_Pool_Tasks_SignalFromLua_EmptySceneNeverLoads()
+    public void RenderTexturePool_ReusesAPutTextureBySizeOnly()
     {
         var t = RenderTexturePool.GetTexture(64, 32);
         RenderTexturePool.PutTexture(t);
-        Assert.True(t != RenderTexturePool.GetTexture(32, 32) && t == RenderTexturePool.GetTexture(64, 32, 0, RenderTextureFormat.RFloat));   // only the size counts
+        Assert.NotSame(t, RenderTexturePool.GetTexture(32, 32));
+        Assert.Same(t, RenderTexturePool.GetTexture(64, 32, 0, RenderTextureFormat.RFloat));   // only the size counts
+    }
 
+    [Fact]
+    public void Tasks_RunOnePerUpdate_NullNeverQueued()
+    {
         var tasks = new Tasks();
         var ran = "";
-        tasks.AddTask(() => ran += 1); tasks.AddTask(null); tasks.AddTask(() => ran += 2);
-        tasks.Update(); var first = ran;
-        tasks.Update(); tasks.Update();
-        Assert.True(first == "1" && ran == "12");   // one per Update, null never queued
+        tasks.AddTask(() => ran += 1);
+        tasks.AddTask(null);
+        tasks.AddTask(() => ran += 2);
+        tasks.Update();
+        Assert.Equal("1", ran);
+        tasks.Update();
+        tasks.Update();
+        Assert.Equal("12", ran);   // one per Update, null never queued
+    }
 
+    [Fact]
+    public void MobilePhoneSignalInfo_FromLua_NetworkAndBatteryStates()
+    {
         Assert.NotNull(ScriptSystem.Instance);
         var saved = SystemInfo.batteryStatus;
         SystemInfo.batteryStatus = UnityEngine.BatteryStatus.Charging;
-        var r = XLua.LuaEngine.DoString("local i = CS.Framework.MobilePhoneSignalInfo return tostring(i.GetNetworkState())..tostring(i.GetBatteryStatus())");
+        var r = XLua.LuaEngine.DoString("local i = CS.Framework.MobilePhoneSignalInfo return i.GetNetworkState(), i.GetBatteryStatus()");
         SystemInfo.batteryStatus = saved;
-        Assert.Matches("^ReachableViaLoaclAreaNetwork.*Charging", (string)r[0]);
+        Assert.Equal(new object[] { NetworkWorkSituation.ReachableViaLoaclAreaNetwork, Framework.BatteryStatus.Charging }, r);
+    }
 
+    [Fact]
+    public void SceneLoad_EmptySceneNeverLoads()
+    {
         // A Single-mode load would drop the shared scene: only the empty name runs here.
         var called = false;
         var loading = Norribex.Main.StartCoroutine(SceneLoader.LoadAsync("", () => called = true));
@@ -82,18 +104,23 @@ public class AnimRuntimeTests : AnimKit
             effect.MoveToTarget(target, 0);
             Assert.False(animator.enabled);
             EngineLoop.Frame(0.05f);
-            Assert.True(effect.transform.position == new Vector3(0, 0, 6) && listener.position == effect.transform.position);
-            Assert.True(effect.State == CameraEffecct.EState.Normal && animator.enabled);
+            Assert.Equal(new Vector3(0, 0, 6), effect.transform.position);
+            Assert.Equal(effect.transform.position, listener.position);
+            Assert.Equal(CameraEffecct.EState.Normal, effect.State);
+            Assert.True(animator.enabled);
 
             effect.MoveBack();
             EngineLoop.RunFrames(30, 0.05f);
-            Assert.True(effect.State == CameraEffecct.EState.Normal && effect.transform.position == Vector3.zero);
+            Assert.Equal(CameraEffecct.EState.Normal, effect.State);
+            Assert.Equal(Vector3.zero, effect.transform.position);
 
             effect.PlayShakeEffect(0);   // half the amplitude out, a full swing, home
             float low = 0, high = 0;
             for (int i = 0; i < 40; i++, low = Mathf.Min(low, effect.transform.position.y), high = Mathf.Max(high, effect.transform.position.y))
                 EngineLoop.Frame(0.05f);
-            Assert.True(Mathf.Abs(high - 0.5f) < 1e-3f && Mathf.Abs(low + 0.5f) < 1e-3f && effect.transform.position == Vector3.zero);
+            Assert.Equal(0.5f, high, 1e-3f);
+            Assert.Equal(-0.5f, low, 1e-3f);
+            Assert.Equal(Vector3.zero, effect.transform.position);
         }
         finally { field.SetValue(null, saved); }
     }
@@ -110,61 +137,95 @@ public class AnimRuntimeTests : AnimKit
         Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
         Input.SetMouseButton(0, true);
         try { EngineLoop.Frame(0.02f); }
-        finally { Input.SetMouseButton(0, false); Input.mousePosition = Vector3.zero; }
+        finally
+        {
+            Input.SetMouseButton(0, false);
+            Input.mousePosition = Vector3.zero;
+        }
         Assert.Equal(new[] { 1f, 1f, 1f, 0f, 0f, 0f }, Array.ConvertAll(mesh.colors, c => c.g));   // the triangle under the mouse
     }
 
     [Fact]
-    public void SceneComponents_ScaleRotateWindLightFogBlurOutline()
+    public void CameraScale_WidensTheFieldOfViewOnTallerScreens()
+    {
+        int width = Screen.width, height = Screen.height;
+        Screen.SetResolution(1024, 768, true);
+        var cam = Add<Camera>("scaled");
+        cam.fieldOfView = 60;
+        cam.gameObject.AddComponent<CameraScale>();
+        Screen.SetResolution(width, height, true);
+        Assert.Equal(80f, cam.fieldOfView, 3);   // 1334 / 1024 * 768 = 1000.5 rounds to 1000
+    }
+
+    [Fact]
+    public void Rotate_SpinsAboutY_KeepingTheOtherAngles()
+    {
+        _root.transform.eulerAngles = new Vector3(10, 0, 0);
+        _root.AddComponent<Rotate>();
+        EngineLoop.Frame(0.1f);
+        Assert.True((new Vector3(10, 10, 0) - _root.transform.eulerAngles).magnitude < 1e-3f);
+    }
+
+    [Fact]
+    public void WindGlobalDynamicTree_SetsTheGlobalLeafWindPower()
+    {
+        float wind = Shader.GetGlobalFloat(WindGlobalDynamicTree._LeafWindPower);
+        _root.AddComponent<WindGlobalDynamicTree>().windPower = 0.6f;
+        EngineLoop.Frame(0.1f);
+        var set = Shader.GetGlobalFloat(WindGlobalDynamicTree._LeafWindPower);
+        Shader.SetGlobalFloat(WindGlobalDynamicTree._LeafWindPower, wind);
+        Assert.Equal(0.6f, set);
+    }
+
+    [Fact]
+    public void CameraFog_TurnsFogOffForItsRenderOnly()
     {
         bool fog = RenderSettings.fog;
-        float wind = Shader.GetGlobalFloat(WindGlobalDynamicTree._LeafWindPower);
-        int width = Screen.width, height = Screen.height;
-        try
-        {
-            Screen.SetResolution(1024, 768, true);
-            var cam = Add<Camera>("scaled");
-            cam.fieldOfView = 60;
-            cam.gameObject.AddComponent<CameraScale>();
-            Assert.Equal(80f, cam.fieldOfView, 3);   // 1334 / 1024 * 768 = 1000.5 rounds to 1000
+        RenderSettings.fog = true;
+        var camera_fog = _root.AddComponent<CameraFog>();
+        EngineLoop.Frame(0.1f);
+        Call(camera_fog, "OnPreRender");   // the renderer's part
+        var during = RenderSettings.fog;
+        Call(camera_fog, "OnPostRender");
+        var after = RenderSettings.fog;
+        RenderSettings.fog = fog;
+        Assert.False(during);
+        Assert.True(after);
+    }
 
-            _root.transform.eulerAngles = new Vector3(10, 0, 0);
-            _root.AddComponent<Rotate>();
-            _root.AddComponent<WindGlobalDynamicTree>().windPower = 0.6f;
-            RenderSettings.fog = true;
-            var camera_fog = _root.AddComponent<CameraFog>();
-            EngineLoop.Frame(0.1f);
-            Assert.True((new Vector3(10, 10, 0) - _root.transform.eulerAngles).magnitude < 1e-3f);
-            Assert.Equal(0.6f, Shader.GetGlobalFloat(WindGlobalDynamicTree._LeafWindPower));
-            Call(camera_fog, "OnPreRender");   // the renderer's part
-            var during = RenderSettings.fog;
-            Call(camera_fog, "OnPostRender");
-            Assert.True(!during && RenderSettings.fog);
+    [Fact]
+    public void PointLightMultiplier_BakesTheIntensityIntoAVertexPointLight()
+    {
+        var light = Add<Light>("lamp");
+        var multiplier = light.gameObject.AddComponent<PointLightMultiplier>();
+        multiplier.intensity = 2;
+        multiplier.enabled = false;
+        multiplier.enabled = true;
+        Assert.Equal(LightType.Point, light.type);
+        Assert.Equal(LightRenderMode.ForceVertex, light.renderMode);
+        Assert.Equal(1f, light.intensity);
+        Assert.Equal(new Color(2, 2, 2), light.color);
+    }
 
-            var light = Add<Light>("lamp");
-            var multiplier = light.gameObject.AddComponent<PointLightMultiplier>();
-            multiplier.intensity = 2;
-            multiplier.enabled = false;
-            multiplier.enabled = true;
-            Assert.True(light.type == LightType.Point && light.renderMode == LightRenderMode.ForceVertex && light.intensity == 1 && light.color == new Color(2, 2, 2));
+    [Fact]
+    public void SceneBlur_WidensTheBlurPerPass()
+    {
+        var blur = Add<Camera>("blur").gameObject.AddComponent<SceneBlur>();
+        Call(blur, "OnRenderImage", new RenderTexture(128, 128, 24), new RenderTexture(64, 64, 0));
+        Assert.Equal(2.2f, ((Material)typeof(SceneBlur).GetField("_blur", Hidden).GetValue(blur)).GetFloat("_BlurSize"), 4);   // the widest pass
+    }
 
-            var blur = Add<Camera>("blur").gameObject.AddComponent<SceneBlur>();
-            Call(blur, "OnRenderImage", new RenderTexture(128, 128, 24), new RenderTexture(64, 64, 0));
-            Assert.Equal(2.2f, ((Material)typeof(SceneBlur).GetField("_blur", Hidden).GetValue(blur)).GetFloat("_BlurSize"), 4);   // the widest pass
-
-            var vh = new VertexHelper();
-            var verts = new List<UIVertex>();
-            for (int i = 0; i < 6; i++) verts.Add(new UIVertex { position = new Vector3(i, 0, 0) });
-            vh.AddUIVertexTriangleStream(verts);
-            Add<Text>("label").gameObject.AddComponent<BetterOutline>().ModifyMesh(vh);
-            vh.GetUIVertexStream(verts);   // eight outline copies in front of the glyph
-            Assert.True(verts.Count == 54 && verts[0].position == new Vector3(-0.707f, 0.707f, 0) && verts[53].position == new Vector3(5, 0, 0));
-        }
-        finally
-        {
-            RenderSettings.fog = fog;
-            Screen.SetResolution(width, height, true);
-            Shader.SetGlobalFloat(WindGlobalDynamicTree._LeafWindPower, wind);
-        }
+    [Fact]
+    public void BetterOutline_PutsEightCopiesInFrontOfTheGlyph()
+    {
+        var vh = new VertexHelper();
+        var verts = new List<UIVertex>();
+        for (int i = 0; i < 6; i++) verts.Add(new UIVertex { position = new Vector3(i, 0, 0) });
+        vh.AddUIVertexTriangleStream(verts);
+        Add<Text>("label").gameObject.AddComponent<BetterOutline>().ModifyMesh(vh);
+        vh.GetUIVertexStream(verts);
+        Assert.Equal(54, verts.Count);
+        Assert.Equal(new Vector3(-0.707f, 0.707f, 0), verts[0].position);
+        Assert.Equal(new Vector3(5, 0, 0), verts[53].position);
     }
 }

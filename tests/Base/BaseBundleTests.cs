@@ -11,7 +11,11 @@ namespace Tests
 {
     public class BaseBundleTests
     {
-        public BaseBundleTests() { TestEnvironment.Start(); Main.Startup(); }
+        public BaseBundleTests()
+        {
+            TestEnvironment.Start();
+            Main.Startup();
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         static AssetBundle OpenAndLoad(string path)
@@ -19,7 +23,11 @@ namespace Tests
             var bundle = Bundle.Open(path);
             Assert.Same(bundle, Bundle.Open(path));   // one shared stream per path
             Main.StartCoroutine(bundle.YieldLoad());
-            for (var i = 0; i < 200 && bundle.LoadedBundle == null; ++i) { Thread.Sleep(5); EngineLoop.Frame(); }
+            for (var i = 0; i < 200 && bundle.LoadedBundle == null; ++i)
+            {
+                Thread.Sleep(5);
+                EngineLoop.Frame();
+            }
             Assert.NotNull(bundle.LoadedBundle);
             return bundle.LoadedBundle;
         }
@@ -54,7 +62,11 @@ namespace Tests
                 var bundle = Bundle.Open("!Stream:" + name);
                 if (bundle == null) return;   // the failed read already ended inside Open
                 Main.StartCoroutine(bundle.YieldLoad());
-                for (var i = 0; i < 200 && bundle.Error == null; ++i) { Thread.Sleep(5); EngineLoop.Frame(); }
+                for (var i = 0; i < 200 && bundle.Error == null; ++i)
+                {
+                    Thread.Sleep(5);
+                    EngineLoop.Frame();
+                }
                 EngineLoop.Frame();
                 Assert.Contains(Bundle.StreamingPath + name, bundle.Error);
                 Assert.Null(bundle.LoadedBundle);
@@ -65,7 +77,7 @@ namespace Tests
         enum Spaced { C = 9, A = 1, B = 5 }
 
         [Fact]
-        public void PriorityQueueAndEnumy()
+        public void PriorityQueue_DequeuesInOrder()
         {
             var queue = new PriorityQueue<int>();
             foreach (var v in new[] { 5, 1, 4, 2, 3, 1 }) queue.Enqueue(v);
@@ -74,10 +86,15 @@ namespace Tests
             while (queue.Count() > 0) order.Add(queue.Dequeue());
             Assert.Equal(new[] { 1, 1, 2, 3, 4, 5 }, order);
             Assert.Throws<ArgumentOutOfRangeException>(() => queue.Dequeue());
+        }
 
+        [Fact]
+        public void Enumy_IndexesFollowTheValueOrder()
+        {
             Assert.Equal((1, -1), (Enumy.ValueToIndex(Spaced.B), Enumy.ValueToIndex((Spaced)7)));
             var value = Spaced.A;
-            Assert.True(Enumy.IndexToValue(2, ref value) && !Enumy.IndexToValue(3, ref value));
+            Assert.True(Enumy.IndexToValue(2, ref value));
+            Assert.False(Enumy.IndexToValue(3, ref value));
             Assert.Equal(Spaced.C, value);
         }
     }

@@ -56,7 +56,7 @@ namespace Tests
         }
 
         [Fact]
-        public void PauseResumeDisappear_Transition2Destroy()
+        public void Effect_PauseResumeDisappear()
         {
             var effect = new GameObject("effect");
             var particles = new GameObject("particles").AddComponent<ParticleSystem>();
@@ -70,7 +70,11 @@ namespace Tests
             effect.Disappear(true, true);
             EngineLoop.Frame();
             Assert.False(effect);
+        }
 
+        [Fact]
+        public void Transition2Destroy_MovesThenDestroys_LoopTypeEndsTheParticleLoop()
+        {
             var mover = new GameObject("mover").AddComponent<Transition2Destroy>();
             (mover.Direction, mover.Speed, mover.TotalTime) = (new Vector3(1, 0, 0), 2f, 1f);
             EngineLoop.RunFrames(4, 0.25f);
@@ -82,7 +86,9 @@ namespace Tests
             var loop = looper.gameObject.AddComponent<ParticleSystem>();
             (looper.TotalTime, looper.DestroyType) = (0f, Transition2Destroy.EDestroyType.DeActiveParticleLoop);
             EngineLoop.RunFrames(2);
-            Assert.True(looper && !looper.enabled && !loop.main.loop);
+            Assert.True(looper);
+            Assert.False(looper.enabled);
+            Assert.False(loop.main.loop);
             ObjectUtil.DestoryObject(looper.gameObject);
             EngineLoop.Frame();
             Assert.False(looper);

@@ -32,17 +32,25 @@ namespace Tests
         public class Dog : Animal { public bool Barks = true; public override string Say() { return "woof"; } }
 
         [Fact]
-        public void Helpers_Rules()
+        public void SerializedDictionary_SurvivesTheJsonRoundTrip()
         {
             var holder = new Holder { Map = new Dictionary<string, int> { { "a", 1 }, { "b", 2 } }.ToSerializedDictionary() };
             Assert.Equal(2, JsonUtility.FromJson<Holder>(JsonUtility.ToJson(holder)).Map["b"]);
+        }
 
+        [Fact]
+        public void Flags_AnyAllClearFilter()
+        {
             var flags = EntityAttachFlag.Attach | EntityAttachFlag.UseScale;
             Assert.True(flags.AnyFlags(EntityAttachFlag.UseScale | EntityAttachFlag.Detach));
             Assert.False(flags.AllFlags(EntityAttachFlag.UseScale | EntityAttachFlag.Detach));
             Assert.Equal(EntityAttachFlag.Attach, flags.ClearFlags(EntityAttachFlag.UseScale));
             Assert.Equal(EntityAttachFlag.UseScale, flags.FilterFlags(EntityAttachFlag.UseScale | EntityAttachFlag.Spawn));
+        }
 
+        [Fact]
+        public void TypeHelper_AttributesHierarchyAndFieldCopies()
+        {
             Assert.NotNull(typeof(Dog).GetAttribute<MarkAttribute>());
             Assert.Equal(new[] { typeof(Dog), typeof(Animal) }, typeof(Dog).GetTypeHiearchyUpward(typeof(Animal), true));
             var dog = new Dog { Legs = 3, Name = "rex", Barks = false };
@@ -51,15 +59,38 @@ namespace Tests
             var puppy = new Dog();
             TypeHelper.CopyFieldsOnTarget(animal, puppy);
             Assert.Equal((3, "rex", true), (puppy.Legs, puppy.Name, puppy.Barks));
-            Assert.Equal("...", Methody.CreateBaseMethod<Func<string>>(dog, typeof(Animal), "Say", false)());
+        }
 
+        [Fact]
+        public void Methody_CreateBaseMethod_CallsTheBaseVersion()
+        {
+            Assert.Equal("...", Methody.CreateBaseMethod<Func<string>>(new Dog(), typeof(Animal), "Say", false)());
+        }
+
+        [Fact]
+        public void WeakReferenceEquality_ComparesTheTargets()
+        {
             var comparer = new WeakReferenceEquality();
-            Assert.True(comparer.Equals(new WeakReference(dog), new WeakReference(dog)));
-            Assert.False(comparer.Equals(new WeakReference(dog), new WeakReference(puppy)));
+            var target = new object();
+            Assert.True(comparer.Equals(new WeakReference(target), new WeakReference(target)));
+            Assert.False(comparer.Equals(new WeakReference(target), new WeakReference(new object())));
             Assert.True(comparer.Equals(new WeakReference(null), new WeakReference(null)));
+        }
 
-            IEnumerator Inner() { yield return 2; yield return 3; }
-            IEnumerator Outer() { yield return 1; yield return Inner(); yield return 4; }
+        [Fact]
+        public void Yield_ExpandYield_FlattensNestedEnumerators()
+        {
+            IEnumerator Inner()
+            {
+                yield return 2;
+                yield return 3;
+            }
+            IEnumerator Outer()
+            {
+                yield return 1;
+                yield return Inner();
+                yield return 4;
+            }
             var flat = Yield.ExpandYield(Outer());
             var steps = new List<object>();
             while (flat.MoveNext()) steps.Add(flat.Current);

@@ -15,7 +15,7 @@ namespace Tests
         static readonly string[] Banks = { "Init", "Dalvivik", "BGM", "CH", "MON", "EFT", "ENV", "UI", "ANI" };   // no "VO"
 
         [Fact]
-        public void SoundSystem_InitializedFromLua_LoadsBanks_Posts_FootstepsSetGroundState()
+        public void SoundSystem_InitializedFromLua_LoadsBanks_PostsEventsAndRtpcs()
         {
             Assert.NotNull(ScriptSystem.Instance);   // the VM starts before the data path changes
             var system_field = typeof(GlobalClient).GetField("soundSystem", BindingFlags.NonPublic | BindingFlags.Static);
@@ -26,7 +26,7 @@ namespace Tests
             File.WriteAllText(Path.Combine(data_path, "Resources/Wwise/WwiseGlobal.prefab"), "");
             foreach (var bank in Banks) File.WriteAllText(Path.Combine(Application.persistentDataPath, bank + ".bnk"), "");
             var sound_dir = (Deploy.InternalDir + "Sound/Linux/").Replace('/', Path.DirectorySeparatorChar);   // read before the data path changes
-            GameObject listener = null, ground = null;
+            GameObject listener = null;
             try
             {
                 system_field.SetValue(null, null);
@@ -40,25 +40,15 @@ namespace Tests
                     return sound.PlayerAudioListener")[0];
                 Environment.SetEnvironmentVariable("UNITY_DATA_PATH", saved_data_path);
 
-                Assert.True(listener.name == "PlayerAudioListener" && listener.scene.name == "DontDestroyOnLoad");
+                Assert.Equal("PlayerAudioListener", listener.name);
+                Assert.Equal("DontDestroyOnLoad", listener.scene.name);
                 Assert.Equal(sound_dir, AkSoundEngine.BasePath);
                 foreach (var bank in Banks) Assert.True(AkSoundEngine.LoadedBanks.ContainsKey(bank), bank);
                 Assert.False(AkSoundEngine.LoadedBanks.ContainsKey("VO"));   // a missing bank goes unreported
                 var posted = AkSoundEngine.PostedEvents[AkSoundEngine.PostedEvents.Count - 1];
-                Assert.True(posted.eventName == "UI_Generic_Button_Click_0" && posted.gameObject == listener);
+                Assert.Equal("UI_Generic_Button_Click_0", posted.eventName);
+                Assert.Same(listener, posted.gameObject);
                 Assert.Equal(0.25f, AkSoundEngine.RTPCValues["Game_Volume"]);
-
-                // Footsteps: the prefab's PlayerAudioFunction sets the Wwise state of the ground ahead.
-                listener.AddComponent<PlayerAudioFunction>().layerMask = ~0;
-                ground = new GameObject("GameGround", typeof(BoxCollider));
-                ground.transform.localScale = new Vector3(10, 0.2f, 10);
-                var state = ground.AddComponent<GroundMaterial>().groundMaterial = new AK.Wwise.State { GroupName = "Game_Ground", Name = "Grass" };
-                GameLua.Run(@"local steps = CS.Framework.GlobalClient.SoundSystem.PlayerAudioFunction
-                    steps:PlayerSetRotation(CS.UnityEngine.Quaternion.Euler(0, 90, 0))
-                    steps:PlayerBeginRunning()");
-                EngineLoop.Frame();
-                Assert.Equal(state.Id, AkSoundEngine.States[state.GroupId]);
-                GameLua.Run("CS.Framework.GlobalClient.SoundSystem.PlayerAudioFunction:PlayerStopRunning()");
             }
             finally
             {
@@ -66,8 +56,28 @@ namespace Tests
                 system_field.SetValue(null, saved_system);
                 foreach (var bank in Banks) File.Delete(Path.Combine(Application.persistentDataPath, bank + ".bnk"));
                 if (listener) Object.DestroyImmediate(listener);
-                if (ground) Object.DestroyImmediate(ground);
             }
+        }
+
+        [Fact]
+        public void Footsteps_FromLua_SetTheWwiseStateOfTheGroundAhead()
+        {
+            var listener = new GameObject("PlayerAudioListener");
+            listener.AddComponent<PlayerAudioFunction>().layerMask = ~0;   // as the listener's prefab holds it
+            var ground = new GameObject("GameGround", typeof(BoxCollider));
+            ground.transform.localScale = new Vector3(10, 0.2f, 10);
+            var state = ground.AddComponent<GroundMaterial>().groundMaterial = new AK.Wwise.State { GroupName = "Game_Ground", Name = "Grass" };
+            ScrollKit.WithListener(listener, () =>
+            {
+                GameLua.Run(@"local steps = CS.Framework.GlobalClient.SoundSystem.PlayerAudioFunction
+                    steps:PlayerSetRotation(CS.UnityEngine.Quaternion.Euler(0, 90, 0))
+                    steps:PlayerBeginRunning()");
+                EngineLoop.Frame();
+                GameLua.Run("CS.Framework.GlobalClient.SoundSystem.PlayerAudioFunction:PlayerStopRunning()");
+            });
+            Object.DestroyImmediate(listener);
+            Object.DestroyImmediate(ground);
+            Assert.Equal(state.Id, AkSoundEngine.States[state.GroupId]);
         }
     }
 }

@@ -44,7 +44,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Helpers_ServerClock_TerrainByHundredBlock_OutCityInHundredths()
+        public void ServerTimeUtil_FromLua_CorrectedDatePlusClientTime_InvalidDateFails()
         {
             // Server clock: the corrected server date plus the client time since the server stamp.
             var saved = ServerTimeUtil.DateInfo;
@@ -58,7 +58,11 @@ namespace Tests
             Assert.InRange((DateTime)r[0], before, server.AddSeconds((long)(Time.realtimeSinceStartup - ServerTime.ClientTimeStamp)));
             Assert.Equal(false, r[1]);   // no 29 February in 2023
             ServerTimeUtil.CorrectServerTime(saved.Year, saved.Month, saved.Day, saved.Hour, saved.Min, saved.Sec);
+        }
 
+        [Fact]
+        public void TerrainRecordData_FromLua_FindsBlocksByHundreds()
+        {
             var terrain = ScriptableObject.CreateInstance<TerrainRecordData>();
             terrain.LstBlock.Add(new GridBlock("1_1"));
             terrain.LstBlock.Add(new GridBlock("2_1"));
@@ -67,8 +71,12 @@ namespace Tests
                 return terrain:GetBlockByIndex(V2(100, 1)).Key, terrain:GetGridByIndex(V2(150, 30)).TerrainType,
                     terrain:GetGridByIndex(V2(150, 31)), terrain:GetBlockByIndex(V2(0, 0))", terrain);
             Assert.Equal(new object[] { "1_1", TerrainType.TerrainType3, null, null }, got);   // 0 belongs to block "0_0"
+        }
 
-            // Out-city editor: rows of points become cubes under one object per type, and back.
+        [Fact]
+        public void OutCityMapEditor_ImportsPointsInHundredths_AndExportsTheRows()
+        {
+            // Rows of points become cubes under one object per type, and back.
             var map = new GameObject("GameOutCity").AddComponent<OutCityMapEditorManager>();
             var data = new OutCityMapData();
             data.AddRow(new OutCityMapInfo { TypeName = "Tree", PointInfo = "150;0;-20|200;300;400" });

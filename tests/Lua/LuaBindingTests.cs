@@ -39,8 +39,9 @@ namespace Tests
                 list[5] = 9
                 local ok, err = pcall(function() return list[9] end)
                 local M = CS.System.Math
-                return list[1], list.Count, ok, err, M.Max(3, 7) == 7 and M.Abs(-2) == 2 and M.Pow(2, 10) == 1024 and M.PI == math.pi,
-                       CS.Framework.SDKFailType.__CastFrom('Pay') == CS.Framework.SDKFailType.Pay and CS.Framework.SDKFailType.__CastFrom(5) == CS.Framework.SDKFailType.Pay
+                local Fail = CS.Framework.SDKFailType
+                return list[1], list.Count, ok, err, M.Max(3, 7) == 7, M.Abs(-2) == 2, M.Pow(2, 10) == 1024, M.PI == math.pi,
+                       Fail.__CastFrom('Pay') == Fail.Pay, Fail.__CastFrom(5) == Fail.Pay
             end");
             var ret = use.Call(list);
             Assert.Equal(5L, ret[0]);   // ListWrap<int>: 1-based
@@ -48,8 +49,9 @@ namespace Tests
             Assert.Equal(new List<int> { 5, 6, 7, 8, 9 }, list);
             Assert.Equal(false, ret[2]);
             Assert.Contains("c# exception:System.ArgumentOutOfRangeException", (string)ret[3]);
-            Assert.Equal(true, ret[4]);
-            Assert.Equal(true, ret[5]);
+            Assert.Equal(new object[] { true, true, true, true }, ret[4..8]);   // System.Math: Max, Abs, Pow, PI
+            Assert.Equal(true, ret[8]);   // an enum cast from its name
+            Assert.Equal(true, ret[9]);   // and from its value
         }
 
         [Fact]
@@ -61,7 +63,7 @@ namespace Tests
             LuaEngine.DoString("G_Setting = { Get = function(key) return key == 'restart' end } old_vm = true");
             LuaPackageTests.RunToEnd(ScriptSystem.Boot());
             typeof(ScriptSystem).GetProperty("IsInitialized").SetValue(null, was_booted);
-            Assert.Equal(true, LuaEngine.DoString("return G_Setting == nil and old_vm == nil and Cs2Lua.Dalvivik.ScriptMain.initialized")[0]);
+            Assert.Equal(new object[] { true, true, true }, LuaEngine.DoString("return G_Setting == nil, old_vm == nil, Cs2Lua.Dalvivik.ScriptMain.initialized"));
 
             var held = (LuaTable)LuaEngine.DoString("probe_weak = setmetatable({}, { __mode = 'v' }) probe_weak[1] = {} return probe_weak[1]")[0];
             held.Dispose();

@@ -17,7 +17,11 @@ namespace Tests
         {
             bool done = false;
             global::Norribex.Main.StartCoroutine(Then(routine, () => done = true));
-            for (var i = 0; i < max_frames && !done; ++i) { EngineLoop.Frame(); Thread.Sleep(1); }
+            for (var i = 0; i < max_frames && !done; ++i)
+            {
+                EngineLoop.Frame();
+                Thread.Sleep(1);
+            }
             Assert.True(done);
         }
 

@@ -43,7 +43,11 @@ namespace Tests
                 // Incoming: the command and a body of the frame's own length reach the listener.
                 uint got_cmd = 0;
                 byte[] got_body = null;
-                ScriptSystem.InvokeServerListener = (cmd, b, o) => { got_cmd = cmd; got_body = b; };
+                ScriptSystem.InvokeServerListener = (cmd, b, o) =>
+                {
+                    got_cmd = cmd;
+                    got_body = b;
+                };
                 EventServer.OnRecveNetMessage(frame);
                 Assert.Equal(30010001u, got_cmd);
                 var message = S2CSyncFinishProgress.GetRootAsS2CSyncFinishProgress(new ByteBuffer(got_body));

@@ -33,7 +33,11 @@ namespace Tests
             return connection.Status;
         }
 
-        static IEnumerator Then(IEnumerator routine, Action done) { yield return routine; done(); }
+        static IEnumerator Then(IEnumerator routine, Action done)
+        {
+            yield return routine;
+            done();
+        }
 
         [Fact]
         public void GameAndGateConnections_ConnectThroughFrameLoop_ThenCallTheScripts()

@@ -47,7 +47,11 @@ namespace Tests
         {
             var reconnects = 0;
             var last_beat_at_reconnect = 0f;
-            _process.ReconnectCheckAction = () => { reconnects++; last_beat_at_reconnect = _process.GetLastSendHeartTime(); };
+            _process.ReconnectCheckAction = () =>
+            {
+                reconnects++;
+                last_beat_at_reconnect = _process.GetLastSendHeartTime();
+            };
             _process.ClearData();   // as after a (re)connect: no beats owed, heartbeat on
 
             var beat = ReadWhilePumping(12f);

@@ -119,7 +119,10 @@ namespace Tests
                 local n = #b
                 b[n - 3], b[n - 2], b[n - 1] = 7, 8, 9
                 P.GrowByteBuffer(2 * n)   -- the built tail moves to the new tail
-                assert(#b == 2 * n and b[2 * n - 3] == 7 and b[2 * n - 1] == 9 and b[n - 1] == 0)
+                assert(#b == 2 * n, 'grown')
+                assert(b[2 * n - 3] == 7, 'tail moved')
+                assert(b[2 * n - 1] == 9, 'tail end moved')
+                assert(b[n - 1] == 0, 'old tail cleared')
                 P.Send(40010001, 2 * n - 3)
                 P.Send(40010003)
                 return b[2 * n - 1]"));                                // zeroed after each send

@@ -46,7 +46,11 @@ namespace Tests
             return bytes;
         }
 
-        public void Write(byte[] bytes) { _stream.Write(bytes, 0, bytes.Length); _stream.Flush(); }
+        public void Write(byte[] bytes)
+        {
+            _stream.Write(bytes, 0, bytes.Length);
+            _stream.Flush();
+        }
 
         /// <summary>39-byte little-endian header (u16 length incl. header, u8 flag, u32 cmd, seq, session, u64 uid, u32 x4) + body.</summary>
         public static byte[] Frame(uint cmd, byte[] body, int declared_length = -1)

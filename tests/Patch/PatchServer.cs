@@ -34,7 +34,12 @@ namespace Tests
         void OnContext(IAsyncResult ar)
         {
             HttpListenerContext context;
-            try { context = _listener.EndGetContext(ar); _listener.BeginGetContext(OnContext, null); } catch (Exception) { return; }
+            try
+            {
+                context = _listener.EndGetContext(ar);
+                _listener.BeginGetContext(OnContext, null);
+            }
+            catch (Exception) { return; }
             var (status, body) = _handler(context.Request);
             if (status == 0) return;   // no answer
             context.Response.StatusCode = status;
@@ -52,7 +57,11 @@ namespace Tests
         /// <summary>Frames until done (at most 300), leaving the network time to answer.</summary>
         public static bool Frames(Func<bool> done, float dt = 1f / 30f)
         {
-            for (var i = 0; i < 300 && !done(); ++i) { EngineLoop.Frame(dt); System.Threading.Thread.Sleep(2); }
+            for (var i = 0; i < 300 && !done(); ++i)
+            {
+                EngineLoop.Frame(dt);
+                System.Threading.Thread.Sleep(2);
+            }
             return done();
         }
 
@@ -109,7 +118,11 @@ namespace Tests
             for (var i = 0; i < _events.Length; ++i) _events[i].SetValue(null, _handlers[i]);
             typeof(Deploy).GetProperty("IsBooted").SetValue(null, _booted);
             Deploy.DeleteExternDir();
-            foreach (var file in _extern_files) { Directory.CreateDirectory(Path.GetDirectoryName(file.Key)); File.WriteAllBytes(file.Key, file.Value); }
+            foreach (var file in _extern_files)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(file.Key));
+                File.WriteAllBytes(file.Key, file.Value);
+            }
             foreach (var part in _dialog_parts) UnityEngine.Object.DestroyImmediate(part);
             for (GameObject dialog; (dialog = GameObject.Find("PatchErrorDialogM(Clone)")) != null;) UnityEngine.Object.DestroyImmediate(dialog);
         }

@@ -21,7 +21,8 @@ namespace Tests
         {
             List.GetServerInfos().Clear();
             foreach (var server in _servers) List.AddServerData(server);
-            Mine.Clear(); Mine.AddRange(_mine);
+            Mine.Clear();
+            Mine.AddRange(_mine);
             List.Current_Select_ID = 0;
             List.SetOverrideDomainPort(null, 0);
             LoginMgr.LoginServerURl = _url;
@@ -43,7 +44,9 @@ namespace Tests
                 CS.Norribex.Main.StartCoroutine(CS.Framework.ServerListData.ReadServerInfos())
                 local url = CS.Framework.ServerListData.MyServerUrl:gsub('{0}', 'acc')
                 CS.Norribex.Main.StartCoroutine(CS.Framework.ServerListData.ReadMyServerXml(url, function() records_read = true end))");
-            Assert.True(PatchServer.Frames(() => (bool)XLua.LuaEngine.DoString("return records_read")[0] && List.GetServerInfos().Count == 4));
+            PatchServer.Frames(() => (bool)XLua.LuaEngine.DoString("return records_read")[0] && List.GetServerInfos().Count == 4);
+            Assert.Equal(true, XLua.LuaEngine.DoString("return records_read")[0]);
+            Assert.Equal(4, List.GetServerInfos().Count);
             XLua.LuaEngine.DoString("records_read = nil");
         }
 

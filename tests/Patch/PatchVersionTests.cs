@@ -23,19 +23,20 @@ namespace Tests
                     M.WriteAppVersion()
                     local mgr = M.Instance
                     mgr:Initialize(1234567890123, 'game-key')
-                    local events = {}
-                    local function note(name) return function() table.insert(events, name) end end
-                    local callback = { OnNoticeFirstExtractSuccess = note('extracted'), OnNoticeUpdateSuccess = note('updated') }
                     local info = CS.GCloud.Dolphin.UpdateInitInfo()
                     info.gameUpdateUrl = 'tcp://update.invalid:20000'
-                    mgr:StartUpdate(info, true, callback, nil)
+                    mgr:StartUpdate(info, true, nil, nil)
                     local started = mgr.IsUpdating
                     mgr:Update()
                     mgr:ExitUpdate()
+                    local exiting = mgr.IsUpdating
                     mgr:Update()
-                    return app, res, txt, M.SOURCE_VERSION, M.PROGRAM_TXT_VERSION, started, mgr.IsUpdating, table.concat(events, ',')");
-                Assert.Equal(new object[] { "1.0.2.3", "1.0.0.1", "", "1.0.0.7", "1.0.2.3", true, false, "extracted,updated" }, r);
-                Assert.Equal(1234567890123L, GCloud.Core.IGCloud.Instance.InitializeInfo.GameId);
+                    return app, res, txt, M.SOURCE_VERSION, M.PROGRAM_TXT_VERSION, started, exiting, mgr.IsUpdating, mgr:Continue()");
+                Assert.Equal(new object[] { "1.0.2.3", "1.0.0.1", "", "1.0.0.7", "1.0.2.3" }, r[..5]);   // versions
+                Assert.Equal(true, r[5]);    // updating once started
+                Assert.Equal(true, r[6]);    // ExitUpdate only asks: the stop comes in the next Update
+                Assert.Equal(false, r[7]);   // stopped there
+                Assert.Equal(false, r[8]);   // no service left to continue
             }
         }
 

@@ -21,7 +21,11 @@ public class ScrollInputTests : System.IDisposable
     _camera.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
   }
 
-  public void Dispose() { Mouse(0f, false); Object.DestroyImmediate(_root); }
+  public void Dispose()
+  {
+    Mouse(0f, false);
+    Object.DestroyImmediate(_root);
+  }
 
   [Fact]
   public void FormationInput_FromLua_PressDragAndClicksByLayer()
@@ -52,11 +56,16 @@ public class ScrollInputTests : System.IDisposable
     var r = read.Call();
     Assert.Equal("down7 start stop", r[0]);
     var ground = (Vector3)r[1]; // the ray meets y 0 at x 1.026; lifted by 2 of 10: 0.821
-    Assert.True(Mathf.Abs(ground.x - 0.821f) < 0.005f && Mathf.Abs(ground.z) < 0.001f);
+    Assert.Equal(0.821f, ground.x, 0.005f);
+    Assert.Equal(0f, ground.z, 0.001f);
 
     foreach (var dx in new[] { 0f, 200f, -1f, 200f }) // taps: hero, floor, (floor off), nothing
     {
-      if (dx < 0f) { floor.SetActive(false); continue; }
+      if (dx < 0f)
+      {
+        floor.SetActive(false);
+        continue;
+      }
       Mouse(dx, true);
       Mouse(dx, false);
     }
@@ -84,7 +93,11 @@ public class ScrollInputTests : System.IDisposable
       town.SetActive(true);
       foreach (var dx in new[] { 0f, 0f, -1f, 30f, 0f }) // tap, tap in the cooldown, wait, drag, tap
       {
-        if (dx < 0f) { EngineLoop.RunFrames(25, 0.02f); continue; }
+        if (dx < 0f)
+        {
+          EngineLoop.RunFrames(25, 0.02f);
+          continue;
+        }
         Mouse(0f, true);
         Mouse(dx, false);
       }
@@ -111,7 +124,9 @@ static class ScrollKit
 {
   public static GameObject Add(GameObject root, string name, params System.Type[] types)
   {
-    var go = new GameObject(name, types); go.transform.SetParent(root.transform); return go;
+    var go = new GameObject(name, types);
+    go.transform.SetParent(root.transform);
+    return go;
   }
 
   public static object[] Lua(string body, params object[] args) => ScriptSystem.Instance == null ? null :

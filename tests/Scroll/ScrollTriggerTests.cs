@@ -52,7 +52,8 @@ public class ScrollTriggerTests : System.IDisposable
     toast.SendMessage("OnTriggerExit", body);
     npc[0].SendMessage("OnTriggerEnter", body);
     zone.OnTriggerClickEventCallBack = toast.OnTriggerClickEventCallBack = () => true;
-    Assert.True(zone.TriggerClickEvent() && !toast.TriggerClickEvent()); // toasts take no clicks
+    Assert.True(zone.TriggerClickEvent());
+    Assert.False(toast.TriggerClickEvent()); // toasts take no clicks
     Object.DestroyImmediate(npc[0].gameObject); // leaves without an exit
     Assert.Equal("add 2.5,4 True 2;remove 2.5,4 True 2;toast:toast;toast:hide;npc:toast;remove 0,0 False 1;npc:hide;", _log);
   }

@@ -14,7 +14,11 @@ public class ScrollViewTests : System.IDisposable
 
   public ScrollViewTests() { TestEnvironment.Start(); }
 
-  public void Dispose() { Mouse(0f, false); Object.DestroyImmediate(_root); }
+  public void Dispose()
+  {
+    Mouse(0f, false);
+    Object.DestroyImmediate(_root);
+  }
 
   [Fact]
   public void EnhanceScrollView_StepsDragsAndSnaps()
@@ -49,11 +53,13 @@ public class ScrollViewTests : System.IDisposable
     view.OnButtonLeftClick(); // locked while the tween runs
     EngineLoop.RunFrames(12, 0.02f);
     Assert.Equal(new[] { 1 }, reached);
-    Assert.True(items[1].IsSelectedState && x(1) == 3);
+    Assert.True(items[1].IsSelectedState);
+    Assert.Equal(3, x(1));
 
     Mouse(0f, true); // on the centre item (layer UI); 200 px left is 0.2
     Mouse(-200f, true);
-    Assert.True(view.IsDragging && changes == 1); // item 0 is now the nearest
+    Assert.True(view.IsDragging);
+    Assert.Equal(1, changes); // item 0 is now the nearest
     Assert.Equal(1.8, x(1));
     Mouse(-200f, false);
     EngineLoop.RunFrames(12, 0.02f);

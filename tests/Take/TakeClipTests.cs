@@ -120,44 +120,81 @@ public class TakeClipTests : TakeKit
         for (var i = 0; i < 200 && play.CurrentTime < time && play.State != TakePlay.EState.Finished; ++i) EngineLoop.Frame(0.02f);
     }
 
-    [Fact]
-    public void TimeSoundScene_SlowGame_ScaleTakeClock_PostWwise_LoadUnloadScene()
+    Actor ScriptedActor()
     {
-        var actor = NewActor("time_actor");
+        var actor = NewActor("clip_actor");
         Script(actor);
-        var stage_index = SceneManager.sceneCountInBuildSettings; // the build index the stage gets when loaded
+        return actor;
+    }
+
+    [Fact]
+    public void Sound_WwiseClipPostsItsEvent()
+    {
         var data = Take(2f, 10);
-        var group = data.ActorGroupData[0];
-        group.WwiseTrackDatas = new[] { new AudioWwiseTrackData { PlayWwiseAudioDatas = new[] { new PlayWwiseAudioData { StartTime = 0.05f, EventName = "Play_Take_Whoosh" } } } };
-        group.TimeControlTrackDatas = new[] { new TimeControlTrackData { TimeControlClipDatas = new[] { new TimeControlClipData { StartTime = 0.1f, Length = 0.3f, TimeScale = 0.5f } } } };
-        group.CommonTrackDatas = new[] { new CommonTrackData { ClipDatas = new BaseClipData[] { new TimeScaleClipData { StartTime = 0.8f, Length = 0.4f, GlobalScale = 0.5f } } } };
-        data.DirectorGroupDatas = new[] { new DirectorGroupData { SceneTrackDatas = new[] { new SceneTrackData { SceneClipDatas = new[] {
-            new SceneClipData { StartTime = 0.05f, Length = 0.5f, SceneName = "TakeStage", LoadMode = LoadSceneMode.Additive, SceneIndexInBuilding = stage_index } } } } } };
+        data.ActorGroupData[0].WwiseTrackDatas = new[] { new AudioWwiseTrackData { PlayWwiseAudioDatas = new[] { new PlayWwiseAudioData { StartTime = 0.05f, EventName = "Play_Take_Whoosh" } } } };
         var posted = AkSoundEngine.PostedEvents.Count;
+        RunUntil(Play(ScriptedActor(), data), 0.2f);
+        Assert.Equal("Play_Take_Whoosh", AkSoundEngine.PostedEvents.Skip(posted).Single().eventName);
+        Assert.Empty(Errors);
+    }
+
+    [Fact]
+    public void Time_TimeControlClipSlowsTheGameWhileItRuns()
+    {
+        var data = Take(2f, 10);
+        data.ActorGroupData[0].TimeControlTrackDatas = new[] { new TimeControlTrackData { TimeControlClipDatas = new[] { new TimeControlClipData { StartTime = 0.1f, Length = 0.3f, TimeScale = 0.5f } } } };
         Action slow_motion = () => TimeControllerManager.Update(Time.unscaledDeltaTime); // nothing in the code base drives it; the game's Lua would
         Norribex.Main.Add_Update(slow_motion);
         try
         {
-            var play = Play(actor, data);
+            var play = Play(ScriptedActor(), data);
             RunUntil(play, 0.2f);
-            Assert.Equal("Play_Take_Whoosh", AkSoundEngine.PostedEvents.Skip(posted).Single().eventName);
             Assert.Equal(0.5f, Time.timeScale); // TimeControlPlayClip's controller
-            Assert.True(SceneManager.GetSceneByName("TakeStage").isLoaded);
             RunUntil(play, 0.9f);
             Assert.Equal(1f, Time.timeScale);
-            Assert.False(SceneManager.GetSceneByName("TakeStage").isLoaded); // unloaded on the clip's exit
-            Assert.Equal(0.5f, Timekeeper.instance.GetTakeClock(play).timeScale); // TimeScalePlayClip on the take's clock
-            var before = play.CurrentTime;
-            EngineLoop.Frame(0.02f);
-            Assert.Equal(before + 0.01f, play.CurrentTime, 4); // half the frame's time
-            RunUntil(play, 1.3f);
-            Assert.Equal(1f, Timekeeper.instance.GetTakeClock(play).timeScale);
             Assert.Empty(Errors);
         }
         finally
         {
             Norribex.Main.Remove_Update(slow_motion);
             TimeControllerManager.StopAll();
+        }
+    }
+
+    [Fact]
+    public void Time_TimeScaleClipScalesTheTakeClock()
+    {
+        var data = Take(2f, 10);
+        data.ActorGroupData[0].CommonTrackDatas = new[] { new CommonTrackData { ClipDatas = new BaseClipData[] { new TimeScaleClipData { StartTime = 0.8f, Length = 0.4f, GlobalScale = 0.5f } } } };
+        var play = Play(ScriptedActor(), data);
+        RunUntil(play, 0.9f);
+        Assert.Equal(0.5f, Timekeeper.instance.GetTakeClock(play).timeScale); // TimeScalePlayClip on the take's clock
+        var before = play.CurrentTime;
+        EngineLoop.Frame(0.02f);
+        Assert.Equal(before + 0.01f, play.CurrentTime, 4); // half the frame's time
+        RunUntil(play, 1.3f);
+        Assert.Equal(1f, Timekeeper.instance.GetTakeClock(play).timeScale);
+        Assert.Empty(Errors);
+    }
+
+    [Fact]
+    public void Scene_SceneClipLoadsTheStage_UnloadsItOnExit()
+    {
+        var stage_index = SceneManager.sceneCountInBuildSettings; // the build index the stage gets when loaded
+        var data = Take(2f, 10);
+        data.DirectorGroupDatas = new[] { new DirectorGroupData { SceneTrackDatas = new[] { new SceneTrackData { SceneClipDatas = new[] {
+            new SceneClipData { StartTime = 0.05f, Length = 0.5f, SceneName = "TakeStage", LoadMode = LoadSceneMode.Additive, SceneIndexInBuilding = stage_index } } } } } };
+        try
+        {
+            var play = Play(ScriptedActor(), data);
+            RunUntil(play, 0.2f);
+            Assert.True(SceneManager.GetSceneByName("TakeStage").isLoaded);
+            RunUntil(play, 0.9f);
+            Assert.False(SceneManager.GetSceneByName("TakeStage").isLoaded); // unloaded on the clip's exit
+            Assert.Empty(Errors);
+        }
+        finally
+        {
             if (SceneManager.GetSceneByName("TakeStage").isLoaded) SceneManager.UnloadSceneAsync("TakeStage");
             EngineLoop.Frame(0.02f);
         }

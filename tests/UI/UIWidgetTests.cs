@@ -22,14 +22,6 @@ namespace Tests
 
         static object[] Lua(string chunk, params object[] args) { return UIFixtureTests.Lua(chunk, args); }
 
-        static void WithFilters(List<string> words, Action body)
-        {
-            var saved = FilterHelper.S_Filters;
-            FilterHelper.S_Filters = words;
-            try { body(); }
-            finally { FilterHelper.S_Filters = saved; }
-        }
-
         [Fact]
         public void BadWords_LoadFromGameConfig_AndAreMaskedFromLua()
         {
@@ -72,14 +64,22 @@ namespace Tests
         }
 
         [Fact]
-        public void CompareHander_AppliesRulesInOrder_AndLanguageMapsToItsCode()
+        public void CompareHander_AppliesRulesInOrder()
         {
             var items = new List<(int level, string name)> { (2, "b"), (1, "z"), (2, "a") };
             items.Sort(new CompareHander<(int level, string name)>((x, y) => y.level.CompareTo(x.level), (x, y) => string.CompareOrdinal(x.name, y.name)));
             Assert.Equal(new[] { (2, "a"), (2, "b"), (1, "z") }, items);
+        }
+
+        [Fact]
+        public void Language_MapsToItsCode()
+        {
             var saved = Language.ActiveLanguage;
-            var codes = new[] { SystemLanguage.English, SystemLanguage.Korean, SystemLanguage.Japanese }
-                .Select(language => { Language.ActiveLanguage = language; return Language.LanguageDes; }).ToArray();
+            var codes = new[] { SystemLanguage.English, SystemLanguage.Korean, SystemLanguage.Japanese }.Select(language =>
+            {
+                Language.ActiveLanguage = language;
+                return Language.LanguageDes;
+            }).ToArray();
             Language.ActiveLanguage = saved;
             Assert.Equal(new[] { "en", "kr", "cn" }, codes);
         }
@@ -145,22 +145,24 @@ namespace Tests
             }
         }
 
-        [Fact]
-        public void ButtonClickEffect_PlaysTheEffectAndPostsTheClickSound()
+        static void StartSoundSystem()
         {
             if (GlobalClient.CreateSoundSystemClass == null)
             {
                 EngineLoop.RunInitializeOnLoadMethods(RuntimeInitializeLoadType.BeforeSceneLoad, typeof(SoundSystem).Assembly);
             }
+        }
+
+        [Fact]
+        public void ButtonClickEffect_PlaysTheEffectAndPostsTheClickSound()
+        {
+            StartSoundSystem();
             var root = new GameObject("Clicks");
             var effect = new GameObject("ClickEffect");
             Add<ParticleSystem>(effect, "Sparks");
             var toggle = Add<ButtonToggle>(root, "Button");
             var click = toggle.gameObject.AddComponent<ButtonClickEffect>();
             click.click_eff = effect;
-            var sound = Add<UIGlobalSoundPostEvent>(root, "Sound");
-            sound.gameObject.SetActive(false);
-            sound.OnEnableSoundEvents = new[] { "UI_Open", "" };
             try
             {
                 int posted = AkSoundEngine.PostedEvents.Count;
@@ -169,14 +171,26 @@ namespace Tests
                 Assert.True(toggle.GetComponentInChildren<ParticleSystem>().isPlaying);
                 click.enabled = false;
                 toggle.OnPointerClick(new PointerEventData(null));
-                sound.gameObject.SetActive(true);
-                Assert.Equal(new[] { "UI_Generic_Button_Click_0", "UI_Open" }, AkSoundEngine.PostedEvents.Skip(posted).Select(e => e.eventName));
+                Assert.Equal(new[] { "UI_Generic_Button_Click_0" }, AkSoundEngine.PostedEvents.Skip(posted).Select(e => e.eventName));
             }
             finally
             {
                 Object.DestroyImmediate(root);
                 Object.DestroyImmediate(effect);
             }
+        }
+
+        [Fact]
+        public void UIGlobalSoundPostEvent_PostsItsNamedEventsOnEnable()
+        {
+            StartSoundSystem();
+            var sound = new GameObject("Sound");
+            sound.SetActive(false);
+            sound.AddComponent<UIGlobalSoundPostEvent>().OnEnableSoundEvents = new[] { "UI_Open", "" };
+            int posted = AkSoundEngine.PostedEvents.Count;
+            sound.SetActive(true);
+            Object.DestroyImmediate(sound);
+            Assert.Equal(new[] { "UI_Open" }, AkSoundEngine.PostedEvents.Skip(posted).Select(e => e.eventName));
         }
 
         [Fact]
@@ -189,7 +203,12 @@ namespace Tests
             foreach (var y in new[] { 0f, 100f, 50f }) vh.AddVert(new Vector3(0, y), Color.white, Vector2.zero);
             gradient.ModifyMesh(vh);
             Object.DestroyImmediate(gradient.gameObject);
-            var colours = Enumerable.Range(0, 3).Select(i => { var v = new UIVertex(); vh.PopulateUIVertex(ref v, i); return v.color; });
+            var colours = Enumerable.Range(0, 3).Select(i =>
+            {
+                var v = new UIVertex();
+                vh.PopulateUIVertex(ref v, i);
+                return v.color;
+            });
             Assert.Equal(new[] { gradient.bottomColor, gradient.topColor, new Color32(127, 0, 127, 255) }, colours);
         }
     }

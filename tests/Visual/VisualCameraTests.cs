@@ -62,7 +62,7 @@ public class VisualCameraTests : IDisposable
     }
 
     [Fact]
-    public void CameraMove_TweensThereAndBack_AndTheBillboardFollowsTheCamera()
+    public void CameraMove_TweensThereAndBack()
     {
         var camera = Child("zhucheng camera", typeof(Camera));
         camera.transform.position = new Vector3(0f, 10f, -10f);
@@ -89,7 +89,12 @@ public class VisualCameraTests : IDisposable
         Assert.Equal(90f, turned, 3);
         Assert.Equal(new[] { 1, 1 }, new[] { moved, reset });
         Assert.Equal(new Vector3(0f, 10f, -10f), camera.transform.position);
+    }
 
+    [Fact]
+    public void CameraFacingBillboard_FollowsTheCamera()
+    {
+        var camera = Child("zhucheng camera", typeof(Camera));
         var label = Child("name label").AddComponent<CameraFacingBillboard>();
         label.m_Camera = camera.GetComponent<Camera>();
         camera.transform.eulerAngles = new Vector3(30f, 45f, 0f);

@@ -24,7 +24,12 @@ public class WidgetTests : IDisposable
 
     public void Dispose() { foreach (var go in _made) if (go != null) Object.DestroyImmediate(go); }
 
-    GameObject New(string name, params Type[] types) { var go = new GameObject(name, types); _made.Add(go); return go; }
+    GameObject New(string name, params Type[] types)
+    {
+        var go = new GameObject(name, types);
+        _made.Add(go);
+        return go;
+    }
 
     static object[] Lua(string chunk, params object[] args) => UIFixtureTests.Lua(chunk, args);
 
@@ -197,26 +202,40 @@ public class WidgetTests : IDisposable
         ext.EnableEntity = New("On");
         ext.DisableEntity = New("Off");
         go.SetActive(true);
-        Assert.True(ext.EnableEntity.activeSelf && !ext.DisableEntity.activeSelf);
+        Assert.True(ext.EnableEntity.activeSelf);
+        Assert.False(ext.DisableEntity.activeSelf);
         toggle.isOn = false;
-        Assert.True(!ext.EnableEntity.activeSelf && ext.DisableEntity.activeSelf);
+        Assert.False(ext.EnableEntity.activeSelf);
+        Assert.True(ext.DisableEntity.activeSelf);
     }
 
     [Fact]
-    public void UnityUtility_FromLua_Toggles_HidesSpritelessImages_CountsNonChinese()
+    public void UnityUtility_FromLua_SetActiveAndSetBehaviorActive()
     {
-        var go = New("Util", typeof(RectTransform));
-        var image = go.AddComponent<Image>();
-        image.color = new Color(1, 0, 0, 0.5f);
-        var r = Lua(@"local go, image = ...
+        var image = New("Util", typeof(RectTransform)).AddComponent<Image>();
+        var r = Lua(@"local image = ...
             local U = CS.Framework.UnityUtility
-            U.SetActive(go, false)
-            local active = go.activeSelf
-            U.SetActive(go, true)
+            U.SetActive(image.gameObject, false)
+            local active = image.gameObject.activeSelf
+            U.SetActive(image.gameObject, true)
             U.SetBehaviorActive(image, false)
-            U.ProcessImage(image)
-            return active, image.enabled, image.color.a, image.color.r, U.GetSpaceCount('ab中文c')", go, image);
-        Assert.Equal(new object[] { false, false, 0.0, 1.0, 3L }, r);
+            return active, image.enabled", image);
+        Assert.Equal(new object[] { false, false }, r);
+    }
+
+    [Fact]
+    public void UnityUtility_FromLua_ProcessImageHidesASpritelessImage()
+    {
+        var image = New("Util", typeof(RectTransform)).AddComponent<Image>();
+        image.color = new Color(1, 0, 0, 0.5f);
+        Lua("CS.Framework.UnityUtility.ProcessImage(...)", image);
+        Assert.Equal(new Color(1, 0, 0, 0), image.color);
+    }
+
+    [Fact]
+    public void UnityUtility_FromLua_GetSpaceCountCountsNonChinese()
+    {
+        Assert.Equal(3L, Lua("return CS.Framework.UnityUtility.GetSpaceCount('ab中文c')")[0]);
     }
 
     [Fact]
@@ -267,7 +286,6 @@ public class WidgetTests : IDisposable
         var role_go = New("Role", typeof(Animator));
         role_go.AddComponent<UIRole>().OnEnterBattle(1);
         Assert.True(role_go.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("login02"));
-        EngineLoop.RunFrames(25, 0.05f);
     }
 
     [Fact]

@@ -77,7 +77,9 @@ public class TakePlayTests : TakeKit
         Script(actor);
         var hit = Trigger(TakeEventType.Hit, 0.05f, 1, "head");
         hit.StringParams[1] = "2;5";
-        var data = Take(1f, 10, hit, Trigger(TakeEventType.Blood, 0.1f), Trigger(TakeEventType.HeroSpiritButtonUI, 0.15f, 0, null, true),
+        var stun = Trigger(TakeEventType.StunFrame, 0.25f);   // side 0: the actor's own take
+        stun.FloatParams = new[] { 0.1f };
+        var data = Take(1f, 10, hit, stun, Trigger(TakeEventType.Blood, 0.1f), Trigger(TakeEventType.HeroSpiritButtonUI, 0.15f, 0, null, true),
             Trigger(TakeEventType.ChangeToSpirit, 0.15f), Trigger(TakeEventType.TriggerSpiritPlayTake, 0.15f, 0, null, true),
             Trigger(TakeEventType.Wait, 0.2f), Trigger(TakeEventType.QteBegin, 0.3f), Trigger(TakeEventType.TakeEnd, 0.4f));
         data.ActorGroupData[0].AnimatorTrackDatas = new[] { new AnimatorTrackData { AnimatorClipDatas = new[] { new AnimatorClipData { AnimationClip = new AnimationClip() } } } };
@@ -92,11 +94,14 @@ public class TakePlayTests : TakeKit
         EngineLoop.RunFrames(3, 0.05f);
         Assert.Equal(paused_at, play.CurrentTime);
         Lua("take.actor.CurrentTake:Resume()");
-        EngineLoop.RunFrames(20, 0.05f);
+        EngineLoop.RunFrames(4, 0.05f);
+        Assert.Equal(paused_at + 0.1f, play.CurrentTime, 4);   // 0.2 s run, 0.1 s of it held by the stun
+        EngineLoop.RunFrames(16, 0.05f);
         Assert.Equal("hit:head:2,blood,spiritui:true,spirit:false,skill:true,wait,logicend,finish", Log);
         Assert.Equal(1f, play.CurrentTime);
         Assert.Equal(0, mixer().GetInputCount());
-        Assert.False(actor.ActorTakePlayManager.Exist(play) || Timekeeper.instance.HasTakeClock(play));
+        Assert.False(actor.ActorTakePlayManager.Exist(play));
+        Assert.False(Timekeeper.instance.HasTakeClock(play));
         Assert.True(actor.TakePlayFinished(true)); // CurrentTake ended its logic
         Assert.Empty(Errors);
     }

@@ -391,8 +391,9 @@ namespace Framework.Take {
         }
 
         /// <summary>
-        /// Advances CurrentTime by the unscaled delta times the take clock's scale, then updates
-        /// active clips, tracks and groups in that order. Only the Playing state advances.
+        /// Advances CurrentTime by the unscaled delta times the take clock's scale (held while a
+        /// stun runs), then updates active clips, tracks and groups in that order. Only the
+        /// Playing state advances.
         /// </summary>
         public void Update(float unscaled_delta_time) {
             float paly_time_rate = Timekeeper.instance.GetTakeClock(this).timeScale;
@@ -400,7 +401,12 @@ namespace Framework.Take {
                 return;
             }
             if (State == EState.Playing) {
-                CurrentTime += unscaled_delta_time * paly_time_rate;
+                if (_stun) {
+                    _stun_time_count += unscaled_delta_time;
+                    _stun = _stun_time_count < _stun_time;
+                } else {
+                    CurrentTime += unscaled_delta_time * paly_time_rate;
+                }
 
                 var groups = GetGroup(group => group.IsEnter && !group.IsExit, _groups);
                 var tracks = GetTrack(track => track.IsEnter && !track.IsExit, groups);

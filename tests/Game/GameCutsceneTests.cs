@@ -50,6 +50,8 @@ namespace Tests
                     GetEntity = function(self) return CS.UnityEngine.GameObject.Find('GameHero') end } end }");
 
             var timeline = ScriptableObject.CreateInstance<TimelineAsset>();
+            var camera_find = timeline.CreateTrack<ParentFindTrack>(null, "CameraParentFind");   // bound to a component below
+            Clip<ParentFindPlayableAsset>(camera_find, 0, 1);
             var camera = Clip<CameraPlayableAsset>(timeline.CreateTrack<PlayableTrack>(null, "Cameras"), 0, 1);
             camera.enableCameraTags = 1;    // tag 0 on, tag 1 off
             camera.disableCameraTags = 2;
@@ -73,18 +75,27 @@ namespace Tests
             {
                 director.SetReferenceValue("cam", cam_b.gameObject);
                 director.SetGenericBinding(parent_find, npc);
+                director.SetGenericBinding(camera_find, cam_a);
                 director.Play(timeline);
-                EngineLoop.Frame(0.25f);
-                Assert.True(cam_a.enabled && !cam_b.enabled);
-                Assert.True(npc.transform.parent == parent.transform && cam_b.transform.parent == parent.transform);
+                var errors = BaseLog.Errors(() => EngineLoop.Frame(0.25f));
+                Assert.Equal(new[] { "当前binding object类型不是GameObject, type = UnityEngine.Camera" }, errors);
+                Assert.True(cam_a.enabled);
+                Assert.False(cam_b.enabled);
+                Assert.Same(parent.transform, npc.transform.parent);
+                Assert.Same(parent.transform, cam_b.transform.parent);
                 var entity = GameObject.Find("Boss_0");   // group name and clip index
                 Assert.Same(entity, director.GetGenericBinding(boss_anim));
-                Assert.True(director.GetGenericBinding(anim) == controller.HeadAnchor.gameObject && controller.HeadAnchor.GetComponent<Animator>());
+                Assert.Same(controller.HeadAnchor.gameObject, director.GetGenericBinding(anim));
+                Assert.NotNull(controller.HeadAnchor.GetComponent<Animator>());
                 Assert.Equal(LayerMask.NameToLayer("CutscenesUnit"), hero.layer);
+                Assert.InRange(hero.layer, 0, 31);
 
                 EngineLoop.RunFrames(4, 0.3f);   // the player's action has run, the first clips have ended
-                Assert.True(!cam_a.enabled && cam_b.enabled);
-                Assert.True(npc.transform.parent == rig.transform && cam_b.transform.parent == rig.transform && !entity);
+                Assert.False(cam_a.enabled);
+                Assert.True(cam_b.enabled);
+                Assert.Same(rig.transform, npc.transform.parent);
+                Assert.Same(rig.transform, cam_b.transform.parent);
+                Assert.False(entity);
 
                 director.Stop();
                 EngineLoop.Frame();

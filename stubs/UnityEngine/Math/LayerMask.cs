@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.LayerMask (Unity engine): a bit mask over a fixed table of Unity's built-in layer names.
+// Stand-in for UnityEngine.LayerMask (Unity engine): a bit mask over a fixed table of Unity's built-in layer names and the project's own layers.
 using System;
 
 namespace UnityEngine
@@ -22,6 +22,11 @@ namespace UnityEngine
             names[2] = "Ignore Raycast";
             names[4] = "Water";
             names[5] = "UI";
+            // The project's own layers, which the code names (in Unity they are the project's settings).
+            names[8] = "CutscenesUnit";
+            names[9] = "UIDialogue";
+            names[10] = "TmpPlane";
+            names[11] = "TmpExclude";
             return names;
         }
 

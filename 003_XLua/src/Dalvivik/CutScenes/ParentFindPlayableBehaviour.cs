@@ -45,12 +45,11 @@ namespace Dalvivik.CutScenes
 			{
 				return;
 			}
-			// Captured once, together with the object's original parent, so the parent can be
-			// restored on pause.
+			// Captured once; its original parent is kept below when it is parented, so the parent
+			// can be restored on pause.
 			if (bind_obj == null)
 			{
 				bind_obj = playerData as GameObject;
-				pre_parent_npc = bind_obj.transform.parent;
 			}
 			if (bind_obj == null)
 			{
@@ -71,6 +70,7 @@ namespace Dalvivik.CutScenes
 
 				// worldPositionStays is false, so the local transform is kept relative to the new
 				// parent.
+				pre_parent_npc = bind_obj.transform.parent;
 				bind_obj.transform.SetParent(parent_go.transform, false);
 				// The Track object is moved only when cameraType is 1.
 				if (Track && cameraType == 1)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using Framework;
 using UnityEngine;
 using Xunit;
@@ -15,12 +16,18 @@ namespace Tests
             ? "{\"code\":0,\"msg\":\"\",\"res_url\":\"\"}"
             : "{\"code\":0,\"msg\":\"\",\"res_url\":\"http://127.0.0.1:" + r.Url.Port + res_url + "\",\"max_ver\":7,\"zip_size\":10}");
 
-        // Patch.Download as the game starts it (InitialBuild first), inside a PatchContent: the events it raised.
-        static List<string> Download(Func<System.Net.HttpListenerRequest, (int, byte[])> handler, float dt = 1f / 30f)
+        // Patch.Download as the game starts it (InitialBuild first), inside a PatchContent, with only
+        // these handlers (a finish handler alone if asked): the events it raised.
+        static List<string> Download(Func<System.Net.HttpListenerRequest, (int, byte[])> handler, float dt = 1f / 30f, bool finish_only = false)
         {
+            foreach (var name in new[] { "EventCheckUpdateResult", "EventUpdateResult", "EventFinish" })
+                typeof(Patch).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             var events = new List<string>();
-            Patch.EventCheckUpdateResult += (ok, bytes, version) => events.Add("check " + ok);
-            Patch.EventUpdateResult += ok => events.Add("update " + ok);
+            if (!finish_only)
+            {
+                Patch.EventCheckUpdateResult += (ok, bytes, version) => events.Add("check " + ok);
+                Patch.EventUpdateResult += ok => events.Add("update " + ok);
+            }
             Patch.EventFinish += () => events.Add("finish");
             using (new PatchServer(handler))
             {
@@ -83,6 +90,7 @@ namespace Tests
             {
                 Assert.Equal(new[] { "check True", "update False", "finish" }, Download(server(null)));
                 Assert.Contains("FileName = Download, ErrorMessage = Failed", content.DialogText);
+                Assert.Equal(new[] { "finish" }, Download(server(null), finish_only: true));
                 Assert.Equal(-1, Deploy.BuidNo);
 
                 Assert.Equal(new[] { "check True", "update False", "finish" }, Download(server("zip")));

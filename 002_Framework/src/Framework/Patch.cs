@@ -175,7 +175,7 @@ namespace Framework
 					_status = PatchStatus.Ok;
 					yield break;
 				}
-				EventCheckUpdateResult(true, patcher.TotalBytes, string.Empty);
+				if(EventCheckUpdateResult != null) { EventCheckUpdateResult(true, patcher.TotalBytes, string.Empty); }
 				foreach(var request in patcher.Run())
 				{
 					yield return null;

@@ -105,6 +105,10 @@ namespace Tests
                 Assert.False(shop);
                 Assert.Equal("PlayEnter,OnDisable,OnDestroy", Log("UITestShopView"));
                 Assert.Null(Lua("return CS.Framework.UIManager.GetActiveUI(ui_test_shop)")[0]);
+
+                // A screen with no prefab fails to show; the switch back from it still runs.
+                Lua("CS.Framework.UIManager.PushShow(CS.Framework.UIInfo(nil, 'UI_prefab/Test/UIMissing', CS.Framework.UIDepth.Dialog, false, false, false))");
+                Assert.Equal(true, Lua("return CS.Framework.UIManager.PopShow() == ui_test_shop")[0]);
             }
             finally
             {

@@ -495,6 +495,7 @@ namespace Framework
 				if (item == null)
 				{
 					// On a failed load nothing is added to either map.
+					Is_Clicked_Change_Btn = false;
 					return;//can not create item;
 				}
 				item.transform.localPosition = Vector3.zero;
@@ -503,6 +504,7 @@ namespace Framework
 				if (fixture == null)
 				{
 					Develop.LogErrorF("load ui error, ui_item null {0}", new object[] { ui.Path });
+					Is_Clicked_Change_Btn = false;
 					return;
 				}
 				script_fixture = ui.CreateFixture();   //创建UI

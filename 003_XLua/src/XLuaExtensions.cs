@@ -699,9 +699,9 @@ public static class XLuaExtensions
     {
         string path = filepath + "FaceActivity";
 
-        // Cached images are stored under filepath + "FaceActivity/" + the hash of the url. A cache
+        // Cached images are stored under filepath + "FaceActivity/" + the MD5 of the url. A cache
         // hit is loaded through WWW from that path.
-        if (!File.Exists(path + "/" + url.GetHashCode()))
+        if (!File.Exists(path + "/" + TranslateMD5(url)))
         {
             Main.StartCoroutine(ReadPicture(url, filepath, callback));
         }
@@ -739,7 +739,7 @@ public static class XLuaExtensions
             if (!StringUtil.IsNullOrEmpty(filepath))
             {
                 string path = filepath + "FaceActivity";
-                filepath = path + "/" + url.GetHashCode();
+                filepath = path + "/" + TranslateMD5(url);
                 if (!Directory.Exists(path))
                 {
                     Directory.CreateDirectory(path);
@@ -765,7 +765,7 @@ public static class XLuaExtensions
     public static IEnumerator LoadLocalImage(string url, string filePath, Action<bool, Texture2D> callback)
     {
         Debug.Log("getting local image:" + filePath);
-        WWW www = new WWW(filePath + url.GetHashCode());
+        WWW www = new WWW(filePath + TranslateMD5(url));
         yield return www;
         if (www.error == null)
         {
@@ -1447,7 +1447,7 @@ public static class XLuaExtensions
         stringBuilder.Append(x);
         stringBuilder.Append(y);
         str = stringBuilder.ToString();
-        string.Intern(str);
+        text.text = string.Intern(str);
     }
 
     /// <summary>

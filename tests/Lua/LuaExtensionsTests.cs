@@ -24,6 +24,14 @@ namespace Tests
         {
             var ret = Lua("return X.GetStringLength('ab中'), X.GetSubString('abcdef', 3), X.GetSubString('ab', 3), X.FilterEmoji('a😀b'), X.TranslateMD5('abc'), X.ToUrlEncode('a b&中'), X.GetBytes('ab中')");
             Assert.Equal(new object[] { 4L, "abc", "ab", "ab", "900150983cd24fb0d6963f7d28e17f72", "a+b%26%e4%b8%ad", 3L }, ret);
+            var text = Lua(@"local go = CS.UnityEngine.GameObject('SetTextProbe')
+                local t = go:AddComponent(typeof(CS.TMPro.TextMeshProUGUI))
+                t.text = 'old'
+                X.SetText(t, 12, 34)
+                local s = t.text
+                CS.UnityEngine.Object.DestroyImmediate(go)
+                return s");
+            Assert.Equal("1234", text[0]);
         }
 
         [Fact]
@@ -40,6 +48,7 @@ namespace Tests
                 return (path == "/missing" ? 404 : 200, body);
             });
             var target = Path.Combine(TestEnvironment.Root, "Download", "file.bin");
+            var pictures = Path.Combine(TestEnvironment.Root, "Pictures") + "/";
             try
             {
                 Lua($@"local base = '{server.Url}'
@@ -51,12 +60,14 @@ namespace Tests
                     X.ReadHttp(base .. 'text', keep('read'))
                     X.RequestURL(base .. 'text', function(text) http_results.request = text end)
                     X.Get(base .. 'missing', keep('missing'))
-                    X.Download('http://127.0.0.1:1/none', '{target}.none', keep('refused'))");
-                for (var i = 0; i < 3000 && (long)LuaEngine.DoString("local n = 0 for _ in pairs(http_results) do n = n + 1 end return n")[0] < 7; ++i)
+                    X.Download('http://127.0.0.1:1/none', '{target}.none', keep('refused'))
+                    X.LoadImage(base .. 'picture', '{pictures}', keep('picture'))");
+                for (var i = 0; i < 3000 && (long)LuaEngine.DoString("local n = 0 for _ in pairs(http_results) do n = n + 1 end return n")[0] < 8; ++i)
                 {
                     EngineLoop.Frame();
                     Thread.Sleep(1);
                 }
+                EngineLoop.Frame();   // the picture is saved the frame after its callback
                 var r = LuaEngine.DoString("local r = http_results http_results = nil return r.download, r.get, r.post, r.read, r.request, r.missing, r.refused");
                 Assert.Equal("true|" + target, r[0]);
                 Assert.Equal(file, File.ReadAllBytes(target));
@@ -66,6 +77,8 @@ namespace Tests
                 Assert.Equal("hello 中", r[4]);
                 Assert.StartsWith("false|", (string)r[5]);
                 Assert.StartsWith("false|", (string)r[6]);
+                // Saved under a name that the next run finds again.
+                Assert.True(File.Exists(pictures + "FaceActivity/" + XLuaExtensions.TranslateMD5(server.Url + "picture")));
             }
             finally
             {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -16,11 +17,15 @@ namespace Tests
         public void SdkBridge_PluginCallbacksReachLua_PayStaysUnpaid()
         {
             var saved = SDKManager.Instance;
+            var logged = new List<string>();
+            Application.LogCallback on_log = (condition, stack, type) => logged.Add(condition);
+            Application.logMessageReceived += on_log;
             try
             {
                 GameLua.Run(@"game_sdk = { seen = {}, vip_asked = 0 }
                     local function seen(text) game_sdk.seen[#game_sdk.seen + 1] = text end
                     local lua_sdk = setmetatable({ OnInitSuccess = function() seen('init') end,
+                        OnPaySuccess = function() seen('paid') end,
                         OnLoginFinish = function(self, ...) seen('login ' .. table.concat({...}, ',')) end,
                         OnFail = function(self, fail, type, code, msg) seen(string.format('fail %s %d %d %s', tostring(fail), type, code, msg)) end,
                         GetRoleLevel = function() return 12 end,
@@ -35,6 +40,10 @@ namespace Tests
                     SDK.Instance:Pay('order-1', 'gem_60', '60 gems', 'gem', 60, '0.99', 'USD', 1, '', '', 0)
                     SDK.Instance:GameEvent(2, 'level up')");
                 Assert.Equal(new object[] { 0L, 2L }, GameLua.Run("return game_sdk.level, game_sdk.vip_asked"));   // Pay and GameEvent ask for the VIP level
+                var pay = Assert.Single(logged, line => line.StartsWith("AndroidJavaObject.Call com.valtara.Plugin.UnityPluginClass.pay("));
+                Assert.Contains("\"orderId\":\"order-1\"", pay);
+                Assert.Contains("\"productId\":\"gem_60\"", pay);
+                Assert.Contains("\"money\":\"0.99\"", pay);
 
                 // The plugin answers by UnitySendMessage on the listener's object.
                 var listener = GameObject.Find("SDKManager");
@@ -46,6 +55,7 @@ namespace Tests
             }
             finally
             {
+                Application.logMessageReceived -= on_log;
                 SDKManager.Instance = saved;
                 Object.DestroyImmediate(GameObject.Find("SDKManager"));
                 GameLua.Run("game_sdk = nil");

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.AndroidJavaObject/AndroidJavaClass (Unity engine): the Java plugin is absent here, so every call answers default and is logged once.
+// Stand-in for UnityEngine.AndroidJavaObject/AndroidJavaClass (Unity engine): the Java plugin is absent here, so every call answers default and is logged once; a Java object that a static call hands back is AndroidJavaReturnedObject below.
 using System;
 using System.Collections.Generic;
 
@@ -28,7 +28,7 @@ namespace UnityEngine
             Debug.Log(line);
         }
 
-        public void Call(string methodName, params object[] args)
+        public virtual void Call(string methodName, params object[] args)
         {
             Log("Call", methodName);
         }
@@ -47,6 +47,10 @@ namespace UnityEngine
         public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
         {
             Log("CallStatic", methodName);
+            if (typeof(ReturnType) == typeof(AndroidJavaObject))
+            {
+                return (ReturnType)(object)new AndroidJavaReturnedObject(m_ClassName);
+            }
             return default(ReturnType);
         }
 
@@ -91,6 +95,19 @@ namespace UnityEngine
     {
         public AndroidJavaClass(string className) : base(className)
         {
+        }
+    }
+
+    // Stand-in for a Java object that a static Java call hands back (the SDK plugin's instance): every call is logged with its arguments and answers nothing, so no purchase is ever paid.
+    internal class AndroidJavaReturnedObject : AndroidJavaObject
+    {
+        internal AndroidJavaReturnedObject(string className) : base(className)
+        {
+        }
+
+        public override void Call(string methodName, params object[] args)
+        {
+            Debug.Log("AndroidJavaObject.Call " + m_ClassName + "." + methodName + "(" + string.Join(", ", args) + ")");
         }
     }
 }

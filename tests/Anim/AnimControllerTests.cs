@@ -11,11 +11,15 @@ namespace Tests;
 public abstract class AnimKit : IDisposable
 {
     protected readonly GameObject _root = new GameObject("anim_root");
-    readonly string _data_path = Environment.GetEnvironmentVariable("UNITY_DATA_PATH");
+    readonly string _data_path;
 
     protected const BindingFlags Hidden = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Static;
 
-    protected AnimKit() { TestEnvironment.Start(); }
+    protected AnimKit()
+    {
+        TestEnvironment.Start();
+        _data_path = Environment.GetEnvironmentVariable("UNITY_DATA_PATH");   // after Start, which sets it
+    }
 
     public void Dispose()
     {

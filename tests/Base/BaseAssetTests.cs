@@ -65,6 +65,8 @@ namespace Tests
         public void Lua_InitializeLoadSceneUnload()
         {
             Initialize(List("probe_ui", "probe_ui/hero.prefab", "probe_ui/icon.prefab"), List("probe_scenes", "probe_town"));
+            UIDataPath.Write("probe_ui/not_bundled.prefab", "");
+            using var resources = new UIDataPath();
             Assert.Equal(new[] { "probe_ui", "probe_scenes" }, AssetManager.GetBundels());
             Lua(@"
                 local AM, GameObject = CS.Framework.AssetManager, typeof(CS.UnityEngine.GameObject)
@@ -105,6 +107,12 @@ namespace Tests
             });
             Assert.Contains("async and sync same load probe/y.prefab", errors);
             Assert.Contains(errors, e => e.Contains("probe/none.prefab"));
+            using (new UIDataPath())   // a prefab where FindShader asks for a material
+            {
+                UIDataPath.Write("probe/look.prefab", "");
+                errors = BaseLog.Errors(() => Assert.Null(AssetManager.FindShader("probe/look.mat")));
+            }
+            Assert.Contains("AssetManager load Mat Shader Null, path: probe/look.mat", errors);
 
             var holder = new GameObject("holder");
             ReleaseAssetOnDestroy.Register(holder, asset);

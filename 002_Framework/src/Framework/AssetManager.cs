@@ -135,7 +135,7 @@ namespace Framework
                     ? asset_name.Substring(0, asset_name.IndexOf("."))
                     : asset_name; //ab包后有后缀，Resources.load里是没有后缀的，需要去掉。
                 // Falls back to built-in content when the name is not in any bundle.
-                var res = Resources.Load(resPath);
+                var res = Resources.Load(resPath, type);
                 if (res == null && show_error)
                 {
                     Develop.LogErrorF("加载资源失败 {0}", asset_name);

@@ -1,6 +1,4 @@
-// Stand-in for the TextMeshPro enums TextAlignmentOptions and FontStyles (TMPro): TMP's member names; alignment values are horizontal | vertical flags.
-using System;
-
+// Stand-in for the TextMeshPro enum TextAlignmentOptions (TMPro): TMP's member names; values are horizontal | vertical flags.
 namespace TMPro
 {
     public enum TextAlignmentOptions
@@ -41,21 +39,5 @@ namespace TMPro
         CaplineJustified = 0x8 | 0x2000,
         CaplineFlush = 0x10 | 0x2000,
         CaplineGeoAligned = 0x20 | 0x2000
-    }
-
-    [Flags]
-    public enum FontStyles
-    {
-        Normal = 0x0,
-        Bold = 0x1,
-        Italic = 0x2,
-        Underline = 0x4,
-        LowerCase = 0x8,
-        UpperCase = 0x10,
-        SmallCaps = 0x20,
-        Strikethrough = 0x40,
-        Superscript = 0x80,
-        Subscript = 0x100,
-        Highlight = 0x200
     }
 }

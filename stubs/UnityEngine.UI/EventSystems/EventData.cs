@@ -1,69 +1,16 @@
 // Stand-in for the event data classes of UnityEngine.EventSystems (Unity UI package): plain data.
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace UnityEngine.EventSystems
 {
     public abstract class AbstractEventData
     {
-        protected bool m_Used;
-
-        public virtual void Reset()
-        {
-            m_Used = false;
-        }
-
-        public virtual void Use()
-        {
-            m_Used = true;
-        }
-
-        public virtual bool used
-        {
-            get { return m_Used; }
-        }
     }
 
     public class BaseEventData : AbstractEventData
     {
-        private readonly EventSystem m_EventSystem;
-
         public BaseEventData(EventSystem eventSystem)
         {
-            m_EventSystem = eventSystem;
-        }
-
-        public GameObject selectedObject
-        {
-            get { return m_EventSystem != null ? m_EventSystem.currentSelectedGameObject : null; }
-            set
-            {
-                if (m_EventSystem != null)
-                {
-                    m_EventSystem.SetSelectedGameObject(value, this);
-                }
-            }
-        }
-    }
-
-    public enum MoveDirection
-    {
-        Left,
-        Up,
-        Right,
-        Down,
-        None
-    }
-
-    public class AxisEventData : BaseEventData
-    {
-        public Vector2 moveVector { get; set; }
-        public MoveDirection moveDir { get; set; }
-
-        public AxisEventData(EventSystem eventSystem) : base(eventSystem)
-        {
-            moveVector = Vector2.zero;
-            moveDir = MoveDirection.None;
         }
     }
 
@@ -71,28 +18,13 @@ namespace UnityEngine.EventSystems
     {
         public enum InputButton
         {
-            Left = 0,
-            Right = 1,
-            Middle = 2
+            Left = 0
         }
 
         public enum FramePressState
         {
-            Pressed,
-            Released,
-            PressedAndReleased,
-            NotChanged
         }
 
-        private GameObject m_PointerPress;
-
-        public GameObject pointerEnter { get; set; }
-        public GameObject lastPress { get; private set; }
-        public GameObject rawPointerPress { get; set; }
-        public GameObject pointerDrag { get; set; }
-        public RaycastResult pointerCurrentRaycast { get; set; }
-        public RaycastResult pointerPressRaycast { get; set; }
-        public List<GameObject> hovered = new List<GameObject>();
         public bool eligibleForClick { get; set; }
         public int pointerId { get; set; }
         public Vector2 position { get; set; }
@@ -119,79 +51,9 @@ namespace UnityEngine.EventSystems
             dragging = false;
             button = InputButton.Left;
         }
-
-        public GameObject pointerPress
-        {
-            get { return m_PointerPress; }
-            set
-            {
-                if (m_PointerPress == value)
-                {
-                    return;
-                }
-                lastPress = m_PointerPress;
-                m_PointerPress = value;
-            }
-        }
-
-        public Camera enterEventCamera
-        {
-            get { return pointerCurrentRaycast.module == null ? null : pointerCurrentRaycast.module.eventCamera; }
-        }
-
-        public Camera pressEventCamera
-        {
-            get { return pointerPressRaycast.module == null ? null : pointerPressRaycast.module.eventCamera; }
-        }
-
-        public bool IsPointerMoving()
-        {
-            return delta.sqrMagnitude > 0.0f;
-        }
-
-        public bool IsScrolling()
-        {
-            return scrollDelta.sqrMagnitude > 0.0f;
-        }
     }
 
     public struct RaycastResult
     {
-        private GameObject m_GameObject;
-
-        public BaseRaycaster module;
-        public float distance;
-        public float index;
-        public int depth;
-        public int sortingLayer;
-        public int sortingOrder;
-        public Vector3 worldPosition;
-        public Vector3 worldNormal;
-        public Vector2 screenPosition;
-
-        public GameObject gameObject
-        {
-            get { return m_GameObject; }
-            set { m_GameObject = value; }
-        }
-
-        public bool isValid
-        {
-            get { return module != null && gameObject != null; }
-        }
-
-        public void Clear()
-        {
-            gameObject = null;
-            module = null;
-            distance = 0;
-            index = 0;
-            depth = 0;
-            sortingLayer = 0;
-            sortingOrder = 0;
-            worldNormal = Vector3.up;
-            worldPosition = Vector3.zero;
-            screenPosition = Vector2.zero;
-        }
     }
 }

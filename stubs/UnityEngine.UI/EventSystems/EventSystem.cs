@@ -8,16 +8,8 @@ namespace UnityEngine.EventSystems
     {
         private static readonly List<EventSystem> m_EventSystems = new List<EventSystem>();
 
-        [SerializeField]
-        private GameObject m_FirstSelected;
-        [SerializeField]
-        private bool m_sendNavigationEvents = true;
-        [SerializeField]
-        private int m_DragThreshold = 10;
-
         private GameObject m_CurrentSelected;
         private bool m_SelectionGuard;
-        private BaseEventData m_DummyData;
 
         public static EventSystem current
         {
@@ -33,49 +25,9 @@ namespace UnityEngine.EventSystems
             }
         }
 
-        public bool sendNavigationEvents
-        {
-            get { return m_sendNavigationEvents; }
-            set { m_sendNavigationEvents = value; }
-        }
-
-        public int pixelDragThreshold
-        {
-            get { return m_DragThreshold; }
-            set { m_DragThreshold = value; }
-        }
-
-        public GameObject firstSelectedGameObject
-        {
-            get { return m_FirstSelected; }
-            set { m_FirstSelected = value; }
-        }
-
         public GameObject currentSelectedGameObject
         {
             get { return m_CurrentSelected; }
-        }
-
-        public bool alreadySelecting
-        {
-            get { return m_SelectionGuard; }
-        }
-
-        public bool isFocused
-        {
-            get { return true; }
-        }
-
-        private BaseEventData baseEventDataCache
-        {
-            get
-            {
-                if (m_DummyData == null)
-                {
-                    m_DummyData = new BaseEventData(this);
-                }
-                return m_DummyData;
-            }
         }
 
         public void SetSelectedGameObject(GameObject selected, BaseEventData pointer)
@@ -95,11 +47,6 @@ namespace UnityEngine.EventSystems
             m_CurrentSelected = selected;
             ExecuteEvents.Execute(m_CurrentSelected, pointer, ExecuteEvents.selectHandler);
             m_SelectionGuard = false;
-        }
-
-        public void SetSelectedGameObject(GameObject selected)
-        {
-            SetSelectedGameObject(selected, baseEventDataCache);
         }
 
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)

@@ -1,19 +1,10 @@
-// Stand-in for UnityEngine.UI.DefaultControls (Unity UI package): only the sprite set it is given.
-using UnityEngine;
-
+// Stand-in for UnityEngine.UI.DefaultControls (Unity UI package): the type and its Resources struct, which the Lua type list names.
 namespace UnityEngine.UI
 {
     public static class DefaultControls
     {
         public struct Resources
         {
-            public Sprite standard;
-            public Sprite background;
-            public Sprite inputField;
-            public Sprite knob;
-            public Sprite checkmark;
-            public Sprite dropdown;
-            public Sprite mask;
         }
     }
 }

@@ -20,8 +20,6 @@ namespace UnityEngine.UI
         protected Material m_Material;
         [SerializeField]
         private Color m_Color = Color.white;
-        [SerializeField]
-        private bool m_RaycastTarget = true;
 
         private RectTransform m_RectTransform;
         private CanvasRenderer m_CanvasRenderer;
@@ -65,12 +63,6 @@ namespace UnityEngine.UI
             }
         }
 
-        public virtual bool raycastTarget
-        {
-            get { return m_RaycastTarget; }
-            set { m_RaycastTarget = value; }
-        }
-
         public RectTransform rectTransform
         {
             get
@@ -85,11 +77,6 @@ namespace UnityEngine.UI
                 }
                 return m_RectTransform;
             }
-        }
-
-        public Canvas canvas
-        {
-            get { return GetComponentInParent<Canvas>(); }
         }
 
         public CanvasRenderer canvasRenderer
@@ -127,23 +114,6 @@ namespace UnityEngine.UI
             }
         }
 
-        public virtual Material materialForRendering
-        {
-            get
-            {
-                Material currentMat = material;
-                foreach (Component component in GetComponents<Component>())
-                {
-                    IMaterialModifier modifier = component as IMaterialModifier;
-                    if (modifier != null)
-                    {
-                        currentMat = modifier.GetModifiedMaterial(currentMat);
-                    }
-                }
-                return currentMat;
-            }
-        }
-
         public virtual Texture mainTexture
         {
             get { return null; }
@@ -175,14 +145,6 @@ namespace UnityEngine.UI
                 UpdateGeometry();
                 UpdateMaterial();
             }
-        }
-
-        public virtual void LayoutComplete()
-        {
-        }
-
-        public virtual void GraphicUpdateComplete()
-        {
         }
 
         protected virtual void UpdateMaterial()
@@ -229,18 +191,6 @@ namespace UnityEngine.UI
         protected override void OnDisable()
         {
             base.OnDisable();
-        }
-
-        protected override void OnRectTransformDimensionsChange()
-        {
-            if (gameObject.activeInHierarchy)
-            {
-                SetVerticesDirty();
-            }
-        }
-
-        public virtual void SetNativeSize()
-        {
         }
 
         public virtual bool Raycast(Vector2 sp, Camera eventCamera)
@@ -312,60 +262,6 @@ namespace UnityEngine.UI
     {
         [Serializable]
         public class CullStateChangedEvent : UnityEvent<bool>
-        {
-        }
-
-        [SerializeField]
-        private bool m_Maskable = true;
-        [SerializeField]
-        private CullStateChangedEvent m_OnCullStateChanged = new CullStateChangedEvent();
-
-        private bool m_IsMaskingGraphic;
-
-        public CullStateChangedEvent onCullStateChanged
-        {
-            get { return m_OnCullStateChanged; }
-            set { m_OnCullStateChanged = value; }
-        }
-
-        public bool maskable
-        {
-            get { return m_Maskable; }
-            set
-            {
-                if (value == m_Maskable)
-                {
-                    return;
-                }
-                m_Maskable = value;
-                SetMaterialDirty();
-            }
-        }
-
-        public bool isMaskingGraphic
-        {
-            get { return m_IsMaskingGraphic; }
-            set { m_IsMaskingGraphic = value; }
-        }
-
-        public virtual Material GetModifiedMaterial(Material baseMaterial)
-        {
-            return baseMaterial;
-        }
-
-        public virtual void Cull(Rect clipRect, bool validRect)
-        {
-        }
-
-        public virtual void SetClipRect(Rect clipRect, bool validRect)
-        {
-        }
-
-        public virtual void RecalculateClipping()
-        {
-        }
-
-        public virtual void RecalculateMasking()
         {
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI.Image (Unity UI package): keeps sprite and fill settings, draws nothing.
+// Stand-in for UnityEngine.UI.Image (Unity UI package): keeps its sprite, draws nothing.
 using UnityEngine;
 
 namespace UnityEngine.UI
@@ -7,77 +7,35 @@ namespace UnityEngine.UI
     {
         public enum Type
         {
-            Simple,
-            Sliced,
-            Tiled,
-            Filled
         }
 
         public enum FillMethod
         {
-            Horizontal,
-            Vertical,
-            Radial90,
-            Radial180,
-            Radial360
         }
 
         public enum OriginHorizontal
         {
-            Left,
-            Right
         }
 
         public enum OriginVertical
         {
-            Bottom,
-            Top
         }
 
         public enum Origin90
         {
-            BottomLeft,
-            TopLeft,
-            TopRight,
-            BottomRight
         }
 
         public enum Origin180
         {
-            Bottom,
-            Left,
-            Top,
-            Right
         }
 
         public enum Origin360
         {
-            Bottom,
-            Right,
-            Top,
-            Left
         }
 
         [SerializeField]
         private Sprite m_Sprite;
         private Sprite m_OverrideSprite;
-        [SerializeField]
-        private Type m_Type = Type.Simple;
-        [SerializeField]
-        private bool m_PreserveAspect = false;
-        [SerializeField]
-        private bool m_FillCenter = true;
-        [SerializeField]
-        private FillMethod m_FillMethod = FillMethod.Radial360;
-        [SerializeField]
-        private float m_FillAmount = 1.0f;
-        [SerializeField]
-        private bool m_FillClockwise = true;
-        [SerializeField]
-        private int m_FillOrigin;
-        [SerializeField]
-        private bool m_UseSpriteMesh;
-        private float m_AlphaHitTestMinimumThreshold = 0;
 
         public Sprite sprite
         {
@@ -107,106 +65,6 @@ namespace UnityEngine.UI
             }
         }
 
-        public Type type
-        {
-            get { return m_Type; }
-            set
-            {
-                if (m_Type == value)
-                {
-                    return;
-                }
-                m_Type = value;
-                SetVerticesDirty();
-            }
-        }
-
-        public bool preserveAspect
-        {
-            get { return m_PreserveAspect; }
-            set
-            {
-                m_PreserveAspect = value;
-                SetVerticesDirty();
-            }
-        }
-
-        public bool fillCenter
-        {
-            get { return m_FillCenter; }
-            set
-            {
-                m_FillCenter = value;
-                SetVerticesDirty();
-            }
-        }
-
-        public FillMethod fillMethod
-        {
-            get { return m_FillMethod; }
-            set
-            {
-                if (m_FillMethod == value)
-                {
-                    return;
-                }
-                m_FillMethod = value;
-                m_FillOrigin = 0;
-                SetVerticesDirty();
-            }
-        }
-
-        public float fillAmount
-        {
-            get { return m_FillAmount; }
-            set
-            {
-                float clamped = Mathf.Clamp01(value);
-                if (m_FillAmount == clamped)
-                {
-                    return;
-                }
-                m_FillAmount = clamped;
-                SetVerticesDirty();
-            }
-        }
-
-        public bool fillClockwise
-        {
-            get { return m_FillClockwise; }
-            set
-            {
-                m_FillClockwise = value;
-                SetVerticesDirty();
-            }
-        }
-
-        public int fillOrigin
-        {
-            get { return m_FillOrigin; }
-            set
-            {
-                m_FillOrigin = value;
-                SetVerticesDirty();
-            }
-        }
-
-        public bool useSpriteMesh
-        {
-            get { return m_UseSpriteMesh; }
-            set
-            {
-                m_UseSpriteMesh = value;
-                SetVerticesDirty();
-            }
-        }
-
-        public float alphaHitTestMinimumThreshold
-        {
-            get { return m_AlphaHitTestMinimumThreshold; }
-            set { m_AlphaHitTestMinimumThreshold = value; }
-        }
-
         public float pixelsPerUnit
         {
             get { return 1f; }
@@ -223,18 +81,6 @@ namespace UnityEngine.UI
                 }
                 return shown.texture;
             }
-        }
-
-        public override void SetNativeSize()
-        {
-            Sprite shown = overrideSprite;
-            if (shown == null)
-            {
-                return;
-            }
-            rectTransform.anchorMax = rectTransform.anchorMin;
-            rectTransform.sizeDelta = new Vector2(shown.rect.width / pixelsPerUnit, shown.rect.height / pixelsPerUnit);
-            SetAllDirty();
         }
 
         public virtual void CalculateLayoutInputHorizontal()

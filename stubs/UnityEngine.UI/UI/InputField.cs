@@ -1,52 +1,26 @@
-// Stand-in for UnityEngine.UI.InputField (Unity UI package): keeps and validates text, raises onValueChanged and onEndEdit; no keyboard.
+// Stand-in for UnityEngine.UI.InputField (Unity UI package): the type and its nested types, which the Lua type list names.
 using System;
-using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class InputField : Selectable, IPointerClickHandler, ISubmitHandler
+    public class InputField : Selectable
     {
         public enum ContentType
         {
-            Standard,
-            Autocorrected,
-            IntegerNumber,
-            DecimalNumber,
-            Alphanumeric,
-            Name,
-            EmailAddress,
-            Password,
-            Pin,
-            Custom
         }
 
         public enum InputType
         {
-            Standard,
-            AutoCorrect,
-            Password
         }
 
         public enum CharacterValidation
         {
-            None,
-            Integer,
-            Decimal,
-            Alphanumeric,
-            Name,
-            EmailAddress
         }
 
         public enum LineType
         {
-            SingleLine,
-            MultiLineSubmit,
-            MultiLineNewline
         }
-
-        public delegate char OnValidateInput(string text, int charIndex, char addedChar);
 
         [Serializable]
         public class SubmitEvent : UnityEvent<string>
@@ -56,265 +30,6 @@ namespace UnityEngine.UI
         [Serializable]
         public class OnChangeEvent : UnityEvent<string>
         {
-        }
-
-        [SerializeField]
-        protected Text m_TextComponent;
-        [SerializeField]
-        protected Graphic m_Placeholder;
-        [SerializeField]
-        private ContentType m_ContentType = ContentType.Standard;
-        [SerializeField]
-        private InputType m_InputType = InputType.Standard;
-        [SerializeField]
-        private char m_AsteriskChar = '*';
-        [SerializeField]
-        private LineType m_LineType = LineType.SingleLine;
-        [SerializeField]
-        private CharacterValidation m_CharacterValidation = CharacterValidation.None;
-        [SerializeField]
-        private int m_CharacterLimit = 0;
-        [SerializeField]
-        private SubmitEvent m_OnEndEdit = new SubmitEvent();
-        [SerializeField]
-        private OnChangeEvent m_OnValueChanged = new OnChangeEvent();
-        [SerializeField]
-        private OnValidateInput m_OnValidateInput;
-        [SerializeField]
-        protected string m_Text = string.Empty;
-        [SerializeField]
-        private bool m_ReadOnly = false;
-
-        private bool m_AllowInput;
-        private bool m_WasCanceled;
-
-        public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; UpdateLabel(); } }
-        public Graphic placeholder { get { return m_Placeholder; } set { m_Placeholder = value; UpdateLabel(); } }
-        public InputType inputType { get { return m_InputType; } set { m_InputType = value; UpdateLabel(); } }
-        public char asteriskChar { get { return m_AsteriskChar; } set { m_AsteriskChar = value; UpdateLabel(); } }
-        public LineType lineType { get { return m_LineType; } set { m_LineType = value; } }
-        public CharacterValidation characterValidation { get { return m_CharacterValidation; } set { m_CharacterValidation = value; } }
-        public bool readOnly { get { return m_ReadOnly; } set { m_ReadOnly = value; } }
-        public bool multiLine { get { return m_LineType != LineType.SingleLine; } }
-        public SubmitEvent onEndEdit { get { return m_OnEndEdit; } set { m_OnEndEdit = value; } }
-        public OnChangeEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-        public OnValidateInput onValidateInput { get { return m_OnValidateInput; } set { m_OnValidateInput = value; } }
-        public bool isFocused { get { return m_AllowInput; } }
-        public bool wasCanceled { get { return m_WasCanceled; } }
-
-        public int characterLimit
-        {
-            get { return m_CharacterLimit; }
-            set
-            {
-                m_CharacterLimit = Math.Max(0, value);
-                if (m_CharacterLimit > 0 && m_Text.Length > m_CharacterLimit)
-                {
-                    SetText(m_Text.Substring(0, m_CharacterLimit), true);
-                }
-            }
-        }
-
-        public ContentType contentType
-        {
-            get { return m_ContentType; }
-            set
-            {
-                m_ContentType = value;
-                EnforceContentType();
-            }
-        }
-
-        public string text
-        {
-            get { return m_Text; }
-            set { SetText(value, true); }
-        }
-
-        public void SetTextWithoutNotify(string input)
-        {
-            SetText(input, false);
-        }
-
-        private void SetText(string value, bool sendCallback)
-        {
-            if (value == null)
-            {
-                value = "";
-            }
-            value = value.Replace("\0", string.Empty);
-            if (m_LineType == LineType.SingleLine)
-            {
-                value = value.Replace("\n", "").Replace("\t", "");
-            }
-            string result = value;
-            if (m_OnValidateInput != null || m_CharacterValidation != CharacterValidation.None)
-            {
-                result = "";
-                foreach (char c in value)
-                {
-                    char ch = m_OnValidateInput != null ? m_OnValidateInput(result, result.Length, c) : Validate(result, result.Length, c);
-                    if (ch != 0)
-                    {
-                        result += ch;
-                    }
-                }
-            }
-            if (m_CharacterLimit > 0 && result.Length > m_CharacterLimit)
-            {
-                result = result.Substring(0, m_CharacterLimit);
-            }
-            if (m_Text == result)
-            {
-                return;
-            }
-            m_Text = result;
-            UpdateLabel();
-            if (sendCallback)
-            {
-                m_OnValueChanged.Invoke(m_Text);
-            }
-        }
-
-        protected char Validate(string text, int pos, char ch)
-        {
-            switch (m_CharacterValidation)
-            {
-                case CharacterValidation.Integer:
-                    if (ch >= '0' && ch <= '9')
-                    {
-                        return ch;
-                    }
-                    return ch == '-' && pos == 0 && !text.Contains("-") ? ch : (char)0;
-                case CharacterValidation.Decimal:
-                    if (ch >= '0' && ch <= '9')
-                    {
-                        return ch;
-                    }
-                    if (ch == '-' && pos == 0 && !text.Contains("-"))
-                    {
-                        return ch;
-                    }
-                    return ch == '.' && !text.Contains(".") ? ch : (char)0;
-                case CharacterValidation.Alphanumeric:
-                    return (ch >= '0' && ch <= '9') || (ch >= 'a' && ch <= 'z') || (ch >= 'A' && ch <= 'Z') ? ch : (char)0;
-                case CharacterValidation.Name:
-                    return char.IsLetter(ch) || ch == ' ' || ch == '\'' ? ch : (char)0;
-                case CharacterValidation.EmailAddress:
-                    return (ch >= '0' && ch <= '9') || (ch >= 'a' && ch <= 'z') || (ch >= 'A' && ch <= 'Z') || "!#$%&'*+-/=?^_`{|}~@.".IndexOf(ch) >= 0 ? ch : (char)0;
-                default:
-                    return ch;
-            }
-        }
-
-        private void EnforceContentType()
-        {
-            switch (m_ContentType)
-            {
-                case ContentType.Standard: SetModes(m_LineType, InputType.Standard, CharacterValidation.None); break;
-                case ContentType.Autocorrected: SetModes(m_LineType, InputType.AutoCorrect, CharacterValidation.None); break;
-                case ContentType.IntegerNumber: SetModes(LineType.SingleLine, InputType.Standard, CharacterValidation.Integer); break;
-                case ContentType.DecimalNumber: SetModes(LineType.SingleLine, InputType.Standard, CharacterValidation.Decimal); break;
-                case ContentType.Alphanumeric: SetModes(LineType.SingleLine, InputType.Standard, CharacterValidation.Alphanumeric); break;
-                case ContentType.Name: SetModes(LineType.SingleLine, InputType.Standard, CharacterValidation.Name); break;
-                case ContentType.EmailAddress: SetModes(LineType.SingleLine, InputType.Standard, CharacterValidation.EmailAddress); break;
-                case ContentType.Password: SetModes(LineType.SingleLine, InputType.Password, CharacterValidation.None); break;
-                case ContentType.Pin: SetModes(LineType.SingleLine, InputType.Password, CharacterValidation.Integer); break;
-            }
-        }
-
-        private void SetModes(LineType line, InputType input, CharacterValidation validation)
-        {
-            m_LineType = line;
-            m_InputType = input;
-            m_CharacterValidation = validation;
-            UpdateLabel();
-        }
-
-        public void ForceLabelUpdate()
-        {
-            UpdateLabel();
-        }
-
-        protected void UpdateLabel()
-        {
-            if (m_TextComponent != null)
-            {
-                m_TextComponent.text = m_InputType == InputType.Password ? new string(m_AsteriskChar, m_Text.Length) : m_Text;
-            }
-            if (m_Placeholder != null)
-            {
-                m_Placeholder.enabled = string.IsNullOrEmpty(m_Text);
-            }
-        }
-
-        public void ActivateInputField()
-        {
-            if (!IsActive() || !IsInteractable())
-            {
-                return;
-            }
-            m_AllowInput = true;
-            m_WasCanceled = false;
-        }
-
-        public void DeactivateInputField()
-        {
-            if (!m_AllowInput)
-            {
-                return;
-            }
-            m_AllowInput = false;
-            m_OnEndEdit.Invoke(m_Text);
-        }
-
-        protected override void OnEnable()
-        {
-            base.OnEnable();
-            UpdateLabel();
-        }
-
-        protected override void OnDisable()
-        {
-            m_AllowInput = false;
-            base.OnDisable();
-        }
-
-        public override void OnSelect(BaseEventData eventData)
-        {
-            base.OnSelect(eventData);
-            ActivateInputField();
-        }
-
-        public override void OnDeselect(BaseEventData eventData)
-        {
-            DeactivateInputField();
-            base.OnDeselect(eventData);
-        }
-
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (eventData.button != PointerEventData.InputButton.Left)
-            {
-                return;
-            }
-            ActivateInputField();
-        }
-
-        public virtual void OnSubmit(BaseEventData eventData)
-        {
-            if (!IsActive() || !IsInteractable())
-            {
-                return;
-            }
-            if (isFocused)
-            {
-                DeactivateInputField();
-            }
-            else
-            {
-                ActivateInputField();
-            }
         }
     }
 }

@@ -5,40 +5,23 @@ namespace UnityEngine.UI
 {
     public enum CanvasUpdate
     {
-        Prelayout = 0,
-        Layout = 1,
-        PostLayout = 2,
-        PreRender = 3,
-        LatePreRender = 4,
-        MaxUpdateValue = 5
+        PreRender = 3
     }
 
     public interface ICanvasElement
     {
-        void Rebuild(CanvasUpdate executing);
-        Transform transform { get; }
-        void LayoutComplete();
-        void GraphicUpdateComplete();
-        bool IsDestroyed();
     }
 
     public interface IClippable
     {
-        GameObject gameObject { get; }
-        void RecalculateClipping();
-        RectTransform rectTransform { get; }
-        void Cull(Rect clipRect, bool validRect);
-        void SetClipRect(Rect value, bool validRect);
     }
 
     public interface IMaskable
     {
-        void RecalculateMasking();
     }
 
     public interface IMaterialModifier
     {
-        Material GetModifiedMaterial(Material baseMaterial);
     }
 
     public interface IMeshModifier
@@ -61,8 +44,6 @@ namespace UnityEngine.UI
 
     public interface ILayoutController
     {
-        void SetLayoutHorizontal();
-        void SetLayoutVertical();
     }
 
     public interface ILayoutGroup : ILayoutController

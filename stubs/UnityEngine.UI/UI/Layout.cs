@@ -12,8 +12,6 @@ namespace UnityEngine.UI
     {
         [SerializeField]
         protected RectOffset m_Padding = new RectOffset();
-        [SerializeField]
-        protected TextAnchor m_ChildAlignment = TextAnchor.UpperLeft;
 
         private readonly List<RectTransform> m_RectChildren = new List<RectTransform>();
         private Vector2 m_TotalMinSize = Vector2.zero;
@@ -21,7 +19,6 @@ namespace UnityEngine.UI
         private Vector2 m_TotalFlexibleSize = Vector2.zero;
 
         public RectOffset padding { get { return m_Padding; } set { m_Padding = value; SetDirty(); } }
-        public TextAnchor childAlignment { get { return m_ChildAlignment; } set { m_ChildAlignment = value; SetDirty(); } }
 
         protected RectTransform rectTransform
         {
@@ -70,10 +67,6 @@ namespace UnityEngine.UI
         public virtual float flexibleHeight { get { return GetTotalFlexibleSize(1); } }
         public virtual int layoutPriority { get { return 0; } }
 
-        public abstract void SetLayoutHorizontal();
-
-        public abstract void SetLayoutVertical();
-
         protected float GetTotalMinSize(int axis)
         {
             return axis == 0 ? m_TotalMinSize.x : m_TotalMinSize.y;
@@ -115,28 +108,11 @@ namespace UnityEngine.UI
         [SerializeField]
         protected float m_Spacing = 0;
         [SerializeField]
-        protected bool m_ChildForceExpandWidth = true;
-        [SerializeField]
-        protected bool m_ChildForceExpandHeight = true;
-        [SerializeField]
         protected bool m_ChildControlWidth = true;
         [SerializeField]
         protected bool m_ChildControlHeight = true;
-        [SerializeField]
-        protected bool m_ChildScaleWidth = false;
-        [SerializeField]
-        protected bool m_ChildScaleHeight = false;
-        [SerializeField]
-        protected bool m_ReverseArrangement = false;
 
         public float spacing { get { return m_Spacing; } set { m_Spacing = value; SetDirty(); } }
-        public bool childForceExpandWidth { get { return m_ChildForceExpandWidth; } set { m_ChildForceExpandWidth = value; SetDirty(); } }
-        public bool childForceExpandHeight { get { return m_ChildForceExpandHeight; } set { m_ChildForceExpandHeight = value; SetDirty(); } }
-        public bool childControlWidth { get { return m_ChildControlWidth; } set { m_ChildControlWidth = value; SetDirty(); } }
-        public bool childControlHeight { get { return m_ChildControlHeight; } set { m_ChildControlHeight = value; SetDirty(); } }
-        public bool childScaleWidth { get { return m_ChildScaleWidth; } set { m_ChildScaleWidth = value; SetDirty(); } }
-        public bool childScaleHeight { get { return m_ChildScaleHeight; } set { m_ChildScaleHeight = value; SetDirty(); } }
-        public bool reverseArrangement { get { return m_ReverseArrangement; } set { m_ReverseArrangement = value; SetDirty(); } }
 
         protected void CalcAlongAxis(int axis, bool isVertical)
         {
@@ -199,14 +175,6 @@ namespace UnityEngine.UI
         {
             CalcAlongAxis(1, false);
         }
-
-        public override void SetLayoutHorizontal()
-        {
-        }
-
-        public override void SetLayoutVertical()
-        {
-        }
     }
 
     [AddComponentMenu("Layout/Vertical Layout Group", 151)]
@@ -222,14 +190,6 @@ namespace UnityEngine.UI
         {
             CalcAlongAxis(1, true);
         }
-
-        public override void SetLayoutHorizontal()
-        {
-        }
-
-        public override void SetLayoutVertical()
-        {
-        }
     }
 
     [AddComponentMenu("Layout/Grid Layout Group", 152)]
@@ -237,16 +197,10 @@ namespace UnityEngine.UI
     {
         public enum Corner
         {
-            UpperLeft = 0,
-            UpperRight = 1,
-            LowerLeft = 2,
-            LowerRight = 3
         }
 
         public enum Axis
         {
-            Horizontal = 0,
-            Vertical = 1
         }
 
         public enum Constraint
@@ -257,10 +211,6 @@ namespace UnityEngine.UI
         }
 
         [SerializeField]
-        protected Corner m_StartCorner = Corner.UpperLeft;
-        [SerializeField]
-        protected Axis m_StartAxis = Axis.Horizontal;
-        [SerializeField]
         protected Vector2 m_CellSize = new Vector2(100, 100);
         [SerializeField]
         protected Vector2 m_Spacing = Vector2.zero;
@@ -269,8 +219,6 @@ namespace UnityEngine.UI
         [SerializeField]
         protected int m_ConstraintCount = 2;
 
-        public Corner startCorner { get { return m_StartCorner; } set { m_StartCorner = value; SetDirty(); } }
-        public Axis startAxis { get { return m_StartAxis; } set { m_StartAxis = value; SetDirty(); } }
         public Vector2 cellSize { get { return m_CellSize; } set { m_CellSize = value; SetDirty(); } }
         public Vector2 spacing { get { return m_Spacing; } set { m_Spacing = value; SetDirty(); } }
         public Constraint constraint { get { return m_Constraint; } set { m_Constraint = value; SetDirty(); } }
@@ -321,14 +269,6 @@ namespace UnityEngine.UI
             }
             float minSpace = padding.vertical + (cellSize.y + spacing.y) * minRows - spacing.y;
             SetLayoutInputForAxis(minSpace, minSpace, -1, 1);
-        }
-
-        public override void SetLayoutHorizontal()
-        {
-        }
-
-        public override void SetLayoutVertical()
-        {
         }
     }
 
@@ -386,7 +326,6 @@ namespace UnityEngine.UI
         protected FitMode m_VerticalFit = FitMode.Unconstrained;
 
         public FitMode horizontalFit { get { return m_HorizontalFit; } set { m_HorizontalFit = value; } }
-        public FitMode verticalFit { get { return m_VerticalFit; } set { m_VerticalFit = value; } }
 
         private void HandleSelfFittingAlongAxis(int axis)
         {
@@ -404,26 +343,10 @@ namespace UnityEngine.UI
         {
             HandleSelfFittingAlongAxis(0);
         }
-
-        public virtual void SetLayoutVertical()
-        {
-            HandleSelfFittingAlongAxis(1);
-        }
     }
 
     public class LayoutRebuilder
     {
-        private LayoutRebuilder()
-        {
-        }
-
-        public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot)
-        {
-        }
-
-        public static void MarkLayoutForRebuild(RectTransform rect)
-        {
-        }
     }
 
     public static class LayoutUtility

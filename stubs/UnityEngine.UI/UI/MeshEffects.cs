@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI.BaseMeshEffect, Shadow and Outline (Unity UI package): real vertex work on a VertexHelper.
+// Stand-in for UnityEngine.UI.BaseMeshEffect and Shadow (Unity UI package): real vertex work on a VertexHelper.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -40,15 +40,6 @@ namespace UnityEngine.UI
                 graphic.SetVerticesDirty();
             }
             base.OnDisable();
-        }
-
-        protected override void OnDidApplyAnimationProperties()
-        {
-            if (graphic != null)
-            {
-                graphic.SetVerticesDirty();
-            }
-            base.OnDidApplyAnimationProperties();
         }
 
         public abstract void ModifyMesh(VertexHelper vh);
@@ -98,19 +89,6 @@ namespace UnityEngine.UI
             }
         }
 
-        public bool useGraphicAlpha
-        {
-            get { return m_UseGraphicAlpha; }
-            set
-            {
-                m_UseGraphicAlpha = value;
-                if (graphic != null)
-                {
-                    graphic.SetVerticesDirty();
-                }
-            }
-        }
-
         protected void ApplyShadowZeroAlloc(List<UIVertex> verts, Color32 color, int start, int end, float x, float y)
         {
             int neededCapacity = verts.Count + end - start;
@@ -152,35 +130,6 @@ namespace UnityEngine.UI
             ApplyShadow(output, effectColor, 0, output.Count, effectDistance.x, effectDistance.y);
             vh.Clear();
             vh.AddUIVertexTriangleStream(output);
-        }
-    }
-
-    [AddComponentMenu("UI/Effects/Outline", 15)]
-    public class Outline : Shadow
-    {
-
-        public override void ModifyMesh(VertexHelper vh)
-        {
-            if (!IsActive())
-            {
-                return;
-            }
-            List<UIVertex> verts = new List<UIVertex>();
-            vh.GetUIVertexStream(verts);
-            int start = 0;
-            int end = verts.Count;
-            ApplyShadowZeroAlloc(verts, effectColor, start, end, effectDistance.x, effectDistance.y);
-            start = end;
-            end = verts.Count;
-            ApplyShadowZeroAlloc(verts, effectColor, start, end, effectDistance.x, -effectDistance.y);
-            start = end;
-            end = verts.Count;
-            ApplyShadowZeroAlloc(verts, effectColor, start, end, -effectDistance.x, effectDistance.y);
-            start = end;
-            end = verts.Count;
-            ApplyShadowZeroAlloc(verts, effectColor, start, end, -effectDistance.x, -effectDistance.y);
-            vh.Clear();
-            vh.AddUIVertexTriangleStream(verts);
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI.RawImage (Unity UI package): keeps texture and uvRect, draws nothing.
+// Stand-in for UnityEngine.UI.RawImage (Unity UI package): keeps its texture, draws nothing.
 using UnityEngine;
 
 namespace UnityEngine.UI
@@ -35,31 +35,6 @@ namespace UnityEngine.UI
                 SetVerticesDirty();
                 SetMaterialDirty();
             }
-        }
-
-        public Rect uvRect
-        {
-            get { return m_UVRect; }
-            set
-            {
-                if (m_UVRect == value)
-                {
-                    return;
-                }
-                m_UVRect = value;
-                SetVerticesDirty();
-            }
-        }
-
-        public override void SetNativeSize()
-        {
-            Texture tex = mainTexture;
-            if (tex == null)
-            {
-                return;
-            }
-            rectTransform.anchorMax = rectTransform.anchorMin;
-            rectTransform.sizeDelta = new Vector2(tex.width * uvRect.width, tex.height * uvRect.height);
         }
 
         protected override void OnPopulateMesh(VertexHelper vh)

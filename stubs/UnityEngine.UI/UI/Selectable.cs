@@ -9,7 +9,6 @@ namespace UnityEngine.UI
     public struct ColorBlock
     {
         public Color normalColor;
-        public Color highlightedColor;
         public Color pressedColor;
         public Color selectedColor;
         public Color disabledColor;
@@ -22,7 +21,6 @@ namespace UnityEngine.UI
             {
                 ColorBlock c = new ColorBlock();
                 c.normalColor = new Color32(255, 255, 255, 255);
-                c.highlightedColor = new Color32(245, 245, 245, 255);
                 c.pressedColor = new Color32(200, 200, 200, 255);
                 c.selectedColor = new Color32(245, 245, 245, 255);
                 c.disabledColor = new Color32(200, 200, 200, 128);
@@ -34,15 +32,12 @@ namespace UnityEngine.UI
     }
 
     [DisallowMultipleComponent]
-    public class Selectable : UIBehaviour, IMoveHandler, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler,
-        ISelectHandler, IDeselectHandler
+    public class Selectable : UIBehaviour, IPointerDownHandler, ISelectHandler, IDeselectHandler
     {
         public enum Transition
         {
             None,
-            ColorTint,
-            SpriteSwap,
-            Animation
+            ColorTint
         }
 
         protected enum SelectionState
@@ -63,29 +58,8 @@ namespace UnityEngine.UI
         [SerializeField]
         private Graphic m_TargetGraphic;
 
-        private bool isPointerInside;
         private bool isPointerDown;
         private bool hasSelection;
-
-        public Transition transition
-        {
-            get { return m_Transition; }
-            set
-            {
-                m_Transition = value;
-                OnSetProperty();
-            }
-        }
-
-        public ColorBlock colors
-        {
-            get { return m_Colors; }
-            set
-            {
-                m_Colors = value;
-                OnSetProperty();
-            }
-        }
 
         public Graphic targetGraphic
         {
@@ -95,30 +69,6 @@ namespace UnityEngine.UI
                 m_TargetGraphic = value;
                 OnSetProperty();
             }
-        }
-
-        public bool interactable
-        {
-            get { return m_Interactable; }
-            set
-            {
-                if (m_Interactable == value)
-                {
-                    return;
-                }
-                m_Interactable = value;
-                if (!m_Interactable && EventSystem.current != null && EventSystem.current.currentSelectedGameObject == gameObject)
-                {
-                    EventSystem.current.SetSelectedGameObject(null);
-                }
-                OnSetProperty();
-            }
-        }
-
-        public Image image
-        {
-            get { return m_TargetGraphic as Image; }
-            set { m_TargetGraphic = value; }
         }
 
         public virtual bool IsInteractable()
@@ -141,10 +91,6 @@ namespace UnityEngine.UI
                 if (hasSelection)
                 {
                     return SelectionState.Selected;
-                }
-                if (isPointerInside)
-                {
-                    return SelectionState.Highlighted;
                 }
                 return SelectionState.Normal;
             }
@@ -171,7 +117,6 @@ namespace UnityEngine.UI
 
         protected override void OnDisable()
         {
-            isPointerInside = false;
             isPointerDown = false;
             hasSelection = false;
             base.OnDisable();
@@ -191,7 +136,6 @@ namespace UnityEngine.UI
             Color tint;
             switch (state)
             {
-                case SelectionState.Highlighted: tint = m_Colors.highlightedColor; break;
                 case SelectionState.Pressed: tint = m_Colors.pressedColor; break;
                 case SelectionState.Selected: tint = m_Colors.selectedColor; break;
                 case SelectionState.Disabled: tint = m_Colors.disabledColor; break;
@@ -209,19 +153,6 @@ namespace UnityEngine.UI
             DoStateTransition(currentSelectionState, false);
         }
 
-        public virtual void Select()
-        {
-            if (EventSystem.current == null || EventSystem.current.alreadySelecting)
-            {
-                return;
-            }
-            EventSystem.current.SetSelectedGameObject(gameObject);
-        }
-
-        public virtual void OnMove(AxisEventData eventData)
-        {
-        }
-
         public virtual void OnPointerDown(PointerEventData eventData)
         {
             if (eventData.button != PointerEventData.InputButton.Left)
@@ -233,28 +164,6 @@ namespace UnityEngine.UI
                 EventSystem.current.SetSelectedGameObject(gameObject, eventData);
             }
             isPointerDown = true;
-            EvaluateAndTransitionToSelectionState();
-        }
-
-        public virtual void OnPointerUp(PointerEventData eventData)
-        {
-            if (eventData.button != PointerEventData.InputButton.Left)
-            {
-                return;
-            }
-            isPointerDown = false;
-            EvaluateAndTransitionToSelectionState();
-        }
-
-        public virtual void OnPointerEnter(PointerEventData eventData)
-        {
-            isPointerInside = true;
-            EvaluateAndTransitionToSelectionState();
-        }
-
-        public virtual void OnPointerExit(PointerEventData eventData)
-        {
-            isPointerInside = false;
             EvaluateAndTransitionToSelectionState();
         }
 

@@ -104,39 +104,6 @@ namespace UnityEngine.UI
             }
         }
 
-        public bool resizeTextForBestFit
-        {
-            get { return m_BestFit; }
-            set
-            {
-                m_BestFit = value;
-                SetVerticesDirty();
-                SetLayoutDirty();
-            }
-        }
-
-        public int resizeTextMinSize
-        {
-            get { return m_MinSize; }
-            set
-            {
-                m_MinSize = value;
-                SetVerticesDirty();
-                SetLayoutDirty();
-            }
-        }
-
-        public int resizeTextMaxSize
-        {
-            get { return m_MaxSize; }
-            set
-            {
-                m_MaxSize = value;
-                SetVerticesDirty();
-                SetLayoutDirty();
-            }
-        }
-
         public TextAnchor alignment
         {
             get { return m_Alignment; }
@@ -147,75 +114,6 @@ namespace UnityEngine.UI
                     return;
                 }
                 m_Alignment = value;
-                SetVerticesDirty();
-                SetLayoutDirty();
-            }
-        }
-
-        public bool alignByGeometry
-        {
-            get { return m_AlignByGeometry; }
-            set
-            {
-                m_AlignByGeometry = value;
-                SetVerticesDirty();
-            }
-        }
-
-        public int fontSize
-        {
-            get { return m_FontSize; }
-            set
-            {
-                if (m_FontSize == value)
-                {
-                    return;
-                }
-                m_FontSize = value;
-                SetVerticesDirty();
-                SetLayoutDirty();
-            }
-        }
-
-        public HorizontalWrapMode horizontalOverflow
-        {
-            get { return m_HorizontalOverflow; }
-            set
-            {
-                m_HorizontalOverflow = value;
-                SetVerticesDirty();
-                SetLayoutDirty();
-            }
-        }
-
-        public VerticalWrapMode verticalOverflow
-        {
-            get { return m_VerticalOverflow; }
-            set
-            {
-                m_VerticalOverflow = value;
-                SetVerticesDirty();
-                SetLayoutDirty();
-            }
-        }
-
-        public float lineSpacing
-        {
-            get { return m_LineSpacing; }
-            set
-            {
-                m_LineSpacing = value;
-                SetVerticesDirty();
-                SetLayoutDirty();
-            }
-        }
-
-        public FontStyle fontStyle
-        {
-            get { return m_FontStyle; }
-            set
-            {
-                m_FontStyle = value;
                 SetVerticesDirty();
                 SetLayoutDirty();
             }

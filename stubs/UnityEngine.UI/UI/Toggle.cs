@@ -8,7 +8,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Toggle : Selectable, IPointerClickHandler, ISubmitHandler
+    public class Toggle : Selectable, IPointerClickHandler
     {
         public enum ToggleTransition
         {
@@ -28,16 +28,6 @@ namespace UnityEngine.UI
         public ToggleEvent onValueChanged = new ToggleEvent();
         [SerializeField]
         private bool m_IsOn;
-
-        public ToggleGroup group
-        {
-            get { return m_Group; }
-            set
-            {
-                SetToggleGroup(value, true);
-                PlayEffect(true);
-            }
-        }
 
         public bool isOn
         {
@@ -145,11 +135,6 @@ namespace UnityEngine.UI
             }
             InternalToggle();
         }
-
-        public virtual void OnSubmit(BaseEventData eventData)
-        {
-            InternalToggle();
-        }
     }
 
     [DisallowMultipleComponent]
@@ -241,24 +226,6 @@ namespace UnityEngine.UI
         public Toggle GetFirstActiveToggle()
         {
             return ActiveToggles().FirstOrDefault();
-        }
-
-        public void SetAllTogglesOff(bool sendCallback = true)
-        {
-            bool oldAllowSwitchOff = m_AllowSwitchOff;
-            m_AllowSwitchOff = true;
-            foreach (Toggle toggle in m_Toggles.ToArray())
-            {
-                if (sendCallback)
-                {
-                    toggle.isOn = false;
-                }
-                else
-                {
-                    toggle.SetIsOnWithoutNotify(false);
-                }
-            }
-            m_AllowSwitchOff = oldAllowSwitchOff;
         }
     }
 }

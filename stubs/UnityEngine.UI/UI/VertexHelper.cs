@@ -25,11 +25,6 @@ namespace UnityEngine.UI
             get { return m_Verts.Count; }
         }
 
-        public int currentIndexCount
-        {
-            get { return m_Indices.Count; }
-        }
-
         public void PopulateUIVertex(ref UIVertex vertex, int i)
         {
             vertex = m_Verts[i];
@@ -97,22 +92,6 @@ namespace UnityEngine.UI
             }
             AddTriangle(startIndex, startIndex + 1, startIndex + 2);
             AddTriangle(startIndex + 2, startIndex + 3, startIndex);
-        }
-
-        public void AddUIVertexStream(List<UIVertex> verts, List<int> indices)
-        {
-            int startIndex = currentVertCount;
-            if (verts != null)
-            {
-                m_Verts.AddRange(verts);
-            }
-            if (indices != null)
-            {
-                foreach (int index in indices)
-                {
-                    m_Indices.Add(startIndex + index);
-                }
-            }
         }
 
         public void AddUIVertexTriangleStream(List<UIVertex> verts)

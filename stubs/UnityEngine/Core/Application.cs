@@ -13,26 +13,12 @@ namespace UnityEngine
         WindowsEditor = 7,
         IPhonePlayer = 8,
         Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16,
-        WebGLPlayer = 17,
-        WSAPlayerX86 = 18,
-        WSAPlayerX64 = 19,
-        WSAPlayerARM = 20,
-        PS4 = 25,
-        XboxOne = 27,
-        tvOS = 31,
-        Switch = 32
+        LinuxPlayer = 13
     }
 
     public enum SystemLanguage
     {
-        Afrikaans = 0, Arabic = 1, Basque = 2, Belarusian = 3, Bulgarian = 4, Catalan = 5, Chinese = 6, Czech = 7,
-        Danish = 8, Dutch = 9, English = 10, Estonian = 11, Faroese = 12, Finnish = 13, French = 14, German = 15,
-        Greek = 16, Hebrew = 17, Hungarian = 18, Icelandic = 19, Indonesian = 20, Italian = 21, Japanese = 22,
-        Korean = 23, Latvian = 24, Lithuanian = 25, Norwegian = 26, Polish = 27, Portuguese = 28, Romanian = 29,
-        Russian = 30, SerboCroatian = 31, Slovak = 32, Slovenian = 33, Spanish = 34, Swedish = 35, Thai = 36,
-        Turkish = 37, Ukrainian = 38, Vietnamese = 39, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42
+        English = 10, Japanese = 22, Korean = 23
     }
 
     public enum NetworkReachability
@@ -94,29 +80,9 @@ namespace UnityEngine
             }
         }
 
-        public static string temporaryCachePath
-        {
-            get
-            {
-                var path = Setting("UNITY_TEMPORARY_CACHE_PATH", Here("TemporaryCache"));
-                Directory.CreateDirectory(path);
-                return path;
-            }
-        }
-
         public static RuntimePlatform platform
         {
             get { return RuntimePlatform.LinuxPlayer; }
-        }
-
-        public static bool isEditor
-        {
-            get { return false; }
-        }
-
-        public static bool isMobilePlatform
-        {
-            get { return false; }
         }
 
         public static bool isPlaying
@@ -124,21 +90,9 @@ namespace UnityEngine
             get { return true; }
         }
 
-        public static bool isFocused { get; internal set; } = true;
-
-        public static string version { get; set; } = "1.0";
-
-        public static string unityVersion { get; set; } = "2018.4.0f1";
-
         public static string identifier { get; set; } = "com.DefaultCompany.Client";
 
-        public static string productName { get; set; } = "Client";
-
-        public static string companyName { get; set; } = "DefaultCompany";
-
         public static int targetFrameRate { get; set; } = -1;
-
-        public static bool runInBackground { get; set; }
 
         public static NetworkReachability internetReachability
         {
@@ -198,13 +152,6 @@ namespace UnityEngine
                 if (handler != null)
                     handler(item.Item1, item.Item2, item.Item3);
             }
-        }
-
-        internal static void RaiseLowMemory()
-        {
-            var handler = lowMemory;
-            if (handler != null)
-                handler();
         }
     }
 }

@@ -48,17 +48,6 @@ namespace UnityEngine.Assertions
                 Fail("Assertion failure. Value was True\nExpected: False", message);
         }
 
-        public static void IsNull(Object value)
-        {
-            IsNull(value, null);
-        }
-
-        public static void IsNull(Object value, string message)
-        {
-            if (value != null)
-                Fail("Assertion failure. Value was not Null\nExpected: Value was Null", message);
-        }
-
         public static void IsNull<T>(T value) where T : class
         {
             IsNull(value, null);
@@ -71,17 +60,6 @@ namespace UnityEngine.Assertions
                 Fail("Assertion failure. Value was not Null\nExpected: Value was Null", message);
         }
 
-        public static void IsNotNull(Object value)
-        {
-            IsNotNull(value, null);
-        }
-
-        public static void IsNotNull(Object value, string message)
-        {
-            if (value == null)
-                Fail("Assertion failure. Value was Null\nExpected: Value was not Null", message);
-        }
-
         public static void IsNotNull<T>(T value) where T : class
         {
             IsNotNull(value, null);
@@ -92,28 +70,6 @@ namespace UnityEngine.Assertions
             var o = value as Object;
             if ((object)o != null ? o == null : value == null)
                 Fail("Assertion failure. Value was Null\nExpected: Value was not Null", message);
-        }
-
-        public static void AreEqual<T>(T expected, T actual)
-        {
-            AreEqual(expected, actual, null);
-        }
-
-        public static void AreEqual<T>(T expected, T actual, string message)
-        {
-            if (!EqualityComparer<T>.Default.Equals(actual, expected))
-                Fail("Assertion failure. Values are not equal.\nExpected: " + expected + " == " + actual, message);
-        }
-
-        public static void AreNotEqual<T>(T expected, T actual)
-        {
-            AreNotEqual(expected, actual, null);
-        }
-
-        public static void AreNotEqual<T>(T expected, T actual, string message)
-        {
-            if (EqualityComparer<T>.Default.Equals(actual, expected))
-                Fail("Assertion failure. Values are equal.\nExpected: " + expected + " != " + actual, message);
         }
     }
 }

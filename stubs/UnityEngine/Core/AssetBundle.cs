@@ -16,19 +16,9 @@ namespace UnityEngine
             s_Loaded.Add(this);
         }
 
-        public bool isStreamedSceneAssetBundle
-        {
-            get { return false; }
-        }
-
         public static AssetBundle LoadFromFile(string path)
         {
             return LoadFromFile(path, 0u, 0ul);
-        }
-
-        public static AssetBundle LoadFromFile(string path, uint crc)
-        {
-            return LoadFromFile(path, crc, 0ul);
         }
 
         public static AssetBundle LoadFromFile(string path, uint crc, ulong offset)
@@ -44,11 +34,6 @@ namespace UnityEngine
         public static AssetBundleCreateRequest LoadFromFileAsync(string path)
         {
             return LoadFromFileAsync(path, 0u, 0ul);
-        }
-
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc)
-        {
-            return LoadFromFileAsync(path, crc, 0ul);
         }
 
         public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc, ulong offset)
@@ -74,56 +59,14 @@ namespace UnityEngine
             return new AssetBundle("");
         }
 
-        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary)
-        {
-            return LoadFromMemoryAsync(binary, 0u);
-        }
-
-        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary, uint crc)
-        {
-            var request = new AssetBundleCreateRequest();
-            EngineLoop.Defer(() =>
-            {
-                request.m_Bundle = LoadFromMemory(binary, crc);
-                request.Complete();
-            });
-            return request;
-        }
-
-        public static void UnloadAllAssetBundles(bool unloadAllObjects)
-        {
-            foreach (var bundle in s_Loaded.ToArray())
-                bundle.Unload(unloadAllObjects);
-        }
-
         public static IEnumerable<AssetBundle> GetAllLoadedAssetBundles()
         {
             return s_Loaded.ToArray();
         }
 
-        public bool Contains(string name)
-        {
-            return m_Assets.ContainsKey(Key(name, typeof(Object)));
-        }
-
-        public string[] GetAllAssetNames()
-        {
-            return new string[0];
-        }
-
-        public string[] GetAllScenePaths()
-        {
-            return new string[0];
-        }
-
         static string Key(string name, Type type)
         {
             return (name ?? "").ToLowerInvariant();
-        }
-
-        public Object LoadAsset(string name)
-        {
-            return LoadAsset(name, typeof(Object));
         }
 
         public T LoadAsset<T>(string name) where T : Object
@@ -150,57 +93,12 @@ namespace UnityEngine
             return asset;
         }
 
-        public AssetBundleRequest LoadAssetAsync(string name)
-        {
-            return LoadAssetAsync(name, typeof(Object));
-        }
-
-        public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object
-        {
-            return LoadAssetAsync(name, typeof(T));
-        }
-
         public AssetBundleRequest LoadAssetAsync(string name, Type type)
         {
             var request = new AssetBundleRequest();
             EngineLoop.Defer(() =>
             {
                 request.m_Asset = LoadAsset(name, type);
-                request.Complete();
-            });
-            return request;
-        }
-
-        public Object[] LoadAllAssets()
-        {
-            return LoadAllAssets(typeof(Object));
-        }
-
-        public T[] LoadAllAssets<T>() where T : Object
-        {
-            return (T[])LoadAllAssets(typeof(T));
-        }
-
-        public Object[] LoadAllAssets(Type type)
-        {
-            var list = new List<Object>();
-            foreach (var asset in m_Assets.Values)
-            {
-                if (asset != null && type.IsInstanceOfType(asset) && !list.Contains(asset))
-                    list.Add(asset);
-            }
-            var array = (Object[])Array.CreateInstance(type, list.Count);
-            for (int i = 0; i < list.Count; i++)
-                array[i] = list[i];
-            return array;
-        }
-
-        public AssetBundleRequest LoadAllAssetsAsync()
-        {
-            var request = new AssetBundleRequest();
-            EngineLoop.Defer(() =>
-            {
-                request.m_All = LoadAllAssets();
                 request.Complete();
             });
             return request;
@@ -237,29 +135,6 @@ namespace UnityEngine
         public Object asset
         {
             get { return m_Asset ?? (m_All != null && m_All.Length > 0 ? m_All[0] : null); }
-        }
-
-        public Object[] allAssets
-        {
-            get { return m_All ?? (m_Asset != null ? new[] { m_Asset } : new Object[0]); }
-        }
-    }
-
-    public class AssetBundleManifest : Object
-    {
-        public string[] GetAllAssetBundles()
-        {
-            return new string[0];
-        }
-
-        public string[] GetAllDependencies(string assetBundleName)
-        {
-            return new string[0];
-        }
-
-        public string[] GetDirectDependencies(string assetBundleName)
-        {
-            return new string[0];
         }
     }
 }

@@ -16,7 +16,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
     public abstract class PropertyAttribute : Attribute
     {
-        public int order { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = true)]
@@ -63,46 +62,6 @@ namespace UnityEngine
         {
             height = 8f;
         }
-
-        public SpaceAttribute(float height)
-        {
-            this.height = height;
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
-    public class TextAreaAttribute : PropertyAttribute
-    {
-        public readonly int minLines;
-        public readonly int maxLines;
-
-        public TextAreaAttribute()
-        {
-            minLines = 3;
-            maxLines = 3;
-        }
-
-        public TextAreaAttribute(int minLines, int maxLines)
-        {
-            this.minLines = minLines;
-            this.maxLines = maxLines;
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
-    public sealed class MultilineAttribute : PropertyAttribute
-    {
-        public readonly int lines;
-
-        public MultilineAttribute()
-        {
-            lines = 3;
-        }
-
-        public MultilineAttribute(int lines)
-        {
-            this.lines = lines;
-        }
     }
 
     [AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
@@ -110,11 +69,6 @@ namespace UnityEngine
     {
         public readonly bool showAlpha = true;
         public readonly bool hdr;
-
-        public ColorUsageAttribute(bool showAlpha)
-        {
-            this.showAlpha = showAlpha;
-        }
 
         public ColorUsageAttribute(bool showAlpha, bool hdr)
         {
@@ -170,19 +124,6 @@ namespace UnityEngine
         {
             m_Type0 = requiredComponent;
         }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2)
-        {
-            m_Type0 = requiredComponent;
-            m_Type1 = requiredComponent2;
-        }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3)
-        {
-            m_Type0 = requiredComponent;
-            m_Type1 = requiredComponent2;
-            m_Type2 = requiredComponent3;
-        }
     }
 
     [AttributeUsage(AttributeTargets.Class, Inherited = false)]
@@ -196,11 +137,6 @@ namespace UnityEngine
     }
 
     [AttributeUsage(AttributeTargets.Class, Inherited = false)]
-    public sealed class ExecuteAlways : Attribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Class, Inherited = false)]
     public sealed class SelectionBaseAttribute : Attribute
     {
     }
@@ -208,55 +144,18 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class)]
     public class DefaultExecutionOrder : Attribute
     {
-        public DefaultExecutionOrder(int order)
-        {
-            this.order = order;
-        }
 
         public int order { get; private set; }
-    }
-
-    [AttributeUsage(AttributeTargets.Class, Inherited = false)]
-    public sealed class CreateAssetMenuAttribute : Attribute
-    {
-        public string menuName { get; set; }
-
-        public string fileName { get; set; }
-
-        public int order { get; set; }
-    }
-
-    public sealed class ImageEffectOpaque : Attribute
-    {
     }
 
     public sealed class ImageEffectTransformsToLDR : Attribute
     {
     }
 
-    public sealed class ImageEffectAllowedInSceneView : Attribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Method)]
-    public class GUITarget : Attribute
-    {
-        public GUITarget()
-        {
-        }
-
-        public GUITarget(int displayIndex)
-        {
-        }
-    }
-
     public enum RuntimeInitializeLoadType
     {
         AfterSceneLoad = 0,
-        BeforeSceneLoad = 1,
-        AfterAssembliesLoaded = 2,
-        BeforeSplashScreen = 3,
-        SubsystemRegistration = 4
+        BeforeSceneLoad = 1
     }
 
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = false)]
@@ -304,19 +203,8 @@ namespace UnityEngine.Serialization
 
 namespace UnityEngine.Scripting
 {
-    [AttributeUsage(AttributeTargets.Assembly | AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Enum | AttributeTargets.Constructor | AttributeTargets.Method | AttributeTargets.Property | AttributeTargets.Field | AttributeTargets.Event | AttributeTargets.Interface | AttributeTargets.Delegate, Inherited = false)]
-    public class PreserveAttribute : Attribute
-    {
-    }
 }
 
 namespace AOT
 {
-    [AttributeUsage(AttributeTargets.Method)]
-    public class MonoPInvokeCallbackAttribute : Attribute
-    {
-        public MonoPInvokeCallbackAttribute(Type type)
-        {
-        }
-    }
 }

@@ -109,21 +109,6 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-
-        public WaitWhile(Func<bool> predicate)
-        {
-            m_Predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return m_Predicate(); }
-        }
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         internal volatile bool m_Done;
@@ -141,8 +126,6 @@ namespace UnityEngine
         {
             get { return isDone ? 1f : m_Progress; }
         }
-
-        public int priority { get; set; }
 
         public bool allowSceneActivation { get; set; } = true;
 

@@ -11,11 +11,6 @@ namespace UnityEngine
 
         static readonly object s_Lock = new object();
 
-        public static bool isDebugBuild
-        {
-            get { return false; }
-        }
-
         static string Text(object message)
         {
             return message == null ? "Null" : message.ToString();
@@ -57,17 +52,7 @@ namespace UnityEngine
             Emit(LogType.Log, Text(message));
         }
 
-        public static void Log(object message, Object context)
-        {
-            Emit(LogType.Log, Text(message));
-        }
-
         public static void LogFormat(string format, params object[] args)
-        {
-            Emit(LogType.Log, string.Format(format, args));
-        }
-
-        public static void LogFormat(Object context, string format, params object[] args)
         {
             Emit(LogType.Log, string.Format(format, args));
         }
@@ -77,17 +62,7 @@ namespace UnityEngine
             Emit(LogType.Warning, Text(message));
         }
 
-        public static void LogWarning(object message, Object context)
-        {
-            Emit(LogType.Warning, Text(message));
-        }
-
         public static void LogWarningFormat(string format, params object[] args)
-        {
-            Emit(LogType.Warning, string.Format(format, args));
-        }
-
-        public static void LogWarningFormat(Object context, string format, params object[] args)
         {
             Emit(LogType.Warning, string.Format(format, args));
         }
@@ -97,17 +72,7 @@ namespace UnityEngine
             Emit(LogType.Error, Text(message));
         }
 
-        public static void LogError(object message, Object context)
-        {
-            Emit(LogType.Error, Text(message));
-        }
-
         public static void LogErrorFormat(string format, params object[] args)
-        {
-            Emit(LogType.Error, string.Format(format, args));
-        }
-
-        public static void LogErrorFormat(Object context, string format, params object[] args)
         {
             Emit(LogType.Error, string.Format(format, args));
         }
@@ -127,33 +92,6 @@ namespace UnityEngine
             Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? "");
         }
 
-        public static void LogAssertion(object message)
-        {
-            Emit(LogType.Assert, Text(message));
-        }
-
-        public static void Assert(bool condition)
-        {
-            if (!condition)
-                Emit(LogType.Assert, "Assertion failed");
-        }
-
-        public static void Assert(bool condition, object message)
-        {
-            if (!condition)
-                Emit(LogType.Assert, Text(message));
-        }
-
-        public static void Assert(bool condition, string message)
-        {
-            if (!condition)
-                Emit(LogType.Assert, message);
-        }
-
-        public static void DrawLine(Vector3 start, Vector3 end)
-        {
-        }
-
         public static void DrawLine(Vector3 start, Vector3 end, Color color)
         {
         }
@@ -161,39 +99,12 @@ namespace UnityEngine
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration)
         {
         }
-
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest)
-        {
-        }
-
-        public static void DrawRay(Vector3 start, Vector3 dir)
-        {
-        }
-
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color)
-        {
-        }
-
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration)
-        {
-        }
-
-        public static void Break()
-        {
-        }
     }
 
     public class UnityException : Exception
     {
-        public UnityException()
-        {
-        }
 
         public UnityException(string message) : base(message)
-        {
-        }
-
-        public UnityException(string message, Exception innerException) : base(message, innerException)
         {
         }
     }

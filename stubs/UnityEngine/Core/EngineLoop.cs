@@ -106,33 +106,6 @@ namespace UnityEngine
             s_Coroutines.RemoveAll(c => c.m_Done);
         }
 
-        public static void SendApplicationPause(bool paused)
-        {
-            SendToAll(m => m.OnApplicationPause, paused);
-        }
-
-        public static void SendApplicationFocus(bool focus)
-        {
-            Application.isFocused = focus;
-            SendToAll(m => m.OnApplicationFocus, focus);
-        }
-
-        public static void Reset()
-        {
-            foreach (var root in SceneManager.AllRoots())
-                DestroyNow(root);
-            s_Live.Clear();
-            s_Coroutines.Clear();
-            s_Invokes.Clear();
-            s_PendingDestroy.Clear();
-            s_Deferred.Clear();
-            s_Polled.Clear();
-            SceneManager.ResetScenes();
-            Time.ResetTime();
-            QuitRequested = false;
-            s_MainThreadId = 0;
-        }
-
         // ---------------------------------------------------------------- messages
 
         internal sealed class Messages
@@ -662,11 +635,6 @@ namespace UnityEngine
 
         static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
 
-        internal static void AddInvoke(MonoBehaviour owner, string methodName, float time, float repeatRate)
-        {
-            s_Invokes.Add(new InvokeEntry { Owner = owner, Method = methodName, Time = Time.s_Time + Math.Max(0f, time), Repeat = repeatRate });
-        }
-
         internal static void CancelInvoke(MonoBehaviour owner, string methodName)
         {
             foreach (var e in s_Invokes)
@@ -675,11 +643,6 @@ namespace UnityEngine
                     e.Cancelled = true;
             }
             s_Invokes.RemoveAll(e => e.Cancelled);
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string methodName)
-        {
-            return s_Invokes.Any(e => !e.Cancelled && (object)e.Owner == owner && (methodName == null || e.Method == methodName));
         }
 
         static void RunInvokes()
@@ -718,12 +681,6 @@ namespace UnityEngine
         internal static void Defer(Action action)
         {
             s_Deferred.Add(action);
-        }
-
-        // An operation finished by another thread; its completed event is raised on the frame loop.
-        internal static void Poll(AsyncOperation op)
-        {
-            s_Polled.Add(op);
         }
 
         static void RunDeferred()

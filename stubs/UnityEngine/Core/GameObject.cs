@@ -8,12 +8,8 @@ namespace UnityEngine
 {
     public enum PrimitiveType
     {
-        Sphere = 0,
-        Capsule = 1,
-        Cylinder = 2,
         Cube = 3,
-        Plane = 4,
-        Quad = 5
+        Plane = 4
     }
 
     public enum SendMessageOptions
@@ -93,8 +89,6 @@ namespace UnityEngine
             return m_Tag == tag;
         }
 
-        public bool isStatic { get; set; }
-
         public Scene scene
         {
             get { return m_Scene == null ? default(Scene) : new Scene(m_Scene.handle); }
@@ -103,13 +97,6 @@ namespace UnityEngine
         public bool activeSelf
         {
             get { return m_ActiveSelf; }
-        }
-
-        [Obsolete("GameObject.active is obsolete. Use GameObject.SetActive(), GameObject.activeSelf or GameObject.activeInHierarchy.")]
-        public bool active
-        {
-            get { return activeInHierarchy; }
-            set { SetActive(value); }
         }
 
         public bool activeInHierarchy
@@ -187,34 +174,6 @@ namespace UnityEngine
             return (T)(object)GetComponent(typeof(T));
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (var c in m_Components)
-            {
-                if (c.m_Destroyed)
-                    continue;
-                for (var t = c.GetType(); t != null; t = t.BaseType)
-                {
-                    if (t.Name == type || t.FullName == type)
-                        return c;
-                }
-            }
-            return null;
-        }
-
-        public bool TryGetComponent<T>(out T component)
-        {
-            component = GetComponent<T>();
-            return component != null;
-        }
-
-        public Component[] GetComponents(Type type)
-        {
-            var list = new List<Component>();
-            CollectOwn(type, list);
-            return list.ToArray();
-        }
-
         public T[] GetComponents<T>()
         {
             var list = new List<T>();
@@ -250,11 +209,6 @@ namespace UnityEngine
                 child.m_GameObject.CollectChildren(type, includeInactive, list);
         }
 
-        public Component GetComponentInChildren(Type type)
-        {
-            return GetComponentInChildren(type, false);
-        }
-
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             if (!includeInactive && !activeInHierarchy)
@@ -276,23 +230,6 @@ namespace UnityEngine
             return (T)(object)GetComponentInChildren(typeof(T), false);
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-        }
-
-        public Component[] GetComponentsInChildren(Type type)
-        {
-            return GetComponentsInChildren(type, false);
-        }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-        {
-            var list = new List<Component>();
-            CollectChildren(type, includeInactive, list);
-            return list.ToArray();
-        }
-
         public T[] GetComponentsInChildren<T>()
         {
             return GetComponentsInChildren<T>(false);
@@ -305,11 +242,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public void GetComponentsInChildren<T>(List<T> results)
-        {
-            GetComponentsInChildren(false, results);
-        }
-
         public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
         {
             var list = new List<Component>();
@@ -317,11 +249,6 @@ namespace UnityEngine
             results.Clear();
             foreach (var c in list)
                 results.Add((T)(object)c);
-        }
-
-        public Component GetComponentInParent(Type type)
-        {
-            return GetComponentInParent(type, false);
         }
 
         public Component GetComponentInParent(Type type, bool includeInactive)
@@ -340,35 +267,6 @@ namespace UnityEngine
         public T GetComponentInParent<T>()
         {
             return (T)(object)GetComponentInParent(typeof(T), false);
-        }
-
-        public T GetComponentInParent<T>(bool includeInactive)
-        {
-            return (T)(object)GetComponentInParent(typeof(T), includeInactive);
-        }
-
-        public Component[] GetComponentsInParent(Type type, bool includeInactive = false)
-        {
-            var list = new List<Component>();
-            for (var t = m_Transform; (object)t != null; t = t.m_Parent)
-            {
-                if (includeInactive || t.m_GameObject.activeInHierarchy)
-                    t.m_GameObject.CollectOwn(type, list);
-            }
-            return list.ToArray();
-        }
-
-        public T[] GetComponentsInParent<T>()
-        {
-            return GetComponentsInParent<T>(false);
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            var list = new List<T>();
-            foreach (var c in GetComponentsInParent(typeof(T), includeInactive))
-                list.Add((T)(object)c);
-            return list.ToArray();
         }
 
         // ---------------------------------------------------------------- messages
@@ -393,45 +291,6 @@ namespace UnityEngine
             bool received = SendOwn(methodName, value);
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool received = false;
-            for (var t = m_Transform; (object)t != null; t = t.m_Parent)
-                received |= t.m_GameObject.SendOwn(methodName, value);
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void BroadcastMessage(string methodName)
-        {
-            BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter)
-        {
-            BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-        }
-
-        public void BroadcastMessage(string methodName, SendMessageOptions options)
-        {
-            BroadcastMessage(methodName, null, options);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            bool received = Broadcast(methodName, parameter);
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-        }
-
-        bool Broadcast(string methodName, object value)
-        {
-            bool received = SendOwn(methodName, value);
-            foreach (var child in m_Transform.m_Children.ToArray())
-                received |= child.m_GameObject.Broadcast(methodName, value);
-            return received;
         }
 
         bool SendOwn(string methodName, object value)
@@ -480,21 +339,6 @@ namespace UnityEngine
             foreach (var go in SceneManager.AllGameObjects())
             {
                 if (go.m_Name == name && go.activeInHierarchy)
-                    return go;
-            }
-            return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (var go in SceneManager.AllGameObjects())
-            {
-                if (go.m_Tag == tag && go.activeInHierarchy)
                     return go;
             }
             return null;

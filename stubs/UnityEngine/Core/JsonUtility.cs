@@ -47,15 +47,6 @@ namespace UnityEngine
             return obj;
         }
 
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            if (string.IsNullOrEmpty(json))
-                return;
-            if (objectToOverwrite == null)
-                throw new ArgumentNullException("objectToOverwrite");
-            ReadInto(Parse(json), objectToOverwrite, objectToOverwrite.GetType());
-        }
-
         static JsonElement Parse(string json)
         {
             try

@@ -114,30 +114,6 @@ namespace UnityEngine
             return Get(() => s_Ints, key, defaultValue);
         }
 
-        public static int GetInt(string key)
-        {
-            return GetInt(key, 0);
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            lock (s_Lock)
-            {
-                Ensure();
-                Set(s_Floats, key, value);
-            }
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            return Get(() => s_Floats, key, defaultValue);
-        }
-
-        public static float GetFloat(string key)
-        {
-            return GetFloat(key, 0f);
-        }
-
         public static void SetString(string key, string value)
         {
             lock (s_Lock)
@@ -174,27 +150,6 @@ namespace UnityEngine
                 s_Ints.Remove(key);
                 s_Floats.Remove(key);
                 s_Strings.Remove(key);
-                Write();
-            }
-        }
-
-        public static void DeleteAll()
-        {
-            lock (s_Lock)
-            {
-                Ensure();
-                s_Ints.Clear();
-                s_Floats.Clear();
-                s_Strings.Clear();
-                Write();
-            }
-        }
-
-        public static void Save()
-        {
-            lock (s_Lock)
-            {
-                Ensure();
                 Write();
             }
         }

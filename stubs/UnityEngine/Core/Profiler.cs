@@ -3,16 +3,5 @@ namespace UnityEngine.Profiling
 {
     public static class Profiler
     {
-        public static void BeginSample(string name)
-        {
-        }
-
-        public static void BeginSample(string name, Object targetObject)
-        {
-        }
-
-        public static void EndSample()
-        {
-        }
     }
 }

@@ -14,8 +14,7 @@ namespace UnityEngine.SceneManagement
     [Flags]
     public enum UnloadSceneOptions
     {
-        None = 0,
-        UnloadAllEmbeddedSceneObjects = 1
+        None = 0
     }
 
     internal sealed class SceneData
@@ -41,11 +40,6 @@ namespace UnityEngine.SceneManagement
             get { return SceneManager.Find(m_Handle); }
         }
 
-        public int handle
-        {
-            get { return m_Handle; }
-        }
-
         public bool IsValid()
         {
             return Data != null;
@@ -61,38 +55,15 @@ namespace UnityEngine.SceneManagement
             get { var d = Data; return d == null ? null : (d.buildIndex < 0 ? "" : "Assets/" + d.name + ".unity"); }
         }
 
-        public int buildIndex
-        {
-            get { var d = Data; return d == null ? -1 : d.buildIndex; }
-        }
-
         public bool isLoaded
         {
             get { var d = Data; return d != null && d.isLoaded; }
-        }
-
-        public bool isDirty
-        {
-            get { return false; }
-        }
-
-        public int rootCount
-        {
-            get { var d = Data; return d == null ? 0 : d.roots.Count; }
         }
 
         public GameObject[] GetRootGameObjects()
         {
             var d = Data;
             return d == null ? new GameObject[0] : d.roots.ToArray();
-        }
-
-        public void GetRootGameObjects(List<GameObject> rootGameObjects)
-        {
-            rootGameObjects.Clear();
-            var d = Data;
-            if (d != null)
-                rootGameObjects.AddRange(d.roots);
         }
 
         public bool Equals(Scene other)
@@ -108,16 +79,6 @@ namespace UnityEngine.SceneManagement
         public override int GetHashCode()
         {
             return m_Handle;
-        }
-
-        public static bool operator ==(Scene lhs, Scene rhs)
-        {
-            return lhs.m_Handle == rhs.m_Handle;
-        }
-
-        public static bool operator !=(Scene lhs, Scene rhs)
-        {
-            return lhs.m_Handle != rhs.m_Handle;
         }
     }
 
@@ -234,20 +195,6 @@ namespace UnityEngine.SceneManagement
             return new Scene(s_Active.handle);
         }
 
-        public static bool SetActiveScene(Scene scene)
-        {
-            var data = scene.Data;
-            if (data == null || data == s_DontDestroy || !data.isLoaded)
-                return false;
-            if (data == s_Active)
-                return true;
-            var old = s_Active;
-            s_Active = data;
-            if (activeSceneChanged != null)
-                activeSceneChanged(new Scene(old.handle), scene);
-            return true;
-        }
-
         public static Scene GetSceneAt(int index)
         {
             if (index < 0 || index >= s_Loaded.Count)
@@ -275,16 +222,6 @@ namespace UnityEngine.SceneManagement
             return default(Scene);
         }
 
-        static string NameOf(int buildIndex)
-        {
-            if (buildIndex < 0 || buildIndex >= s_BuildNames.Count)
-            {
-                Debug.LogError("Scene with build index: " + buildIndex + " couldn't be loaded because it has not been added to the build settings.");
-                return null;
-            }
-            return s_BuildNames[buildIndex];
-        }
-
         static string NameOfPath(string sceneName)
         {
             var name = sceneName.Replace('\\', '/');
@@ -306,37 +243,9 @@ namespace UnityEngine.SceneManagement
             DoLoad(NameOfPath(sceneName), mode);
         }
 
-        public static void LoadScene(int sceneBuildIndex)
-        {
-            LoadScene(sceneBuildIndex, LoadSceneMode.Single);
-        }
-
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode)
-        {
-            var name = NameOf(sceneBuildIndex);
-            if (name != null)
-                DoLoad(name, mode);
-        }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName)
-        {
-            return LoadSceneAsync(sceneName, LoadSceneMode.Single);
-        }
-
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
             return LoadLater(NameOfPath(sceneName), mode);
-        }
-
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex)
-        {
-            return LoadSceneAsync(sceneBuildIndex, LoadSceneMode.Single);
-        }
-
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode)
-        {
-            var name = NameOf(sceneBuildIndex);
-            return name == null ? null : LoadLater(name, mode);
         }
 
         static AsyncOperation LoadLater(string name, LoadSceneMode mode)

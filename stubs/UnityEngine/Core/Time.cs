@@ -38,24 +38,9 @@ namespace UnityEngine
             get { return s_UnscaledDeltaTime; }
         }
 
-        public static float fixedTime
-        {
-            get { return (float)s_FixedTime; }
-        }
-
         public static float fixedDeltaTime { get; set; } = 0.02f;
 
-        public static float fixedUnscaledDeltaTime
-        {
-            get { return fixedDeltaTime; }
-        }
-
         public static float maximumDeltaTime { get; set; } = 1f / 3f;
-
-        public static float smoothDeltaTime
-        {
-            get { return s_SmoothDeltaTime; }
-        }
 
         public static float timeScale
         {
@@ -78,16 +63,6 @@ namespace UnityEngine
             get { return (float)s_Clock.Elapsed.TotalSeconds; }
         }
 
-        public static float timeSinceLevelLoad
-        {
-            get { return (float)(s_Time - s_LevelLoadTime); }
-        }
-
-        public static bool inFixedTimeStep
-        {
-            get { return s_InFixedStep; }
-        }
-
         internal static void BeginFrame(float dt)
         {
             if (dt < 0f)
@@ -98,16 +73,6 @@ namespace UnityEngine
             s_DeltaTime = Math.Min(dt, maximumDeltaTime) * s_TimeScale;
             s_Time += s_DeltaTime;
             s_SmoothDeltaTime = s_FrameCount == 1 ? s_DeltaTime : s_SmoothDeltaTime + (s_DeltaTime - s_SmoothDeltaTime) * 0.2f;
-        }
-
-        internal static void ResetTime()
-        {
-            s_Time = s_UnscaledTime = s_FixedTime = s_LevelLoadTime = 0;
-            s_DeltaTime = s_UnscaledDeltaTime = s_SmoothDeltaTime = 0f;
-            s_FrameCount = 0;
-            s_TimeScale = 1f;
-            fixedDeltaTime = 0.02f;
-            maximumDeltaTime = 1f / 3f;
         }
     }
 }

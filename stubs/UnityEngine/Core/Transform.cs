@@ -167,59 +167,14 @@ namespace UnityEngine
             return localToWorldMatrix.MultiplyPoint3x4(position);
         }
 
-        public Vector3 TransformPoint(float x, float y, float z)
-        {
-            return TransformPoint(new Vector3(x, y, z));
-        }
-
         public Vector3 InverseTransformPoint(Vector3 position)
         {
             return worldToLocalMatrix.MultiplyPoint3x4(position);
         }
 
-        public Vector3 InverseTransformPoint(float x, float y, float z)
-        {
-            return InverseTransformPoint(new Vector3(x, y, z));
-        }
-
         public Vector3 TransformDirection(Vector3 direction)
         {
             return rotation * direction;
-        }
-
-        public Vector3 TransformDirection(float x, float y, float z)
-        {
-            return TransformDirection(new Vector3(x, y, z));
-        }
-
-        public Vector3 InverseTransformDirection(Vector3 direction)
-        {
-            return Quaternion.Inverse(rotation) * direction;
-        }
-
-        public Vector3 InverseTransformDirection(float x, float y, float z)
-        {
-            return InverseTransformDirection(new Vector3(x, y, z));
-        }
-
-        public Vector3 TransformVector(Vector3 vector)
-        {
-            return localToWorldMatrix.MultiplyVector(vector);
-        }
-
-        public Vector3 TransformVector(float x, float y, float z)
-        {
-            return TransformVector(new Vector3(x, y, z));
-        }
-
-        public Vector3 InverseTransformVector(Vector3 vector)
-        {
-            return worldToLocalMatrix.MultiplyVector(vector);
-        }
-
-        public Vector3 InverseTransformVector(float x, float y, float z)
-        {
-            return InverseTransformVector(new Vector3(x, y, z));
         }
 
         // ---------------------------------------------------------------- movement
@@ -237,29 +192,6 @@ namespace UnityEngine
                 position += TransformDirection(translation);
         }
 
-        public void Translate(Vector3 translation, Transform relativeTo)
-        {
-            if ((object)relativeTo != null)
-                position += relativeTo.TransformDirection(translation);
-            else
-                position += translation;
-        }
-
-        public void Translate(float x, float y, float z)
-        {
-            Translate(new Vector3(x, y, z), Space.Self);
-        }
-
-        public void Translate(float x, float y, float z, Space relativeTo)
-        {
-            Translate(new Vector3(x, y, z), relativeTo);
-        }
-
-        public void Rotate(Vector3 eulers)
-        {
-            Rotate(eulers, Space.Self);
-        }
-
         public void Rotate(Vector3 eulers, Space relativeTo)
         {
             var q = Quaternion.Euler(eulers.x, eulers.y, eulers.z);
@@ -274,44 +206,9 @@ namespace UnityEngine
             Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self);
         }
 
-        public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo)
-        {
-            Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
-        }
-
-        public void Rotate(Vector3 axis, float angle)
-        {
-            Rotate(axis, angle, Space.Self);
-        }
-
-        public void Rotate(Vector3 axis, float angle, Space relativeTo)
-        {
-            if (relativeTo == Space.Self)
-                localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-            else
-                rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-        }
-
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            var q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
-        }
-
         public void LookAt(Transform target)
         {
             LookAt(target.position, Vector3.up);
-        }
-
-        public void LookAt(Transform target, Vector3 worldUp)
-        {
-            LookAt(target.position, worldUp);
-        }
-
-        public void LookAt(Vector3 worldPosition)
-        {
-            LookAt(worldPosition, Vector3.up);
         }
 
         public void LookAt(Vector3 worldPosition, Vector3 worldUp)
@@ -327,17 +224,6 @@ namespace UnityEngine
         {
             get { return m_Parent; }
             set { SetParent(value, true); }
-        }
-
-        public Transform root
-        {
-            get
-            {
-                var t = this;
-                while ((object)t.m_Parent != null)
-                    t = t.m_Parent;
-                return t;
-            }
         }
 
         public int childCount
@@ -436,15 +322,6 @@ namespace UnityEngine
             return null;
         }
 
-        public int GetSiblingIndex()
-        {
-            List<GameObject> roots;
-            var list = SiblingList(out roots);
-            if (list != null)
-                return list.IndexOf(this);
-            return roots != null ? roots.IndexOf(m_GameObject) : 0;
-        }
-
         public void SetSiblingIndex(int index)
         {
             List<GameObject> roots;
@@ -475,22 +352,6 @@ namespace UnityEngine
             SetSiblingIndex(int.MaxValue);
         }
 
-        public void DetachChildren()
-        {
-            foreach (var child in m_Children.ToArray())
-                child.SetParent(null, true);
-        }
-
-        public bool IsChildOf(Transform parent)
-        {
-            for (var t = this; (object)t != null; t = t.m_Parent)
-            {
-                if ((object)t == (object)parent)
-                    return true;
-            }
-            return false;
-        }
-
         public Transform Find(string n)
         {
             if (n == null)
@@ -516,12 +377,6 @@ namespace UnityEngine
             return t;
         }
 
-        [Obsolete("FindChild has been deprecated. Use Find instead (UnityUpgradable) -> Find([mscorlib] System.String)", false)]
-        public Transform FindChild(string n)
-        {
-            return Find(n);
-        }
-
         public IEnumerator GetEnumerator()
         {
             return m_Children.ToArray().GetEnumerator();
@@ -532,10 +387,6 @@ namespace UnityEngine
     {
         public enum Edge
         {
-            Left = 0,
-            Right = 1,
-            Top = 2,
-            Bottom = 3
         }
 
         public enum Axis
@@ -595,21 +446,6 @@ namespace UnityEngine
             }
         }
 
-        public Vector3 anchoredPosition3D
-        {
-            get
-            {
-                var a = anchoredPosition;
-                return new Vector3(a.x, a.y, localPosition.z);
-            }
-            set
-            {
-                anchoredPosition = new Vector2(value.x, value.y);
-                var lp = localPosition;
-                localPosition = new Vector3(lp.x, lp.y, value.z);
-            }
-        }
-
         public Vector2 anchorMin
         {
             get { return m_AnchorMin; }
@@ -645,40 +481,6 @@ namespace UnityEngine
             }
         }
 
-        public Vector2 offsetMin
-        {
-            get
-            {
-                var a = anchoredPosition;
-                return new Vector2(a.x - m_SizeDelta.x * m_Pivot.x, a.y - m_SizeDelta.y * m_Pivot.y);
-            }
-            set
-            {
-                var cur = offsetMin;
-                var d = new Vector2(value.x - cur.x, value.y - cur.y);
-                var a = anchoredPosition;
-                m_SizeDelta = new Vector2(m_SizeDelta.x - d.x, m_SizeDelta.y - d.y);
-                anchoredPosition = new Vector2(a.x + d.x * (1f - m_Pivot.x), a.y + d.y * (1f - m_Pivot.y));
-            }
-        }
-
-        public Vector2 offsetMax
-        {
-            get
-            {
-                var a = anchoredPosition;
-                return new Vector2(a.x + m_SizeDelta.x * (1f - m_Pivot.x), a.y + m_SizeDelta.y * (1f - m_Pivot.y));
-            }
-            set
-            {
-                var cur = offsetMax;
-                var d = new Vector2(value.x - cur.x, value.y - cur.y);
-                var a = anchoredPosition;
-                m_SizeDelta = new Vector2(m_SizeDelta.x + d.x, m_SizeDelta.y + d.y);
-                anchoredPosition = new Vector2(a.x + d.x * m_Pivot.x, a.y + d.y * m_Pivot.y);
-            }
-        }
-
         public void GetLocalCorners(Vector3[] fourCornersArray)
         {
             var r = rect;
@@ -706,10 +508,6 @@ namespace UnityEngine
             else
                 sd.y = size - pr.height * (m_AnchorMax.y - m_AnchorMin.y);
             sizeDelta = sd;
-        }
-
-        public void ForceUpdateRectTransforms()
-        {
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.WWW and WWWForm (Unity engine): downloads over HttpClient (http/https) or reads files (file:// and plain paths) asynchronously.
+// Stand-in for UnityEngine.WWW (Unity engine): downloads over HttpClient (http/https) or reads files (file:// and plain paths) asynchronously.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,7 +10,7 @@ using System.Web;
 
 namespace UnityEngine
 {
-    // One transfer shared by WWW and UnityWebRequest.
+    // One transfer of WWW.
     internal sealed class WebTransfer
     {
         static readonly HttpClient s_Client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = true });
@@ -179,34 +179,6 @@ namespace UnityEngine
             m_Transfer.Start(url, "GET", null, null, 0);
         }
 
-        public WWW(string url, WWWForm form)
-        {
-            m_Url = url;
-            m_Transfer.Start(url, "POST", form.data, form.headers, 0);
-        }
-
-        public WWW(string url, byte[] postData)
-        {
-            m_Url = url;
-            m_Transfer.Start(url, postData == null ? "GET" : "POST", postData, null, 0);
-        }
-
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
-        {
-            m_Url = url;
-            m_Transfer.Start(url, postData == null ? "GET" : "POST", postData, headers, 0);
-        }
-
-        public static WWW LoadFromCacheOrDownload(string url, int version)
-        {
-            return new WWW(url);
-        }
-
-        public static WWW LoadFromCacheOrDownload(string url, int version, uint crc)
-        {
-            return new WWW(url);
-        }
-
         public string url
         {
             get { return m_Url; }
@@ -223,11 +195,6 @@ namespace UnityEngine
         }
 
         public float progress
-        {
-            get { return m_Transfer.Done ? 1f : 0f; }
-        }
-
-        public float uploadProgress
         {
             get { return m_Transfer.Done ? 1f : 0f; }
         }
@@ -278,11 +245,6 @@ namespace UnityEngine
             }
         }
 
-        public Dictionary<string, string> responseHeaders
-        {
-            get { return m_Transfer.Done ? m_Transfer.ResponseHeaders : new Dictionary<string, string>(); }
-        }
-
         public AssetBundle assetBundle
         {
             get
@@ -304,100 +266,9 @@ namespace UnityEngine
             m_Transfer.Abort();
         }
 
-        public static string EscapeURL(string s)
-        {
-            return EscapeURL(s, Encoding.UTF8);
-        }
-
         public static string EscapeURL(string s, Encoding e)
         {
             return s == null ? null : HttpUtility.UrlEncode(s, e);
-        }
-
-        public static string UnEscapeURL(string s)
-        {
-            return UnEscapeURL(s, Encoding.UTF8);
-        }
-
-        public static string UnEscapeURL(string s, Encoding e)
-        {
-            return s == null ? null : HttpUtility.UrlDecode(s, e);
-        }
-    }
-
-    public class WWWForm
-    {
-        readonly List<KeyValuePair<string, string>> m_Fields = new List<KeyValuePair<string, string>>();
-        readonly List<Tuple<string, byte[], string, string>> m_Files = new List<Tuple<string, byte[], string, string>>();
-        readonly string m_Boundary = "----UnityFormBoundary" + Guid.NewGuid().ToString("N").Substring(0, 16);
-
-        public void AddField(string fieldName, string value)
-        {
-            m_Fields.Add(new KeyValuePair<string, string>(fieldName, value ?? ""));
-        }
-
-        public void AddField(string fieldName, int i)
-        {
-            AddField(fieldName, i.ToString());
-        }
-
-        public void AddBinaryData(string fieldName, byte[] contents)
-        {
-            AddBinaryData(fieldName, contents, null, null);
-        }
-
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName)
-        {
-            AddBinaryData(fieldName, contents, fileName, null);
-        }
-
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
-        {
-            m_Files.Add(Tuple.Create(fieldName, contents ?? new byte[0], fileName ?? fieldName + ".dat", mimeType ?? "application/octet-stream"));
-        }
-
-        public Dictionary<string, string> headers
-        {
-            get
-            {
-                var h = new Dictionary<string, string>();
-                h["Content-Type"] = m_Files.Count > 0 ? "multipart/form-data; boundary=\"" + m_Boundary + "\"" : "application/x-www-form-urlencoded";
-                return h;
-            }
-        }
-
-        public byte[] data
-        {
-            get
-            {
-                if (m_Files.Count == 0)
-                {
-                    var sb = new StringBuilder();
-                    foreach (var f in m_Fields)
-                    {
-                        if (sb.Length > 0)
-                            sb.Append('&');
-                        sb.Append(HttpUtility.UrlEncode(f.Key)).Append('=').Append(HttpUtility.UrlEncode(f.Value));
-                    }
-                    return Encoding.UTF8.GetBytes(sb.ToString());
-                }
-                var ms = new MemoryStream();
-                Action<string> write = s =>
-                {
-                    var b = Encoding.UTF8.GetBytes(s);
-                    ms.Write(b, 0, b.Length);
-                };
-                foreach (var f in m_Fields)
-                    write("--" + m_Boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Key + "\"\r\nContent-Type: text/plain; charset=\"utf-8\"\r\n\r\n" + f.Value + "\r\n");
-                foreach (var f in m_Files)
-                {
-                    write("--" + m_Boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Item1 + "\"; filename=\"" + f.Item3 + "\"\r\nContent-Type: " + f.Item4 + "\r\n\r\n");
-                    ms.Write(f.Item2, 0, f.Item2.Length);
-                    write("\r\n");
-                }
-                write("--" + m_Boundary + "--\r\n");
-                return ms.ToArray();
-            }
         }
     }
 }

@@ -10,8 +10,7 @@ namespace UnityEngine
         Loop = 2,
         PingPong = 4,
         Default = 0,
-        ClampForever = 8,
-        Clamp = 1
+        ClampForever = 8
     }
 
     [Serializable]
@@ -68,48 +67,6 @@ namespace UnityEngine
                 m_Keys = new List<Keyframe>(value ?? new Keyframe[0]);
                 m_Keys.Sort((a, b) => a.time.CompareTo(b.time));
             }
-        }
-
-        public Keyframe this[int index]
-        {
-            get { return m_Keys[index]; }
-        }
-
-        public int length { get { return m_Keys.Count; } }
-
-        public WrapMode preWrapMode { get { return m_PreWrapMode; } set { m_PreWrapMode = value; } }
-        public WrapMode postWrapMode { get { return m_PostWrapMode; } set { m_PostWrapMode = value; } }
-
-        public int AddKey(float time, float value)
-        {
-            return AddKey(new Keyframe(time, value));
-        }
-
-        public int AddKey(Keyframe key)
-        {
-            int index = 0;
-            while (index < m_Keys.Count && m_Keys[index].time < key.time)
-            {
-                index++;
-            }
-            if (index < m_Keys.Count && m_Keys[index].time == key.time)
-            {
-                return -1;
-            }
-            m_Keys.Insert(index, key);
-            return index;
-        }
-
-        public int MoveKey(int index, Keyframe key)
-        {
-            m_Keys.RemoveAt(index);
-            int added = AddKey(key);
-            return added;
-        }
-
-        public void RemoveKey(int index)
-        {
-            m_Keys.RemoveAt(index);
         }
 
         private float WrapTime(float time)
@@ -200,11 +157,6 @@ namespace UnityEngine
                 return new AnimationCurve(new Keyframe(timeStart, valueStart));
             }
             return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, 0f), new Keyframe(timeEnd, valueEnd, 0f, 0f));
-        }
-
-        public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
-        {
-            return Linear(timeStart, value, timeEnd, value);
         }
 
         public bool Equals(AnimationCurve other)

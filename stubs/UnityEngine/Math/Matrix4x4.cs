@@ -24,14 +24,6 @@ namespace UnityEngine
         public float m23;
         public float m33;
 
-        public Matrix4x4(Vector4 column0, Vector4 column1, Vector4 column2, Vector4 column3)
-        {
-            m00 = column0.x; m10 = column0.y; m20 = column0.z; m30 = column0.w;
-            m01 = column1.x; m11 = column1.y; m21 = column1.z; m31 = column1.w;
-            m02 = column2.x; m12 = column2.y; m22 = column2.z; m32 = column2.w;
-            m03 = column3.x; m13 = column3.y; m23 = column3.z; m33 = column3.w;
-        }
-
         public float this[int row, int column]
         {
             get { return this[row + column * 4]; }
@@ -103,32 +95,9 @@ namespace UnityEngine
             }
         }
 
-        public bool isIdentity { get { return Equals(identity); } }
-
         public Vector4 GetColumn(int index)
         {
             return new Vector4(this[0, index], this[1, index], this[2, index], this[3, index]);
-        }
-
-        public Vector4 GetRow(int index)
-        {
-            return new Vector4(this[index, 0], this[index, 1], this[index, 2], this[index, 3]);
-        }
-
-        public void SetColumn(int index, Vector4 column)
-        {
-            this[0, index] = column.x;
-            this[1, index] = column.y;
-            this[2, index] = column.z;
-            this[3, index] = column.w;
-        }
-
-        public void SetRow(int index, Vector4 row)
-        {
-            this[index, 0] = row.x;
-            this[index, 1] = row.y;
-            this[index, 2] = row.z;
-            this[index, 3] = row.w;
         }
 
         public Vector3 MultiplyPoint(Vector3 point)
@@ -157,70 +126,7 @@ namespace UnityEngine
                 m20 * vector.x + m21 * vector.y + m22 * vector.z);
         }
 
-        public Matrix4x4 transpose { get { return Transpose(this); } }
         public Matrix4x4 inverse { get { return Inverse(this); } }
-        public float determinant { get { return Determinant(this); } }
-
-        public Quaternion rotation
-        {
-            get
-            {
-                Vector3 r = new Vector3(m00, m10, m20).normalized;
-                Vector3 u = new Vector3(m01, m11, m21).normalized;
-                Vector3 f = new Vector3(m02, m12, m22).normalized;
-                if (Vector3.Dot(Vector3.Cross(r, u), f) < 0f)
-                {
-                    r = -r;
-                }
-                return Quaternion.FromBasis(r, u, f);
-            }
-        }
-
-        public Vector3 lossyScale
-        {
-            get
-            {
-                float sx = new Vector3(m00, m10, m20).magnitude;
-                float sy = new Vector3(m01, m11, m21).magnitude;
-                float sz = new Vector3(m02, m12, m22).magnitude;
-                Vector3 cross = Vector3.Cross(new Vector3(m00, m10, m20), new Vector3(m01, m11, m21));
-                if (Vector3.Dot(cross, new Vector3(m02, m12, m22)) < 0f)
-                {
-                    sx = -sx;
-                }
-                return new Vector3(sx, sy, sz);
-            }
-        }
-
-        public void SetTRS(Vector3 pos, Quaternion q, Vector3 s)
-        {
-            this = TRS(pos, q, s);
-        }
-
-        public static Matrix4x4 Transpose(Matrix4x4 m)
-        {
-            Matrix4x4 r = new Matrix4x4();
-            for (int row = 0; row < 4; row++)
-            {
-                for (int col = 0; col < 4; col++)
-                {
-                    r[row, col] = m[col, row];
-                }
-            }
-            return r;
-        }
-
-        public static float Determinant(Matrix4x4 m)
-        {
-            double a = m.m00, b = m.m01, c = m.m02, d = m.m03;
-            double e = m.m10, f = m.m11, g = m.m12, h = m.m13;
-            double i = m.m20, j = m.m21, k = m.m22, l = m.m23;
-            double n = m.m30, o = m.m31, p = m.m32, q = m.m33;
-            double kq = k * q - l * p, jq = j * q - l * o, jp = j * p - k * o;
-            double iq = i * q - l * n, ip = i * p - k * n, io = i * o - j * n;
-            return (float)(a * (f * kq - g * jq + h * jp) - b * (e * kq - g * iq + h * ip)
-                + c * (e * jq - f * iq + h * io) - d * (e * jp - f * ip + g * io));
-        }
 
         public static Matrix4x4 Inverse(Matrix4x4 m)
         {
@@ -257,15 +163,6 @@ namespace UnityEngine
                 r[idx / 4, idx % 4] = (float)(inv[idx] / det);
             }
             return r;
-        }
-
-        public static Matrix4x4 Translate(Vector3 vector)
-        {
-            Matrix4x4 m = identity;
-            m.m03 = vector.x;
-            m.m13 = vector.y;
-            m.m23 = vector.z;
-            return m;
         }
 
         public static Matrix4x4 Scale(Vector3 vector)
@@ -329,11 +226,6 @@ namespace UnityEngine
             return m;
         }
 
-        public static Matrix4x4 LookAt(Vector3 from, Vector3 to, Vector3 up)
-        {
-            return TRS(from, Quaternion.LookRotation(to - from, up), Vector3.one);
-        }
-
         public static Matrix4x4 operator *(Matrix4x4 lhs, Matrix4x4 rhs)
         {
             Matrix4x4 r = new Matrix4x4();
@@ -354,16 +246,6 @@ namespace UnityEngine
                 lhs.m10 * vector.x + lhs.m11 * vector.y + lhs.m12 * vector.z + lhs.m13 * vector.w,
                 lhs.m20 * vector.x + lhs.m21 * vector.y + lhs.m22 * vector.z + lhs.m23 * vector.w,
                 lhs.m30 * vector.x + lhs.m31 * vector.y + lhs.m32 * vector.z + lhs.m33 * vector.w);
-        }
-
-        public static bool operator ==(Matrix4x4 lhs, Matrix4x4 rhs)
-        {
-            return lhs.Equals(rhs);
-        }
-
-        public static bool operator !=(Matrix4x4 lhs, Matrix4x4 rhs)
-        {
-            return !lhs.Equals(rhs);
         }
 
         public override bool Equals(object other)

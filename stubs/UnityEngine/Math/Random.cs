@@ -8,23 +8,6 @@ namespace UnityEngine
         [Serializable]
         public struct State
         {
-            private int s0;
-            private int s1;
-            private int s2;
-            private int s3;
-
-            internal State(uint a, uint b, uint c, uint d)
-            {
-                s0 = (int)a;
-                s1 = (int)b;
-                s2 = (int)c;
-                s3 = (int)d;
-            }
-
-            internal uint A { get { return (uint)s0; } }
-            internal uint B { get { return (uint)s1; } }
-            internal uint C { get { return (uint)s2; } }
-            internal uint D { get { return (uint)s3; } }
         }
 
         private static uint s_X;
@@ -53,27 +36,6 @@ namespace UnityEngine
                     {
                         s_W = 1u;
                     }
-                }
-            }
-        }
-
-        public static State state
-        {
-            get
-            {
-                lock (s_Lock)
-                {
-                    return new State(s_X, s_Y, s_Z, s_W);
-                }
-            }
-            set
-            {
-                lock (s_Lock)
-                {
-                    s_X = value.A;
-                    s_Y = value.B;
-                    s_Z = value.C;
-                    s_W = value.D;
                 }
             }
         }
@@ -129,51 +91,6 @@ namespace UnityEngine
                     }
                 }
             }
-        }
-
-        public static Vector3 insideUnitSphere
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector3 p = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
-                    if (p.sqrMagnitude <= 1f)
-                    {
-                        return p;
-                    }
-                }
-            }
-        }
-
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector3 p = insideUnitSphere;
-                    if (p.sqrMagnitude > 1e-6f)
-                    {
-                        return p.normalized;
-                    }
-                }
-            }
-        }
-
-        public static Quaternion rotation
-        {
-            get
-            {
-                double u1 = value, u2 = value * 2.0 * Math.PI, u3 = value * 2.0 * Math.PI;
-                double a = Math.Sqrt(1.0 - u1), b = Math.Sqrt(u1);
-                return new Quaternion((float)(a * Math.Sin(u2)), (float)(a * Math.Cos(u2)), (float)(b * Math.Sin(u3)), (float)(b * Math.Cos(u3)));
-            }
-        }
-
-        public static Quaternion rotationUniform
-        {
-            get { return rotation; }
         }
     }
 }

@@ -18,11 +18,6 @@ namespace UnityEngine
         public Vector3 origin { get { return m_Origin; } set { m_Origin = value; } }
         public Vector3 direction { get { return m_Direction; } set { m_Direction = value.normalized; } }
 
-        public Vector3 GetPoint(float distance)
-        {
-            return m_Origin + m_Direction * distance;
-        }
-
         public override string ToString()
         {
             return string.Format("Origin: {0}, Dir: {1}", m_Origin, m_Direction);
@@ -34,20 +29,6 @@ namespace UnityEngine
     {
         private Vector2 m_Origin;
         private Vector2 m_Direction;
-
-        public Ray2D(Vector2 origin, Vector2 direction)
-        {
-            m_Origin = origin;
-            m_Direction = direction.normalized;
-        }
-
-        public Vector2 origin { get { return m_Origin; } set { m_Origin = value; } }
-        public Vector2 direction { get { return m_Direction; } set { m_Direction = value.normalized; } }
-
-        public Vector2 GetPoint(float distance)
-        {
-            return m_Origin + m_Direction * distance;
-        }
 
         public override string ToString()
         {
@@ -66,68 +47,6 @@ namespace UnityEngine
             m_Normal = inNormal.normalized;
             m_Distance = -Vector3.Dot(m_Normal, inPoint);
         }
-
-        public Plane(Vector3 inNormal, float d)
-        {
-            m_Normal = inNormal.normalized;
-            m_Distance = d;
-        }
-
-        public Plane(Vector3 a, Vector3 b, Vector3 c)
-        {
-            m_Normal = Vector3.Normalize(Vector3.Cross(b - a, c - a));
-            m_Distance = -Vector3.Dot(m_Normal, a);
-        }
-
-        public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
-        public float distance { get { return m_Distance; } set { m_Distance = value; } }
-
-        public void SetNormalAndPosition(Vector3 inNormal, Vector3 inPoint)
-        {
-            this = new Plane(inNormal, inPoint);
-        }
-
-        public void Set3Points(Vector3 a, Vector3 b, Vector3 c)
-        {
-            this = new Plane(a, b, c);
-        }
-
-        public float GetDistanceToPoint(Vector3 point)
-        {
-            return Vector3.Dot(m_Normal, point) + m_Distance;
-        }
-
-        public bool GetSide(Vector3 point)
-        {
-            return GetDistanceToPoint(point) > 0f;
-        }
-
-        public bool SameSide(Vector3 inPt0, Vector3 inPt1)
-        {
-            float d0 = GetDistanceToPoint(inPt0);
-            float d1 = GetDistanceToPoint(inPt1);
-            return (d0 > 0f && d1 > 0f) || (d0 <= 0f && d1 <= 0f);
-        }
-
-        public Vector3 ClosestPointOnPlane(Vector3 point)
-        {
-            return point - m_Normal * GetDistanceToPoint(point);
-        }
-
-        public bool Raycast(Ray ray, out float enter)
-        {
-            float vdot = Vector3.Dot(ray.direction, m_Normal);
-            float ndot = -Vector3.Dot(ray.origin, m_Normal) - m_Distance;
-            if (Math.Abs(vdot) < Mathf.Epsilon)
-            {
-                enter = 0f;
-                return false;
-            }
-            enter = ndot / vdot;
-            return enter > 0f;
-        }
-
-        public Plane flipped { get { return new Plane(-m_Normal, -m_Distance); } }
 
         public override string ToString()
         {

@@ -28,27 +28,9 @@ namespace UnityEngine
             m_Height = size.y;
         }
 
-        public Rect(Rect source)
-        {
-            m_XMin = source.m_XMin;
-            m_YMin = source.m_YMin;
-            m_Width = source.m_Width;
-            m_Height = source.m_Height;
-        }
-
-        public static Rect zero { get { return new Rect(0f, 0f, 0f, 0f); } }
-
         public static Rect MinMaxRect(float xmin, float ymin, float xmax, float ymax)
         {
             return new Rect(xmin, ymin, xmax - xmin, ymax - ymin);
-        }
-
-        public void Set(float x, float y, float width, float height)
-        {
-            m_XMin = x;
-            m_YMin = y;
-            m_Width = width;
-            m_Height = height;
         }
 
         public float x { get { return m_XMin; } set { m_XMin = value; } }
@@ -72,12 +54,6 @@ namespace UnityEngine
         {
             get { return new Vector2(xMin, yMin); }
             set { xMin = value.x; yMin = value.y; }
-        }
-
-        public Vector2 max
-        {
-            get { return new Vector2(xMax, yMax); }
-            set { xMax = value.x; yMax = value.y; }
         }
 
         public Vector2 size
@@ -118,60 +94,6 @@ namespace UnityEngine
         public bool Contains(Vector3 point)
         {
             return Contains((Vector2)point);
-        }
-
-        public bool Contains(Vector3 point, bool allowInverse)
-        {
-            if (!allowInverse)
-            {
-                return Contains(point);
-            }
-            bool xIn = (width < 0f && point.x <= xMin && point.x > xMax) || (width >= 0f && point.x >= xMin && point.x < xMax);
-            bool yIn = (height < 0f && point.y <= yMin && point.y > yMax) || (height >= 0f && point.y >= yMin && point.y < yMax);
-            return xIn && yIn;
-        }
-
-        private static Rect OrderMinMax(Rect rect)
-        {
-            if (rect.xMin > rect.xMax)
-            {
-                float t = rect.xMin;
-                rect.xMin = rect.xMax;
-                rect.xMax = t;
-            }
-            if (rect.yMin > rect.yMax)
-            {
-                float t = rect.yMin;
-                rect.yMin = rect.yMax;
-                rect.yMax = t;
-            }
-            return rect;
-        }
-
-        public bool Overlaps(Rect other)
-        {
-            return other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
-        }
-
-        public bool Overlaps(Rect other, bool allowInverse)
-        {
-            Rect self = this;
-            if (allowInverse)
-            {
-                self = OrderMinMax(self);
-                other = OrderMinMax(other);
-            }
-            return self.Overlaps(other);
-        }
-
-        public static Vector2 NormalizedToPoint(Rect rectangle, Vector2 normalizedRectCoordinates)
-        {
-            return new Vector2(Mathf.Lerp(rectangle.x, rectangle.xMax, normalizedRectCoordinates.x), Mathf.Lerp(rectangle.y, rectangle.yMax, normalizedRectCoordinates.y));
-        }
-
-        public static Vector2 PointToNormalized(Rect rectangle, Vector2 point)
-        {
-            return new Vector2(Mathf.InverseLerp(rectangle.x, rectangle.xMax, point.x), Mathf.InverseLerp(rectangle.y, rectangle.yMax, point.y));
         }
 
         public static bool operator ==(Rect lhs, Rect rhs)
@@ -223,26 +145,8 @@ namespace UnityEngine
         {
         }
 
-        public RectOffset(int left, int right, int top, int bottom)
-        {
-            this.left = left;
-            this.right = right;
-            this.top = top;
-            this.bottom = bottom;
-        }
-
         public int horizontal { get { return left + right; } }
         public int vertical { get { return top + bottom; } }
-
-        public Rect Add(Rect rect)
-        {
-            return new Rect(rect.x - left, rect.y - top, rect.width + horizontal, rect.height + vertical);
-        }
-
-        public Rect Remove(Rect rect)
-        {
-            return new Rect(rect.x + left, rect.y + top, rect.width - horizontal, rect.height - vertical);
-        }
 
         public override string ToString()
         {

@@ -29,22 +29,6 @@ namespace UnityEngine.Rendering
             }
         }
 
-        public void Clear()
-        {
-            for (int i = 0; i < 27; i++)
-            {
-                m_Coefficients[i] = 0f;
-            }
-        }
-
-        public void AddAmbientLight(Color color)
-        {
-            const float k0 = 3.5449077f;
-            m_Coefficients[0] += color.r * k0;
-            m_Coefficients[9] += color.g * k0;
-            m_Coefficients[18] += color.b * k0;
-        }
-
         public void AddDirectionalLight(Vector3 direction, Color color, float intensity)
         {
             Vector3 d = direction.normalized;
@@ -67,16 +51,6 @@ namespace UnityEngine.Rendering
             }
         }
 
-        public static SphericalHarmonicsL2 operator +(SphericalHarmonicsL2 lhs, SphericalHarmonicsL2 rhs)
-        {
-            SphericalHarmonicsL2 r = new SphericalHarmonicsL2();
-            for (int i = 0; i < 27; i++)
-            {
-                r.m_Coefficients[i] = lhs.m_Coefficients[i] + rhs.m_Coefficients[i];
-            }
-            return r;
-        }
-
         public static SphericalHarmonicsL2 operator *(SphericalHarmonicsL2 lhs, float rhs)
         {
             SphericalHarmonicsL2 r = new SphericalHarmonicsL2();
@@ -85,21 +59,6 @@ namespace UnityEngine.Rendering
                 r.m_Coefficients[i] = lhs.m_Coefficients[i] * rhs;
             }
             return r;
-        }
-
-        public static SphericalHarmonicsL2 operator *(float lhs, SphericalHarmonicsL2 rhs)
-        {
-            return rhs * lhs;
-        }
-
-        public static bool operator ==(SphericalHarmonicsL2 lhs, SphericalHarmonicsL2 rhs)
-        {
-            return lhs.Equals(rhs);
-        }
-
-        public static bool operator !=(SphericalHarmonicsL2 lhs, SphericalHarmonicsL2 rhs)
-        {
-            return !lhs.Equals(rhs);
         }
 
         public bool Equals(SphericalHarmonicsL2 other)

@@ -112,14 +112,13 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         internal volatile bool m_Done;
-        internal Func<bool> m_Poll;
         internal float m_Progress;
         bool m_Raised;
         Action<AsyncOperation> m_Completed;
 
         public bool isDone
         {
-            get { return m_Done || (m_Poll != null && m_Poll()); }
+            get { return m_Done; }
         }
 
         public float progress
@@ -148,11 +147,6 @@ namespace UnityEngine
         internal void Complete()
         {
             m_Done = true;
-            RaiseCompleted();
-        }
-
-        internal void RaiseCompleted()
-        {
             if (m_Raised)
                 return;
             m_Raised = true;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's player loop (Unity engine): the stand-in's own driver that sends script messages, runs coroutines, Invoke timers and deferred destroys frame by frame.
+// Stand-in for Unity's player loop (Unity engine): the stand-in's own driver that sends script messages, runs coroutines and deferred destroys frame by frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -62,7 +62,6 @@ namespace UnityEngine
             Application.DeliverOtherThreadLogs();
             CompactLive();
             RunDeferred();
-            PollOperations();
             RunStarts();
 
             int steps = 0;
@@ -93,7 +92,6 @@ namespace UnityEngine
             }
 
             RunCoroutines();
-            RunInvokes();
 
             foreach (var mb in LiveSnapshot())
             {
@@ -111,7 +109,7 @@ namespace UnityEngine
         internal sealed class Messages
         {
             public MethodInfo Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy;
-            public MethodInfo OnApplicationPause, OnApplicationFocus, OnApplicationQuit;
+            public MethodInfo OnApplicationQuit;
             public int Order;
         }
 
@@ -135,8 +133,6 @@ namespace UnityEngine
                 FixedUpdate = FindMessage(type, "FixedUpdate", null),
                 OnDisable = FindMessage(type, "OnDisable", null),
                 OnDestroy = FindMessage(type, "OnDestroy", null),
-                OnApplicationPause = FindMessage(type, "OnApplicationPause", false),
-                OnApplicationFocus = FindMessage(type, "OnApplicationFocus", false),
                 OnApplicationQuit = FindMessage(type, "OnApplicationQuit", null),
             };
             var order = type.GetCustomAttribute<DefaultExecutionOrder>(true);
@@ -401,7 +397,6 @@ namespace UnityEngine
                     if (mb.m_Awoken)
                         Call(mb, msgs.OnDestroy);
                     StopCoroutines(mb, co => true);
-                    CancelInvoke(mb, null);
                 }
                 if ((object)c.m_GameObject != null)
                     c.m_GameObject.m_Components.Remove(c);
@@ -436,7 +431,6 @@ namespace UnityEngine
                     if (mb.m_Awoken)
                         Call(mb, MessagesOf(mb.GetType()).OnDestroy);
                     StopCoroutines(mb, co => true);
-                    CancelInvoke(mb, null);
                 }
             }
             if ((object)go.m_Transform != null)
@@ -622,60 +616,9 @@ namespace UnityEngine
             }
         }
 
-        // ---------------------------------------------------------------- Invoke
-
-        sealed class InvokeEntry
-        {
-            public MonoBehaviour Owner;
-            public string Method;
-            public double Time;
-            public float Repeat;
-            public bool Cancelled;
-        }
-
-        static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
-
-        internal static void CancelInvoke(MonoBehaviour owner, string methodName)
-        {
-            foreach (var e in s_Invokes)
-            {
-                if ((object)e.Owner == owner && (methodName == null || e.Method == methodName))
-                    e.Cancelled = true;
-            }
-            s_Invokes.RemoveAll(e => e.Cancelled);
-        }
-
-        static void RunInvokes()
-        {
-            var now = Time.s_Time;
-            foreach (var e in s_Invokes.ToArray())
-            {
-                if (e.Cancelled || e.Time > now)
-                    continue;
-                if (e.Owner.m_Destroyed)
-                {
-                    e.Cancelled = true;
-                    continue;
-                }
-                if (e.Repeat > 0f)
-                    e.Time += e.Repeat;
-                else
-                    e.Cancelled = true;
-                var method = FindMessage(e.Owner.GetType(), e.Method, null);
-                if (method == null || method.GetParameters().Length != 0)
-                {
-                    Debug.LogError("Trying to Invoke method: " + e.Owner.GetType().Name + "." + e.Method + " couldn't be called.");
-                    continue;
-                }
-                Call(e.Owner, method);
-            }
-            s_Invokes.RemoveAll(e => e.Cancelled);
-        }
-
         // ---------------------------------------------------------------- asynchronous operations
 
         static readonly List<Action> s_Deferred = new List<Action>();
-        static readonly List<AsyncOperation> s_Polled = new List<AsyncOperation>();
 
         // Runs an action at the start of the next frame (asynchronous loads complete there).
         internal static void Defer(Action action)
@@ -696,18 +639,6 @@ namespace UnityEngine
                 catch (Exception e)
                 {
                     Debug.LogException(e);
-                }
-            }
-        }
-
-        static void PollOperations()
-        {
-            foreach (var op in s_Polled.ToArray())
-            {
-                if (op.isDone)
-                {
-                    s_Polled.Remove(op);
-                    op.RaiseCompleted();
                 }
             }
         }

@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.Quaternion (Unity engine): real rotation maths, left-handed, Euler in Z-X-Y order.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -268,25 +267,30 @@ namespace UnityEngine
             return other is Quaternion && Equals((Quaternion)other);
         }
 
+        // The four components compare, hash and print as a Vector4's do.
+        Vector4 Components
+        {
+            get { return new Vector4(x, y, z, w); }
+        }
+
         public bool Equals(Quaternion other)
         {
-            return x == other.x && y == other.y && z == other.z && w == other.w;
+            return Components.Equals(other.Components);
         }
 
         public override int GetHashCode()
         {
-            return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1);
+            return Components.GetHashCode();
         }
 
         public override string ToString()
         {
-            return ToString("F1");
+            return Components.ToString();
         }
 
         public string ToString(string format)
         {
-            return string.Format("({0}, {1}, {2}, {3})", x.ToString(format, CultureInfo.InvariantCulture), y.ToString(format, CultureInfo.InvariantCulture),
-                z.ToString(format, CultureInfo.InvariantCulture), w.ToString(format, CultureInfo.InvariantCulture));
+            return Components.ToString(format);
         }
     }
 }

@@ -28,28 +28,23 @@ namespace UnityEngine
             z = 0f;
         }
 
+        // Indexed as a Vector4 whose w is left out.
         public float this[int index]
         {
-            get
-            {
-                switch (index)
-                {
-                    case 0: return x;
-                    case 1: return y;
-                    case 2: return z;
-                    default: throw new IndexOutOfRangeException("Invalid Vector3 index!");
-                }
-            }
+            get { return ((Vector4)this)[CheckIndex(index)]; }
             set
             {
-                switch (index)
-                {
-                    case 0: x = value; break;
-                    case 1: y = value; break;
-                    case 2: z = value; break;
-                    default: throw new IndexOutOfRangeException("Invalid Vector3 index!");
-                }
+                Vector4 v = this;
+                v[CheckIndex(index)] = value;
+                this = v;
             }
+        }
+
+        static int CheckIndex(int index)
+        {
+            if (index < 0 || index > 2)
+                throw new IndexOutOfRangeException("Invalid Vector3 index!");
+            return index;
         }
 
         public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's attributes (Unity engine): markers; RequireComponent, DefaultExecutionOrder and RuntimeInitializeOnLoadMethod are honoured by the stand-in.
+// Stand-in for Unity's attributes (Unity engine): markers; RequireComponent and RuntimeInitializeOnLoadMethod are honoured by the stand-in.
 using System;
 
 namespace UnityEngine
@@ -117,8 +117,6 @@ namespace UnityEngine
     public sealed class RequireComponent : Attribute
     {
         public Type m_Type0;
-        public Type m_Type1;
-        public Type m_Type2;
 
         public RequireComponent(Type requiredComponent)
         {
@@ -139,13 +137,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, Inherited = false)]
     public sealed class SelectionBaseAttribute : Attribute
     {
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public class DefaultExecutionOrder : Attribute
-    {
-
-        public int order { get; private set; }
     }
 
     public sealed class ImageEffectTransformsToLDR : Attribute
@@ -199,12 +190,4 @@ namespace UnityEngine.Serialization
             get { return m_oldName; }
         }
     }
-}
-
-namespace UnityEngine.Scripting
-{
-}
-
-namespace AOT
-{
 }

@@ -110,7 +110,6 @@ namespace UnityEngine
         {
             public MethodInfo Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy;
             public MethodInfo OnApplicationQuit;
-            public int Order;
         }
 
         static readonly Dictionary<Type, Messages> s_Messages = new Dictionary<Type, Messages>();
@@ -135,8 +134,6 @@ namespace UnityEngine
                 OnDestroy = FindMessage(type, "OnDestroy", null),
                 OnApplicationQuit = FindMessage(type, "OnApplicationQuit", null),
             };
-            var order = type.GetCustomAttribute<DefaultExecutionOrder>(true);
-            m.Order = order == null ? 0 : order.order;
             lock (s_Messages)
                 s_Messages[type] = m;
             return m;
@@ -301,17 +298,7 @@ namespace UnityEngine
 
         static MonoBehaviour[] LiveSnapshot()
         {
-            var array = s_Live.ToArray();
-            bool ordered = false;
-            foreach (var mb in array)
-            {
-                if (MessagesOf(mb.GetType()).Order != 0)
-                {
-                    ordered = true;
-                    break;
-                }
-            }
-            return ordered ? array.OrderBy(mb => MessagesOf(mb.GetType()).Order).ToArray() : array;
+            return s_Live.ToArray();
         }
 
         static void RunStarts()

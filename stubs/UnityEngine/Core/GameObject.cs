@@ -146,11 +146,8 @@ namespace UnityEngine
                 return null;
             foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (var t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                {
-                    if (t != null && (object)GetComponent(t) == null)
-                        AddComponent(t);
-                }
+                if (req.m_Type0 != null && (object)GetComponent(req.m_Type0) == null)
+                    AddComponent(req.m_Type0);
             }
             var c = (Component)Activator.CreateInstance(componentType, true);
             c.m_GameObject = this;

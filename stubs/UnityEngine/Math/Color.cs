@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Color (Unity engine): real colour maths (RGBA floats, HSV, gamma/linear).
+// Stand-in for UnityEngine.Color (Unity engine): real colour maths (RGBA floats).
 using System;
 using System.Globalization;
 

@@ -287,10 +287,5 @@ namespace UnityEngine
         {
             return Components.ToString();
         }
-
-        public string ToString(string format)
-        {
-            return Components.ToString(format);
-        }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Random (Unity engine): a real seeded xorshift128 generator with a capturable state.
+// Stand-in for UnityEngine.Random (Unity engine): a real seeded xorshift128 generator.
 using System;
 
 namespace UnityEngine

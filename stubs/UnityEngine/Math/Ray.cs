@@ -27,13 +27,6 @@ namespace UnityEngine
     [Serializable]
     public struct Ray2D
     {
-        private Vector2 m_Origin;
-        private Vector2 m_Direction;
-
-        public override string ToString()
-        {
-            return string.Format("Origin: {0}, Dir: {1}", m_Origin, m_Direction);
-        }
     }
 
     [Serializable]

@@ -278,7 +278,6 @@ namespace UnityEngine.SceneManagement
                 s_Active = data;
                 foreach (var s in previous)
                     Unload(s);
-                Time.s_LevelLoadTime = Time.s_Time;
                 if (activeSceneChanged != null)
                     activeSceneChanged(new Scene(old.handle), new Scene(data.handle));
             }

@@ -9,10 +9,8 @@ namespace UnityEngine
         internal static double s_Time;
         internal static double s_UnscaledTime;
         internal static double s_FixedTime;
-        internal static double s_LevelLoadTime;
         internal static float s_DeltaTime;
         internal static float s_UnscaledDeltaTime;
-        internal static float s_SmoothDeltaTime;
         internal static int s_FrameCount;
         internal static bool s_InFixedStep;
         static readonly Stopwatch s_Clock = Stopwatch.StartNew();
@@ -72,7 +70,6 @@ namespace UnityEngine
             s_UnscaledTime += dt;
             s_DeltaTime = Math.Min(dt, maximumDeltaTime) * s_TimeScale;
             s_Time += s_DeltaTime;
-            s_SmoothDeltaTime = s_FrameCount == 1 ? s_DeltaTime : s_SmoothDeltaTime + (s_DeltaTime - s_SmoothDeltaTime) * 0.2f;
         }
     }
 }

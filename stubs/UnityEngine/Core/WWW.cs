@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.WWW (Unity engine): downloads over HttpClient (http/https) or reads files (file:// and plain paths) asynchronously.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Text;
@@ -19,10 +18,6 @@ namespace UnityEngine
         volatile bool m_Done;
         public byte[] Data;
         public string Error;
-        public long ResponseCode;
-        public bool NetworkError;
-        public Dictionary<string, string> ResponseHeaders = new Dictionary<string, string>();
-        public ulong Uploaded;
 
         public bool Done
         {
@@ -66,28 +61,27 @@ namespace UnityEngine
             return url;
         }
 
-        public void Start(string url, string method, byte[] body, Dictionary<string, string> headers, int timeoutSeconds)
+        public void Start(string url)
         {
             if (string.IsNullOrEmpty(url))
             {
-                Fail("Malformed URL", true);
+                Fail("Malformed URL");
                 return;
             }
             if (IsHttp(url))
             {
                 url = Redirect(url);
-                Task.Run(() => RunHttp(url, method, body, headers, timeoutSeconds));
+                Task.Run(() => RunHttp(url));
             }
             else if (url.Contains("://") && !url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
-                Fail("Unsupported URL scheme: " + url, true);
+                Fail("Unsupported URL scheme: " + url);
             else
                 Task.Run(() => RunFile(LocalPath(url)));
         }
 
-        void Fail(string error, bool network)
+        void Fail(string error)
         {
             Error = error;
-            NetworkError = network;
             if (Data == null)
                 Data = new byte[0];
             m_Done = true;
@@ -98,62 +92,34 @@ namespace UnityEngine
             try
             {
                 Data = File.ReadAllBytes(path);
-                ResponseCode = 0;
                 m_Done = true;
             }
             catch (Exception e)
             {
-                Fail("Cannot open file " + path + ": " + e.Message, true);
+                Fail("Cannot open file " + path + ": " + e.Message);
             }
         }
 
-        async Task RunHttp(string url, string method, byte[] body, Dictionary<string, string> headers, int timeoutSeconds)
+        async Task RunHttp(string url)
         {
             try
             {
-                using (var request = new HttpRequestMessage(new HttpMethod(method), url))
+                using (var response = await s_Client.GetAsync(url, m_Cancel.Token).ConfigureAwait(false))
                 {
-                    string contentType = null;
-                    if (headers != null)
-                    {
-                        foreach (var h in headers)
-                        {
-                            if (string.Equals(h.Key, "Content-Type", StringComparison.OrdinalIgnoreCase))
-                                contentType = h.Value;
-                            else
-                                request.Headers.TryAddWithoutValidation(h.Key, h.Value);
-                        }
-                    }
-                    if (body != null)
-                    {
-                        request.Content = new ByteArrayContent(body);
-                        request.Content.Headers.TryAddWithoutValidation("Content-Type", contentType ?? "application/x-www-form-urlencoded");
-                        Uploaded = (ulong)body.Length;
-                    }
-                    if (timeoutSeconds > 0)
-                        m_Cancel.CancelAfter(TimeSpan.FromSeconds(timeoutSeconds));
-                    using (var response = await s_Client.SendAsync(request, m_Cancel.Token).ConfigureAwait(false))
-                    {
-                        ResponseCode = (long)response.StatusCode;
-                        foreach (var h in response.Headers)
-                            ResponseHeaders[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
-                        foreach (var h in response.Content.Headers)
-                            ResponseHeaders[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
-                        Data = await response.Content.ReadAsByteArrayAsync(m_Cancel.Token).ConfigureAwait(false);
-                        if (ResponseCode >= 400)
-                            Fail(ResponseCode + " " + response.ReasonPhrase, false);
-                        else
-                            m_Done = true;
-                    }
+                    Data = await response.Content.ReadAsByteArrayAsync(m_Cancel.Token).ConfigureAwait(false);
+                    if ((int)response.StatusCode >= 400)
+                        Fail((int)response.StatusCode + " " + response.ReasonPhrase);
+                    else
+                        m_Done = true;
                 }
             }
             catch (OperationCanceledException)
             {
-                Fail(m_Disposed ? "Request aborted" : "Request timeout", true);
+                Fail(m_Disposed ? "Request aborted" : "Request timeout");
             }
             catch (Exception e)
             {
-                Fail(e.InnerException != null ? e.InnerException.Message : e.Message, true);
+                Fail(e.InnerException != null ? e.InnerException.Message : e.Message);
             }
         }
 
@@ -176,7 +142,7 @@ namespace UnityEngine
         public WWW(string url)
         {
             m_Url = url;
-            m_Transfer.Start(url, "GET", null, null, 0);
+            m_Transfer.Start(url);
         }
 
         public string url

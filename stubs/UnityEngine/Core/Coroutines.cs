@@ -109,40 +109,22 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-
-        public WaitWhile(Func<bool> predicate)
-        {
-            m_Predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return m_Predicate(); }
-        }
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         internal volatile bool m_Done;
-        internal Func<bool> m_Poll;
         internal float m_Progress;
         bool m_Raised;
         Action<AsyncOperation> m_Completed;
 
         public bool isDone
         {
-            get { return m_Done || (m_Poll != null && m_Poll()); }
+            get { return m_Done; }
         }
 
         public float progress
         {
             get { return isDone ? 1f : m_Progress; }
         }
-
-        public int priority { get; set; }
 
         public bool allowSceneActivation { get; set; } = true;
 
@@ -165,11 +147,6 @@ namespace UnityEngine
         internal void Complete()
         {
             m_Done = true;
-            RaiseCompleted();
-        }
-
-        internal void RaiseCompleted()
-        {
             if (m_Raised)
                 return;
             m_Raised = true;

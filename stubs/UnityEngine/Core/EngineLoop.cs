@@ -1,4 +1,4 @@
-// Stand-in for Unity's player loop (Unity engine): the stand-in's own driver that sends script messages, runs coroutines, Invoke timers and deferred destroys frame by frame.
+// Stand-in for Unity's player loop (Unity engine): the stand-in's own driver that sends script messages, runs coroutines and deferred destroys frame by frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -62,7 +62,6 @@ namespace UnityEngine
             Application.DeliverOtherThreadLogs();
             CompactLive();
             RunDeferred();
-            PollOperations();
             RunStarts();
 
             int steps = 0;
@@ -93,7 +92,6 @@ namespace UnityEngine
             }
 
             RunCoroutines();
-            RunInvokes();
 
             foreach (var mb in LiveSnapshot())
             {
@@ -106,40 +104,12 @@ namespace UnityEngine
             s_Coroutines.RemoveAll(c => c.m_Done);
         }
 
-        public static void SendApplicationPause(bool paused)
-        {
-            SendToAll(m => m.OnApplicationPause, paused);
-        }
-
-        public static void SendApplicationFocus(bool focus)
-        {
-            Application.isFocused = focus;
-            SendToAll(m => m.OnApplicationFocus, focus);
-        }
-
-        public static void Reset()
-        {
-            foreach (var root in SceneManager.AllRoots())
-                DestroyNow(root);
-            s_Live.Clear();
-            s_Coroutines.Clear();
-            s_Invokes.Clear();
-            s_PendingDestroy.Clear();
-            s_Deferred.Clear();
-            s_Polled.Clear();
-            SceneManager.ResetScenes();
-            Time.ResetTime();
-            QuitRequested = false;
-            s_MainThreadId = 0;
-        }
-
         // ---------------------------------------------------------------- messages
 
         internal sealed class Messages
         {
             public MethodInfo Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy;
-            public MethodInfo OnApplicationPause, OnApplicationFocus, OnApplicationQuit;
-            public int Order;
+            public MethodInfo OnApplicationQuit;
         }
 
         static readonly Dictionary<Type, Messages> s_Messages = new Dictionary<Type, Messages>();
@@ -162,12 +132,8 @@ namespace UnityEngine
                 FixedUpdate = FindMessage(type, "FixedUpdate", null),
                 OnDisable = FindMessage(type, "OnDisable", null),
                 OnDestroy = FindMessage(type, "OnDestroy", null),
-                OnApplicationPause = FindMessage(type, "OnApplicationPause", false),
-                OnApplicationFocus = FindMessage(type, "OnApplicationFocus", false),
                 OnApplicationQuit = FindMessage(type, "OnApplicationQuit", null),
             };
-            var order = type.GetCustomAttribute<DefaultExecutionOrder>(true);
-            m.Order = order == null ? 0 : order.order;
             lock (s_Messages)
                 s_Messages[type] = m;
             return m;
@@ -332,17 +298,7 @@ namespace UnityEngine
 
         static MonoBehaviour[] LiveSnapshot()
         {
-            var array = s_Live.ToArray();
-            bool ordered = false;
-            foreach (var mb in array)
-            {
-                if (MessagesOf(mb.GetType()).Order != 0)
-                {
-                    ordered = true;
-                    break;
-                }
-            }
-            return ordered ? array.OrderBy(mb => MessagesOf(mb.GetType()).Order).ToArray() : array;
+            return s_Live.ToArray();
         }
 
         static void RunStarts()
@@ -428,7 +384,6 @@ namespace UnityEngine
                     if (mb.m_Awoken)
                         Call(mb, msgs.OnDestroy);
                     StopCoroutines(mb, co => true);
-                    CancelInvoke(mb, null);
                 }
                 if ((object)c.m_GameObject != null)
                     c.m_GameObject.m_Components.Remove(c);
@@ -463,7 +418,6 @@ namespace UnityEngine
                     if (mb.m_Awoken)
                         Call(mb, MessagesOf(mb.GetType()).OnDestroy);
                     StopCoroutines(mb, co => true);
-                    CancelInvoke(mb, null);
                 }
             }
             if ((object)go.m_Transform != null)
@@ -649,81 +603,14 @@ namespace UnityEngine
             }
         }
 
-        // ---------------------------------------------------------------- Invoke
-
-        sealed class InvokeEntry
-        {
-            public MonoBehaviour Owner;
-            public string Method;
-            public double Time;
-            public float Repeat;
-            public bool Cancelled;
-        }
-
-        static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
-
-        internal static void AddInvoke(MonoBehaviour owner, string methodName, float time, float repeatRate)
-        {
-            s_Invokes.Add(new InvokeEntry { Owner = owner, Method = methodName, Time = Time.s_Time + Math.Max(0f, time), Repeat = repeatRate });
-        }
-
-        internal static void CancelInvoke(MonoBehaviour owner, string methodName)
-        {
-            foreach (var e in s_Invokes)
-            {
-                if ((object)e.Owner == owner && (methodName == null || e.Method == methodName))
-                    e.Cancelled = true;
-            }
-            s_Invokes.RemoveAll(e => e.Cancelled);
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string methodName)
-        {
-            return s_Invokes.Any(e => !e.Cancelled && (object)e.Owner == owner && (methodName == null || e.Method == methodName));
-        }
-
-        static void RunInvokes()
-        {
-            var now = Time.s_Time;
-            foreach (var e in s_Invokes.ToArray())
-            {
-                if (e.Cancelled || e.Time > now)
-                    continue;
-                if (e.Owner.m_Destroyed)
-                {
-                    e.Cancelled = true;
-                    continue;
-                }
-                if (e.Repeat > 0f)
-                    e.Time += e.Repeat;
-                else
-                    e.Cancelled = true;
-                var method = FindMessage(e.Owner.GetType(), e.Method, null);
-                if (method == null || method.GetParameters().Length != 0)
-                {
-                    Debug.LogError("Trying to Invoke method: " + e.Owner.GetType().Name + "." + e.Method + " couldn't be called.");
-                    continue;
-                }
-                Call(e.Owner, method);
-            }
-            s_Invokes.RemoveAll(e => e.Cancelled);
-        }
-
         // ---------------------------------------------------------------- asynchronous operations
 
         static readonly List<Action> s_Deferred = new List<Action>();
-        static readonly List<AsyncOperation> s_Polled = new List<AsyncOperation>();
 
         // Runs an action at the start of the next frame (asynchronous loads complete there).
         internal static void Defer(Action action)
         {
             s_Deferred.Add(action);
-        }
-
-        // An operation finished by another thread; its completed event is raised on the frame loop.
-        internal static void Poll(AsyncOperation op)
-        {
-            s_Polled.Add(op);
         }
 
         static void RunDeferred()
@@ -739,18 +626,6 @@ namespace UnityEngine
                 catch (Exception e)
                 {
                     Debug.LogException(e);
-                }
-            }
-        }
-
-        static void PollOperations()
-        {
-            foreach (var op in s_Polled.ToArray())
-            {
-                if (op.isDone)
-                {
-                    s_Polled.Remove(op);
-                    op.RaiseCompleted();
                 }
             }
         }

@@ -1,18 +1,7 @@
-// Stand-in for UnityEngine.Profiling.Profiler (Unity engine): samples are not recorded.
+// Stand-in for UnityEngine.Profiling.Profiler (Unity engine): the bare type that the Lua type list in LuaWrapPusher.cs names.
 namespace UnityEngine.Profiling
 {
     public static class Profiler
     {
-        public static void BeginSample(string name)
-        {
-        }
-
-        public static void BeginSample(string name, Object targetObject)
-        {
-        }
-
-        public static void EndSample()
-        {
-        }
     }
 }

@@ -1,14 +1,11 @@
 // Stand-in for UnityEngine.Camera (Unity engine): draws nothing; keeps its settings and does the real projection maths from its transform and the screen size.
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public enum CameraClearFlags
     {
         Skybox = 1,
-        Color = 2,
         SolidColor = 2,
-        Depth = 3,
         Nothing = 4
     }
 
@@ -16,28 +13,20 @@ namespace UnityEngine
     public enum DepthTextureMode
     {
         None = 0,
-        Depth = 1,
-        DepthNormals = 2,
-        MotionVectors = 4
+        Depth = 1
     }
 
     [System.Flags]
     public enum CameraType
     {
         Game = 1,
-        SceneView = 2,
-        Preview = 4,
-        VR = 8,
-        Reflection = 16
+        SceneView = 2
     }
 
     public sealed class Camera : Behaviour
     {
         public enum MonoOrStereoscopicEye
         {
-            Left = 0,
-            Right = 1,
-            Mono = 2
         }
 
         public enum StereoscopicEye
@@ -49,7 +38,6 @@ namespace UnityEngine
         public delegate void CameraCallback(Camera cam);
 
         public static CameraCallback onPreCull;
-        public static CameraCallback onPreRender;
         public static CameraCallback onPostRender;
 
         private float? _aspect;
@@ -78,7 +66,6 @@ namespace UnityEngine
         public bool useOcclusionCulling { get; set; } = true;
         public DepthTextureMode depthTextureMode { get; set; }
         public CameraType cameraType { get; set; } = CameraType.Game;
-        public int targetDisplay { get; set; }
 
         public static Camera main
         {
@@ -93,36 +80,6 @@ namespace UnityEngine
                 }
                 return null;
             }
-        }
-
-        public static Camera[] allCameras
-        {
-            get
-            {
-                var list = new List<Camera>();
-                foreach (var camera in Object.FindObjectsOfType<Camera>())
-                {
-                    if (camera.enabled)
-                    {
-                        list.Add(camera);
-                    }
-                }
-                list.Sort((a, b) => a.depth.CompareTo(b.depth));
-                return list.ToArray();
-            }
-        }
-
-        public static int allCamerasCount
-        {
-            get { return allCameras.Length; }
-        }
-
-        public static int GetAllCameras(Camera[] cameras)
-        {
-            var all = allCameras;
-            int count = System.Math.Min(all.Length, cameras.Length);
-            System.Array.Copy(all, cameras, count);
-            return count;
         }
 
         public Rect pixelRect
@@ -180,11 +137,6 @@ namespace UnityEngine
             set { _aspect = value; }
         }
 
-        public void ResetAspect()
-        {
-            _aspect = null;
-        }
-
         public Matrix4x4 projectionMatrix
         {
             get
@@ -228,25 +180,11 @@ namespace UnityEngine
             get { return worldToCameraMatrix.inverse; }
         }
 
-        public void ResetWorldToCameraMatrix()
-        {
-            _world_to_camera = null;
-        }
-
-        public Vector3 velocity
-        {
-            get { return Vector3.zero; }
-        }
-
         public void Render()
         {
         }
 
         public void SetTargetBuffers(RenderBuffer colorBuffer, RenderBuffer depthBuffer)
-        {
-        }
-
-        public void SetTargetBuffers(RenderBuffer[] colorBuffer, RenderBuffer depthBuffer)
         {
         }
 

@@ -1,21 +1,8 @@
-// Stand-in for UnityEngine.Mesh, MeshFilter, CombineInstance and BoneWeight (Unity engine): keeps the vertex data on the CPU; nothing is uploaded or drawn.
-using System;
+// Stand-in for UnityEngine.Mesh, MeshFilter, and CombineInstance (Unity engine): keeps the vertex data on the CPU; nothing is uploaded or drawn.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public struct BoneWeight
-    {
-        public int boneIndex0 { get; set; }
-        public int boneIndex1 { get; set; }
-        public int boneIndex2 { get; set; }
-        public int boneIndex3 { get; set; }
-        public float weight0 { get; set; }
-        public float weight1 { get; set; }
-        public float weight2 { get; set; }
-        public float weight3 { get; set; }
-    }
-
     public struct CombineInstance
     {
         public Mesh mesh { get; set; }
@@ -30,17 +17,10 @@ namespace UnityEngine
         private Vector3[] _normals = new Vector3[0];
         private Vector4[] _tangents = new Vector4[0];
         private Color[] _colors = new Color[0];
-        private BoneWeight[] _bone_weights = new BoneWeight[0];
-        private Matrix4x4[] _bindposes = new Matrix4x4[0];
         private Vector4[][] _uvs = new Vector4[8][];
         private int[][] _submeshes = new int[][] { new int[0] };
 
         public Bounds bounds { get; set; }
-
-        public bool isReadable
-        {
-            get { return true; }
-        }
 
         public int vertexCount
         {
@@ -50,15 +30,6 @@ namespace UnityEngine
         public int subMeshCount
         {
             get { return _submeshes.Length; }
-            set
-            {
-                var submeshes = new int[Math.Max(0, value)][];
-                for (int i = 0; i < submeshes.Length; i++)
-                {
-                    submeshes[i] = i < _submeshes.Length ? _submeshes[i] : new int[0];
-                }
-                _submeshes = submeshes;
-            }
         }
 
         public Vector3[] vertices
@@ -85,28 +56,10 @@ namespace UnityEngine
             set { _colors = Copy(value); }
         }
 
-        public BoneWeight[] boneWeights
-        {
-            get { return (BoneWeight[])_bone_weights.Clone(); }
-            set { _bone_weights = Copy(value); }
-        }
-
-        public Matrix4x4[] bindposes
-        {
-            get { return (Matrix4x4[])_bindposes.Clone(); }
-            set { _bindposes = Copy(value); }
-        }
-
         public Vector2[] uv
         {
             get { return GetUV2(0); }
             set { SetUV2(0, value); }
-        }
-
-        public Vector2[] uv2
-        {
-            get { return GetUV2(1); }
-            set { SetUV2(1, value); }
         }
 
         public int[] triangles
@@ -127,55 +80,9 @@ namespace UnityEngine
             }
         }
 
-        public int[] GetTriangles(int submesh)
-        {
-            return (int[])_submeshes[submesh].Clone();
-        }
-
-        public void SetTriangles(int[] triangles, int submesh)
-        {
-            if (submesh >= _submeshes.Length)
-            {
-                subMeshCount = submesh + 1;
-            }
-            var submeshes = (int[][])_submeshes.Clone();
-            submeshes[submesh] = Copy(triangles);
-            _submeshes = submeshes;
-            RecalculateBounds();
-        }
-
-        public void SetUVs(int channel, List<Vector2> uvs)
-        {
-            var values = new Vector4[uvs.Count];
-            for (int i = 0; i < values.Length; i++)
-            {
-                values[i] = new Vector4(uvs[i].x, uvs[i].y, 0f, 0f);
-            }
-            SetChannel(channel, values);
-        }
-
-        public void SetUVs(int channel, List<Vector3> uvs)
-        {
-            var values = new Vector4[uvs.Count];
-            for (int i = 0; i < values.Length; i++)
-            {
-                values[i] = new Vector4(uvs[i].x, uvs[i].y, uvs[i].z, 0f);
-            }
-            SetChannel(channel, values);
-        }
-
         public void SetUVs(int channel, List<Vector4> uvs)
         {
             SetChannel(channel, uvs.ToArray());
-        }
-
-        public void GetUVs(int channel, List<Vector2> uvs)
-        {
-            uvs.Clear();
-            foreach (var v in _uvs[channel] ?? new Vector4[0])
-            {
-                uvs.Add(new Vector2(v.x, v.y));
-            }
         }
 
         public void GetUVs(int channel, List<Vector4> uvs)
@@ -195,7 +102,6 @@ namespace UnityEngine
             _normals = new Vector3[0];
             _tangents = new Vector4[0];
             _colors = new Color[0];
-            _bone_weights = new BoneWeight[0];
             _uvs = new Vector4[8][];
             _submeshes = new int[][] { new int[0] };
             bounds = new Bounds();
@@ -220,22 +126,8 @@ namespace UnityEngine
             bounds = b;
         }
 
-        public void MarkDynamic()
-        {
-        }
-
         public void UploadMeshData(bool markNoLongerReadable)
         {
-        }
-
-        public void CombineMeshes(CombineInstance[] combine)
-        {
-            CombineMeshes(combine, true, true);
-        }
-
-        public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes)
-        {
-            CombineMeshes(combine, mergeSubMeshes, true);
         }
 
         // Appends every instance's vertices (moved by its matrix when useMatrices) and the triangles of its
@@ -246,11 +138,10 @@ namespace UnityEngine
             var normals = new List<Vector3>();
             var tangents = new List<Vector4>();
             var colors = new List<Color>();
-            var weights = new List<BoneWeight>();
             var uvs = new List<Vector4>[8];
             var submeshes = new List<int[]>();
             var merged = new List<int>();
-            bool has_normals = false, has_tangents = false, has_colors = false, has_weights = false;
+            bool has_normals = false, has_tangents = false, has_colors = false;
             var has_uvs = new bool[8];
             foreach (var ci in combine)
             {
@@ -261,7 +152,6 @@ namespace UnityEngine
                 has_normals |= ci.mesh._normals.Length > 0;
                 has_tangents |= ci.mesh._tangents.Length > 0;
                 has_colors |= ci.mesh._colors.Length > 0;
-                has_weights |= ci.mesh._bone_weights.Length > 0;
                 for (int c = 0; c < 8; c++)
                 {
                     has_uvs[c] |= ci.mesh._uvs[c] != null && ci.mesh._uvs[c].Length > 0;
@@ -297,10 +187,6 @@ namespace UnityEngine
                     {
                         colors.Add(i < mesh._colors.Length ? mesh._colors[i] : Color.white);
                     }
-                    if (has_weights)
-                    {
-                        weights.Add(i < mesh._bone_weights.Length ? mesh._bone_weights[i] : new BoneWeight());
-                    }
                     for (int c = 0; c < 8; c++)
                     {
                         if (has_uvs[c])
@@ -329,7 +215,6 @@ namespace UnityEngine
             _normals = normals.ToArray();
             _tangents = tangents.ToArray();
             _colors = colors.ToArray();
-            _bone_weights = weights.ToArray();
             _uvs = new Vector4[8][];
             for (int c = 0; c < 8; c++)
             {
@@ -352,8 +237,6 @@ namespace UnityEngine
             _normals = source._normals;
             _tangents = source._tangents;
             _colors = source._colors;
-            _bone_weights = source._bone_weights;
-            _bindposes = source._bindposes;
             _uvs = (Vector4[][])source._uvs.Clone();
             _submeshes = (int[][])source._submeshes.Clone();
             bounds = source.bounds;

@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.Renderer, MeshRenderer, SkinnedMeshRenderer, LineRenderer and Sprite (Unity engine): keep materials and settings; draw nothing.
 using System.Collections.Generic;
-using UnityEngine.Rendering;
 
 namespace UnityEngine
 {
@@ -11,37 +10,13 @@ namespace UnityEngine
         private List<Material> _owned = new List<Material>();
 
         public bool enabled { get; set; } = true;
-        public bool isVisible
-        {
-            get { return false; }
-        }
-
         public int sortingOrder { get; set; }
-        public int sortingLayerID { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public ShadowCastingMode shadowCastingMode { get; set; } = ShadowCastingMode.On;
-        public bool receiveShadows { get; set; } = true;
-        public LightProbeUsage lightProbeUsage { get; set; } = LightProbeUsage.BlendProbes;
-        public ReflectionProbeUsage reflectionProbeUsage { get; set; } = ReflectionProbeUsage.BlendProbes;
-        public Transform probeAnchor { get; set; }
-        public int lightmapIndex { get; set; } = -1;
-        public Vector4 lightmapScaleOffset { get; set; } = new Vector4(1f, 1f, 0f, 0f);
-        public bool allowOcclusionWhenDynamic { get; set; } = true;
 
         internal override void ResetEngineState()
         {
             base.ResetEngineState();
             _materials = (Material[])_materials.Clone();
             _owned = new List<Material>(_owned);
-        }
-
-        public virtual Bounds bounds
-        {
-            get
-            {
-                var t = transform;
-                return new Bounds(t != null ? t.position : Vector3.zero, Vector3.zero);
-            }
         }
 
         public Material sharedMaterial
@@ -126,37 +101,6 @@ namespace UnityEngine
     public class MeshRenderer : Renderer
     {
         public Mesh additionalVertexStreams { get; set; }
-
-        public override Bounds bounds
-        {
-            get
-            {
-                var filter = GetComponent<MeshFilter>();
-                if (filter == null || filter.sharedMesh == null)
-                {
-                    return base.bounds;
-                }
-                var local = filter.sharedMesh.bounds;
-                var matrix = transform.localToWorldMatrix;
-                var world = new Bounds(matrix.MultiplyPoint3x4(local.center), Vector3.zero);
-                Vector3 min = local.min;
-                Vector3 max = local.max;
-                for (int i = 0; i < 8; i++)
-                {
-                    var corner = new Vector3((i & 1) == 0 ? min.x : max.x, (i & 2) == 0 ? min.y : max.y, (i & 4) == 0 ? min.z : max.z);
-                    world.Encapsulate(matrix.MultiplyPoint3x4(corner));
-                }
-                return world;
-            }
-        }
-    }
-
-    public enum SkinQuality
-    {
-        Auto = 0,
-        Bone1 = 1,
-        Bone2 = 2,
-        Bone4 = 4
     }
 
     public class SkinnedMeshRenderer : Renderer
@@ -164,10 +108,6 @@ namespace UnityEngine
         private Transform[] _bones = new Transform[0];
 
         public Mesh sharedMesh { get; set; }
-        public Transform rootBone { get; set; }
-        public SkinQuality quality { get; set; }
-        public bool updateWhenOffscreen { get; set; }
-        public Bounds localBounds { get; set; }
 
         public Transform[] bones
         {
@@ -197,9 +137,6 @@ namespace UnityEngine
         public bool loop { get; set; }
         public float startWidth { get; set; } = 1f;
         public float endWidth { get; set; } = 1f;
-        public float widthMultiplier { get; set; } = 1f;
-        public Color startColor { get; set; } = Color.white;
-        public Color endColor { get; set; } = Color.white;
 
         public int positionCount
         {
@@ -219,12 +156,6 @@ namespace UnityEngine
             endWidth = end;
         }
 
-        public void SetColors(Color start, Color end)
-        {
-            startColor = start;
-            endColor = end;
-        }
-
         public void SetVertexCount(int count)
         {
             positionCount = count;
@@ -239,23 +170,10 @@ namespace UnityEngine
         {
             return _positions[index];
         }
-
-        public void SetPositions(Vector3[] positions)
-        {
-            _positions = (Vector3[])positions.Clone();
-        }
-
-        public int GetPositions(Vector3[] positions)
-        {
-            int count = System.Math.Min(positions.Length, _positions.Length);
-            System.Array.Copy(_positions, positions, count);
-            return count;
-        }
     }
 
     public enum SpriteMeshType
     {
-        FullRect = 0,
         Tight = 1
     }
 
@@ -267,29 +185,10 @@ namespace UnityEngine
         public Vector2 pivot { get; private set; }
         public float pixelsPerUnit { get; private set; }
         public Vector4 border { get; private set; }
-        public bool packed
-        {
-            get { return false; }
-        }
-
-        public Bounds bounds
-        {
-            get
-            {
-                var size = new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0f);
-                var center = new Vector3((rect.width * 0.5f - pivot.x) / pixelsPerUnit, (rect.height * 0.5f - pivot.y) / pixelsPerUnit, 0f);
-                return new Bounds(center, size);
-            }
-        }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
             return Create(texture, rect, pivot, 100f, 0, SpriteMeshType.Tight, Vector4.zero);
-        }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
-        {
-            return Create(texture, rect, pivot, pixelsPerUnit, 0, SpriteMeshType.Tight, Vector4.zero);
         }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude, SpriteMeshType meshType, Vector4 border)

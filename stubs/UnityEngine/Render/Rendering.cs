@@ -3,18 +3,9 @@ namespace UnityEngine.Rendering
 {
     public enum GraphicsDeviceType
     {
-        Direct3D11 = 2,
         Null = 4,
-        OpenGLES2 = 8,
         OpenGLES3 = 11,
-        PlayStation4 = 13,
-        XboxOne = 14,
-        Metal = 16,
-        OpenGLCore = 17,
-        Direct3D12 = 18,
-        Vulkan = 21,
-        Switch = 22,
-        XboxOneD3D12 = 23
+        Metal = 16
     }
 
     public enum GraphicsTier
@@ -27,20 +18,13 @@ namespace UnityEngine.Rendering
     public enum ReflectionProbeMode
     {
         Baked = 0,
-        Realtime = 1,
         Custom = 2
     }
 
     public enum TextureDimension
     {
-        Unknown = -1,
-        None = 0,
-        Any = 1,
         Tex2D = 2,
-        Tex3D = 3,
-        Cube = 4,
-        Tex2DArray = 5,
-        CubeArray = 6
+        Cube = 4
     }
 
     public enum ShadowCastingMode
@@ -65,48 +49,6 @@ namespace UnityEngine.Rendering
         BlendProbes = 1,
         BlendProbesAndSkybox = 2,
         Simple = 3
-    }
-
-    public enum CompareFunction
-    {
-        Disabled = 0,
-        Never = 1,
-        Less = 2,
-        Equal = 3,
-        LessEqual = 4,
-        Greater = 5,
-        NotEqual = 6,
-        GreaterEqual = 7,
-        Always = 8
-    }
-
-    public enum BlendMode
-    {
-        Zero = 0,
-        One = 1,
-        DstColor = 2,
-        SrcColor = 3,
-        OneMinusDstColor = 4,
-        SrcAlpha = 5,
-        OneMinusSrcColor = 6,
-        DstAlpha = 7,
-        OneMinusDstAlpha = 8,
-        SrcAlphaSaturate = 9,
-        OneMinusSrcAlpha = 10
-    }
-
-    public enum AmbientMode
-    {
-        Skybox = 0,
-        Trilight = 1,
-        Flat = 3,
-        Custom = 4
-    }
-
-    public enum DefaultReflectionMode
-    {
-        Skybox = 0,
-        Custom = 1
     }
 }
 

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Screen, SystemInfo and Handheld (Unity engine): a plain desktop screen and machine; values keep what is set.
+// Stand-in for UnityEngine.Screen and SystemInfo (Unity engine): a plain desktop screen and machine; values keep what is set.
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -22,21 +22,6 @@ namespace UnityEngine
 
     public enum ScreenOrientation
     {
-        Unknown = 0,
-        Portrait = 1,
-        PortraitUpsideDown = 2,
-        LandscapeLeft = 3,
-        LandscapeRight = 4,
-        AutoRotation = 5,
-        Landscape = 3
-    }
-
-    public enum FullScreenMode
-    {
-        ExclusiveFullScreen = 0,
-        FullScreenWindow = 1,
-        MaximizedWindow = 2,
-        Windowed = 3
     }
 
     public sealed class SleepTimeout
@@ -51,7 +36,6 @@ namespace UnityEngine
         private static int _height = 720;
         private static int _refreshRate = 60;
         private static bool _fullScreen;
-        private static Rect? _safeArea;
 
         public static int width
         {
@@ -65,14 +49,7 @@ namespace UnityEngine
 
         public static float dpi { get; set; } = 96f;
 
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
-
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-
-        public static bool autorotateToPortrait { get; set; }
-        public static bool autorotateToPortraitUpsideDown { get; set; }
-        public static bool autorotateToLandscapeLeft { get; set; } = true;
-        public static bool autorotateToLandscapeRight { get; set; } = true;
 
         public static bool fullScreen
         {
@@ -80,26 +57,9 @@ namespace UnityEngine
             set { _fullScreen = value; }
         }
 
-        public static FullScreenMode fullScreenMode
-        {
-            get { return _fullScreen ? FullScreenMode.FullScreenWindow : FullScreenMode.Windowed; }
-            set { _fullScreen = value != FullScreenMode.Windowed; }
-        }
-
-        public static Rect safeArea
-        {
-            get { return _safeArea ?? new Rect(0f, 0f, _width, _height); }
-            set { _safeArea = value; }
-        }
-
         public static Resolution currentResolution
         {
             get { return new Resolution { width = _width, height = _height, refreshRate = _refreshRate }; }
-        }
-
-        public static Resolution[] resolutions
-        {
-            get { return new Resolution[] { currentResolution }; }
         }
 
         public static void SetResolution(int width, int height, bool fullscreen)
@@ -121,9 +81,6 @@ namespace UnityEngine
 
     public enum DeviceType
     {
-        Unknown = 0,
-        Handheld = 1,
-        Console = 2,
         Desktop = 3
     }
 
@@ -138,8 +95,6 @@ namespace UnityEngine
 
     public enum NPOTSupport
     {
-        None = 0,
-        Restricted = 1,
         Full = 2
     }
 
@@ -148,7 +103,6 @@ namespace UnityEngine
         private static string _deviceUniqueIdentifier;
 
         public static string deviceModel { get; set; } = "Linux PC";
-        public static string deviceName { get; set; } = Environment.MachineName;
         public static DeviceType deviceType { get; set; } = DeviceType.Desktop;
         public static string operatingSystem { get; set; } = RuntimeInformation.OSDescription;
         public static string processorType { get; set; } = RuntimeInformation.ProcessArchitecture.ToString();
@@ -210,18 +164,6 @@ namespace UnityEngine
         public static bool SupportsTextureFormat(TextureFormat format)
         {
             return true;
-        }
-    }
-
-    public sealed class Handheld
-    {
-        public static void Vibrate()
-        {
-        }
-
-        public static bool PlayFullScreenMovie(string path)
-        {
-            return false;
         }
     }
 }

@@ -12,10 +12,6 @@ namespace UnityEngine
 
         public static int globalMaximumLOD { get; set; } = int.MaxValue;
 
-        public int maximumLOD { get; set; } = int.MaxValue;
-
-        public int renderQueue { get; set; } = 2000;
-
         public bool isSupported
         {
             get { return true; }
@@ -65,11 +61,6 @@ namespace UnityEngine
             _global_keywords.Remove(keyword);
         }
 
-        public static bool IsKeywordEnabled(string keyword)
-        {
-            return _global_keywords.Contains(keyword);
-        }
-
         private static T GetGlobal<T>(int id)
         {
             object value;
@@ -78,46 +69,21 @@ namespace UnityEngine
 
         public static void SetGlobalFloat(string name, float value) { _globals[PropertyToID(name)] = value; }
         public static void SetGlobalFloat(int nameID, float value) { _globals[nameID] = value; }
-        public static void SetGlobalInt(string name, int value) { _globals[PropertyToID(name)] = (float)value; }
-        public static void SetGlobalInt(int nameID, int value) { _globals[nameID] = (float)value; }
         public static void SetGlobalVector(string name, Vector4 value) { _globals[PropertyToID(name)] = value; }
         public static void SetGlobalVector(int nameID, Vector4 value) { _globals[nameID] = value; }
-        public static void SetGlobalColor(string name, Color value) { _globals[PropertyToID(name)] = value; }
         public static void SetGlobalColor(int nameID, Color value) { _globals[nameID] = value; }
         public static void SetGlobalTexture(string name, Texture value) { _globals[PropertyToID(name)] = value; }
         public static void SetGlobalTexture(int nameID, Texture value) { _globals[nameID] = value; }
-        public static void SetGlobalMatrix(string name, Matrix4x4 value) { _globals[PropertyToID(name)] = value; }
-        public static void SetGlobalMatrix(int nameID, Matrix4x4 value) { _globals[nameID] = value; }
 
         public static float GetGlobalFloat(string name) { return GetGlobal<float>(PropertyToID(name)); }
-        public static float GetGlobalFloat(int nameID) { return GetGlobal<float>(nameID); }
-        public static int GetGlobalInt(string name) { return (int)GetGlobal<float>(PropertyToID(name)); }
-        public static int GetGlobalInt(int nameID) { return (int)GetGlobal<float>(nameID); }
         public static Vector4 GetGlobalVector(string name) { return GetGlobal<Vector4>(PropertyToID(name)); }
-        public static Vector4 GetGlobalVector(int nameID) { return GetGlobal<Vector4>(nameID); }
-        public static Color GetGlobalColor(string name) { return GetGlobal<Color>(PropertyToID(name)); }
-        public static Color GetGlobalColor(int nameID) { return GetGlobal<Color>(nameID); }
         public static Texture GetGlobalTexture(string name) { return GetGlobal<Texture>(PropertyToID(name)); }
-        public static Texture GetGlobalTexture(int nameID) { return GetGlobal<Texture>(nameID); }
-        public static Matrix4x4 GetGlobalMatrix(string name) { return GetGlobal<Matrix4x4>(PropertyToID(name)); }
-        public static Matrix4x4 GetGlobalMatrix(int nameID) { return GetGlobal<Matrix4x4>(nameID); }
-
-        public static void WarmupAllShaders()
-        {
-        }
     }
 
     public sealed class ShaderVariantCollection : Object
     {
         public struct ShaderVariant
         {
-        }
-
-        public bool isWarmedUp { get; private set; }
-
-        public void WarmUp()
-        {
-            isWarmedUp = true;
         }
     }
 }

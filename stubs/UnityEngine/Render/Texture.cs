@@ -95,28 +95,22 @@ namespace UnityEngine
     public enum RenderTextureReadWrite
     {
         Default = 0,
-        Linear = 1,
-        sRGB = 2
+        Linear = 1
     }
 
     public enum FilterMode
     {
-        Point = 0,
-        Bilinear = 1,
-        Trilinear = 2
+        Bilinear = 1
     }
 
     public enum TextureWrapMode
     {
         Repeat = 0,
-        Clamp = 1,
-        Mirror = 2,
-        MirrorOnce = 3
+        Clamp = 1
     }
 
     public enum CubemapFace
     {
-        Unknown = -1,
         PositiveX = 0,
         NegativeX = 1,
         PositiveY = 2,
@@ -127,10 +121,6 @@ namespace UnityEngine
 
     public struct RenderBuffer
     {
-        public IntPtr GetNativeRenderBufferPtr()
-        {
-            return IntPtr.Zero;
-        }
     }
 
     public class Texture : Object
@@ -153,20 +143,12 @@ namespace UnityEngine
         public virtual TextureDimension dimension { get; set; } = TextureDimension.Tex2D;
         public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
         public TextureWrapMode wrapMode { get; set; }
-        public TextureWrapMode wrapModeU { get; set; }
-        public TextureWrapMode wrapModeV { get; set; }
         public int anisoLevel { get; set; } = 1;
-        public float mipMapBias { get; set; }
         public virtual int mipmapCount { get; protected set; } = 1;
 
         public Vector2 texelSize
         {
             get { return new Vector2(width > 0 ? 1f / width : 0f, height > 0 ? 1f / height : 0f); }
-        }
-
-        public IntPtr GetNativeTexturePtr()
-        {
-            return IntPtr.Zero;
         }
     }
 
@@ -174,21 +156,12 @@ namespace UnityEngine
     {
         public enum EXRFlags
         {
-            None = 0,
-            OutputAsFloat = 1,
-            CompressZIP = 2,
-            CompressRLE = 4,
-            CompressPIZ = 8
         }
 
         private Color[] _pixels;
         private object _owner;
 
         public TextureFormat format { get; private set; }
-        public bool isReadable
-        {
-            get { return true; }
-        }
 
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true, false)
         {
@@ -241,36 +214,9 @@ namespace UnityEngine
             return _pixels[y * width + x];
         }
 
-        public Color GetPixelBilinear(float u, float v)
-        {
-            return GetPixel((int)(u * width), (int)(v * height));
-        }
-
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (x >= 0 && y >= 0 && x < width && y < height)
-            {
-                Own();
-                _pixels[y * width + x] = color;
-            }
-        }
-
         public Color[] GetPixels()
         {
             return (Color[])_pixels.Clone();
-        }
-
-        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
-        {
-            var result = new Color[blockWidth * blockHeight];
-            for (int j = 0; j < blockHeight; j++)
-            {
-                for (int i = 0; i < blockWidth; i++)
-                {
-                    result[j * blockWidth + i] = GetPixel(x + i, y + j);
-                }
-            }
-            return result;
         }
 
         public void SetPixels(Color[] colors)
@@ -281,27 +227,6 @@ namespace UnityEngine
             }
             Own();
             Array.Copy(colors, _pixels, _pixels.Length);
-        }
-
-        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
-        {
-            for (int j = 0; j < blockHeight; j++)
-            {
-                for (int i = 0; i < blockWidth; i++)
-                {
-                    SetPixel(x + i, y + j, colors[j * blockWidth + i]);
-                }
-            }
-        }
-
-        public Color32[] GetPixels32()
-        {
-            var result = new Color32[_pixels.Length];
-            for (int i = 0; i < _pixels.Length; i++)
-            {
-                result[i] = _pixels[i];
-            }
-            return result;
         }
 
         public void SetPixels32(Color32[] colors)
@@ -321,25 +246,7 @@ namespace UnityEngine
         {
         }
 
-        public bool Resize(int width, int height)
-        {
-            base.width = width;
-            base.height = height;
-            _pixels = new Color[Math.Max(0, width) * Math.Max(0, height)];
-            return true;
-        }
-
-        public bool Resize(int width, int height, TextureFormat format, bool hasMipMap)
-        {
-            this.format = format;
-            return Resize(width, height);
-        }
-
         public void ReadPixels(Rect source, int destX, int destY)
-        {
-        }
-
-        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps)
         {
         }
 
@@ -348,22 +255,7 @@ namespace UnityEngine
             return false;
         }
 
-        public bool LoadImage(byte[] data, bool markNonReadable)
-        {
-            return false;
-        }
-
         public byte[] EncodeToPNG()
-        {
-            return new byte[0];
-        }
-
-        public byte[] EncodeToJPG()
-        {
-            return new byte[0];
-        }
-
-        public byte[] EncodeToJPG(int quality)
         {
             return new byte[0];
         }
@@ -411,20 +303,6 @@ namespace UnityEngine
             return _faces[(int)face][y * width + x];
         }
 
-        public void SetPixel(CubemapFace face, int x, int y, Color color)
-        {
-            if (x >= 0 && y >= 0 && x < width && y < height)
-            {
-                Own();
-                _faces[(int)face][y * width + x] = color;
-            }
-        }
-
-        public Color[] GetPixels(CubemapFace face)
-        {
-            return (Color[])_faces[(int)face].Clone();
-        }
-
         public void SetPixels(Color[] colors, CubemapFace face)
         {
             Own();
@@ -446,8 +324,6 @@ namespace UnityEngine
         public int depth { get; set; }
         public RenderTextureFormat format { get; set; }
         public int antiAliasing { get; set; } = 1;
-        public bool useMipMap { get; set; }
-        public bool autoGenerateMips { get; set; } = true;
         public bool sRGB { get; private set; }
         public RenderBuffer colorBuffer
         {
@@ -507,11 +383,6 @@ namespace UnityEngine
         public static RenderTexture GetTemporary(int width, int height)
         {
             return GetTemporary(width, height, 0, RenderTextureFormat.Default, RenderTextureReadWrite.Default, 1);
-        }
-
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer)
-        {
-            return GetTemporary(width, height, depthBuffer, RenderTextureFormat.Default, RenderTextureReadWrite.Default, 1);
         }
 
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format)

@@ -117,26 +117,8 @@ namespace UnityEngine
         public Color GetColor(string name) { return GetColor(Shader.PropertyToID(name)); }
         public Texture GetTexture(string name) { return Get<Texture>(Shader.PropertyToID(name)); }
 
-        public Vector4 GetVector(int nameID)
-        {
-            object value;
-            if (_values.TryGetValue(nameID, out value) && value is Color)
-            {
-                var c = (Color)value;
-                return new Vector4(c.r, c.g, c.b, c.a);
-            }
-            return Get<Vector4>(nameID);
-        }
-
-        public Color GetColor(int nameID)
-        {
-            object value;
-            if (_values.TryGetValue(nameID, out value) && value is Vector4)
-            {
-                var v = (Vector4)value;
-                return new Color(v.x, v.y, v.z, v.w);
-            }
-            return Get<Color>(nameID);
-        }
+        // A colour reads back as a vector and a vector as a colour, as in Unity.
+        public Vector4 GetVector(int nameID) { return _values.TryGetValue(nameID, out var value) && value is Color c ? (Vector4)c : Get<Vector4>(nameID); }
+        public Color GetColor(int nameID) { return _values.TryGetValue(nameID, out var value) && value is Vector4 v ? (Color)v : Get<Color>(nameID); }
     }
 }

@@ -66,6 +66,11 @@ namespace UnityEngine
             return new Vector4(c.r, c.g, c.b, c.a);
         }
 
+        public static implicit operator Color(Vector4 v)
+        {
+            return new Color(v.x, v.y, v.z, v.w);
+        }
+
         public override bool Equals(object other)
         {
             return other is Color && Equals((Color)other);

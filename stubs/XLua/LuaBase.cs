@@ -151,34 +151,6 @@ namespace XLua
             return As<T>(value);
         }
 
-        public void SetInPath<T>(string path, T val)
-        {
-            int dot = path.LastIndexOf('.');
-            if (dot < 0)
-            {
-                Set(path, val);
-                return;
-            }
-            LuaTable parent = GetInPath<LuaTable>(path.Substring(0, dot));
-            if (parent == null)
-            {
-                throw new LuaException("no table at " + path.Substring(0, dot));
-            }
-            parent.Set(path.Substring(dot + 1), val);
-        }
-
-        public int Length
-        {
-            get
-            {
-                IntPtr L = CheckedL();
-                push(L);
-                int n = (int)Native.lua_rawlen(L, -1);
-                LuaAPI.lua_settop(L, -2);
-                return n;
-            }
-        }
-
         public T Cast<T>()
         {
             IntPtr L = CheckedL();

@@ -211,38 +211,14 @@ namespace XLua
                 case bool b:
                     Native.lua_pushboolean(L, b ? 1 : 0);
                     return;
-                case int i:
-                    Native.lua_pushinteger(L, i);
-                    return;
-                case long l:
-                    Native.lua_pushinteger(L, l);
-                    return;
-                case float f:
-                    Native.lua_pushnumber(L, f);
-                    return;
-                case double d:
-                    Native.lua_pushnumber(L, d);
-                    return;
-                case uint u:
-                    Native.lua_pushinteger(L, u);
+                case int or long or uint or short or ushort or byte or sbyte or char:
+                    Native.lua_pushinteger(L, Convert.ToInt64(o));
                     return;
                 case ulong ul:
                     Native.lua_pushinteger(L, unchecked((long)ul));
                     return;
-                case short sh:
-                    Native.lua_pushinteger(L, sh);
-                    return;
-                case ushort us:
-                    Native.lua_pushinteger(L, us);
-                    return;
-                case byte by:
-                    Native.lua_pushinteger(L, by);
-                    return;
-                case sbyte sb:
-                    Native.lua_pushinteger(L, sb);
-                    return;
-                case char c:
-                    Native.lua_pushinteger(L, c);
+                case float or double:
+                    Native.lua_pushnumber(L, Convert.ToDouble(o));
                     return;
                 case byte[] bytes:
                     LuaAPI.lua_pushstring(L, bytes);

@@ -59,16 +59,6 @@ namespace Chronos
         {
         }
 
-        public float speed
-        {
-            get { return _speed; }
-            set
-            {
-                _speed = value;
-                AdjustProperties();
-            }
-        }
-
         public override void Initialize()
         {
             _speed = component.speed;
@@ -91,16 +81,6 @@ namespace Chronos
 
         public AnimationTimeline(Clock clock, Animation component) : base(clock, component)
         {
-        }
-
-        public float speed
-        {
-            get { return _speed; }
-            set
-            {
-                _speed = value;
-                AdjustProperties();
-            }
         }
 
         public override void AdjustProperties()

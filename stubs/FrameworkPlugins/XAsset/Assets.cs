@@ -62,14 +62,6 @@ namespace XAsset
             return Load(path, type, true);
         }
 
-        public static void Unload(Asset asset)
-        {
-            if (asset != null)
-            {
-                asset.Release();
-            }
-        }
-
         public static void UnLoadObj(Object obj)
         {
             if (obj == null)

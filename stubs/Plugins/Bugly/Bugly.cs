@@ -1,59 +1,10 @@
-// Stand-in for the Bugly crash-report SDK (Bugly): BuglyAgent keeps its settings and the exceptions it sees; nothing is reported anywhere.
-using System.Collections.Generic;
+// Stand-in for the Bugly crash-report SDK (Bugly): the agent type that the code names and the init component that the game adds; nothing is reported anywhere.
 using UnityEngine;
 
 public sealed class BuglyAgent
 {
-    static readonly List<string> _exceptions = new List<string>();
-    static bool _handlerEnabled;
-
-    public static string AppId { get; private set; }
-
-    public static bool DebugMode { get; private set; }
-
-    public static IList<string> Exceptions
-    {
-        get { return _exceptions; }
-    }
-
-    public static void ConfigDebugMode(bool enable)
-    {
-        DebugMode = enable;
-    }
-
-    public static void InitWithAppId(string appId)
-    {
-        AppId = appId;
-    }
-
-    public static void EnableExceptionHandler()
-    {
-        if (_handlerEnabled)
-        {
-            return;
-        }
-        _handlerEnabled = true;
-        Application.logMessageReceived += OnLog;
-    }
-
-    static void OnLog(string condition, string stackTrace, LogType type)
-    {
-        if (type == LogType.Exception)
-        {
-            _exceptions.Add(condition + "\n" + stackTrace);
-        }
-    }
 }
 
 public class BuglyInit : MonoBehaviour
 {
-    public string BuglyAppID = string.Empty;
-    public bool BuglyDebugMode;
-
-    void Awake()
-    {
-        BuglyAgent.ConfigDebugMode(BuglyDebugMode);
-        BuglyAgent.InitWithAppId(BuglyAppID);
-        BuglyAgent.EnableExceptionHandler();
-    }
 }

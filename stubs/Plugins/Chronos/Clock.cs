@@ -100,7 +100,6 @@ namespace Chronos
 
     public class GlobalClock : Clock
     {
-        public string key { get; set; }
     }
 
     public class LocalClock : Clock

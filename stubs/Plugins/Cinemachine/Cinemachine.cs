@@ -5,20 +5,8 @@ namespace Cinemachine
 {
     public sealed class CinemachineCore
     {
-        static CinemachineCore _instance;
-
-        CinemachineCore()
-        {
-        }
-
-        public static CinemachineCore Instance
-        {
-            get { return _instance ?? (_instance = new CinemachineCore()); }
-        }
-
         public static void InitializeModule()
         {
-            _instance = new CinemachineCore();
         }
     }
 

@@ -41,8 +41,7 @@ namespace DG.Tweening
         InFlash,
         OutFlash,
         InOutFlash,
-        INTERNAL_Zero,
-        INTERNAL_Custom
+        INTERNAL_Zero
     }
 
     public enum PathType
@@ -54,9 +53,7 @@ namespace DG.Tweening
     public enum PathMode
     {
         Ignore,
-        Full3D,
-        TopDown2D,
-        Sidescroller2D
+        Full3D
     }
 }
 

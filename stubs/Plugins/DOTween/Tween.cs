@@ -47,26 +47,6 @@ namespace DG.Tweening
                 }
             }
         }
-
-        internal void Complete()
-        {
-            if (killed)
-            {
-                return;
-            }
-            if (!started)
-            {
-                started = true;
-                Startup();
-            }
-            elapsed = duration;
-            Apply(EaseCurves.Evaluate(easeType, 1f));
-            killed = true;
-            if (onComplete != null)
-            {
-                onComplete();
-            }
-        }
     }
 
     public abstract class Tweener : Tween
@@ -119,44 +99,6 @@ namespace DG.Tweening
         public static Tweener To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
         {
             return Add(new ValueTweener<Vector3>(getter, setter, endValue, duration, Vector3.LerpUnclamped));
-        }
-
-        public static int Kill(object targetOrId, bool complete = false)
-        {
-            int count = 0;
-            foreach (Tween tween in _tweens.ToArray())
-            {
-                if (!tween.killed && Equals(tween.target, targetOrId))
-                {
-                    Stop(tween, complete);
-                    count++;
-                }
-            }
-            return count;
-        }
-
-        public static int KillAll(bool complete = false)
-        {
-            int count = 0;
-            foreach (Tween tween in _tweens.ToArray())
-            {
-                if (!tween.killed)
-                {
-                    Stop(tween, complete);
-                    count++;
-                }
-            }
-            _tweens.Clear();
-            return count;
-        }
-
-        static void Stop(Tween tween, bool complete)
-        {
-            if (complete)
-            {
-                tween.Complete();
-            }
-            tween.killed = true;
         }
 
         internal static T Add<T>(T tween) where T : Tween

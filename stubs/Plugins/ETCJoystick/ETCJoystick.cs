@@ -1,4 +1,4 @@
-// Stand-in for Easy Touch Controls' joystick (ETC, Unity asset): settings and events that Lua can reach; no joystick is drawn or read.
+// Stand-in for Easy Touch Controls' joystick (ETC, Unity asset): the setting and event types that Lua can reach; no joystick is drawn or read.
 using System;
 using UnityEngine;
 using UnityEngine.Events;
@@ -46,26 +46,6 @@ public class ETCJoystick : MonoBehaviour
     [Serializable] public class OnPressDownHandler : UnityEvent { }
     [Serializable] public class OnPressLeftHandler : UnityEvent { }
     [Serializable] public class OnPressRightHandler : UnityEvent { }
-
-    public JoystickType joystickType;
-    public JoystickArea joystickArea;
-    public RadiusBase radiusBase;
-    public float radiusBaseValue;
-
-    public OnMoveStartHandler onMoveStart = new OnMoveStartHandler();
-    public OnMoveHandler onMove = new OnMoveHandler();
-    public OnMoveSpeedHandler onMoveSpeed = new OnMoveSpeedHandler();
-    public OnMoveEndHandler onMoveEnd = new OnMoveEndHandler();
-    public OnTouchStartHandler onTouchStart = new OnTouchStartHandler();
-    public OnTouchUpHandler onTouchUp = new OnTouchUpHandler();
-    public OnDownUpHandler OnDownUp = new OnDownUpHandler();
-    public OnDownDownHandler OnDownDown = new OnDownDownHandler();
-    public OnDownLeftHandler OnDownLeft = new OnDownLeftHandler();
-    public OnDownRightHandler OnDownRight = new OnDownRightHandler();
-    public OnPressUpHandler OnPressUp = new OnPressUpHandler();
-    public OnPressDownHandler OnPressDown = new OnPressDownHandler();
-    public OnPressLeftHandler OnPressLeft = new OnPressLeftHandler();
-    public OnPressRightHandler OnPressRight = new OnPressRightHandler();
 }
 
 public class ETCInput : MonoBehaviour

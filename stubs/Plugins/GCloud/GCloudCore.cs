@@ -1,15 +1,13 @@
-// Stand-in for the GCloud SDK entry point (GCloud.Core): Initialize keeps the app id and key it is given and contacts nothing.
+// Stand-in for the GCloud SDK entry point (GCloud.Core): Initialize logs the game id it is given and contacts nothing.
 namespace GCloud.Core
 {
     public class InitializeInfo
     {
         public long GameId;
-        public string GameKey;
 
         public InitializeInfo(long gameId, string gameKey)
         {
             GameId = gameId;
-            GameKey = gameKey;
         }
     }
 
@@ -22,24 +20,13 @@ namespace GCloud.Core
             get { return _instance ?? (_instance = new GCloudImpl()); }
         }
 
-        public abstract InitializeInfo InitializeInfo { get; }
-
-        public abstract Result Initialize(InitializeInfo info);
+        public abstract void Initialize(InitializeInfo info);
 
         class GCloudImpl : IGCloud
         {
-            InitializeInfo _info;
-
-            public override InitializeInfo InitializeInfo
+            public override void Initialize(InitializeInfo info)
             {
-                get { return _info; }
-            }
-
-            public override Result Initialize(InitializeInfo info)
-            {
-                _info = info;
                 UnityEngine.Debug.Log(string.Format("[GCloud] Initialize game id {0}", info == null ? 0 : info.GameId));
-                return new Result(ErrorCode.Success);
             }
         }
     }

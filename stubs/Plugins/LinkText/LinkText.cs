@@ -1,4 +1,4 @@
-// Stand-in for LinkText (hyperlink Text component, Unity UI snippet): a Text with an href click event that Lua can subscribe to.
+// Stand-in for LinkText (hyperlink Text component, Unity UI snippet): a Text and the type of its href click event.
 using System;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -8,13 +8,5 @@ public class LinkText : Text
     [Serializable]
     public class HrefClickEvent : UnityEvent<string>
     {
-    }
-
-    HrefClickEvent _onHrefClick = new HrefClickEvent();
-
-    public HrefClickEvent onHrefClick
-    {
-        get { return _onHrefClick; }
-        set { _onHrefClick = value; }
     }
 }

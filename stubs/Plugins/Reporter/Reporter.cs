@@ -1,5 +1,4 @@
-// Stand-in for the Reporter log viewer (Unity asset "Unity-Logs-Viewer"): collects the logs it is sent; OnGUIDraw draws nothing.
-using System.Collections.Generic;
+// Stand-in for the Reporter log viewer (Unity asset "Unity-Logs-Viewer"): the types that the code names; OnGUIDraw draws nothing.
 using UnityEngine;
 
 public class Reporter : MonoBehaviour
@@ -24,71 +23,10 @@ public class Reporter : MonoBehaviour
 
     public class Sample
     {
-        public float time;
-        public byte loadedScene;
-        public float memory;
-        public float fps;
     }
 
     public class Log
     {
-        public int count = 1;
-        public _LogType logType;
-        public string condition;
-        public string stacktrace;
-        public int sampleId;
-    }
-
-    public int maxLogCount = 1000;
-    public bool show;
-
-    readonly List<Log> _logs = new List<Log>();
-    readonly List<Sample> _samples = new List<Sample>();
-
-    public List<Log> Logs
-    {
-        get { return _logs; }
-    }
-
-    public List<Sample> Samples
-    {
-        get { return _samples; }
-    }
-
-    void OnEnable()
-    {
-        Application.logMessageReceived += CaptureLog;
-    }
-
-    void OnDisable()
-    {
-        Application.logMessageReceived -= CaptureLog;
-    }
-
-    void Update()
-    {
-        Sample sample = new Sample();
-        sample.time = Time.realtimeSinceStartup;
-        sample.fps = Time.unscaledDeltaTime > 0f ? 1f / Time.unscaledDeltaTime : 0f;
-        _samples.Add(sample);
-        if (_samples.Count > maxLogCount)
-        {
-            _samples.RemoveAt(0);
-        }
-    }
-
-    void CaptureLog(string condition, string stacktrace, LogType type)
-    {
-        Log log = new Log();
-        log.logType = (_LogType)type;
-        log.condition = condition;
-        log.stacktrace = stacktrace;
-        log.sampleId = _samples.Count - 1;
-        _logs.Add(log);
-        if (_logs.Count > maxLogCount)
-        {
-            _logs.RemoveAt(0);
-        }
     }
 
     public void OnGUIDraw()

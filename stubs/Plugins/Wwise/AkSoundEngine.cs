@@ -5,11 +5,8 @@ using UnityEngine;
 
 public enum AKRESULT
 {
-    AK_NotImplemented = 0,
     AK_Success = 1,
-    AK_Fail = 2,
-    AK_PartialSuccess = 3,
-    AK_NotCompatible = 4
+    AK_Fail = 2
 }
 
 public class AkPostedEvent

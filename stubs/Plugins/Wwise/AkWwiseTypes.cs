@@ -6,12 +6,6 @@ namespace AK.Wwise
     [Serializable]
     public class Event
     {
-        public string Name;
-
-        public uint Id
-        {
-            get { return string.IsNullOrEmpty(Name) ? 0 : AkUtilities.ShortIDGenerator.Compute(Name); }
-        }
     }
 
     [Serializable]

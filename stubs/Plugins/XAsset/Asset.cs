@@ -29,11 +29,6 @@ namespace XAsset
             get { return true; }
         }
 
-        public virtual float progress
-        {
-            get { return 1f; }
-        }
-
         public void Retain()
         {
             references++;
@@ -181,19 +176,6 @@ namespace XAsset
                 }
                 _done = true;
                 return true;
-            }
-        }
-
-        public override float progress
-        {
-            get
-            {
-                if (_done)
-                {
-                    return 1f;
-                }
-                float bundleProgress = bundle == null ? 0f : bundle.progress;
-                return _request == null ? bundleProgress * 0.5f : 0.5f + _request.progress * 0.5f;
             }
         }
 

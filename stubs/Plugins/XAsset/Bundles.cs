@@ -36,11 +36,6 @@ namespace XAsset
             get { return true; }
         }
 
-        public virtual float progress
-        {
-            get { return 1f; }
-        }
-
         public AssetBundle assetBundle
         {
             get { return isDone ? _assetBundle : null; }
@@ -133,11 +128,6 @@ namespace XAsset
                 }
                 return true;
             }
-        }
-
-        public override float progress
-        {
-            get { return _request == null ? 1f : _request.progress; }
         }
 
         public override void Load()

@@ -19,8 +19,6 @@ namespace Chronos
 
         public float timeScale { get; protected set; } = 1f;
 
-        public bool paused { get; set; }
-
         public GlobalClock parent { get; set; }
 
         public float time { get; set; }
@@ -29,17 +27,9 @@ namespace Chronos
 
         public float deltaTime { get; set; }
 
-        public float fixedDeltaTime { get; set; }
-
-        public float startTime { get; protected set; }
-
         public virtual void ComputeTimeScale()
         {
-            if (paused)
-            {
-                timeScale = 0f;
-            }
-            else if (parent != null)
+            if (parent != null)
             {
                 timeScale = _localTimeScale * parent.timeScale;
             }
@@ -60,7 +50,6 @@ namespace Chronos
 
         public virtual void Start()
         {
-            startTime = Time.time;
         }
 
         public virtual void IOnDisable()
@@ -81,7 +70,6 @@ namespace Chronos
 
         public virtual void FixedUpdate()
         {
-            fixedDeltaTime = Time.fixedDeltaTime * timeScale;
         }
 
         public virtual void Reset()
@@ -89,12 +77,7 @@ namespace Chronos
             time = 0f;
             unscaledTime = 0f;
             deltaTime = 0f;
-            fixedDeltaTime = 0f;
             ComputeTimeScale();
-        }
-
-        public virtual void OnGUI()
-        {
         }
     }
 

@@ -20,50 +20,13 @@ namespace UnityEngine.Animations
         public static AnimationClipPlayable Create(PlayableGraph graph, AnimationClip clip)
         {
             var handle = graph.CreateNode(typeof(AnimationClipPlayable), 0);
-            handle.m_Node.userData = new ClipData { clip = clip, applyFootIK = true };
+            handle.m_Node.userData = clip;
             return new AnimationClipPlayable(handle);
-        }
-
-        private class ClipData
-        {
-            public AnimationClip clip;
-            public bool applyFootIK;
-            public bool applyPlayableIK;
-        }
-
-        private ClipData Data
-        {
-            get { return (ClipData)m_Handle.Node.userData; }
         }
 
         public PlayableHandle GetHandle()
         {
             return m_Handle;
-        }
-
-        public AnimationClip GetAnimationClip()
-        {
-            return Data.clip;
-        }
-
-        public bool GetApplyFootIK()
-        {
-            return Data.applyFootIK;
-        }
-
-        public void SetApplyFootIK(bool value)
-        {
-            Data.applyFootIK = value;
-        }
-
-        public bool GetApplyPlayableIK()
-        {
-            return Data.applyPlayableIK;
-        }
-
-        public void SetApplyPlayableIK(bool value)
-        {
-            Data.applyPlayableIK = value;
         }
 
         public static implicit operator Playable(AnimationClipPlayable playable)
@@ -105,11 +68,6 @@ namespace UnityEngine.Animations
             m_Handle = handle;
         }
 
-        public static AnimationMixerPlayable Null
-        {
-            get { return new AnimationMixerPlayable(); }
-        }
-
         public static AnimationMixerPlayable Create(PlayableGraph graph, int inputCount = 0, bool normalizeWeights = false)
         {
             return new AnimationMixerPlayable(graph.CreateNode(typeof(AnimationMixerPlayable), inputCount));
@@ -146,129 +104,6 @@ namespace UnityEngine.Animations
         }
     }
 
-    public struct AnimationLayerMixerPlayable : IPlayable, IEquatable<AnimationLayerMixerPlayable>
-    {
-        private PlayableHandle m_Handle;
-
-        internal AnimationLayerMixerPlayable(PlayableHandle handle)
-        {
-            if (handle.IsValid() && handle.m_Node.type != typeof(AnimationLayerMixerPlayable))
-            {
-                throw new InvalidCastException("Can't set handle: the playable is not an AnimationLayerMixerPlayable.");
-            }
-            m_Handle = handle;
-        }
-
-        public static AnimationLayerMixerPlayable Null
-        {
-            get { return new AnimationLayerMixerPlayable(); }
-        }
-
-        public static AnimationLayerMixerPlayable Create(PlayableGraph graph, int inputCount = 0)
-        {
-            return new AnimationLayerMixerPlayable(graph.CreateNode(typeof(AnimationLayerMixerPlayable), inputCount));
-        }
-
-        public PlayableHandle GetHandle()
-        {
-            return m_Handle;
-        }
-
-        public bool IsLayerAdditive(uint layerIndex)
-        {
-            return false;
-        }
-
-        public void SetLayerAdditive(uint layerIndex, bool value)
-        {
-        }
-
-        public void SetLayerMaskFromAvatarMask(uint layerIndex, AvatarMask mask)
-        {
-        }
-
-        public static implicit operator Playable(AnimationLayerMixerPlayable playable)
-        {
-            return new Playable(playable.GetHandle());
-        }
-
-        public static explicit operator AnimationLayerMixerPlayable(Playable playable)
-        {
-            return new AnimationLayerMixerPlayable(playable.GetHandle());
-        }
-
-        public bool Equals(AnimationLayerMixerPlayable other)
-        {
-            return GetHandle() == other.GetHandle();
-        }
-
-        public override bool Equals(object obj)
-        {
-            return obj is AnimationLayerMixerPlayable && Equals((AnimationLayerMixerPlayable)obj);
-        }
-
-        public override int GetHashCode()
-        {
-            return m_Handle.GetHashCode();
-        }
-    }
-
-    public struct AnimatorControllerPlayable : IPlayable, IEquatable<AnimatorControllerPlayable>
-    {
-        private PlayableHandle m_Handle;
-
-        internal AnimatorControllerPlayable(PlayableHandle handle)
-        {
-            if (handle.IsValid() && handle.m_Node.type != typeof(AnimatorControllerPlayable))
-            {
-                throw new InvalidCastException("Can't set handle: the playable is not an AnimatorControllerPlayable.");
-            }
-            m_Handle = handle;
-        }
-
-        public static AnimatorControllerPlayable Null
-        {
-            get { return new AnimatorControllerPlayable(); }
-        }
-
-        public static AnimatorControllerPlayable Create(PlayableGraph graph, RuntimeAnimatorController controller)
-        {
-            var handle = graph.CreateNode(typeof(AnimatorControllerPlayable), 0);
-            handle.m_Node.userData = controller;
-            return new AnimatorControllerPlayable(handle);
-        }
-
-        public PlayableHandle GetHandle()
-        {
-            return m_Handle;
-        }
-
-        public static implicit operator Playable(AnimatorControllerPlayable playable)
-        {
-            return new Playable(playable.GetHandle());
-        }
-
-        public static explicit operator AnimatorControllerPlayable(Playable playable)
-        {
-            return new AnimatorControllerPlayable(playable.GetHandle());
-        }
-
-        public bool Equals(AnimatorControllerPlayable other)
-        {
-            return GetHandle() == other.GetHandle();
-        }
-
-        public override bool Equals(object obj)
-        {
-            return obj is AnimatorControllerPlayable && Equals((AnimatorControllerPlayable)obj);
-        }
-
-        public override int GetHashCode()
-        {
-            return m_Handle.GetHashCode();
-        }
-    }
-
     public struct AnimationPlayableOutput : IPlayableOutput
     {
         private PlayableOutputHandle m_Handle;
@@ -278,14 +113,9 @@ namespace UnityEngine.Animations
             m_Handle = handle;
         }
 
-        public static AnimationPlayableOutput Null
-        {
-            get { return new AnimationPlayableOutput(); }
-        }
-
         public static AnimationPlayableOutput Create(PlayableGraph graph, string name, Animator target)
         {
-            var handle = graph.CreateOutput(typeof(AnimationPlayableOutput), name);
+            var handle = graph.CreateOutput(name);
             handle.m_Node.target = target;
             return new AnimationPlayableOutput(handle);
         }
@@ -295,32 +125,9 @@ namespace UnityEngine.Animations
             return m_Handle;
         }
 
-        public Animator GetTarget()
-        {
-            return m_Handle.Node.target as Animator;
-        }
-
-        public void SetTarget(Animator value)
-        {
-            m_Handle.Node.target = value;
-        }
-
         public static implicit operator PlayableOutput(AnimationPlayableOutput output)
         {
             return new PlayableOutput(output.GetHandle());
-        }
-
-        public static explicit operator AnimationPlayableOutput(PlayableOutput output)
-        {
-            return new AnimationPlayableOutput(output.GetHandle());
-        }
-    }
-
-    public static class AnimationPlayableBinding
-    {
-        public static PlayableBinding Create(string name, Object key)
-        {
-            return PlayableBinding.Create(name, key, typeof(Animator));
         }
     }
 }

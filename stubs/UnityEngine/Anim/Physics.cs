@@ -7,28 +7,13 @@ namespace UnityEngine
     public enum QueryTriggerInteraction
     {
         UseGlobal = 0,
-        Ignore = 1,
         Collide = 2
-    }
-
-    public enum ForceMode
-    {
-        Force = 0,
-        Acceleration = 5,
-        Impulse = 1,
-        VelocityChange = 2
     }
 
     [Flags]
     public enum CollisionFlags
     {
-        None = 0,
-        Sides = 1,
-        Above = 2,
-        Below = 4,
-        CollidedSides = 1,
-        CollidedAbove = 2,
-        CollidedBelow = 4
+        None = 0
     }
 
     public struct RaycastHit
@@ -45,18 +30,6 @@ namespace UnityEngine
             set { m_Point = value; }
         }
 
-        public Vector3 normal
-        {
-            get { return m_Normal; }
-            set { m_Normal = value; }
-        }
-
-        public float distance
-        {
-            get { return m_Distance; }
-            set { m_Distance = value; }
-        }
-
         public Collider collider
         {
             get { return m_Collider; }
@@ -67,63 +40,18 @@ namespace UnityEngine
             get { return m_Collider == null ? null : m_Collider.transform; }
         }
 
-        public Rigidbody rigidbody
-        {
-            get { return m_Collider == null ? null : m_Collider.attachedRigidbody; }
-        }
-
         // A mesh collider's hit gives the nearest triangle the ray crosses; other colliders give -1.
         public int triangleIndex
         {
             get { return m_Collider is MeshCollider ? m_TriangleIndex : -1; }
         }
-
-        public Vector2 textureCoord
-        {
-            get { return Vector2.zero; }
-        }
-
-        public Vector3 barycentricCoordinate
-        {
-            get { return Vector3.zero; }
-        }
-    }
-
-    public struct ContactPoint
-    {
-        internal Vector3 m_Point;
-        internal Vector3 m_Normal;
-        internal Collider m_ThisCollider;
-        internal Collider m_OtherCollider;
-        internal float m_Separation;
-
-        public Vector3 point { get { return m_Point; } }
-        public Vector3 normal { get { return m_Normal; } }
-        public Collider thisCollider { get { return m_ThisCollider; } }
-        public Collider otherCollider { get { return m_OtherCollider; } }
-        public float separation { get { return m_Separation; } }
     }
 
     public class Collision
     {
         internal Collider m_Collider;
-        internal ContactPoint[] m_Contacts = new ContactPoint[0];
-        internal Vector3 m_RelativeVelocity;
-        internal Vector3 m_Impulse;
 
-        public Collider collider { get { return m_Collider; } }
         public GameObject gameObject { get { return m_Collider == null ? null : m_Collider.gameObject; } }
-        public Transform transform { get { return m_Collider == null ? null : m_Collider.transform; } }
-        public Rigidbody rigidbody { get { return m_Collider == null ? null : m_Collider.attachedRigidbody; } }
-        public ContactPoint[] contacts { get { return m_Contacts; } }
-        public int contactCount { get { return m_Contacts.Length; } }
-        public Vector3 relativeVelocity { get { return m_RelativeVelocity; } }
-        public Vector3 impulse { get { return m_Impulse; } }
-
-        public ContactPoint GetContact(int index)
-        {
-            return m_Contacts[index];
-        }
     }
 
     public class Collider : Component
@@ -131,22 +59,11 @@ namespace UnityEngine
         private bool m_Enabled = true;
 
         public bool isTrigger;
-        public float contactOffset = 0.01f;
 
         public bool enabled
         {
             get { return m_Enabled; }
             set { m_Enabled = value; }
-        }
-
-        public Rigidbody attachedRigidbody
-        {
-            get { return gameObject == null ? null : GetComponentInParent<Rigidbody>(); }
-        }
-
-        public Bounds bounds
-        {
-            get { return ComputeBounds(); }
         }
 
         internal virtual Bounds ComputeBounds()
@@ -246,28 +163,6 @@ namespace UnityEngine
             return true;
         }
 
-        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            hitInfo = new RaycastHit();
-            float distance;
-            Vector3 normal;
-            var direction = ray.direction.normalized;
-            if (IntersectRay(ray.origin, direction, 0f, out distance, out normal) && distance <= maxDistance)
-            {
-                hitInfo.m_Point = ray.origin + direction * distance;
-                hitInfo.m_Normal = normal;
-                hitInfo.m_Distance = distance;
-                hitInfo.m_Collider = this;
-                return true;
-            }
-            return false;
-        }
-
-        public Vector3 ClosestPoint(Vector3 position)
-        {
-            return ClosestPointInternal(position);
-        }
-
         public Vector3 ClosestPointOnBounds(Vector3 position)
         {
             var b = ComputeBounds();
@@ -332,12 +227,6 @@ namespace UnityEngine
         public Vector3 center;
         public Vector3 size = Vector3.one;
 
-        public Vector3 extents
-        {
-            get { return size * 0.5f; }
-            set { size = value * 2f; }
-        }
-
         internal override Bounds ComputeBounds()
         {
             return TransformBounds(transform, center, size);
@@ -390,7 +279,6 @@ namespace UnityEngine
     public class MeshCollider : Collider
     {
         public Mesh sharedMesh;
-        public bool convex;
 
         internal override Bounds ComputeBounds()
         {
@@ -436,27 +324,11 @@ namespace UnityEngine
         public Vector3 center;
         public float radius = 0.5f;
         public float height = 2f;
-        public float slopeLimit = 45f;
-        public float stepOffset = 0.3f;
-        public float skinWidth = 0.08f;
-        public float minMoveDistance = 0.001f;
-        public bool detectCollisions = true;
-        public bool enableOverlapRecovery = true;
         private Vector3 m_Velocity;
 
         public bool isGrounded
         {
             get { return true; }
-        }
-
-        public Vector3 velocity
-        {
-            get { return m_Velocity; }
-        }
-
-        public CollisionFlags collisionFlags
-        {
-            get { return CollisionFlags.None; }
         }
 
         internal override Bounds ComputeBounds()
@@ -471,93 +343,6 @@ namespace UnityEngine
             m_Velocity = dt > 0f ? motion / dt : Vector3.zero;
             return CollisionFlags.None;
         }
-
-        public bool SimpleMove(Vector3 speed)
-        {
-            speed.y = 0f;
-            transform.position = transform.position + speed * Time.deltaTime;
-            m_Velocity = speed;
-            return true;
-        }
-    }
-
-    public class Rigidbody : Component
-    {
-        public Vector3 velocity;
-        public Vector3 angularVelocity;
-        public float mass = 1f;
-        public float drag;
-        public float angularDrag = 0.05f;
-        public bool useGravity = true;
-        public bool isKinematic;
-        public bool detectCollisions = true;
-        public bool freezeRotation;
-        public Vector3 centerOfMass;
-
-        public Vector3 position
-        {
-            get { return transform.position; }
-            set { transform.position = value; }
-        }
-
-        public Quaternion rotation
-        {
-            get { return transform.rotation; }
-            set { transform.rotation = value; }
-        }
-
-        public void MovePosition(Vector3 position)
-        {
-            transform.position = position;
-        }
-
-        public void MoveRotation(Quaternion rot)
-        {
-            transform.rotation = rot;
-        }
-
-        public void AddForce(Vector3 force)
-        {
-            AddForce(force, ForceMode.Force);
-        }
-
-        public void AddForce(Vector3 force, ForceMode mode)
-        {
-            if (isKinematic)
-            {
-                return;
-            }
-            switch (mode)
-            {
-                case ForceMode.Force:
-                    velocity += force / mass * Time.fixedDeltaTime;
-                    break;
-                case ForceMode.Acceleration:
-                    velocity += force * Time.fixedDeltaTime;
-                    break;
-                case ForceMode.Impulse:
-                    velocity += force / mass;
-                    break;
-                default:
-                    velocity += force;
-                    break;
-            }
-        }
-
-        public void Sleep()
-        {
-            velocity = Vector3.zero;
-            angularVelocity = Vector3.zero;
-        }
-
-        public void WakeUp()
-        {
-        }
-
-        public bool IsSleeping()
-        {
-            return velocity == Vector3.zero && angularVelocity == Vector3.zero;
-        }
     }
 
     public static class Physics
@@ -566,70 +351,7 @@ namespace UnityEngine
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
         public const int AllLayers = ~0;
 
-        private static readonly HashSet<int> s_IgnoredLayerPairs = new HashSet<int>();
-        private static readonly HashSet<KeyValuePair<Collider, Collider>> s_IgnoredColliders = new HashSet<KeyValuePair<Collider, Collider>>();
-
-        public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
         public static bool queriesHitTriggers = true;
-        public static bool queriesHitBackfaces;
-        public static bool autoSimulation = true;
-        public static bool autoSyncTransforms = true;
-        public static float bounceThreshold = 2f;
-        public static float sleepThreshold = 0.005f;
-        public static float defaultContactOffset = 0.01f;
-        public static int defaultSolverIterations = 6;
-
-        public static void IgnoreLayerCollision(int layer1, int layer2)
-        {
-            IgnoreLayerCollision(layer1, layer2, true);
-        }
-
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
-        {
-            int key = Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2);
-            if (ignore)
-            {
-                s_IgnoredLayerPairs.Add(key);
-            }
-            else
-            {
-                s_IgnoredLayerPairs.Remove(key);
-            }
-        }
-
-        public static bool GetIgnoreLayerCollision(int layer1, int layer2)
-        {
-            return s_IgnoredLayerPairs.Contains(Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2));
-        }
-
-        public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true)
-        {
-            var pair = new KeyValuePair<Collider, Collider>(collider1, collider2);
-            var reverse = new KeyValuePair<Collider, Collider>(collider2, collider1);
-            if (ignore)
-            {
-                s_IgnoredColliders.Add(pair);
-            }
-            else
-            {
-                s_IgnoredColliders.Remove(pair);
-                s_IgnoredColliders.Remove(reverse);
-            }
-        }
-
-        public static bool GetIgnoreCollision(Collider collider1, Collider collider2)
-        {
-            return s_IgnoredColliders.Contains(new KeyValuePair<Collider, Collider>(collider1, collider2))
-                || s_IgnoredColliders.Contains(new KeyValuePair<Collider, Collider>(collider2, collider1));
-        }
-
-        public static void Simulate(float step)
-        {
-        }
-
-        public static void SyncTransforms()
-        {
-        }
 
         private static List<Collider> Candidates(int layerMask, QueryTriggerInteraction query)
         {
@@ -697,19 +419,9 @@ namespace UnityEngine
             return count;
         }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            return Cast(origin, direction, 0f, maxDistance, layerMask, queryTriggerInteraction).Count > 0;
-        }
-
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
             return First(Cast(origin, direction, 0f, maxDistance, layerMask, queryTriggerInteraction), out hitInfo);
-        }
-
-        public static bool Raycast(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            return Raycast(ray.origin, ray.direction, maxDistance, layerMask, queryTriggerInteraction);
         }
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
@@ -717,61 +429,9 @@ namespace UnityEngine
             return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
         }
 
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            return Cast(origin, direction, 0f, maxDistance, layerMask, queryTriggerInteraction).ToArray();
-        }
-
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            return RaycastAll(ray.origin, ray.direction, maxDistance, layerMask, queryTriggerInteraction);
-        }
-
         public static int RaycastNonAlloc(Ray ray, RaycastHit[] results, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
             return Fill(Cast(ray.origin, ray.direction, 0f, maxDistance, layerMask, queryTriggerInteraction), results);
-        }
-
-        public static int RaycastNonAlloc(Vector3 origin, Vector3 direction, RaycastHit[] results, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            return Fill(Cast(origin, direction, 0f, maxDistance, layerMask, queryTriggerInteraction), results);
-        }
-
-        public static bool Linecast(Vector3 start, Vector3 end, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            RaycastHit hit;
-            return Linecast(start, end, out hit, layerMask, queryTriggerInteraction);
-        }
-
-        public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            var delta = end - start;
-            return First(Cast(start, delta, 0f, delta.magnitude, layerMask, queryTriggerInteraction), out hitInfo);
-        }
-
-        public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            return First(Cast(origin, direction, radius, maxDistance, layerMask, queryTriggerInteraction), out hitInfo);
-        }
-
-        public static bool SphereCast(Ray ray, float radius, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            return Cast(ray.origin, ray.direction, radius, maxDistance, layerMask, queryTriggerInteraction).Count > 0;
-        }
-
-        public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            return First(Cast(ray.origin, ray.direction, radius, maxDistance, layerMask, queryTriggerInteraction), out hitInfo);
-        }
-
-        public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            return Cast(origin, direction, radius, maxDistance, layerMask, queryTriggerInteraction).ToArray();
-        }
-
-        public static RaycastHit[] SphereCastAll(Ray ray, float radius, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            return SphereCastAll(ray.origin, radius, ray.direction, maxDistance, layerMask, queryTriggerInteraction);
         }
 
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
@@ -786,108 +446,9 @@ namespace UnityEngine
             }
             return list.ToArray();
         }
-
-        public static int OverlapSphereNonAlloc(Vector3 position, float radius, Collider[] results, int layerMask = AllLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            var found = OverlapSphere(position, radius, layerMask, queryTriggerInteraction);
-            int count = Math.Min(found.Length, results.Length);
-            Array.Copy(found, results, count);
-            return count;
-        }
-
-        public static bool CheckSphere(Vector3 position, float radius, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            return OverlapSphere(position, radius, layerMask, queryTriggerInteraction).Length > 0;
-        }
-    }
-
-    public class Collider2D : Behaviour
-    {
-        public bool isTrigger;
-        public Vector2 offset;
-
-        public Rigidbody2D attachedRigidbody
-        {
-            get { return gameObject == null ? null : GetComponentInParent<Rigidbody2D>(); }
-        }
-
-        public Bounds bounds
-        {
-            get { return new Bounds(transform.TransformPoint(offset), Vector3.zero); }
-        }
-    }
-
-    public class Rigidbody2D : Component
-    {
-        public Vector2 velocity;
-        public float angularVelocity;
-        public float mass = 1f;
-        public float gravityScale = 1f;
-        public bool isKinematic;
-        public bool simulated = true;
-
-        public Vector2 position
-        {
-            get { return transform.position; }
-            set { transform.position = new Vector3(value.x, value.y, transform.position.z); }
-        }
-
-        public void MovePosition(Vector2 position)
-        {
-            this.position = position;
-        }
     }
 
     public struct RaycastHit2D
     {
-        internal Vector2 m_Point;
-        internal Vector2 m_Normal;
-        internal float m_Distance;
-        internal float m_Fraction;
-        internal Collider2D m_Collider;
-
-        public Vector2 point { get { return m_Point; } set { m_Point = value; } }
-        public Vector2 normal { get { return m_Normal; } set { m_Normal = value; } }
-        public float distance { get { return m_Distance; } set { m_Distance = value; } }
-        public float fraction { get { return m_Fraction; } set { m_Fraction = value; } }
-        public Collider2D collider { get { return m_Collider; } }
-        public Rigidbody2D rigidbody { get { return m_Collider == null ? null : m_Collider.attachedRigidbody; } }
-        public Transform transform { get { return m_Collider == null ? null : m_Collider.transform; } }
-
-        public static implicit operator bool(RaycastHit2D hit)
-        {
-            return hit.m_Collider != null;
-        }
-    }
-
-    public static class Physics2D
-    {
-        public const int IgnoreRaycastLayer = 4;
-        public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = ~0;
-
-        private static readonly HashSet<int> s_IgnoredLayerPairs = new HashSet<int>();
-
-        public static Vector2 gravity = new Vector2(0f, -9.81f);
-        public static bool queriesHitTriggers = true;
-        public static bool queriesStartInColliders = true;
-
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
-        {
-            int key = Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2);
-            if (ignore)
-            {
-                s_IgnoredLayerPairs.Add(key);
-            }
-            else
-            {
-                s_IgnoredLayerPairs.Remove(key);
-            }
-        }
-
-        public static bool GetIgnoreLayerCollision(int layer1, int layer2)
-        {
-            return s_IgnoredLayerPairs.Contains(Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2));
-        }
     }
 }

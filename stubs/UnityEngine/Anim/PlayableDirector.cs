@@ -18,7 +18,6 @@ namespace UnityEngine.Playables
 
         public DirectorWrapMode extrapolationMode = DirectorWrapMode.Hold;
         public DirectorUpdateMode timeUpdateMode = DirectorUpdateMode.GameTime;
-        public bool playOnAwake = true;
         public double initialTime;
 
         public event Action<PlayableDirector> played;
@@ -53,16 +52,6 @@ namespace UnityEngine.Playables
             }
         }
 
-        public PlayState state
-        {
-            get { return m_State; }
-        }
-
-        public PlayableGraph playableGraph
-        {
-            get { return m_Graph; }
-        }
-
         public double duration
         {
             get { return m_Asset == null ? 0.0 : m_Asset.duration; }
@@ -85,12 +74,6 @@ namespace UnityEngine.Playables
         {
             playableAsset = asset;
             Play();
-        }
-
-        public void Play(PlayableAsset asset, DirectorWrapMode mode)
-        {
-            extrapolationMode = mode;
-            Play(asset);
         }
 
         public void Play()
@@ -120,40 +103,6 @@ namespace UnityEngine.Playables
             }
         }
 
-        public void Pause()
-        {
-            if (m_State != PlayState.Playing)
-            {
-                return;
-            }
-            m_State = PlayState.Paused;
-            s_Playing.Remove(this);
-            if (m_Graph.IsValid())
-            {
-                PlayableGraphRunner.Pause(m_Graph.m_Data);
-            }
-            if (paused != null)
-            {
-                paused(this);
-            }
-        }
-
-        public void Resume()
-        {
-            if (m_State == PlayState.Playing || !m_Graph.IsValid())
-            {
-                Play();
-                return;
-            }
-            m_State = PlayState.Playing;
-            PlayableGraphRunner.Play(m_Graph.m_Data);
-            if (!s_Playing.Contains(this))
-            {
-                s_Playing.Add(this);
-            }
-            AnimFrameHook.Ensure();
-        }
-
         public void Stop()
         {
             bool wasActive = m_Graph.IsValid();
@@ -165,23 +114,6 @@ namespace UnityEngine.Playables
             {
                 stopped(this);
             }
-        }
-
-        public void Evaluate()
-        {
-            if (!m_Graph.IsValid())
-            {
-                RebuildGraph();
-            }
-            if (m_Graph.IsValid())
-            {
-                PlayableGraphRunner.Evaluate(m_Graph.m_Data, 0.0, FrameData.EvaluationType.Evaluate);
-            }
-        }
-
-        public void DeferredEvaluate()
-        {
-            Evaluate();
         }
 
         public void RebuildGraph()
@@ -201,7 +133,7 @@ namespace UnityEngine.Playables
             {
                 if (m_Graph.GetOutputCount() == 0)
                 {
-                    ScriptPlayableOutput.Create(m_Graph, name).SetSourcePlayable(m_Root);
+                    new PlayableOutput(m_Graph.CreateOutput(name)).SetSourcePlayable(m_Root);
                 }
                 if (!double.IsInfinity(m_Asset.duration))
                 {
@@ -279,7 +211,7 @@ namespace UnityEngine.Playables
                     delta = Time.deltaTime;
                     break;
             }
-            PlayableGraphRunner.Evaluate(m_Graph.m_Data, delta, FrameData.EvaluationType.Playback);
+            PlayableGraphRunner.Evaluate(m_Graph.m_Data, delta);
             if (!m_Root.IsValid())
             {
                 return;
@@ -320,14 +252,6 @@ namespace UnityEngine.Playables
             ApplyBindings();
         }
 
-        public void ClearGenericBinding(Object key)
-        {
-            if (key != null)
-            {
-                m_Bindings.Remove(key);
-            }
-        }
-
         public void SetReferenceValue(PropertyName id, Object value)
         {
             m_References[id] = value;
@@ -338,11 +262,6 @@ namespace UnityEngine.Playables
             Object value;
             idValid = m_References.TryGetValue(id, out value);
             return value;
-        }
-
-        public void ClearReferenceValue(PropertyName id)
-        {
-            m_References.Remove(id);
         }
     }
 }

@@ -15,34 +15,9 @@ namespace UnityEngine
             m_Name = name;
         }
 
-        public PropertyName(int id)
-        {
-            m_Name = "#" + id;
-        }
-
-        public int id
-        {
-            get { return m_Name == null ? 0 : m_Name.GetHashCode(); }
-        }
-
-        public static bool IsNullOrEmpty(PropertyName prop)
-        {
-            return string.IsNullOrEmpty(prop.m_Name);
-        }
-
         public static implicit operator PropertyName(string name)
         {
             return new PropertyName(name);
-        }
-
-        public static bool operator ==(PropertyName lhs, PropertyName rhs)
-        {
-            return lhs.Equals(rhs);
-        }
-
-        public static bool operator !=(PropertyName lhs, PropertyName rhs)
-        {
-            return !lhs.Equals(rhs);
         }
 
         public bool Equals(PropertyName other)
@@ -68,9 +43,7 @@ namespace UnityEngine
 
     public interface IExposedPropertyTable
     {
-        void SetReferenceValue(PropertyName id, Object value);
         Object GetReferenceValue(PropertyName id, out bool idValid);
-        void ClearReferenceValue(PropertyName id);
     }
 
     [Serializable]
@@ -100,8 +73,7 @@ namespace UnityEngine.Playables
     public enum PlayState
     {
         Paused = 0,
-        Playing = 1,
-        Delayed = 2
+        Playing = 1
     }
 
     public enum DirectorUpdateMode
@@ -115,8 +87,7 @@ namespace UnityEngine.Playables
     public enum DirectorWrapMode
     {
         Hold = 0,
-        Loop = 1,
-        None = 2
+        Loop = 1
     }
 
     public enum PlayableTraversalMode
@@ -150,39 +121,11 @@ namespace UnityEngine.Playables
     public interface IPlayableAsset
     {
         double duration { get; }
-        IEnumerable<PlayableBinding> outputs { get; }
         Playable CreatePlayable(PlayableGraph graph, GameObject owner);
     }
 
     public struct FrameData
     {
-        public enum EvaluationType
-        {
-            Evaluate = 0,
-            Playback = 1
-        }
-
-        internal ulong m_FrameID;
-        internal double m_DeltaTime;
-        internal float m_Weight;
-        internal float m_EffectiveWeight;
-        internal float m_EffectiveSpeed;
-        internal EvaluationType m_EvaluationType;
-        internal bool m_SeekOccurred;
-        internal PlayState m_EffectivePlayState;
-        internal PlayableOutput m_Output;
-
-        public ulong frameId { get { return m_FrameID; } }
-        public float deltaTime { get { return (float)m_DeltaTime; } }
-        public float weight { get { return m_Weight; } }
-        public float effectiveWeight { get { return m_EffectiveWeight; } }
-        public float effectiveSpeed { get { return m_EffectiveSpeed; } }
-        public EvaluationType evaluationType { get { return m_EvaluationType; } }
-        public bool seekOccurred { get { return m_SeekOccurred; } }
-        public bool timeLooped { get { return false; } }
-        public bool timeHeld { get { return false; } }
-        public PlayState effectivePlayState { get { return m_EffectivePlayState; } }
-        public PlayableOutput output { get { return m_Output; } }
     }
 
     public abstract class PlayableBehaviour : IPlayableBehaviour, ICloneable
@@ -211,10 +154,6 @@ namespace UnityEngine.Playables
         {
         }
 
-        public virtual void PrepareData(Playable playable, FrameData info)
-        {
-        }
-
         public virtual void PrepareFrame(Playable playable, FrameData info)
         {
         }
@@ -238,21 +177,10 @@ namespace UnityEngine.Playables
         internal Object m_SourceObject;
         internal Type m_OutputTargetType;
 
-        public string streamName
-        {
-            get { return m_StreamName; }
-            set { m_StreamName = value; }
-        }
-
         public Object sourceObject
         {
             get { return m_SourceObject; }
             set { m_SourceObject = value; }
-        }
-
-        public Type outputTargetType
-        {
-            get { return m_OutputTargetType; }
         }
 
         internal static PlayableBinding Create(string name, Object key, Type type)
@@ -308,7 +236,6 @@ namespace UnityEngine.Playables
         public double previousTime;
         public double duration = double.MaxValue;
         public double speed = 1.0;
-        public double leadTime;
         public PlayState state = PlayState.Playing;
         public bool done;
         public bool destroyed;
@@ -331,10 +258,8 @@ namespace UnityEngine.Playables
     {
         public PlayableGraphData graph;
         public string name;
-        public Type type;
         public PlayableNode source;
         public int sourcePort;
-        public float weight = 1f;
         public Object referenceObject;
         public object userData;
         public object target;
@@ -373,27 +298,15 @@ namespace UnityEngine.Playables
                 {
                     case DirectorUpdateMode.GameTime:
                     case DirectorUpdateMode.DSPClock:
-                        Evaluate(graph, Time.deltaTime, FrameData.EvaluationType.Playback);
+                        Evaluate(graph, Time.deltaTime);
                         break;
                     case DirectorUpdateMode.UnscaledGameTime:
-                        Evaluate(graph, Time.unscaledDeltaTime, FrameData.EvaluationType.Playback);
+                        Evaluate(graph, Time.unscaledDeltaTime);
                         break;
                 }
             }
             s_Playing.RemoveAll(g => g.destroyed || !g.playing);
             return s_Playing.Count > 0;
-        }
-
-        internal static FrameData MakeFrame(PlayableNode node, double deltaTime, float weight, float effectiveWeight)
-        {
-            var frame = new FrameData();
-            frame.m_FrameID = node.graph.frameId;
-            frame.m_DeltaTime = deltaTime;
-            frame.m_Weight = weight;
-            frame.m_EffectiveWeight = effectiveWeight;
-            frame.m_EffectiveSpeed = (float)node.speed;
-            frame.m_EffectivePlayState = node.state;
-            return frame;
         }
 
         internal static void SendStart(PlayableNode node)
@@ -418,7 +331,7 @@ namespace UnityEngine.Playables
                 var behaviour = node.Behaviour;
                 if (behaviour != null)
                 {
-                    behaviour.OnBehaviourPlay(new Playable(new PlayableHandle(node)), MakeFrame(node, 0.0, 1f, 1f));
+                    behaviour.OnBehaviourPlay(new Playable(new PlayableHandle(node)), new FrameData());
                 }
             }
         }
@@ -431,7 +344,7 @@ namespace UnityEngine.Playables
                 var behaviour = node.Behaviour;
                 if (behaviour != null)
                 {
-                    behaviour.OnBehaviourPause(new Playable(new PlayableHandle(node)), MakeFrame(node, 0.0, 1f, 1f));
+                    behaviour.OnBehaviourPause(new Playable(new PlayableHandle(node)), new FrameData());
                 }
             }
         }
@@ -485,23 +398,6 @@ namespace UnityEngine.Playables
                 if (!node.destroyed)
                 {
                     SendStop(node);
-                }
-            }
-        }
-
-        internal static void Pause(PlayableGraphData graph)
-        {
-            if (!graph.playing)
-            {
-                return;
-            }
-            graph.playing = false;
-            SetPlaying(graph, false);
-            foreach (var node in graph.nodes.ToArray())
-            {
-                if (!node.destroyed)
-                {
-                    SendPause(node);
                 }
             }
         }
@@ -660,7 +556,7 @@ namespace UnityEngine.Playables
             }
         }
 
-        internal static void Evaluate(PlayableGraphData graph, double deltaTime, FrameData.EvaluationType type)
+        internal static void Evaluate(PlayableGraphData graph, double deltaTime)
         {
             if (graph.destroyed)
             {
@@ -672,7 +568,7 @@ namespace UnityEngine.Playables
             {
                 if (output.source != null && !output.source.destroyed)
                 {
-                    Prepare(output, output.source, output.sourcePort, deltaTime, 1f, output.weight, type, visited);
+                    Prepare(output.source, output.sourcePort, deltaTime, visited);
                 }
             }
             foreach (var node in visited)
@@ -692,7 +588,7 @@ namespace UnityEngine.Playables
                 if (output.source != null && !output.source.destroyed)
                 {
                     var playerData = output.userData ?? output.target;
-                    Process(output, output.source, output.sourcePort, deltaTime, 1f, output.weight, type, playerData);
+                    Process(output.source, output.sourcePort, playerData);
                 }
             }
         }
@@ -713,7 +609,7 @@ namespace UnityEngine.Playables
             }
         }
 
-        private static void Prepare(PlayableOutputNode output, PlayableNode node, int port, double deltaTime, float weight, float effective, FrameData.EvaluationType type, List<PlayableNode> visited)
+        private static void Prepare(PlayableNode node, int port, double deltaTime, List<PlayableNode> visited)
         {
             if (node.destroyed || node.state != PlayState.Playing)
             {
@@ -728,10 +624,7 @@ namespace UnityEngine.Playables
                 var behaviour = node.Behaviour;
                 if (behaviour != null)
                 {
-                    var frame = MakeFrame(node, deltaTime * node.speed, weight, effective);
-                    frame.m_EvaluationType = type;
-                    frame.m_Output = new PlayableOutput(new PlayableOutputHandle(output));
-                    behaviour.PrepareFrame(new Playable(new PlayableHandle(node)), frame);
+                    behaviour.PrepareFrame(new Playable(new PlayableHandle(node)), new FrameData());
                 }
             }
             foreach (int i in InputsFor(node, port))
@@ -739,13 +632,12 @@ namespace UnityEngine.Playables
                 var input = node.inputs[i];
                 if (input != null)
                 {
-                    float w = node.traversal == PlayableTraversalMode.Passthrough ? weight : node.weights[i];
-                    Prepare(output, input, node.inputPorts[i], deltaTime * node.speed, w, effective * w, type, visited);
+                    Prepare(input, node.inputPorts[i], deltaTime * node.speed, visited);
                 }
             }
         }
 
-        private static void Process(PlayableOutputNode output, PlayableNode node, int port, double deltaTime, float weight, float effective, FrameData.EvaluationType type, object playerData)
+        private static void Process(PlayableNode node, int port, object playerData)
         {
             if (node.destroyed || node.state != PlayState.Playing)
             {
@@ -756,17 +648,13 @@ namespace UnityEngine.Playables
                 var input = node.inputs[i];
                 if (input != null)
                 {
-                    float w = node.traversal == PlayableTraversalMode.Passthrough ? weight : node.weights[i];
-                    Process(output, input, node.inputPorts[i], deltaTime * node.speed, w, effective * w, type, playerData);
+                    Process(input, node.inputPorts[i], playerData);
                 }
             }
             var behaviour = node.Behaviour;
             if (behaviour != null && !node.destroyed)
             {
-                var frame = MakeFrame(node, deltaTime * node.speed, weight, effective);
-                frame.m_EvaluationType = type;
-                frame.m_Output = new PlayableOutput(new PlayableOutputHandle(output));
-                behaviour.ProcessFrame(new Playable(new PlayableHandle(node)), frame, playerData);
+                behaviour.ProcessFrame(new Playable(new PlayableHandle(node)), new FrameData(), playerData);
             }
         }
     }
@@ -778,11 +666,6 @@ namespace UnityEngine.Playables
         internal PlayableHandle(PlayableNode node)
         {
             m_Node = node;
-        }
-
-        public static PlayableHandle Null
-        {
-            get { return new PlayableHandle(); }
         }
 
         internal bool IsValid()
@@ -862,11 +745,6 @@ namespace UnityEngine.Playables
             return m_Handle;
         }
 
-        public bool IsPlayableOfType<T>() where T : struct, IPlayable
-        {
-            return GetPlayableType() == typeof(T);
-        }
-
         public Type GetPlayableType()
         {
             return m_Handle.GetPlayableType();
@@ -899,11 +777,6 @@ namespace UnityEngine.Playables
                 throw new InvalidCastException("Incompatible handle: Trying to assign a playable data of type `" + handle.m_Node.type + "` that is not compatible with the PlayableBehaviour of type `" + typeof(T) + "`.");
             }
             m_Handle = handle;
-        }
-
-        public static ScriptPlayable<T> Null
-        {
-            get { return new ScriptPlayable<T>(); }
         }
 
         public static ScriptPlayable<T> Create(PlayableGraph graph, int inputCount = 0)
@@ -1015,9 +888,9 @@ namespace UnityEngine.Playables
             return new PlayableHandle(node);
         }
 
-        internal PlayableOutputHandle CreateOutput(Type type, string name)
+        internal PlayableOutputHandle CreateOutput(string name)
         {
-            var output = new PlayableOutputNode { graph = Data, type = type, name = name };
+            var output = new PlayableOutputNode { graph = Data, name = name };
             m_Data.outputs.Add(output);
             return new PlayableOutputHandle(output);
         }
@@ -1027,45 +900,9 @@ namespace UnityEngine.Playables
             return m_Data != null && !m_Data.destroyed;
         }
 
-        public bool IsPlaying()
-        {
-            return IsValid() && m_Data.playing;
-        }
-
-        public bool IsDone()
-        {
-            if (!IsValid())
-            {
-                return false;
-            }
-            bool any = false;
-            foreach (var node in m_Data.nodes)
-            {
-                if (IsRoot(node))
-                {
-                    if (!node.done)
-                    {
-                        return false;
-                    }
-                    any = true;
-                }
-            }
-            return any;
-        }
-
-        public string GetEditorName()
-        {
-            return IsValid() ? m_Data.name : null;
-        }
-
         public void Play()
         {
             PlayableGraphRunner.Play(Data);
-        }
-
-        public void Stop()
-        {
-            PlayableGraphRunner.Stop(Data);
         }
 
         public void Evaluate()
@@ -1075,17 +912,12 @@ namespace UnityEngine.Playables
 
         public void Evaluate(float deltaTime)
         {
-            PlayableGraphRunner.Evaluate(Data, deltaTime, FrameData.EvaluationType.Evaluate);
+            PlayableGraphRunner.Evaluate(Data, deltaTime);
         }
 
         public void Destroy()
         {
             PlayableGraphRunner.Destroy(Data);
-        }
-
-        public DirectorUpdateMode GetTimeUpdateMode()
-        {
-            return Data.updateMode;
         }
 
         public void SetTimeUpdateMode(DirectorUpdateMode value)
@@ -1103,54 +935,6 @@ namespace UnityEngine.Playables
             Data.resolver = value;
         }
 
-        public int GetPlayableCount()
-        {
-            return IsValid() ? m_Data.nodes.Count : 0;
-        }
-
-        private static bool IsRoot(PlayableNode node)
-        {
-            foreach (var parent in node.outputs)
-            {
-                if (parent != null)
-                {
-                    return false;
-                }
-            }
-            return true;
-        }
-
-        public int GetRootPlayableCount()
-        {
-            int count = 0;
-            if (IsValid())
-            {
-                foreach (var node in m_Data.nodes)
-                {
-                    if (IsRoot(node))
-                    {
-                        count++;
-                    }
-                }
-            }
-            return count;
-        }
-
-        public Playable GetRootPlayable(int index)
-        {
-            if (IsValid())
-            {
-                foreach (var node in m_Data.nodes)
-                {
-                    if (IsRoot(node) && index-- == 0)
-                    {
-                        return new Playable(new PlayableHandle(node));
-                    }
-                }
-            }
-            return Playable.Null;
-        }
-
         public int GetOutputCount()
         {
             return IsValid() ? m_Data.outputs.Count : 0;
@@ -1163,37 +947,6 @@ namespace UnityEngine.Playables
                 return PlayableOutput.Null;
             }
             return new PlayableOutput(new PlayableOutputHandle(m_Data.outputs[index]));
-        }
-
-        public int GetOutputCountByType<T>() where T : struct, IPlayableOutput
-        {
-            int count = 0;
-            if (IsValid())
-            {
-                foreach (var output in m_Data.outputs)
-                {
-                    if (output.type == typeof(T))
-                    {
-                        count++;
-                    }
-                }
-            }
-            return count;
-        }
-
-        public PlayableOutput GetOutputByType<T>(int index) where T : struct, IPlayableOutput
-        {
-            if (IsValid())
-            {
-                foreach (var output in m_Data.outputs)
-                {
-                    if (output.type == typeof(T) && index-- == 0)
-                    {
-                        return new PlayableOutput(new PlayableOutputHandle(output));
-                    }
-                }
-            }
-            return PlayableOutput.Null;
         }
 
         public bool Connect<U, V>(U source, int sourceOutputPort, V destination, int destinationInputPort)
@@ -1212,40 +965,10 @@ namespace UnityEngine.Playables
         {
             PlayableGraphRunner.DestroyNode(playable.GetHandle().Node);
         }
-
-        public void DestroySubgraph<U>(U playable) where U : struct, IPlayable
-        {
-            DestroyTree(playable.GetHandle().Node);
-        }
-
-        private static void DestroyTree(PlayableNode node)
-        {
-            var inputs = new List<PlayableNode>(node.inputs);
-            PlayableGraphRunner.DestroyNode(node);
-            foreach (var input in inputs)
-            {
-                if (input != null && !input.destroyed)
-                {
-                    DestroyTree(input);
-                }
-            }
-        }
-
-        public void DestroyOutput<U>(U output) where U : struct, IPlayableOutput
-        {
-            var node = output.GetHandle().Node;
-            node.destroyed = true;
-            node.graph.outputs.Remove(node);
-        }
     }
 
     public static class PlayableExtensions
     {
-        public static bool IsNull<U>(this U playable) where U : struct, IPlayable
-        {
-            return playable.GetHandle().m_Node == null;
-        }
-
         public static bool IsValid<U>(this U playable) where U : struct, IPlayable
         {
             return playable.GetHandle().IsValid();
@@ -1254,11 +977,6 @@ namespace UnityEngine.Playables
         public static void Destroy<U>(this U playable) where U : struct, IPlayable
         {
             PlayableGraphRunner.DestroyNode(playable.GetHandle().Node);
-        }
-
-        public static PlayableGraph GetGraph<U>(this U playable) where U : struct, IPlayable
-        {
-            return new PlayableGraph { m_Data = playable.GetHandle().Node.graph };
         }
 
         public static void SetPlayState<U>(this U playable, PlayState value) where U : struct, IPlayable
@@ -1292,26 +1010,11 @@ namespace UnityEngine.Playables
             PlayableGraphRunner.SendPause(node);
         }
 
-        public static void SetSpeed<U>(this U playable, double value) where U : struct, IPlayable
-        {
-            playable.GetHandle().Node.speed = value;
-        }
-
-        public static double GetSpeed<U>(this U playable) where U : struct, IPlayable
-        {
-            return playable.GetHandle().Node.speed;
-        }
-
         public static void SetDuration<U>(this U playable, double value) where U : struct, IPlayable
         {
             var node = playable.GetHandle().Node;
             node.duration = value;
             node.done = value != double.MaxValue && node.time >= value;
-        }
-
-        public static double GetDuration<U>(this U playable) where U : struct, IPlayable
-        {
-            return playable.GetHandle().Node.duration;
         }
 
         public static void SetTime<U>(this U playable, double value) where U : struct, IPlayable
@@ -1324,49 +1027,9 @@ namespace UnityEngine.Playables
             return playable.GetHandle().Node.time;
         }
 
-        public static double GetPreviousTime<U>(this U playable) where U : struct, IPlayable
-        {
-            return playable.GetHandle().Node.previousTime;
-        }
-
-        public static void SetDone<U>(this U playable, bool value) where U : struct, IPlayable
-        {
-            playable.GetHandle().Node.done = value;
-        }
-
-        public static bool IsDone<U>(this U playable) where U : struct, IPlayable
-        {
-            return playable.GetHandle().Node.done;
-        }
-
-        public static void SetPropagateSetTime<U>(this U playable, bool value) where U : struct, IPlayable
-        {
-            playable.GetHandle().Node.propagateSetTime = value;
-        }
-
-        public static bool GetPropagateSetTime<U>(this U playable) where U : struct, IPlayable
-        {
-            return playable.GetHandle().Node.propagateSetTime;
-        }
-
-        public static void SetLeadTime<U>(this U playable, float value) where U : struct, IPlayable
-        {
-            playable.GetHandle().Node.leadTime = value;
-        }
-
-        public static float GetLeadTime<U>(this U playable) where U : struct, IPlayable
-        {
-            return (float)playable.GetHandle().Node.leadTime;
-        }
-
         public static void SetTraversalMode<U>(this U playable, PlayableTraversalMode mode) where U : struct, IPlayable
         {
             playable.GetHandle().Node.traversal = mode;
-        }
-
-        public static PlayableTraversalMode GetTraversalMode<U>(this U playable) where U : struct, IPlayable
-        {
-            return playable.GetHandle().Node.traversal;
         }
 
         public static int GetInputCount<U>(this U playable) where U : struct, IPlayable
@@ -1377,11 +1040,6 @@ namespace UnityEngine.Playables
         public static void SetInputCount<U>(this U playable, int value) where U : struct, IPlayable
         {
             PlayableGraphRunner.SetInputCount(playable.GetHandle().Node, value);
-        }
-
-        public static int GetOutputCount<U>(this U playable) where U : struct, IPlayable
-        {
-            return playable.GetHandle().Node.outputs.Length;
         }
 
         public static void SetOutputCount<U>(this U playable, int value) where U : struct, IPlayable
@@ -1400,34 +1058,12 @@ namespace UnityEngine.Playables
             return new Playable(new PlayableHandle(node.inputs[inputPort]));
         }
 
-        public static Playable GetOutput<U>(this U playable, int outputPort) where U : struct, IPlayable
-        {
-            var node = playable.GetHandle().Node;
-            if (outputPort < 0 || outputPort >= node.outputs.Length || node.outputs[outputPort] == null)
-            {
-                return Playable.Null;
-            }
-            return new Playable(new PlayableHandle(node.outputs[outputPort]));
-        }
-
         public static void SetInputWeight<U>(this U playable, int inputIndex, float weight) where U : struct, IPlayable
         {
             var node = playable.GetHandle().Node;
             if (inputIndex >= 0 && inputIndex < node.weights.Count)
             {
                 node.weights[inputIndex] = weight;
-            }
-        }
-
-        public static void SetInputWeight<U, V>(this U playable, V input, float weight)
-            where U : struct, IPlayable
-            where V : struct, IPlayable
-        {
-            var node = playable.GetHandle().Node;
-            int index = node.inputs.IndexOf(input.GetHandle().m_Node);
-            if (index >= 0)
-            {
-                node.weights[index] = weight;
             }
         }
 
@@ -1454,36 +1090,15 @@ namespace UnityEngine.Playables
                 node.weights[inputIndex] = weight;
             }
         }
-
-        public static int AddInput<U, V>(this U playable, V sourcePlayable, int sourceOutputIndex, float weight = 0f)
-            where U : struct, IPlayable
-            where V : struct, IPlayable
-        {
-            var node = playable.GetHandle().Node;
-            int index = node.inputs.Count;
-            PlayableGraphRunner.SetInputCount(node, index + 1);
-            ConnectInput(playable, index, sourcePlayable, sourceOutputIndex, weight);
-            return index;
-        }
-
-        public static void DisconnectInput<U>(this U playable, int inputPort) where U : struct, IPlayable
-        {
-            PlayableGraphRunner.Disconnect(playable.GetHandle().Node, inputPort);
-        }
     }
 
-    public struct PlayableOutputHandle : IEquatable<PlayableOutputHandle>
+    public struct PlayableOutputHandle
     {
         internal PlayableOutputNode m_Node;
 
         internal PlayableOutputHandle(PlayableOutputNode node)
         {
             m_Node = node;
-        }
-
-        public static PlayableOutputHandle Null
-        {
-            get { return new PlayableOutputHandle(); }
         }
 
         internal bool IsValid()
@@ -1502,34 +1117,9 @@ namespace UnityEngine.Playables
                 return m_Node;
             }
         }
-
-        public static bool operator ==(PlayableOutputHandle lhs, PlayableOutputHandle rhs)
-        {
-            return lhs.m_Node == rhs.m_Node;
-        }
-
-        public static bool operator !=(PlayableOutputHandle lhs, PlayableOutputHandle rhs)
-        {
-            return lhs.m_Node != rhs.m_Node;
-        }
-
-        public bool Equals(PlayableOutputHandle other)
-        {
-            return m_Node == other.m_Node;
-        }
-
-        public override bool Equals(object p)
-        {
-            return p is PlayableOutputHandle && Equals((PlayableOutputHandle)p);
-        }
-
-        public override int GetHashCode()
-        {
-            return m_Node == null ? 0 : RuntimeHelpers.GetHashCode(m_Node);
-        }
     }
 
-    public struct PlayableOutput : IPlayableOutput, IEquatable<PlayableOutput>
+    public struct PlayableOutput : IPlayableOutput
     {
         private PlayableOutputHandle m_Handle;
 
@@ -1547,98 +1137,18 @@ namespace UnityEngine.Playables
         {
             return m_Handle;
         }
-
-        public bool IsPlayableOutputOfType<T>() where T : struct, IPlayableOutput
-        {
-            return GetPlayableOutputType() == typeof(T);
-        }
-
-        public Type GetPlayableOutputType()
-        {
-            return m_Handle.IsValid() ? m_Handle.m_Node.type : null;
-        }
-
-        public bool Equals(PlayableOutput other)
-        {
-            return m_Handle == other.m_Handle;
-        }
-
-        public override bool Equals(object obj)
-        {
-            return obj is PlayableOutput && Equals((PlayableOutput)obj);
-        }
-
-        public override int GetHashCode()
-        {
-            return m_Handle.GetHashCode();
-        }
-    }
-
-    public struct ScriptPlayableOutput : IPlayableOutput
-    {
-        private PlayableOutputHandle m_Handle;
-
-        internal ScriptPlayableOutput(PlayableOutputHandle handle)
-        {
-            m_Handle = handle;
-        }
-
-        public static ScriptPlayableOutput Null
-        {
-            get { return new ScriptPlayableOutput(); }
-        }
-
-        public static ScriptPlayableOutput Create(PlayableGraph graph, string name)
-        {
-            return new ScriptPlayableOutput(graph.CreateOutput(typeof(ScriptPlayableOutput), name));
-        }
-
-        public PlayableOutputHandle GetHandle()
-        {
-            return m_Handle;
-        }
-
-        public static implicit operator PlayableOutput(ScriptPlayableOutput output)
-        {
-            return new PlayableOutput(output.GetHandle());
-        }
-
-        public static explicit operator ScriptPlayableOutput(PlayableOutput output)
-        {
-            return new ScriptPlayableOutput(output.GetHandle());
-        }
     }
 
     public static class PlayableOutputExtensions
     {
-        public static bool IsOutputNull<U>(this U output) where U : struct, IPlayableOutput
-        {
-            return output.GetHandle().m_Node == null;
-        }
-
         public static bool IsOutputValid<U>(this U output) where U : struct, IPlayableOutput
         {
             return output.GetHandle().IsValid();
         }
 
-        public static Object GetReferenceObject<U>(this U output) where U : struct, IPlayableOutput
-        {
-            return output.GetHandle().Node.referenceObject;
-        }
-
         public static void SetReferenceObject<U>(this U output, Object value) where U : struct, IPlayableOutput
         {
             output.GetHandle().Node.referenceObject = value;
-        }
-
-        public static Object GetUserData<U>(this U output) where U : struct, IPlayableOutput
-        {
-            return output.GetHandle().Node.userData as Object;
-        }
-
-        public static void SetUserData<U>(this U output, Object value) where U : struct, IPlayableOutput
-        {
-            output.GetHandle().Node.userData = value;
         }
 
         public static Playable GetSourcePlayable<U>(this U output) where U : struct, IPlayableOutput
@@ -1661,21 +1171,6 @@ namespace UnityEngine.Playables
             var node = output.GetHandle().Node;
             node.source = value.GetHandle().IsValid() ? value.GetHandle().m_Node : null;
             node.sourcePort = port;
-        }
-
-        public static int GetSourceOutputPort<U>(this U output) where U : struct, IPlayableOutput
-        {
-            return output.GetHandle().Node.sourcePort;
-        }
-
-        public static float GetWeight<U>(this U output) where U : struct, IPlayableOutput
-        {
-            return output.GetHandle().Node.weight;
-        }
-
-        public static void SetWeight<U>(this U output, float value) where U : struct, IPlayableOutput
-        {
-            output.GetHandle().Node.weight = value;
         }
     }
 }

@@ -6,43 +6,17 @@ using UnityEngine.Playables;
 namespace UnityEngine.Timeline
 {
     [Flags]
-    public enum ClipCaps
-    {
-        None = 0,
-        Looping = 1,
-        Extrapolation = 2,
-        ClipIn = 4,
-        SpeedMultiplier = 8,
-        Blending = 16,
-        All = Looping | Extrapolation | ClipIn | SpeedMultiplier | Blending
-    }
-
-    [Flags]
     public enum TrackBindingFlags
     {
-        None = 0,
         AllowCreateComponent = 1,
         All = AllowCreateComponent
-    }
-
-    public interface ITimelineClipAsset
-    {
-        ClipCaps clipCaps { get; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
     public class TrackColorAttribute : Attribute
     {
-        private readonly Color m_Color;
-
         public TrackColorAttribute(float r, float g, float b)
         {
-            m_Color = new Color(r, g, b);
-        }
-
-        public Color color
-        {
-            get { return m_Color; }
         }
     }
 
@@ -57,12 +31,6 @@ namespace UnityEngine.Timeline
             inspectedType = clipClass;
             allowAutoCreate = true;
         }
-
-        public TrackClipTypeAttribute(Type clipClass, bool allowAutoCreate)
-        {
-            inspectedType = clipClass;
-            this.allowAutoCreate = allowAutoCreate;
-        }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -76,12 +44,6 @@ namespace UnityEngine.Timeline
             this.type = type;
             flags = TrackBindingFlags.All;
         }
-
-        public TrackBindingTypeAttribute(Type type, TrackBindingFlags flags)
-        {
-            this.type = type;
-            this.flags = flags;
-        }
     }
 
     public class TimelineClip
@@ -92,33 +54,11 @@ namespace UnityEngine.Timeline
         public double timeScale = 1.0;
         public string displayName;
         public Object asset;
-        public double easeInDuration;
-        public double easeOutDuration;
         internal TrackAsset m_ParentTrack;
 
         public double end
         {
             get { return start + duration; }
-        }
-
-        public TrackAsset parentTrack
-        {
-            get { return m_ParentTrack; }
-        }
-
-        public Object underlyingAsset
-        {
-            get { return asset; }
-            set { asset = value; }
-        }
-
-        public ClipCaps clipCaps
-        {
-            get
-            {
-                var caps = asset as ITimelineClipAsset;
-                return caps == null ? ClipCaps.None : caps.clipCaps;
-            }
         }
 
         public double ToLocalTime(double time)
@@ -134,34 +74,6 @@ namespace UnityEngine.Timeline
         internal PlayableAsset m_Parent;
 
         public bool muted;
-
-        public PlayableAsset parent
-        {
-            get { return m_Parent; }
-        }
-
-        public TimelineAsset timelineAsset
-        {
-            get
-            {
-                PlayableAsset node = this;
-                while (node is TrackAsset)
-                {
-                    node = ((TrackAsset)node).m_Parent;
-                }
-                return node as TimelineAsset;
-            }
-        }
-
-        public bool isEmpty
-        {
-            get { return m_Clips.Count == 0; }
-        }
-
-        public bool hasClips
-        {
-            get { return m_Clips.Count > 0; }
-        }
 
         public double start
         {
@@ -194,11 +106,6 @@ namespace UnityEngine.Timeline
             get { return end - start; }
         }
 
-        public IEnumerable<TimelineClip> GetClips()
-        {
-            return m_Clips.ToArray();
-        }
-
         public IEnumerable<TrackAsset> GetChildTracks()
         {
             return m_Children.ToArray();
@@ -207,18 +114,6 @@ namespace UnityEngine.Timeline
         public GroupTrack GetGroup()
         {
             return m_Parent as GroupTrack;
-        }
-
-        public TimelineClip CreateDefaultClip()
-        {
-            Type assetType = null;
-            foreach (TrackClipTypeAttribute attribute in GetType().GetCustomAttributes(typeof(TrackClipTypeAttribute), true))
-            {
-                assetType = attribute.inspectedType;
-                break;
-            }
-            var asset = assetType != null && typeof(ScriptableObject).IsAssignableFrom(assetType) ? ScriptableObject.CreateInstance(assetType) : null;
-            return AddClip(asset);
         }
 
         public TimelineClip CreateClip<T>() where T : ScriptableObject, IPlayableAsset
@@ -291,13 +186,7 @@ namespace UnityEngine.Timeline
     {
     }
 
-    [TrackBindingType(typeof(GameObject))]
-    [TrackColor(0.2f, 0.8f, 0.2f)]
-    public class ActivationTrack : TrackAsset
-    {
-    }
-
-    public class TimelineAsset : PlayableAsset, ITimelineClipAsset
+    public class TimelineAsset : PlayableAsset
     {
         public enum DurationMode
         {
@@ -309,7 +198,6 @@ namespace UnityEngine.Timeline
 
         public DurationMode durationMode = DurationMode.BasedOnClips;
         public double fixedDuration;
-        public float frameRate = 60f;
 
         public override double duration
         {
@@ -326,51 +214,6 @@ namespace UnityEngine.Timeline
                 }
                 return value;
             }
-        }
-
-        public ClipCaps clipCaps
-        {
-            get { return ClipCaps.All; }
-        }
-
-        public int rootTrackCount
-        {
-            get { return m_Tracks.Count; }
-        }
-
-        public int outputTrackCount
-        {
-            get
-            {
-                int count = 0;
-                foreach (var track in GetOutputTracks())
-                {
-                    count++;
-                }
-                return count;
-            }
-        }
-
-        public TrackAsset GetRootTrack(int index)
-        {
-            return m_Tracks[index];
-        }
-
-        public IEnumerable<TrackAsset> GetRootTracks()
-        {
-            return m_Tracks.ToArray();
-        }
-
-        public TrackAsset GetOutputTrack(int index)
-        {
-            foreach (var track in GetOutputTracks())
-            {
-                if (index-- == 0)
-                {
-                    return track;
-                }
-            }
-            return null;
         }
 
         public IEnumerable<TrackAsset> GetOutputTracks()
@@ -412,18 +255,6 @@ namespace UnityEngine.Timeline
                 m_Tracks.Add(track);
             }
             return track;
-        }
-
-        public bool DeleteTrack(TrackAsset track)
-        {
-            if (track == null)
-            {
-                return false;
-            }
-            var parent = track.m_Parent as TrackAsset;
-            bool removed = parent != null ? parent.m_Children.Remove(track) : m_Tracks.Remove(track);
-            track.m_Parent = null;
-            return removed;
         }
 
         public override IEnumerable<PlayableBinding> outputs
@@ -477,7 +308,7 @@ namespace UnityEngine.Timeline
                 graph.Connect(mixer, 0, root, i);
                 root.SetInputWeight(i, 1f);
                 behaviour.m_Tracks.Add(new TimelinePlayable.TrackEntry { track = track, mixer = mixer, clips = clips, playables = clipPlayables });
-                var output = ScriptPlayableOutput.Create(graph, track.name);
+                var output = new PlayableOutput(graph.CreateOutput(track.name));
                 output.SetReferenceObject(track);
                 output.SetSourcePlayable(root, i);
             }

@@ -1,5 +1,4 @@
 // Stand-in for the legacy UnityEngine.Animation, AnimationClip and AnimationState (Unity engine): keeps names, lengths and play flags, samples nothing.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 

@@ -19,9 +19,7 @@ namespace UnityEngine.Animations
 
         public static AnimationClipPlayable Create(PlayableGraph graph, AnimationClip clip)
         {
-            var handle = graph.CreateNode(typeof(AnimationClipPlayable), 0);
-            handle.m_Node.userData = clip;
-            return new AnimationClipPlayable(handle);
+            return new AnimationClipPlayable(graph.CreateNode(typeof(AnimationClipPlayable), 0));
         }
 
         public PlayableHandle GetHandle()
@@ -115,7 +113,7 @@ namespace UnityEngine.Animations
 
         public static AnimationPlayableOutput Create(PlayableGraph graph, string name, Animator target)
         {
-            var handle = graph.CreateOutput(name);
+            var handle = graph.CreateOutput();
             handle.m_Node.target = target;
             return new AnimationPlayableOutput(handle);
         }

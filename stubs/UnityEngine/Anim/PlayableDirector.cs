@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine.Playables.PlayableDirector (Unity engine): builds its asset's playable graph, advances its time each frame and keeps bindings and exposed references.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.Playables
@@ -20,10 +19,6 @@ namespace UnityEngine.Playables
         public DirectorUpdateMode timeUpdateMode = DirectorUpdateMode.GameTime;
         public double initialTime;
 
-        public event Action<PlayableDirector> played;
-        public event Action<PlayableDirector> paused;
-        public event Action<PlayableDirector> stopped;
-
         internal override void ResetEngineState()
         {
             base.ResetEngineState();
@@ -32,9 +27,6 @@ namespace UnityEngine.Playables
             m_Graph = new PlayableGraph();
             m_Root = Playable.Null;
             m_State = PlayState.Paused;
-            played = null;
-            paused = null;
-            stopped = null;
         }
 
         public PlayableAsset playableAsset
@@ -97,23 +89,14 @@ namespace UnityEngine.Playables
                 s_Playing.Add(this);
             }
             AnimFrameHook.Ensure();
-            if (played != null)
-            {
-                played(this);
-            }
         }
 
         public void Stop()
         {
-            bool wasActive = m_Graph.IsValid();
             s_Playing.Remove(this);
             m_State = PlayState.Paused;
             DestroyGraph();
             m_Time = initialTime;
-            if (wasActive && stopped != null)
-            {
-                stopped(this);
-            }
         }
 
         public void RebuildGraph()
@@ -125,7 +108,7 @@ namespace UnityEngine.Playables
             {
                 return;
             }
-            m_Graph = PlayableGraph.Create(name);
+            m_Graph = PlayableGraph.Create();
             m_Graph.SetResolver(this);
             m_Graph.SetTimeUpdateMode(DirectorUpdateMode.Manual);
             m_Root = m_Asset.CreatePlayable(m_Graph, gameObject);
@@ -133,11 +116,7 @@ namespace UnityEngine.Playables
             {
                 if (m_Graph.GetOutputCount() == 0)
                 {
-                    new PlayableOutput(m_Graph.CreateOutput(name)).SetSourcePlayable(m_Root);
-                }
-                if (!double.IsInfinity(m_Asset.duration))
-                {
-                    m_Root.SetDuration(m_Asset.duration);
+                    new PlayableOutput(m_Graph.CreateOutput()).SetSourcePlayable(m_Root);
                 }
                 m_Root.SetTime(current);
             }
@@ -222,18 +201,7 @@ namespace UnityEngine.Playables
             {
                 return;
             }
-            switch (extrapolationMode)
-            {
-                case DirectorWrapMode.Loop:
-                    m_Root.SetTime(end > 0.0 ? now % end : 0.0);
-                    break;
-                case DirectorWrapMode.Hold:
-                    m_Root.SetTime(end);
-                    break;
-                default:
-                    Stop();
-                    break;
-            }
+            m_Root.SetTime(extrapolationMode == DirectorWrapMode.Loop ? (end > 0.0 ? now % end : 0.0) : end);
         }
 
         public Object GetGenericBinding(Object key)

@@ -214,7 +214,6 @@ namespace UnityEngine.Playables
 
     internal sealed class PlayableGraphData
     {
-        public string name;
         public readonly List<PlayableNode> nodes = new List<PlayableNode>();
         public readonly List<PlayableOutputNode> outputs = new List<PlayableOutputNode>();
         public bool playing;
@@ -233,16 +232,10 @@ namespace UnityEngine.Playables
         public readonly List<float> weights = new List<float>();
         public PlayableNode[] outputs = new PlayableNode[1];
         public double time;
-        public double previousTime;
-        public double duration = double.MaxValue;
-        public double speed = 1.0;
         public PlayState state = PlayState.Playing;
-        public bool done;
         public bool destroyed;
-        public bool propagateSetTime;
         public PlayableTraversalMode traversal = PlayableTraversalMode.Mix;
         public object behaviour;
-        public object userData;
         public bool startSent;
         public bool playSent;
         public ulong preparedFrame;
@@ -257,7 +250,6 @@ namespace UnityEngine.Playables
     internal sealed class PlayableOutputNode
     {
         public PlayableGraphData graph;
-        public string name;
         public PlayableNode source;
         public int sourcePort;
         public Object referenceObject;
@@ -539,23 +531,6 @@ namespace UnityEngine.Playables
             }
         }
 
-        internal static void SetTime(PlayableNode node, double value)
-        {
-            node.previousTime = node.time;
-            node.time = value;
-            node.done = node.duration != double.MaxValue && value >= node.duration;
-            if (node.propagateSetTime)
-            {
-                foreach (var input in node.inputs)
-                {
-                    if (input != null)
-                    {
-                        SetTime(input, value);
-                    }
-                }
-            }
-        }
-
         internal static void Evaluate(PlayableGraphData graph, double deltaTime)
         {
             if (graph.destroyed)
@@ -575,12 +550,7 @@ namespace UnityEngine.Playables
             {
                 if (!node.destroyed && node.state == PlayState.Playing)
                 {
-                    node.previousTime = node.time;
                     node.time += node.frameDelta;
-                    if (node.duration != double.MaxValue && node.time >= node.duration)
-                    {
-                        node.done = true;
-                    }
                 }
             }
             foreach (var output in graph.outputs.ToArray())
@@ -618,7 +588,7 @@ namespace UnityEngine.Playables
             if (node.preparedFrame != node.graph.frameId)
             {
                 node.preparedFrame = node.graph.frameId;
-                node.frameDelta = deltaTime * node.speed;
+                node.frameDelta = deltaTime;
                 visited.Add(node);
                 SendPlay(node);
                 var behaviour = node.Behaviour;
@@ -632,7 +602,7 @@ namespace UnityEngine.Playables
                 var input = node.inputs[i];
                 if (input != null)
                 {
-                    Prepare(input, node.inputPorts[i], deltaTime * node.speed, visited);
+                    Prepare(input, node.inputPorts[i], deltaTime, visited);
                 }
             }
         }
@@ -860,12 +830,7 @@ namespace UnityEngine.Playables
 
         public static PlayableGraph Create()
         {
-            return Create(null);
-        }
-
-        public static PlayableGraph Create(string name)
-        {
-            return new PlayableGraph { m_Data = new PlayableGraphData { name = name } };
+            return new PlayableGraph { m_Data = new PlayableGraphData() };
         }
 
         internal PlayableGraphData Data
@@ -888,9 +853,9 @@ namespace UnityEngine.Playables
             return new PlayableHandle(node);
         }
 
-        internal PlayableOutputHandle CreateOutput(string name)
+        internal PlayableOutputHandle CreateOutput()
         {
-            var output = new PlayableOutputNode { graph = Data, name = name };
+            var output = new PlayableOutputNode { graph = Data };
             m_Data.outputs.Add(output);
             return new PlayableOutputHandle(output);
         }
@@ -1010,16 +975,9 @@ namespace UnityEngine.Playables
             PlayableGraphRunner.SendPause(node);
         }
 
-        public static void SetDuration<U>(this U playable, double value) where U : struct, IPlayable
-        {
-            var node = playable.GetHandle().Node;
-            node.duration = value;
-            node.done = value != double.MaxValue && node.time >= value;
-        }
-
         public static void SetTime<U>(this U playable, double value) where U : struct, IPlayable
         {
-            PlayableGraphRunner.SetTime(playable.GetHandle().Node, value);
+            playable.GetHandle().Node.time = value;
         }
 
         public static double GetTime<U>(this U playable) where U : struct, IPlayable

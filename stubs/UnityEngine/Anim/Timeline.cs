@@ -5,13 +5,6 @@ using UnityEngine.Playables;
 
 namespace UnityEngine.Timeline
 {
-    [Flags]
-    public enum TrackBindingFlags
-    {
-        AllowCreateComponent = 1,
-        All = AllowCreateComponent
-    }
-
     [AttributeUsage(AttributeTargets.Class)]
     public class TrackColorAttribute : Attribute
     {
@@ -23,13 +16,8 @@ namespace UnityEngine.Timeline
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class TrackClipTypeAttribute : Attribute
     {
-        public readonly Type inspectedType;
-        public readonly bool allowAutoCreate;
-
         public TrackClipTypeAttribute(Type clipClass)
         {
-            inspectedType = clipClass;
-            allowAutoCreate = true;
         }
     }
 
@@ -37,12 +25,10 @@ namespace UnityEngine.Timeline
     public class TrackBindingTypeAttribute : Attribute
     {
         public readonly Type type;
-        public readonly TrackBindingFlags flags;
 
         public TrackBindingTypeAttribute(Type type)
         {
             this.type = type;
-            flags = TrackBindingFlags.All;
         }
     }
 
@@ -278,7 +264,6 @@ namespace UnityEngine.Timeline
             var behaviour = root.GetBehaviour();
             root.SetTraversalMode(PlayableTraversalMode.Passthrough);
             root.SetOutputCount(Math.Max(1, tracks.Count));
-            root.SetDuration(duration);
             for (int i = 0; i < tracks.Count; i++)
             {
                 var track = tracks[i];
@@ -308,7 +293,7 @@ namespace UnityEngine.Timeline
                 graph.Connect(mixer, 0, root, i);
                 root.SetInputWeight(i, 1f);
                 behaviour.m_Tracks.Add(new TimelinePlayable.TrackEntry { track = track, mixer = mixer, clips = clips, playables = clipPlayables });
-                var output = new PlayableOutput(graph.CreateOutput(track.name));
+                var output = new PlayableOutput(graph.CreateOutput());
                 output.SetReferenceObject(track);
                 output.SetSourcePlayable(root, i);
             }

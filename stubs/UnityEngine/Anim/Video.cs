@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine.Video (Unity engine): the player keeps its settings and play state and raises its events from the frame loop; nothing is decoded (a video without a known length ends on the frame after it starts).
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.Video
@@ -19,7 +18,6 @@ namespace UnityEngine.Video
     public sealed class VideoPlayer : Behaviour
     {
         public delegate void EventHandler(VideoPlayer source);
-        public delegate void ErrorEventHandler(VideoPlayer source, string message);
 
         private static readonly List<VideoPlayer> s_Active = new List<VideoPlayer>();
 
@@ -38,8 +36,6 @@ namespace UnityEngine.Video
 
         public event EventHandler prepareCompleted;
         public event EventHandler loopPointReached;
-        public event EventHandler started;
-        public event ErrorEventHandler errorReceived;
 
         internal override void ResetEngineState()
         {
@@ -47,8 +43,6 @@ namespace UnityEngine.Video
             m_Playing = m_Prepared = m_Preparing = m_Started = m_ReachedEnd = false;
             prepareCompleted = null;
             loopPointReached = null;
-            started = null;
-            errorReceived = null;
         }
 
         public string url
@@ -141,10 +135,6 @@ namespace UnityEngine.Video
             if (!m_Started)
             {
                 m_Started = true;
-                if (started != null)
-                {
-                    started(this);
-                }
                 return;
             }
             time += Time.deltaTime * playbackSpeed;

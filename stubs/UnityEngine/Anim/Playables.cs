@@ -173,27 +173,12 @@ namespace UnityEngine.Playables
         public static readonly PlayableBinding[] None = new PlayableBinding[0];
         public static readonly double DefaultDuration = double.PositiveInfinity;
 
-        internal string m_StreamName;
         internal Object m_SourceObject;
-        internal Type m_OutputTargetType;
 
         public Object sourceObject
         {
             get { return m_SourceObject; }
             set { m_SourceObject = value; }
-        }
-
-        internal static PlayableBinding Create(string name, Object key, Type type)
-        {
-            return new PlayableBinding { m_StreamName = name, m_SourceObject = key, m_OutputTargetType = type };
-        }
-    }
-
-    public static class ScriptPlayableBinding
-    {
-        public static PlayableBinding Create(string name, Object key, Type type)
-        {
-            return PlayableBinding.Create(name, key, type);
         }
     }
 

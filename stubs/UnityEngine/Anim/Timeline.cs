@@ -24,11 +24,8 @@ namespace UnityEngine.Timeline
     [AttributeUsage(AttributeTargets.Class)]
     public class TrackBindingTypeAttribute : Attribute
     {
-        public readonly Type type;
-
         public TrackBindingTypeAttribute(Type type)
         {
-            this.type = type;
         }
     }
 
@@ -132,16 +129,7 @@ namespace UnityEngine.Timeline
 
         public override IEnumerable<PlayableBinding> outputs
         {
-            get
-            {
-                Type type = null;
-                foreach (TrackBindingTypeAttribute attribute in GetType().GetCustomAttributes(typeof(TrackBindingTypeAttribute), true))
-                {
-                    type = attribute.type;
-                    break;
-                }
-                yield return ScriptPlayableBinding.Create(name, this, type);
-            }
+            get { yield return new PlayableBinding { m_SourceObject = this }; }
         }
     }
 

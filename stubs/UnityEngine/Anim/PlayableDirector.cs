@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine.Playables.PlayableDirector (Unity engine): builds its asset's playable graph, advances its time each frame and keeps bindings and exposed references.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.Playables
@@ -18,12 +17,7 @@ namespace UnityEngine.Playables
 
         public DirectorWrapMode extrapolationMode = DirectorWrapMode.Hold;
         public DirectorUpdateMode timeUpdateMode = DirectorUpdateMode.GameTime;
-        public bool playOnAwake = true;
         public double initialTime;
-
-        public event Action<PlayableDirector> played;
-        public event Action<PlayableDirector> paused;
-        public event Action<PlayableDirector> stopped;
 
         internal override void ResetEngineState()
         {
@@ -33,9 +27,6 @@ namespace UnityEngine.Playables
             m_Graph = new PlayableGraph();
             m_Root = Playable.Null;
             m_State = PlayState.Paused;
-            played = null;
-            paused = null;
-            stopped = null;
         }
 
         public PlayableAsset playableAsset
@@ -51,16 +42,6 @@ namespace UnityEngine.Playables
                 m_State = PlayState.Paused;
                 m_Asset = value;
             }
-        }
-
-        public PlayState state
-        {
-            get { return m_State; }
-        }
-
-        public PlayableGraph playableGraph
-        {
-            get { return m_Graph; }
         }
 
         public double duration
@@ -87,12 +68,6 @@ namespace UnityEngine.Playables
             Play();
         }
 
-        public void Play(PlayableAsset asset, DirectorWrapMode mode)
-        {
-            extrapolationMode = mode;
-            Play(asset);
-        }
-
         public void Play()
         {
             if (m_Asset == null)
@@ -114,74 +89,14 @@ namespace UnityEngine.Playables
                 s_Playing.Add(this);
             }
             AnimFrameHook.Ensure();
-            if (played != null)
-            {
-                played(this);
-            }
-        }
-
-        public void Pause()
-        {
-            if (m_State != PlayState.Playing)
-            {
-                return;
-            }
-            m_State = PlayState.Paused;
-            s_Playing.Remove(this);
-            if (m_Graph.IsValid())
-            {
-                PlayableGraphRunner.Pause(m_Graph.m_Data);
-            }
-            if (paused != null)
-            {
-                paused(this);
-            }
-        }
-
-        public void Resume()
-        {
-            if (m_State == PlayState.Playing || !m_Graph.IsValid())
-            {
-                Play();
-                return;
-            }
-            m_State = PlayState.Playing;
-            PlayableGraphRunner.Play(m_Graph.m_Data);
-            if (!s_Playing.Contains(this))
-            {
-                s_Playing.Add(this);
-            }
-            AnimFrameHook.Ensure();
         }
 
         public void Stop()
         {
-            bool wasActive = m_Graph.IsValid();
             s_Playing.Remove(this);
             m_State = PlayState.Paused;
             DestroyGraph();
             m_Time = initialTime;
-            if (wasActive && stopped != null)
-            {
-                stopped(this);
-            }
-        }
-
-        public void Evaluate()
-        {
-            if (!m_Graph.IsValid())
-            {
-                RebuildGraph();
-            }
-            if (m_Graph.IsValid())
-            {
-                PlayableGraphRunner.Evaluate(m_Graph.m_Data, 0.0, FrameData.EvaluationType.Evaluate);
-            }
-        }
-
-        public void DeferredEvaluate()
-        {
-            Evaluate();
         }
 
         public void RebuildGraph()
@@ -193,7 +108,7 @@ namespace UnityEngine.Playables
             {
                 return;
             }
-            m_Graph = PlayableGraph.Create(name);
+            m_Graph = PlayableGraph.Create();
             m_Graph.SetResolver(this);
             m_Graph.SetTimeUpdateMode(DirectorUpdateMode.Manual);
             m_Root = m_Asset.CreatePlayable(m_Graph, gameObject);
@@ -201,11 +116,7 @@ namespace UnityEngine.Playables
             {
                 if (m_Graph.GetOutputCount() == 0)
                 {
-                    ScriptPlayableOutput.Create(m_Graph, name).SetSourcePlayable(m_Root);
-                }
-                if (!double.IsInfinity(m_Asset.duration))
-                {
-                    m_Root.SetDuration(m_Asset.duration);
+                    new PlayableOutput(m_Graph.CreateOutput()).SetSourcePlayable(m_Root);
                 }
                 m_Root.SetTime(current);
             }
@@ -279,7 +190,7 @@ namespace UnityEngine.Playables
                     delta = Time.deltaTime;
                     break;
             }
-            PlayableGraphRunner.Evaluate(m_Graph.m_Data, delta, FrameData.EvaluationType.Playback);
+            PlayableGraphRunner.Evaluate(m_Graph.m_Data, delta);
             if (!m_Root.IsValid())
             {
                 return;
@@ -290,18 +201,7 @@ namespace UnityEngine.Playables
             {
                 return;
             }
-            switch (extrapolationMode)
-            {
-                case DirectorWrapMode.Loop:
-                    m_Root.SetTime(end > 0.0 ? now % end : 0.0);
-                    break;
-                case DirectorWrapMode.Hold:
-                    m_Root.SetTime(end);
-                    break;
-                default:
-                    Stop();
-                    break;
-            }
+            m_Root.SetTime(extrapolationMode == DirectorWrapMode.Loop ? (end > 0.0 ? now % end : 0.0) : end);
         }
 
         public Object GetGenericBinding(Object key)
@@ -320,14 +220,6 @@ namespace UnityEngine.Playables
             ApplyBindings();
         }
 
-        public void ClearGenericBinding(Object key)
-        {
-            if (key != null)
-            {
-                m_Bindings.Remove(key);
-            }
-        }
-
         public void SetReferenceValue(PropertyName id, Object value)
         {
             m_References[id] = value;
@@ -338,11 +230,6 @@ namespace UnityEngine.Playables
             Object value;
             idValid = m_References.TryGetValue(id, out value);
             return value;
-        }
-
-        public void ClearReferenceValue(PropertyName id)
-        {
-            m_References.Remove(id);
         }
     }
 }

@@ -39,11 +39,6 @@ namespace UnityEngine
             return default(ReturnType);
         }
 
-        public void CallStatic(string methodName, params object[] args)
-        {
-            Log("CallStatic", methodName);
-        }
-
         public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
         {
             Log("CallStatic", methodName);
@@ -60,30 +55,10 @@ namespace UnityEngine
             return default(FieldType);
         }
 
-        public void Set<FieldType>(string fieldName, FieldType val)
-        {
-            Log("Set", fieldName);
-        }
-
         public FieldType GetStatic<FieldType>(string fieldName)
         {
             Log("GetStatic", fieldName);
             return default(FieldType);
-        }
-
-        public void SetStatic<FieldType>(string fieldName, FieldType val)
-        {
-            Log("SetStatic", fieldName);
-        }
-
-        public IntPtr GetRawObject()
-        {
-            return IntPtr.Zero;
-        }
-
-        public IntPtr GetRawClass()
-        {
-            return IntPtr.Zero;
         }
 
         public void Dispose()

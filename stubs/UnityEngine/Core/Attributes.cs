@@ -134,11 +134,6 @@ namespace UnityEngine
     {
     }
 
-    [AttributeUsage(AttributeTargets.Class, Inherited = false)]
-    public sealed class SelectionBaseAttribute : Attribute
-    {
-    }
-
     public sealed class ImageEffectTransformsToLDR : Attribute
     {
     }

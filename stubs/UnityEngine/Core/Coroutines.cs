@@ -112,18 +112,12 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         internal volatile bool m_Done;
-        internal float m_Progress;
         bool m_Raised;
         Action<AsyncOperation> m_Completed;
 
         public bool isDone
         {
             get { return m_Done; }
-        }
-
-        public float progress
-        {
-            get { return isDone ? 1f : m_Progress; }
         }
 
         public bool allowSceneActivation { get; set; } = true;

@@ -24,11 +24,6 @@ namespace UnityEngine.Events
                 m_Listeners.Add(d);
         }
 
-        internal void Remove(Delegate d)
-        {
-            m_Listeners.RemoveAll(l => l.Equals(d));
-        }
-
         internal Delegate[] Snapshot()
         {
             return m_Listeners.ToArray();
@@ -51,7 +46,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { Remove(call); }
 
         public void Invoke(T0 arg0)
         {

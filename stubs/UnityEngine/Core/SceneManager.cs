@@ -256,7 +256,6 @@ namespace UnityEngine.SceneManagement
             {
                 if (!op.allowSceneActivation)
                 {
-                    op.m_Progress = 0.9f;
                     EngineLoop.Defer(step);
                     return;
                 }

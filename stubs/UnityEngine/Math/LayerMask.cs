@@ -30,8 +30,6 @@ namespace UnityEngine
             return names;
         }
 
-        public int value { get { return m_Mask; } set { m_Mask = value; } }
-
         public static implicit operator int(LayerMask mask)
         {
             return mask.m_Mask;
@@ -44,15 +42,6 @@ namespace UnityEngine
             return mask;
         }
 
-        public static string LayerToName(int layer)
-        {
-            if (layer < 0 || layer >= s_LayerNames.Length)
-            {
-                return "";
-            }
-            return s_LayerNames[layer];
-        }
-
         public static int NameToLayer(string layerName)
         {
             if (string.IsNullOrEmpty(layerName))
@@ -60,24 +49,6 @@ namespace UnityEngine
                 return -1;
             }
             return Array.IndexOf(s_LayerNames, layerName);
-        }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            if (layerNames == null)
-            {
-                throw new ArgumentNullException("layerNames");
-            }
-            int mask = 0;
-            foreach (string name in layerNames)
-            {
-                int layer = NameToLayer(name);
-                if (layer != -1)
-                {
-                    mask |= 1 << layer;
-                }
-            }
-            return mask;
         }
     }
 }

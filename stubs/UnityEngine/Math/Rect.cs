@@ -50,12 +50,6 @@ namespace UnityEngine
             set { m_XMin = value.x - m_Width / 2f; m_YMin = value.y - m_Height / 2f; }
         }
 
-        public Vector2 min
-        {
-            get { return new Vector2(xMin, yMin); }
-            set { xMin = value.x; yMin = value.y; }
-        }
-
         public Vector2 size
         {
             get { return new Vector2(m_Width, m_Height); }
@@ -94,16 +88,6 @@ namespace UnityEngine
         public bool Contains(Vector3 point)
         {
             return Contains((Vector2)point);
-        }
-
-        public static bool operator ==(Rect lhs, Rect rhs)
-        {
-            return lhs.x == rhs.x && lhs.y == rhs.y && lhs.width == rhs.width && lhs.height == rhs.height;
-        }
-
-        public static bool operator !=(Rect lhs, Rect rhs)
-        {
-            return !(lhs == rhs);
         }
 
         public override bool Equals(object other)

@@ -194,13 +194,13 @@ namespace UnityEngine
         public override int width
         {
             get { return base.width; }
-            set { throw new Exception("Texture2D.width is read-only; use Resize"); }
+            set { throw new Exception("Texture2D.width is read-only"); }
         }
 
         public override int height
         {
             get { return base.height; }
-            set { throw new Exception("Texture2D.height is read-only; use Resize"); }
+            set { throw new Exception("Texture2D.height is read-only"); }
         }
 
         public Color GetPixel(int x, int y)

@@ -11,11 +11,17 @@ namespace Tests
     {
         static ServerListData List => ServerListData.Instance;
         static List<MyServerData> Mine => (List<MyServerData>)typeof(ServerListData).GetField("MyServerInfos", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(List);
-        readonly ServerData[] _servers = List.GetServerInfos().Values.ToArray();
-        readonly MyServerData[] _mine = Mine.ToArray();
-        readonly string _url = LoginMgr.LoginServerURl;
+        readonly ServerData[] _servers;
+        readonly MyServerData[] _mine;
+        readonly string _url;
 
-        public PatchServerListTests() { TestEnvironment.Start(); }
+        public PatchServerListTests()
+        {
+            TestEnvironment.Start();   // before the code's statics are first touched
+            _servers = List.GetServerInfos().Values.ToArray();
+            _mine = Mine.ToArray();
+            _url = LoginMgr.LoginServerURl;
+        }
 
         public void Dispose()   // one static instance: put it back as it was
         {

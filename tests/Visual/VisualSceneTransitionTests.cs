@@ -10,7 +10,7 @@ namespace Tests;
 
 public class VisualSceneTransitionTests : IDisposable
 {
-    readonly Camera _ui_camera_before = UIManager.MainCameraScript;
+    readonly Camera _ui_camera_before;
     readonly GameObject _root = new GameObject("transition rig");
     readonly GameObject _ui_camera = new GameObject("ui camera", typeof(Camera));
     readonly GameObject _overlay = new GameObject("UITransition", typeof(RectTransform));
@@ -19,7 +19,8 @@ public class VisualSceneTransitionTests : IDisposable
 
     public VisualSceneTransitionTests()
     {
-        TestEnvironment.Start();
+        TestEnvironment.Start();   // first: touching UIManager fixes the Lua search roots from the data path
+        _ui_camera_before = UIManager.MainCameraScript;
         Assert.NotNull(ScriptSystem.Instance);
         if (GlobalClient.CreateSoundSystemClass == null)   // registered before the first scene in the player
             GlobalClient.CreateSoundSystemClass = () => new SoundSystem();

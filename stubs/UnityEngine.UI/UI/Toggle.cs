@@ -31,11 +31,6 @@ namespace UnityEngine.UI
             set { Set(value); }
         }
 
-        public void SetIsOnWithoutNotify(bool value)
-        {
-            Set(value, false);
-        }
-
         protected override void OnEnable()
         {
             base.OnEnable();
@@ -47,7 +42,7 @@ namespace UnityEngine.UI
             PlayEffect(true);
         }
 
-        private void Set(bool value, bool sendCallback = true)
+        private void Set(bool value)
         {
             if (m_IsOn == value)
             {
@@ -55,10 +50,7 @@ namespace UnityEngine.UI
             }
             m_IsOn = value;
             PlayEffect(toggleTransition == ToggleTransition.None);
-            if (sendCallback)
-            {
-                onValueChanged.Invoke(m_IsOn);
-            }
+            onValueChanged.Invoke(m_IsOn);
         }
 
         private void PlayEffect(bool instant)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using Framework;
 using UnityEngine;
 using Xunit;
@@ -20,8 +19,7 @@ namespace Tests
         // these handlers (a finish handler alone if asked): the events it raised.
         static List<string> Download(Func<System.Net.HttpListenerRequest, (int, byte[])> handler, float dt = 1f / 30f, bool finish_only = false)
         {
-            foreach (var name in new[] { "EventCheckUpdateResult", "EventUpdateResult", "EventFinish" })
-                typeof(Patch).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            PatchContent.ClearEvents();
             var events = new List<string>();
             if (!finish_only)
             {

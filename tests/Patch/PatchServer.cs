@@ -91,7 +91,7 @@ namespace Tests
         readonly GameObject[] _dialog_parts;
         readonly Dictionary<string, byte[]> _extern_files = new Dictionary<string, byte[]>();
         readonly bool _booted = Deploy.IsBooted;
-        readonly System.Reflection.FieldInfo[] _events = typeof(Patch).GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+        static readonly System.Reflection.FieldInfo[] _events = typeof(Patch).GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
             .Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)).ToArray();
         readonly object[] _handlers;
 
@@ -108,6 +108,12 @@ namespace Tests
             Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.GetDirectoryName(resources));
             _dialog_parts = new[] { new GameObject("BtnClose", typeof(UnityEngine.UI.Button)),
                 new GameObject("LabTitle", typeof(Dalvivik.UILanguageText)), new GameObject("ContentText", typeof(UnityEngine.UI.Text)) };
+        }
+
+        /// <summary>Drops every handler of Patch's events (Dispose puts the saved ones back).</summary>
+        public static void ClearEvents()
+        {
+            foreach (var field in _events) field.SetValue(null, null);
         }
 
         public string DialogText => _dialog_parts[2].GetComponent<UnityEngine.UI.Text>().text;

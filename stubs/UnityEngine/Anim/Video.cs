@@ -1,20 +1,8 @@
-// Stand-in for UnityEngine.Video (Unity engine): the player keeps its settings and play state and raises its events from the frame loop; nothing is decoded (a video without a known length ends on the frame after it starts).
+// Stand-in for UnityEngine.Video (Unity engine): the player keeps its settings and play state and raises its events from the frame loop; nothing is decoded, so a video ends on the frame after it starts.
 using System.Collections.Generic;
 
 namespace UnityEngine.Video
 {
-    public enum VideoSource
-    {
-        VideoClip = 0
-    }
-
-    public sealed class VideoClip : Object
-    {
-        internal double m_Length;
-
-        public double length { get { return m_Length; } }
-    }
-
     public sealed class VideoPlayer : Behaviour
     {
         public delegate void EventHandler(VideoPlayer source);
@@ -22,14 +10,12 @@ namespace UnityEngine.Video
         private static readonly List<VideoPlayer> s_Active = new List<VideoPlayer>();
 
         private string m_Url;
-        private VideoClip m_Clip;
         private bool m_Playing;
         private bool m_Prepared;
         private bool m_Preparing;
         private bool m_Started;
         private bool m_ReachedEnd;
 
-        public VideoSource source;
         public bool isLooping;
         public float playbackSpeed = 1f;
         public double time;
@@ -56,7 +42,6 @@ namespace UnityEngine.Video
         }
 
         public bool isPlaying { get { return m_Playing; } }
-        public double length { get { return source == VideoSource.VideoClip && m_Clip != null ? m_Clip.length : 0.0; } }
 
         private void Register()
         {
@@ -138,8 +123,8 @@ namespace UnityEngine.Video
                 return;
             }
             time += Time.deltaTime * playbackSpeed;
-            double end = length;
-            if (time < end || (m_ReachedEnd && isLooping))
+            // Nothing is decoded, so the length is 0: the end is reached once time is past it.
+            if (time < 0.0 || (m_ReachedEnd && isLooping))
             {
                 return;
             }
@@ -150,11 +135,7 @@ namespace UnityEngine.Video
             }
             if (isLooping)
             {
-                time = end > 0.0 ? time - end : 0.0;
-                if (end > 0.0)
-                {
-                    m_ReachedEnd = false;
-                }
+                time = 0.0;
             }
             else
             {

@@ -130,11 +130,10 @@ namespace UnityEngine
     public class AssetBundleRequest : AsyncOperation
     {
         internal Object m_Asset;
-        internal Object[] m_All;
 
         public Object asset
         {
-            get { return m_Asset ?? (m_All != null && m_All.Length > 0 ? m_All[0] : null); }
+            get { return m_Asset; }
         }
     }
 }

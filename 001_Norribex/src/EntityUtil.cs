@@ -53,9 +53,9 @@ namespace Norribex
             var disappear = entity.GetComponent<ParticleDisappear>();
             if ( disappear ) disappear.Pause();
             foreach ( var particles in entity.GetComponentsInChildren<ParticleSystem>() ) particles.Pause(true);
-            // Stop rewinds legacy animations, so Resume restarts them from the beginning instead
-            // of continuing.
-            foreach ( var anim in entity.GetComponentsInChildren<Animation>() ) anim.Stop();
+            // Disabling legacy animations freezes them in place, so Resume continues from where
+            // they were paused.
+            foreach ( var anim in entity.GetComponentsInChildren<Animation>() ) anim.enabled = false;
         }
 
         public static void Resume([NotNull] this GameObject entity)
@@ -63,7 +63,7 @@ namespace Norribex
             var disappear = entity.GetComponent<ParticleDisappear>();
             if ( disappear ) disappear.Play();
             foreach ( var particles in entity.GetComponentsInChildren<ParticleSystem>() ) particles.Play(true);
-            foreach ( var anim in entity.GetComponentsInChildren<Animation>() ) anim.Play();
+            foreach ( var anim in entity.GetComponentsInChildren<Animation>() ) { anim.enabled = true; anim.Play(); }
         }
 
         public static void Disappear([NotNull] this GameObject entity, bool immediately, bool can_destroy)

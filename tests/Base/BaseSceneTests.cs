@@ -73,6 +73,22 @@ namespace Tests
         }
 
         [Fact]
+        public void Effect_PauseResume_AnimationContinuesWhereItWasPaused()
+        {
+            var effect = new GameObject("effect");
+            var anim = new GameObject("anim").AddComponent<Animation>();
+            anim.transform.parent = effect.transform;
+            anim.clip = new AnimationClip { name = "swing" };
+            anim.Play();
+            anim["swing"].time = 0.5f;   // partway through the clip
+            effect.Pause();
+            effect.Resume();
+            Assert.True(anim.isPlaying);
+            Assert.Equal(0.5f, anim["swing"].time);
+            Object.DestroyImmediate(effect);
+        }
+
+        [Fact]
         public void Transition2Destroy_MovesThenDestroys_LoopTypeEndsTheParticleLoop()
         {
             var mover = new GameObject("mover").AddComponent<Transition2Destroy>();

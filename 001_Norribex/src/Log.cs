@@ -9,6 +9,7 @@ namespace Norribex
 	public static class Log
 	{
 		private static StreamWriter _log_stream;
+		private static readonly object _log_lock = new object();
         
 		public static bool IsLogEnabled{ get; private set; }
 		public static string BaseDirectory{ get; private set; }
@@ -89,17 +90,20 @@ namespace Norribex
 				stack_trace = stack_trace.Substring(line + 1);
 			}
 
-			_log_stream.Write("[" + type + "] " + condition + Environment.NewLine);
-
-			var stack_lines = stack_trace.Split('\n');
-			foreach(var stack_line in stack_lines)
+			lock(_log_lock)
 			{
-				// Skips empty pieces, including the one after a trailing newline.
-				if(StringUtil.IsNullOrEmpty(stack_line)) continue;
-				_log_stream.Write("\t" + stack_line + Environment.NewLine);
-			}
+				_log_stream.Write("[" + type + "] " + condition + Environment.NewLine);
 
-			_log_stream.Flush();
+				var stack_lines = stack_trace.Split('\n');
+				foreach(var stack_line in stack_lines)
+				{
+					// Skips empty pieces, including the one after a trailing newline.
+					if(StringUtil.IsNullOrEmpty(stack_line)) continue;
+					_log_stream.Write("\t" + stack_line + Environment.NewLine);
+				}
+
+				_log_stream.Flush();
+			}
 		}
 		#pragma warning restore 0618
  	}

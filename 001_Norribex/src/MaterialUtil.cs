@@ -25,12 +25,12 @@ namespace Norribex
         static MaterialUtil()
         {
             Methods = new Dictionary<string, MethodInfo>();
-            // Scans every loaded assembly for a type named "MaterialUtil"; the first match wins,
-            // and assemblies whose types cannot load make GetTypes throw.
-            var assembly = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetTypes().Any(t => t.Name == "MaterialUtil"));
+            // Scans every loaded assembly for a type named "MaterialUtil" other than this class;
+            // the first match wins, and types that cannot load are skipped.
+            var assembly = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => LoadableTypes(a).Any(t => t.Name == "MaterialUtil" && t != typeof(MaterialUtil)));
             if ( assembly != null )
             {
-                var type = assembly.GetTypes().FirstOrDefault(t => t.Name == "MaterialUtil");
+                var type = LoadableTypes(assembly).FirstOrDefault(t => t.Name == "MaterialUtil" && t != typeof(MaterialUtil));
                 if ( type != null )
                 {
                     foreach( var m in type.GetMethods(BindingFlags.Public|BindingFlags.NonPublic|BindingFlags.Static))
@@ -41,6 +41,12 @@ namespace Norribex
                     }
                 }
             }
+        }
+
+        private static IEnumerable<Type> LoadableTypes(Assembly a)
+        {
+            try { return a.GetTypes(); }
+            catch ( ReflectionTypeLoadException e ) { return e.Types.Where(t => t != null); }
         }
 
         public static List<Texture> GetTextures(this Material shader)

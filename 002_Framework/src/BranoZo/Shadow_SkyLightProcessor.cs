@@ -340,8 +340,8 @@ namespace BranoZo
 
             if (skylight != null)
             {
-                _isReadable = true;
-                light = EvaluteEnvironmentL2(skylight);
+                _isReadable = skylight.isReadable;
+                light = _isReadable ? EvaluteEnvironmentL2(skylight) : new UnityEngine.Rendering.SphericalHarmonicsL2();
                 _isTargetNone = false;
             }
             else

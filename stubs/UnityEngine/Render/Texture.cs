@@ -145,6 +145,8 @@ namespace UnityEngine
         public TextureWrapMode wrapMode { get; set; }
         public int anisoLevel { get; set; } = 1;
         public virtual int mipmapCount { get; protected set; } = 1;
+        // Textures made in code are readable.
+        public bool isReadable => true;
 
         public Vector2 texelSize
         {

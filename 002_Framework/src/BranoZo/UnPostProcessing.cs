@@ -359,7 +359,7 @@ namespace BranoZo {
 
                 // gauss blur
                 if (finalPostProcessSettings.depthOfField.DOFGaussianBlur) {
-                    RenderTexture gaussDof1 = RenderTexture.GetTemporary(dof_rt2.width, dof_rt2.height, 0, RTFormat_RGB);
+                    RenderTexture gaussDof1 = RenderTexture.GetTemporary(dof_rt2.width, dof_rt2.height, 0, RTFormat_RGBA);
                     gaussDof1.filterMode = FilterMode.Bilinear;
                     float dofScale = finalPostProcessSettings.depthOfField.DOFScale;
                     // Separable blur: the first pass runs along y with radius DOFScale, and the

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Process-wide graphics options. Fields load from PlayerPrefs on the first property read, and
+/// Process-wide graphics options. Fields load from PlayerPrefs on the first property access, and
 /// every setter writes all five values back.
 /// </summary>
 public class DalvivikOption
@@ -41,6 +41,7 @@ public class DalvivikOption
         }
         set
         {
+            Deserialize();
             // Values above 1 are stored as 2. Zero and negative values are stored unchanged.
             m_tier = (value > 1) ? 2 : value;
             Serialize();
@@ -64,7 +65,7 @@ public class DalvivikOption
     {
         // Stores an index, not a rate: 0 or above 30 gives 2, 21..30 gives 1, and 20 or less gives
         // 0. The getter turns these back into 20, 30 or 60, so setting 25 reads back as 30.
-        set { m_frame = (value > 30 || value == 0) ? 2 : (value > 20) ? 1 : 0; Serialize(); }
+        set { Deserialize(); m_frame = (value > 30 || value == 0) ? 2 : (value > 20) ? 1 : 0; Serialize(); }
         get { Deserialize(); return (m_frame == 0) ? 20 : (m_frame == 1) ? 30 : 60; }
     }
 
@@ -272,7 +273,7 @@ public class DalvivikOption
 
     public int Resolution
     {
-        set { m_resolution = value; Serialize(); }
+        set { Deserialize(); m_resolution = value; Serialize(); }
         get { Deserialize(); return m_resolution; }
     }
 
@@ -358,7 +359,7 @@ public class DalvivikOption
 
     public int Effect
     {
-        set { m_effect = value; Serialize(); }
+        set { Deserialize(); m_effect = value; Serialize(); }
         get { Deserialize(); return m_effect; }
     }
 
@@ -373,7 +374,7 @@ public class DalvivikOption
 
     public int Texture
     {
-        set { m_texture = value; Serialize(); }
+        set { Deserialize(); m_texture = value; Serialize(); }
         get { Deserialize(); return m_texture; }
     }
 

@@ -35,6 +35,15 @@ namespace Tests
         static (int, int, int, int, int) Grades(DalvivikOption o) { return (o.Tier, o.Effect, o.Resolution, o.Texture, o.Frame); }
 
         [Fact]
+        public void Option_SetterBeforeAnyRead_KeepsTheOtherSavedOptions()
+        {
+            for (var i = 0; i < Keys.Length; i++) PlayerPrefs.SetInt(Keys[i], i == 4 ? 0 : 2);
+            new DalvivikOption().Frame = 60;
+            Assert.Equal((2, 2, 2, 2, 60), Grades(new DalvivikOption()));
+            foreach (var key in Keys) PlayerPrefs.DeleteKey(key);
+        }
+
+        [Fact]
         public void Option_Rules()
         {
             var option = new DalvivikOption();

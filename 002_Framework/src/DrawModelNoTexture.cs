@@ -13,12 +13,14 @@ public class DrawModelNoTexture : MonoBehaviour {
 			RaycastHit hit;
 			if (Physics.Raycast (ray, out hit)) {
 				var meshCollider = hit.transform.GetComponent<MeshCollider>();
+				if (meshCollider == null) return;
 				var mesh = meshCollider.sharedMesh;
 				var tri_0 = mesh.triangles [hit.triangleIndex*3+0];
 				var tri_1 = mesh.triangles [hit.triangleIndex*3+1];
 				var tri_2 = mesh.triangles [hit.triangleIndex*3+2];
 
-				if (colorss == null) {
+				colorss = mesh.colors;
+				if (colorss == null || colorss.Length != mesh.vertexCount) {
 					colorss = new Color[mesh.vertexCount];
 					for(int i= 0;i < colorss.Length;i++){
 						colorss[i] = new Color (1,1,1,1);

@@ -146,6 +146,34 @@ public class AnimRuntimeTests : AnimKit
     }
 
     [Fact]
+    public void DrawModel_PaintsASecondMeshWithMoreVertices()
+    {
+        var cam = Add<Camera>("paint camera");
+        cam.tag = "MainCamera";
+        cam.transform.position = new Vector3(0, 0, -10);
+        var first = new Mesh { vertices = new[] { new Vector3(-1, -1), new Vector3(-1, 1), Vector3.right }, triangles = new[] { 0, 1, 2 } };
+        var second = new Mesh { vertices = new[] { new Vector3(10, 10), new Vector3(11, 10), new Vector3(10, 11), new Vector3(-1, -1), new Vector3(-1, 1), Vector3.right }, triangles = new[] { 0, 1, 2, 3, 4, 5 } };
+        Add<DrawModelNoTexture>("model").CurColor = Color.red;
+        var collider = _root.transform.Find("model").gameObject.AddComponent<MeshCollider>();
+        collider.sharedMesh = first;
+        Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+        Input.SetMouseButton(0, true);
+        try
+        {
+            EngineLoop.Frame(0.02f);
+            collider.sharedMesh = second;
+            EngineLoop.Frame(0.02f);
+        }
+        finally
+        {
+            Input.SetMouseButton(0, false);
+            Input.mousePosition = Vector3.zero;
+        }
+        Assert.Equal(new[] { 0f, 0f, 0f }, Array.ConvertAll(first.colors, c => c.g));
+        Assert.Equal(new[] { 1f, 1f, 1f, 0f, 0f, 0f }, Array.ConvertAll(second.colors, c => c.g));   // its own triangle under the mouse
+    }
+
+    [Fact]
     public void CameraScale_WidensTheFieldOfViewOnTallerScreens()
     {
         int width = Screen.width, height = Screen.height;

@@ -54,12 +54,22 @@ namespace Framework
         private void _InitGraph(Animator animator, string path)
         {
             //先取下animator
-            animator.runtimeAnimatorController = null;
+            if (animator != null)
+            {
+                animator.runtimeAnimatorController = null;
+            }
 
+            if (_tick_coroutine != null)
+            {
+                Norribex.Main.StopCoroutine(_tick_coroutine);
+                _tick_coroutine = null;
+            }
             if (_graph.IsValid())
             {
                 _graph.Destroy();
             }
+            _firstNode = null;
+            _base = null;
 
             _graph = PlayableGraph.Create();
 

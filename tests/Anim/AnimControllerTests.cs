@@ -80,6 +80,18 @@ public class AnimControllerTests : AnimKit
     }
 
     [Fact]
+    public void Person_FacingAngleTurnsAboutY_DismountWithoutAnyMountKeepsRider()
+    {
+        var rider = Add<Animator>("rider");
+        var person = _root.AddComponent<BasePersonController>();
+        person.Init(rider.transform);
+        person.SetDirectlyDir(90f);
+        Assert.True((new Vector3(0, 90, 0) - _root.transform.eulerAngles).magnitude < 1e-3f);
+        person.LoadMount(false);   // never mounted: nothing to load or hide
+        Assert.Same(_root.transform, rider.transform.parent);
+    }
+
+    [Fact]
     public void PlayDefaultAnimationOnEnable_ReplaysCurrentState()
     {
         var animator = Add<Animator>("door");

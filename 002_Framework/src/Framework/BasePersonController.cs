@@ -107,7 +107,7 @@ namespace Framework
 
 		public virtual void SetDirectlyDir(float angle)
 		{
-			Vector3 dir = new Vector3(0, 0, angle);
+			Vector3 dir = new Vector3(0, angle, 0);
 			SetDirectlyDir(dir);
 		}
 
@@ -147,9 +147,9 @@ namespace Framework
 				}
 			}
 			// The mount is instantiated only once. A later call with a different mount_path reuses
-			// the first mount, and a call with is_ride false before any mount exists still loads
-			// mount_path, which may be empty.
-			if (_mount_obj == null)
+			// the first mount, and a call with is_ride false before any mount exists loads
+			// mount_path only when it is not empty.
+			if (_mount_obj == null && !string.IsNullOrEmpty(mount_path))
 			{
 
 				var asset = AssetManager.LoadSync(mount_path);
@@ -160,7 +160,8 @@ namespace Framework
 
 			}
 			animator.SetIsRide(is_ride);
-			_mount_obj.SetActive(is_ride);
+			if (_mount_obj != null)
+				_mount_obj.SetActive(is_ride);
 
 			ChangeTransformByMount(is_ride);
 		}

@@ -126,6 +126,28 @@ public class AnimRuntimeTests : AnimKit
     }
 
     [Fact]
+    public void CameraEffect_ShakeDuringShake_EndsAtTheFirstPose()
+    {
+        var field = typeof(GlobalClient).GetField("soundSystem", Hidden);
+        var saved = field.GetValue(null);
+        var sound = new SoundSystem();
+        typeof(SoundSystem).GetProperty("PlayerAudioListener").SetValue(sound, Add<Transform>("listener").gameObject);
+        field.SetValue(null, sound);
+        try
+        {
+            var effect = new GameObject("cam", typeof(Camera)) { transform = { parent = _root.transform } }.AddComponent<CameraEffecct>();
+            effect.CamearShakeEffects = new[] { new CameraEffecct.CamearShakeEffect { ShakeAmpltude = Vector3.up, Frequency = 2, FadeInTime = 0.1f, FadeOutTime = 0.1f, SustainTime = 0.05f, MaxCount = 1, Accelerate = 1 } };
+            effect.PlayShakeEffect(0);
+            EngineLoop.RunFrames(2, 0.05f);
+            Assert.NotEqual(Vector3.zero, effect.transform.position);
+            effect.PlayShakeEffect(0);   // while the first one is out
+            EngineLoop.RunFrames(40, 0.05f);
+            Assert.Equal(Vector3.zero, effect.transform.position);
+        }
+        finally { field.SetValue(null, saved); }
+    }
+
+    [Fact]
     public void DrawModel_HeldMouseColoursTheTriangleUnderIt()
     {
         var cam = Add<Camera>("paint camera");

@@ -45,6 +45,10 @@ namespace Framework
 
         private float _target_fov;
 
+        private bool _is_shaking;
+        private Vector3 _shake_origin_position;
+        private Quaternion _shake_origin_rotation;
+
         /// <summary>
         /// Only while enabled does Update copy the camera pose onto the player's audio listener.
         /// </summary>
@@ -266,10 +270,16 @@ namespace Framework
 
         /// <summary>
         /// Stopping all coroutines first stops any running shake, so two shakes never add up. A
-        /// stopped shake does not restore its saved pose.
+        /// stopped shake has its saved pose restored first.
         /// </summary>
         public void PlayShakeEffect(int index)
         {
+            if (_is_shaking)
+            {
+                transform.position = _shake_origin_position;
+                transform.rotation = _shake_origin_rotation;
+                _is_shaking = false;
+            }
             StopAllCoroutines();
             StartCoroutine(_PlayShakeEffectCoroutine(index));
         }
@@ -348,6 +358,10 @@ namespace Framework
                 Debug.LogWarning("PlayShakeEffect() frequency should not equal or less zero!");
                 yield break;
             }
+
+            _shake_origin_position = origin_camera_position;
+            _shake_origin_rotation = origin_camera_rotation;
+            _is_shaking = true;
 
             Vector3 fade_in_speed;
             if (!IsFloatZero(fade_in_time))
@@ -489,6 +503,7 @@ namespace Framework
 
             transform.position = origin_camera_position;
             transform.rotation = origin_camera_rotation;
+            _is_shaking = false;
         }
 
         private const float EPSINON = 0.000001f;

@@ -99,18 +99,17 @@ namespace Framework
         public void Update()
         {
             // The UI check runs only on the press frame; canMove then holds for the whole gesture,
-            // so a touch that starts on UI never moves the camera.
+            // so a touch that starts on UI never moves the camera; a slide under way goes on.
             if (Input.GetMouseButtonDown(0) || (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began))
             {
                 if (IsPointerOverGameObject(Input.mousePosition))
                 {
                     canMove = false;
-                    return;
                 }
                 else canMove = true;
 
             }
-            if (canMove)
+            if (canMove || _sliding)
                 UpdatePosition();
         }
         private void UpdatePosition()

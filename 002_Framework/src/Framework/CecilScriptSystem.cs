@@ -28,11 +28,14 @@ namespace Framework
 
             string path = _script_binary_path;
             byte[] bytes;
-            // The bytes are read only if the request has finished without error when it is
-            // checked. Otherwise the constructor returns with no module loaded and the entry type
-            // not assigned.
+            // The request is waited on until it finishes, and the bytes are read only if it
+            // finished without error. Otherwise the constructor returns with no module loaded and
+            // the entry type not assigned.
             using (WWW www = new WWW(path))
             {
+                while (!www.isDone)
+                {
+                }
                 if (www.error != null)
                 {
                     UnityEngine.Debug.LogError($"[Script] Cannot load script module in '{path}'");

@@ -109,6 +109,29 @@ public class ScrollInputTests : System.IDisposable
   }
 
   [Fact]
+  public void Constructuions_HiddenInTheCooldown_ClicksAgainWhenShown()
+  {
+    Add(_root, "events", typeof(EventSystem));
+    Add(_root, "Pub", typeof(BoxCollider));
+    var town = Add(_root, "town");
+    town.AddComponent<Constructuions>().zhuchengCamera = _camera;
+    var clicked = "";
+    Constructuions.ClickBuilding handler = name => clicked += name + ";";
+    Constructuions.BuildingClickEvent += handler;
+    WithListener(Add(_root, "listener"), () =>
+    {
+      Mouse(0f, true);
+      Mouse(0f, false);
+      town.SetActive(false); // the click handler hides the city within the cooldown
+      town.SetActive(true);
+      Mouse(0f, true);
+      Mouse(0f, false);
+    });
+    Constructuions.BuildingClickEvent -= handler;
+    Assert.Equal("Pub;Pub;", clicked);
+  }
+
+  [Fact]
   public void ClickListener_ForwardsClicks()
   {
     var button = Add(_root, "button");

@@ -30,6 +30,7 @@ namespace Framework
 
         void OnEnable()
         {
+            canClick = true;
             // The listener follows only when a camera is assigned; OnDisable stops it.
             if (zhuchengCamera != null)
             {

@@ -143,7 +143,7 @@ namespace Framework
 			_unzip_count = 0;
 			this._total_count = GetTotalUnZip(source_file_path);
 			FileStream source_stream = new FileStream (source_file_path, FileMode.Open, FileAccess.Read);
-			UnZip (source_stream, this.target_path, true, () => {
+			UnZip (source_stream, directory, is_overwrite, () => {
 				source_stream.Close();
 				if(callback != null)
 					callback();

@@ -26,6 +26,7 @@ namespace Framework
 
 		protected override void DoPause() { }
 		protected override void DoResume() {
+			if(this._download_coroutine != null) { return; }
 			this.StartDownload();
 		}
 		protected override void StartDownload() {
@@ -40,6 +41,7 @@ namespace Framework
 				this._www = new WWW(this.files[this.FileIndex]);
 			} catch (Exception e) {
 				this.AppendError(e.Message);
+				this._download_coroutine = null;
 				yield break;
 			}
 			while(this._www != null) {
@@ -74,6 +76,7 @@ namespace Framework
 					this._www = new WWW(this.files[this.FileIndex]);
 				} catch (Exception e) {
 					this.AppendError(e.Message);
+					this._download_coroutine = null;
 					yield break;
 				}
 			}

@@ -74,6 +74,29 @@ public class ScrollViewTests : System.IDisposable
   }
 
   [Fact]
+  public void EnhanceScrollView_SelectsByIndexWithoutTween_Repeatedly()
+  {
+    var go = Add(_root, "enhance");
+    go.SetActive(false);
+    var node = Add(go, "offset").transform;
+    var view = go.AddComponent<EnhanceScrollView>();
+    view.CellWidth = 2f; // width 6
+    view.BaseOffsetNode = node;
+    var items = view.ListEnhanceItems = new List<EnhanceItem>();
+    for (var i = 0; i < 3; i++)
+      items.Add(Add(node.gameObject, "item" + i).AddComponent<EnhanceItem>());
+    go.SetActive(true);
+    EngineLoop.Frame(0.02f);
+    System.Func<int, double> x = i => System.Math.Round(items[i].transform.localPosition.x, 3);
+
+    view.SetHorizontalTargetItemByIndex(1, false);
+    Assert.Equal(3, x(1));
+    view.SetHorizontalTargetItemByIndex(2, false);
+    Assert.Equal(3, x(2));
+    Assert.True(items[2].IsSelectedState);
+  }
+
+  [Fact]
   public void LoopVerticalScrollRect_RecyclesLuaRows()
   {
     var go = Add(_root, "loop", typeof(RectTransform));

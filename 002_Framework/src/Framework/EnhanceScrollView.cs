@@ -321,7 +321,9 @@ namespace Framework
             if (!need_tween)
             {
                 _SortEnhanceItem();
+                _current_horizontal_value = target_value;
                 _origin_horizontal_value = UpdateEnhanceScrollView(target_value);
+                _can_change_item = true;
                 _OnTweenOver(false);
             }
             else

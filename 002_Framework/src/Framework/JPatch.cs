@@ -17,7 +17,7 @@ namespace Framework
 			var temp_file = AssetManagerImp.InnerBundlePath + "temp";
 			FileStream lp_fpFIN = File.Open(origin_file, FileMode.Open);
 			FileStream lp_fpPFIL = File.Open(patch_file, FileMode.Open);
-			FileStream lp_fpFOUT = File.Open(temp_file, FileMode.OpenOrCreate);
+			FileStream lp_fpFOUT = File.Open(temp_file, FileMode.Create);
 
 			int il_ch;
 			long ll_cnt;

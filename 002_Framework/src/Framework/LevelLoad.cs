@@ -64,19 +64,20 @@ namespace Framework
                 // Unused assets from the previous scene are released before the callback runs.
                 Resources.UnloadUnusedAssets();
 
-                if (call_back != null)
-                {
-                    call_back();
-                }
-
-                // State is cleared after the callback, so a Load started inside the callback has
-                // its callback cleared here.
+                // State is cleared before the callback, so a Load started inside the callback keeps
+                // its callback.
+                SceneLoadCallBack finished_call_back = call_back;
                 async_load_scene_operation = null;
                 call_back = null;
                 if (_loading_coroutine != null)
                 {
                     Main.StopCoroutine(_loading_coroutine);
                     _loading_coroutine = null;
+                }
+
+                if (finished_call_back != null)
+                {
+                    finished_call_back();
                 }
             }, LoadSceneMode.Single);
         }

@@ -39,8 +39,9 @@ namespace Framework {
                 return;
 
             // The base mesh orders frames 3,1,2,0 so that frame 0 sits in slot 3 and is always
-            // present for blending the loop back.
-            _BuildFrameMesh (3, 1, 2, 0);
+            // present for blending the loop back. With fewer than four frames slot 0 holds frame 0
+            // too, which the last frame blends towards.
+            _BuildFrameMesh (_frame_count > 3 ? 3 : 0, 1, 2, 0);
 
             for (int i = _working_count - 1; i >= 0; i--) {
                 var baking_mesh = _workings[i].BakingMesh;

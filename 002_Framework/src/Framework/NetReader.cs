@@ -227,7 +227,7 @@ namespace Framework
             // A zero or negative length consumes nothing.
             if (len <= 0)
                 return string.Empty;
-            var bytes = new Byte[len + 1];
+            var bytes = new Byte[len];
 
             // CopyTo throws when fewer than len bytes remain, and Position only moves after a
             // successful copy.

@@ -100,6 +100,18 @@ namespace Tests
         }
 
         [Fact]
+        public void ServerClosesTheLink_ConnectionIsReportedDown()
+        {
+            Assert.True(GlobalClient.NetworkClient.Connect("127.0.0.1", _server.Port));
+            _server.Accept();
+            Assert.True(NetServer.Pump(() => GlobalClient.NetworkClient.IsConnectionOn()));
+
+            _server.Dispose();   // the server closes the connection: the client's reads return 0
+            Assert.True(NetServer.Pump(() => !GlobalClient.NetworkClient.IsConnectionOn()));
+            Assert.Equal(DisconnectStatus.Exception, GlobalClient.NetworkClient.GetConnectStatue());
+        }
+
+        [Fact]
         public void LuaBuildsIntoSharedBuffer_SendsFrames_ListenersFirePerCommandUntilRemoved()
         {
             Assert.True(GlobalClient.NetworkClient.Connect("127.0.0.1", _server.Port));

@@ -171,6 +171,13 @@ namespace Framework
                     int read = NetStream.Read(_m_rec_buf, _m_rec_buf_offset,
                         _m_rec_buf.Length - _m_rec_buf_offset);
 
+                    if (read == 0)
+                    {
+                        IsDisconnect = true;
+                        IsError = true;
+                        return;
+                    }
+
                     _m_rec_buf_offset += read;
                 }
             }

@@ -146,6 +146,7 @@ using UnityEngine;
                  int height = tex.height;
                  // Sized like the sprite texture so the copy in EndOfFrame matches it. This
                  // texture exists only when a sprite is set, which Gaussian also checks.
+                 Release(alpha_tex);
                  alpha_tex = new Texture2D(width, height, TextureFormat.RGBA32, false);
                  // The copy, blur and material update wait until the end of the frame.
                  StartCoroutine(EndOfFrame());
@@ -157,6 +158,18 @@ using UnityEngine;
              this.GetComponent<Image>().material = null;
          }
  
+         protected override void OnDestroy() {
+             base.OnDestroy();
+             Release(alpha_tex);
+             Release(material);
+         }
+ 
+         private static void Release(UnityEngine.Object obj) {
+             if (obj == null) return;
+             if (Application.isPlaying) Destroy(obj);
+             else DestroyImmediate(obj);
+         }
+ 
          protected void UpdateMaterialParam() {
              if (material) {
                  material.SetColor("_GlowColor", m_EffectColor);
@@ -166,7 +179,14 @@ using UnityEngine;
  
          protected IEnumerator EndOfFrame() {
              yield return new WaitForEndOfFrame();
-             Graphics.CopyTexture(image.mainTexture, alpha_tex);
+             RenderTexture rt = RenderTexture.GetTemporary(alpha_tex.width, alpha_tex.height, 0, RenderTextureFormat.ARGB32);
+             // Saved before Blit, which makes rt the active target.
+             RenderTexture prev = RenderTexture.active;
+             Graphics.Blit(image.mainTexture, rt);
+             RenderTexture.active = rt;
+             alpha_tex.ReadPixels(new Rect(0, 0, alpha_tex.width, alpha_tex.height), 0, 0);
+             RenderTexture.active = prev;
+             RenderTexture.ReleaseTemporary(rt);
              Gaussian();
              UpdateMaterialParam();
          }

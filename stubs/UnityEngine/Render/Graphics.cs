@@ -7,9 +7,15 @@ namespace UnityEngine
     {
         public static GraphicsTier activeTier { get; set; } = GraphicsTier.Tier3;
 
+        // A plain copy keeps the pixels of a Texture2D of the same size; a material draws nothing.
         public static void Blit(Texture source, RenderTexture dest)
         {
             RenderTexture.active = dest;
+            var from = source as Texture2D;
+            if (from != null && dest != null && from.width == dest.width && from.height == dest.height)
+            {
+                dest.pixels = from.GetPixels();
+            }
         }
 
         public static void Blit(Texture source, RenderTexture dest, Material mat, int pass = -1)
@@ -17,7 +23,7 @@ namespace UnityEngine
             RenderTexture.active = dest;
         }
 
-        // Pixels kept on the CPU side (Texture2D) are copied; render textures hold none.
+        // Pixels kept on the CPU side (Texture2D) are copied; render textures hold only what a plain Blit gave them.
         public static void CopyTexture(Texture src, Texture dst)
         {
             var from = src as Texture2D;

@@ -248,8 +248,26 @@ namespace UnityEngine
         {
         }
 
+        // Copies from the active render texture, where a plain Blit left pixels.
         public void ReadPixels(Rect source, int destX, int destY)
         {
+            var from = RenderTexture.active;
+            if (from == null || from.pixels == null)
+            {
+                return;
+            }
+            Own();
+            for (int y = 0; y < (int)source.height; y++)
+            {
+                for (int x = 0; x < (int)source.width; x++)
+                {
+                    int sx = (int)source.x + x, sy = (int)source.y + y, dx = destX + x, dy = destY + y;
+                    if (sx >= 0 && sy >= 0 && sx < from.width && sy < from.height && dx >= 0 && dy >= 0 && dx < width && dy < height)
+                    {
+                        _pixels[dy * width + dx] = from.pixels[sy * from.width + sx];
+                    }
+                }
+            }
         }
 
         public bool LoadImage(byte[] data)
@@ -320,6 +338,9 @@ namespace UnityEngine
     {
         private static readonly List<RenderTexture> _free_temporaries = new List<RenderTexture>();
         private bool _created;
+
+        // Set only by a plain Graphics.Blit from a Texture2D; read by Texture2D.ReadPixels.
+        internal Color[] pixels;
 
         public static RenderTexture active { get; set; }
 

@@ -82,6 +82,37 @@ public class VisualOutlandTests : IDisposable
     }
 
     [Fact]
+    public void PlayController_WithoutCharacterController_StaysPutWithoutInput()
+    {
+        var controller = Add<PlayController>("player");
+        var model = new GameObject("model", typeof(Animator));
+        model.transform.SetParent(controller.transform);
+        controller.Init(model.transform);
+        EngineLoop.RunFrames(10, 0.1f);
+        Assert.Equal(Vector3.zero, controller.transform.position);
+    }
+
+    [Fact]
+    public void PlayController_RouteTappedRightAfterAStop_StillSendsMove()
+    {
+        var controller = Add<PlayController>("player", typeof(CharacterController));
+        var model = new GameObject("model", typeof(Animator));
+        model.transform.SetParent(controller.transform);
+        controller.Init(model.transform);
+        EngineLoop.RunFrames(12, 0.1f);
+        EasyTouchInput.Instance.Input = new Vector2(0f, 1f);
+        EngineLoop.RunFrames(2, 0.1f);
+        EasyTouchInput.Instance.Clear();
+        EngineLoop.RunFrames(12, 0.1f);
+        Assert.Equal(new[] { false, true }, _sent);
+
+        controller.Moveto(new List<Vector3> { new Vector3(0f, 0f, 5f) });   // within a second of the stop
+        EngineLoop.RunFrames(30, 0.1f);
+        Assert.False(controller.is_click_move);
+        Assert.Equal(new[] { false, true, false, true }, _sent);
+    }
+
+    [Fact]
     public void ThirdPersonController_ReplaysQueuedMovesAndTurns_InOrder()
     {
         var remote = Add<ThirdPersonController>("remote");

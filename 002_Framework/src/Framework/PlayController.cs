@@ -231,7 +231,7 @@ namespace Framework
                         directCharacterController.Move(tmLastMove * Time.deltaTime);
                     }
                 }
-                else
+                else if (Mathf.Abs(Mathf.Sqrt(x * x + y * y)) > 0.001f)
                 {
                     this.transform.Translate(Vector3.forward * runFixSpeed * Time.deltaTime, Space.Self);
                 }
@@ -366,7 +366,7 @@ namespace Framework
             // seconds.
             float click_move_speed = tmSpeed * runFixSpeed;
             int count = 30000;
-            // Reports moving once at the start; SetSpeed may still be throttled.
+            // Reports moving at the start; a throttled send is retried each frame of the route until it goes out.
             SetSpeed(1f, 1f);
             float cost_time = 1f;
             foreach (Vector3 item in move)
@@ -408,6 +408,10 @@ namespace Framework
                         break;
                     }
                     time_fly += Time.deltaTime;
+                    if (is_stand)
+                    {
+                        SetSpeed(1f, 1f);
+                    }
                     
                     // 位置插值
                     Vector3 aim = Vector3.Lerp(last_pos, target_pos, Mathf.Clamp01(time_fly / cost_time));

@@ -59,7 +59,7 @@ namespace Framework.PlayerAnimationManager
             };
             source.clipmanager = manager;
             // A non-looping clip is disposed once this many seconds have passed since the last
-            // Start, Stop or Interrupt.
+            // Start or Interrupt; Stop replaces it with the fade-out time.
             source._clip_time = source.Clip.length;
             source.Start();
             return source;
@@ -94,6 +94,7 @@ namespace Framework.PlayerAnimationManager
             blend_flag = BLEND_OUT;
             _startTime = Time.realtimeSinceStartup;
             _blendout_time = time;
+            _clip_time = time;
         }
 
         public override void UpdateWeight()
@@ -159,9 +160,10 @@ namespace Framework.PlayerAnimationManager
             {
                 return;
             }
-            // The fade-out weight is measured from clip end, not from when the fade began. For
-            // example, with a 1.0 s clip, a 0.3 s fade-out and cost 0.85, the weight is 0.5.
-            Weight = (_clip_time - cost) / _blendout_time;
+            // The fade-out weight is measured from clip end, or from Stop, which makes the
+            // fade-out time the time left. For example, with a 1.0 s clip, a 0.3 s fade-out and
+            // cost 0.85, the weight is 0.5.
+            Weight = _blendout_time > 0 ? (_clip_time - cost) / _blendout_time : 0;
             Weight = Mathf.Max(0, Weight);
         }
 
@@ -173,6 +175,7 @@ namespace Framework.PlayerAnimationManager
         {
             blend_flag = BLEND_IN;
             _startTime = Time.realtimeSinceStartup;
+            _clip_time = Clip.length;
             AnimationPlayable.SetTime(0);
         }
 

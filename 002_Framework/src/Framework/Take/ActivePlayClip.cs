@@ -33,6 +33,7 @@ namespace Framework.Take
 
         public override void OnEnter()
         {
+            _last_type = take_play.Actor.ActiveType;
             _SetActorState(_type);
         }
 

@@ -236,6 +236,12 @@ namespace Framework.Take
                 // Ends the actor's pose override once the clip is over.
                 if (paire.Entity == take_play.Actor.transform)
                     take_play.ActorMoveInfo.Valid = false;
+                else
+                {
+                    paire.Entity.position = position;
+                    paire.Entity.rotation = rotation;
+                    paire.Entity.localScale = scale;
+                }
             }
         }
 

@@ -128,6 +128,33 @@ public class TakeClipTests : TakeKit
     }
 
     [Fact]
+    public void BlackScreen_FadeOutDrawsTheSceneAgain_ExitRestoresTheMask()
+    {
+        var camera = Own(new GameObject("BlackScreenCamera")).AddComponent<Camera>();
+        var main_camera = typeof(TakeCameraManager).GetProperty("MainCamera");
+        var saved = main_camera.GetValue(null);
+        main_camera.SetValue(null, camera);   // the take camera; SetCamera would also need a scene config
+        try
+        {
+            var data = Take(2f, 10);
+            data.ActorGroupData[0].BlackScreenTrackDatas = new[] { new BlackScreenTrackData { BlackScreenTrackClipDatas = new[] { new BlackScreenClipData {
+                StartTime = 0.1f, Length = 0.8f, BlendIn = 0.2f, BlendOut = 0.3f, Material = new Material(Shader.Find("Take/BlackScreen")) } } } };
+            var play = Play(ScriptedActor(), data);
+            RunUntil(play, 0.5f);
+            Assert.Equal(0, camera.cullingMask);   // black: the scene is not drawn
+            RunUntil(play, 0.75f);
+            Assert.Equal(~(1 << LayerMask.NameToLayer("TmpPlane")), camera.cullingMask);   // fading out: the scene shows again, not the plane
+            RunUntil(play, 1.2f);
+            Assert.Equal(-1, camera.cullingMask);
+            Assert.Empty(Errors);
+        }
+        finally
+        {
+            main_camera.SetValue(null, saved);
+        }
+    }
+
+    [Fact]
     public void Sound_WwiseClipPostsItsEvent()
     {
         var data = Take(2f, 10);

@@ -352,9 +352,10 @@ namespace UnityEngine
             return list.ToArray();
         }
 
+        // Holds a MeshFilter and a MeshRenderer, as Unity's primitives do; no collider is added.
         public static GameObject CreatePrimitive(PrimitiveType type)
         {
-            return new GameObject(type.ToString());
+            return new GameObject(type.ToString(), typeof(MeshFilter), typeof(MeshRenderer));
         }
     }
 }

@@ -258,7 +258,7 @@ namespace Framework.Take
 
         private void _FadeOut()
         {
-            TargetCamera.cullingMask = LayerMask.NameToLayer("Default");
+            TargetCamera.cullingMask = (_save_data.CullingMask & ~(1 << PlaneLayer)) | (1 << ExcludeLayer);
             _camera.clearFlags = CameraClearFlags.Nothing;
             _ShowOrHideExcludes(true);
             _start_time = FadeInTime + BlackTime;

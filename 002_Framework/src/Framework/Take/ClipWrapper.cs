@@ -87,11 +87,14 @@ namespace Framework.Take
         public static AnimationMixerClipWrapper Create(PlayableGraph graph, AnimationClip clip, int priority,
             params AnimationClip[] clips)
         {
+            var all_clips = new AnimationClip[clips.Length + 1];
+            all_clips[0] = clip;
+            clips.CopyTo(all_clips, 1);
             var wrapper = new AnimationMixerClipWrapper
             {
                 Priority = priority,
                 Next     = null,
-                Clips    = clips
+                Clips    = all_clips
             };
             return wrapper;
         }

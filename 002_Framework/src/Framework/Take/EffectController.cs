@@ -45,6 +45,9 @@ namespace Framework.Take
             // parent.
             _effect.transform.SetParent(parent, false);
 
+            _particle_system_roots = GetParticleSystemsParent(_effect);
+            _particle_systems = GetParticleSystems(_particle_system_roots);
+
             return _effect.transform;
         }
 

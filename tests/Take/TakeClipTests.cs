@@ -155,6 +155,22 @@ public class TakeClipTests : TakeKit
     }
 
     [Fact]
+    public void Motion_MoveClipEffectTravelsToTheDestination()
+    {
+        var actor = ScriptedActor();
+        var target = NewActor("effect_target", new Vector3(10, 0, 0));
+        var data = Take(2f, 10);
+        data.ActorGroupData[0].MoveTrackDatas = new[] { new MoveTrackData { MoveClipDatas = new[] { new MoveClipData { ClipName = "effect_move", Length = 1f,
+            Asset = Own(new GameObject("move_effect")), Attach = true, SourceSide = BattleTargetSide.Friendly,
+            Move = true, DestinationType = BattleTargetType.BattleScene, DestinationSide = BattleTargetSide.Hostile } } } };
+        var play = Play(actor, data, TakeType.Atk, target);
+        RunUntil(play, 0.5f);
+        var clip = (MovePlayClip)play.FindTakePlay("effect_move");
+        Near(new Vector3(10 * clip.PlayTime, 0, 0), clip.Entities.Single().position); // on its way, not left at the source
+        Assert.Empty(Errors);
+    }
+
+    [Fact]
     public void Sound_WwiseClipPostsItsEvent()
     {
         var data = Take(2f, 10);

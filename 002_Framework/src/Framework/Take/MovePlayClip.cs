@@ -553,8 +553,9 @@ namespace Framework.Take
 			}
 			else
 			{
-				// Effects face along the source-to-destination line; position is not applied to
-				// them here.
+				// Effects are placed at the computed position and face along the
+				// source-to-destination line.
+				_entities[entity_index].position = new_position;
 				_entities[entity_index].forward = destination_point_info.GetPosition() - source_point_info.GetPosition();
 			}
 		}

@@ -171,6 +171,22 @@ public class TakeClipTests : TakeKit
     }
 
     [Fact]
+    public void Motion_MoveToClipHoldsItsLastBezierPoint()
+    {
+        var actor = ScriptedActor();
+        actor.gameObject.AddComponent<Animator>();
+        var data = Take(2f, 10);
+        data.ActorGroupData[0].AnimatorTrackDatas = new[] { new AnimatorTrackData { AnimatorClipDatas = new[] { new AnimatorClipData { ClipName = "anim", Length = 2f, AnimationClip = new AnimationClip() } } } };
+        data.ActorGroupData[0].CommonTrackDatas = new[] { new CommonTrackData { ClipDatas = new BaseClipData[] { new MoveToClipData { TakePlay = "anim", Length = 1f, MovePoints = new[] {
+            new MoveToPointData { Time = 0, Position = MoveToPointData.PositionType.Global },
+            new MoveToPointData { Time = 0.2f, Position = MoveToPointData.PositionType.Global, Offset = new Vector3(1, 0, 0), MoveType = MoveToPointData.InterpolationType.Bezier } } } } } };
+        var play = Play(actor, data);
+        RunUntil(play, 0.5f);
+        Near(new Vector3(1, 0, 0), actor.transform.position); // past the last point it stays there
+        Assert.Empty(Errors);
+    }
+
+    [Fact]
     public void Sound_WwiseClipPostsItsEvent()
     {
         var data = Take(2f, 10);

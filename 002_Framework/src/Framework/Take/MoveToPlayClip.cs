@@ -208,8 +208,8 @@ namespace Framework.Take
             else
             {
                 // Past the last point cur_point is the first point, which makes this ratio fall
-                // outside 0 to 1 and lets Lerp clamp it.
-                lerp_time = (PlayTime - pre_point.Time) / (cur_point.Time - pre_point.Time);
+                // outside 0 to 1, so it is clamped to hold at the last point.
+                lerp_time = Mathf.Clamp01((PlayTime - pre_point.Time) / (cur_point.Time - pre_point.Time));
             }
 
             Vector3 current;

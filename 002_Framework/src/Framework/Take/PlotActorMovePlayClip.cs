@@ -43,13 +43,21 @@ namespace Framework.Take
             }
 
             // The start rotation is captured only here. When BeginWithCurrent is off,
-            // HoldOrigin and LerpBetween use a default rotation.
+            // HoldOrigin and LerpBetween use the authored StartRotation.
             if (_data.BeginWithCurrent)
             {
                 _original_move_info = new MovePointInfo()
                 {
                     Position = _entity.transform.position,
                     Rotation = _entity.transform.rotation
+                };
+            }
+            else
+            {
+                _original_move_info = new MovePointInfo()
+                {
+                    Position = _data.StartPoint,
+                    Rotation = Quaternion.Euler(_data.StartRotation)
                 };
             }
         }

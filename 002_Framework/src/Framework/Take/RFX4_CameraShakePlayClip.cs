@@ -44,11 +44,12 @@ namespace Framework.Take
         public float DistanceForce => _data.DistanceForce;
 
         /// <summary>
-        /// Base OnEnter is not called here, so IsEnter stays false and the time bridge is never
-        /// started for this clip.
+        /// Base OnEnter is called here, so IsEnter is set and the time bridge is started for
+        /// this clip.
         /// </summary>
         public override void OnEnter()
         {
+            base.OnEnter();
             _track = (CameraShakePlayTrack)parent;
             _time = 0;
             // A random start point in the noise makes each play shake differently.

@@ -32,15 +32,16 @@ namespace Framework.Take
                 return;
             //缩放比例
             float real_distance = (real_end - real_start).magnitude;
+            float authored_distance = (_end_point.position - _start_point.position).magnitude;
 
-            // Guards the division below when the two real points coincide.
-            if (Mathf.Approximately(0, real_distance))
+            // Skips rescaling when either pair of points coincides.
+            if (Mathf.Approximately(0, real_distance) || Mathf.Approximately(0, authored_distance))
             {
                 return;
             }
 
-            // Authored distance over real distance: authored 4 and real 2 give a ratio of 2.
-            float ratio = (_end_point.position - _start_point.position).magnitude / real_distance;
+            // Real distance over authored distance: real 4 and authored 2 give a ratio of 2.
+            float ratio = real_distance / authored_distance;
             
             if (_scale_group != null)
             {

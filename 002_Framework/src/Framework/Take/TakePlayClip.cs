@@ -160,7 +160,7 @@ namespace Framework.Take
         public virtual void OnInitialize()
         {
             IsEnter = false;
-            IsEnter = false;
+            IsExit = false;
         }
 
         public virtual void OnEnter()

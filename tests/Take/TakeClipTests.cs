@@ -187,6 +187,20 @@ public class TakeClipTests : TakeKit
     }
 
     [Fact]
+    public void Motion_WalkClipInterruptedKeepsTheActorsScale()
+    {
+        var actor = ScriptedActor();
+        actor.transform.localScale = new Vector3(2, 2, 2);
+        var data = Take(2f, 10);
+        data.ActorGroupData[0].WalkTrackDatas = new[] { new WalkTrackData { WalkClipDatas = new[] { new WalkClipData { Length = 1f, MoveConfig = new MoveConfig() } } } };
+        var play = Play(actor, data);
+        RunUntil(play, 0.2f);
+        play.Interrupt();
+        Assert.Equal(new Vector3(2, 2, 2), actor.transform.localScale);
+        Assert.Empty(Errors);
+    }
+
+    [Fact]
     public void Sound_WwiseClipPostsItsEvent()
     {
         var data = Take(2f, 10);

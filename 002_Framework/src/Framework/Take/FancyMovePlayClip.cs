@@ -56,7 +56,7 @@ namespace Framework.Take
         {
             // Captured before _InitMovePointInfo, because the non-attached branch reads this pose
             // as its only source point.
-            _original_point_info = new MovePointInfo(Actor.transform.position, Actor.transform.rotation, Vector3.one);
+            _original_point_info = new MovePointInfo(Actor.transform.position, Actor.transform.rotation, Actor.transform.localScale);
             // Points must exist before _InitialEntity, which places the effects from them and
             // bails out when they are invalid.
             _InitMovePointInfo();

@@ -101,7 +101,7 @@ namespace Framework.Take {
         public override void OnEnter() {
             // Captured first: _InitMovePointInfo reads it when Attach is off. Points and entities
             // must exist before base.OnEnter.
-            _original_point_info = new MovePointInfo(Actor.transform.position, Actor.transform.rotation, Vector3.one);
+            _original_point_info = new MovePointInfo(Actor.transform.position, Actor.transform.rotation, Actor.transform.localScale);
             _InitMovePointInfo();
             _InitialEntity();
             base.OnEnter();
@@ -114,8 +114,8 @@ namespace Framework.Take {
         //还原位置
         public override void OnReset() {
             base.OnReset();
-            // Only restores when the clip moves its own actor. Scale is set to Vector3.one because
-            // that is what the snapshot stored.
+            // Only restores when the clip moves its own actor. Scale is set to the local scale
+            // captured in the snapshot.
             if (move_index_paires.Count > 0 && _isControllingActor) {
                 var move_tran = move_index_paires[0].Entity;
                 move_tran.position = _original_point_info.Position;

@@ -72,9 +72,22 @@ public class WidgetTests : IDisposable
             // '?' has no glyph: two quads, the second indexed from vertex 4. Size 20 of 100 scales by 0.2.
             Assert.Equal(new[] { 0, 1, 3, 1, 2, 3, 4, 5, 7, 5, 6, 7 }, mesh.triangles);
             Assert.Equal(new Vector2(0.2f, 0.5f), mesh.uv[4]);
-            Assert.Equal(12f, label.HeightInScene, 3); // from -2 (yoffset 10) up to 10
+            Assert.Equal(12f, label.HeightInScene, 3); // from -12 (yoffset 10, height 10) up to 0
             Assert.True(Vector3.Distance(new Vector3(3.75f, 4.15f, 5), badges[1].transform.position) < 1e-3f);
             Assert.Same(ft.TextTextures[(int)EFloatingTextType.Crit], go.GetComponent<MeshRenderer>().material.mainTexture);
+        }
+        finally { TextFontDataManager.FontDataTable.Clear(); }
+    }
+
+    [Fact]
+    public void FontSheet_GlyphQuadHangsDownFromItsYOffset()
+    {
+        var sheet = new TextAsset("info\ncommon scaleW=200 scaleH=100 \nchars count=1\n" +
+            "char id=50 x=40 y=0 width=40 height=50 xoffset=0 yoffset=10 xadvance=40 \n");
+        try
+        {
+            var glyph = TextFontDataManager.GetCharacterData(sheet, '2', 100);
+            Assert.Equal(new[] { -60f, -10f }, new[] { glyph.Starty, glyph.Endy }); // bottom, top
         }
         finally { TextFontDataManager.FontDataTable.Clear(); }
     }

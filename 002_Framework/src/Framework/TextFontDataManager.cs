@@ -79,10 +79,10 @@ namespace Framework
                     // Y offsets in the sheet grow downward, so they are negated to give an
                     // upward-positive local Y.
                     data.Startx = offsetx;
-                    data.Starty = -offsety;
+                    data.Starty = -offsety - height;
 
                     data.Endx = offsetx + width;
-                    data.Endy = -offsety + height;
+                    data.Endy = -offsety;
 
                     data.Advance = advance;
 

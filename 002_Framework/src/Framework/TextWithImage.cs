@@ -290,7 +290,7 @@ namespace Framework
                         // fourth vertex is filled.
                         int temp_index = i & 3;
                         _temp_verts[temp_index] = _verts[i];
-                        _temp_verts[temp_index].position *= _units_per_pixel;
+                        _temp_verts[temp_index].position *= (1 / pixelsPerUnit);
                         _temp_verts[temp_index].position.x += rounding_offset.x;
                         _temp_verts[temp_index].position.y += rounding_offset.y;
                         if (temp_index == 3)

@@ -16,6 +16,8 @@ namespace Framework
     {
         bool _IsOpenClickArea;
         Coroutine _check_coroutine = null;
+        List<LineRenderer> _added_renderers = new List<LineRenderer>();
+        Material _line_material = null;
         public void Start()
         {
             Develop.LogError("Start ShowClickArea ");
@@ -46,13 +48,21 @@ namespace Framework
                 Main.StopCoroutine(_check_coroutine);
                 _check_coroutine = null;
                 Develop.LogError("HideClickArea ");
-                // Removes every LineRenderer in the scene, including ones this overlay did not
-                // add.
+                // Removes only the LineRenderers this overlay added.
                 System.Object[] objs = UnityEngine.Object.FindSceneObjectsOfType(typeof(LineRenderer));
 
                 foreach (System.Object o in objs)
                 {
-                    UnityEngine.Object.Destroy((LineRenderer)o);
+                    if (_added_renderers.Contains((LineRenderer)o))
+                    {
+                        UnityEngine.Object.Destroy((LineRenderer)o);
+                    }
+                }
+                _added_renderers.Clear();
+                if (_line_material != null)
+                {
+                    UnityEngine.Object.Destroy(_line_material);
+                    _line_material = null;
                 }
             }
         }
@@ -153,18 +163,22 @@ namespace Framework
             if (lr == null)
             {
                 lr = go.gameObject.AddComponent<LineRenderer>();
+                _added_renderers.Add(lr);
             }
 
             lr.useWorldSpace = true;
-            // A new material is made on every redraw, every two seconds, for each outlined
-            // control.
-            lr.material = new Material(Shader.Find("Particles/Additive"));
-            lr.material.hideFlags = HideFlags.HideAndDontSave;
-            lr.material.SetInt("_SrcBlend", 5);
-            lr.material.SetInt("_DstBlend", 10);
-            lr.material.SetInt("_Cull", 0);
-            lr.material.SetInt("_ZWrite", 0);
-            lr.material.SetPass(0);
+            // One material is made once and shared by every outlined control.
+            if (_line_material == null)
+            {
+                _line_material = new Material(Shader.Find("Particles/Additive"));
+                _line_material.hideFlags = HideFlags.HideAndDontSave;
+            }
+            lr.sharedMaterial = _line_material;
+            lr.sharedMaterial.SetInt("_SrcBlend", 5);
+            lr.sharedMaterial.SetInt("_DstBlend", 10);
+            lr.sharedMaterial.SetInt("_Cull", 0);
+            lr.sharedMaterial.SetInt("_ZWrite", 0);
+            lr.sharedMaterial.SetPass(0);
             lr.loop = true;
             lr.sortingOrder = 6;
             lr.SetWidth(0.2f, 0.2f);

@@ -268,6 +268,20 @@ public class WidgetTests : IDisposable
     }
 
     [Fact]
+    public void Vibration_RestartedMidShake_StillRestoresTheOriginalPose()
+    {
+        var go = New("Shaker");
+        go.transform.localPosition = new Vector3(1, 2, 3);
+        var shaker = go.AddComponent<Vibration>();
+        shaker.CamearShakeEffects = new[] { new Vibration.CamearShakeEffect { StartingShakeDistance = Vector3.right, ShakeSpeed = 60, DecreaseMultiplier = 0.5f, NumberOfShakes = 2 } };
+        shaker.StartShaking(0);
+        EngineLoop.Frame(0.02f);
+        shaker.StartShaking(0);                          // a second hit while the first still shakes
+        EngineLoop.RunFrames(20, 0.02f);
+        Assert.Equal(new Vector3(1, 2, 3), go.transform.localPosition);
+    }
+
+    [Fact]
     public void HeroSlide_TurnsTheModelByTheDrag_ThenCoastsWithInertia()
     {
         var model = New("Hero", typeof(BoxCollider));

@@ -59,6 +59,8 @@ namespace Framework
         private Vector3 originalPosition;
         //初始角度值
         private Quaternion originalRotation;
+        //是否已保存初始值且震动进行中
+        private bool _is_shaking = false;
         [UnityEngine.Serialization.FormerlySerializedAsAttribute("m_cameraShakeEffect")]
         public CamearShakeEffect[] CamearShakeEffects;
         [UnityEngine.Serialization.FormerlySerializedAsAttribute("m_cameraEffecct")]
@@ -145,6 +147,12 @@ namespace Framework
         void StopShaking()
         {
             StopCoroutine("Shake");
+            if (_is_shaking)
+            {
+                transform.localPosition = originalPosition;
+                transform.localRotation = originalRotation;
+                _is_shaking = false;
+            }
         }
 
         /// <summary>
@@ -171,6 +179,7 @@ namespace Framework
             //初始值（摄像机原始位置）
             originalPosition = transform.localPosition;
             originalRotation = transform.localRotation;
+            _is_shaking = true;
 
             float hitTime = Time.time;
             //震动次数
@@ -230,6 +239,7 @@ namespace Framework
                 if (shake < -maxCount)
                 {
                     //重置相机坐标、角度
+                    _is_shaking = false;
                     transform.localPosition = originalPosition;
                     transform.localRotation = originalRotation;
                     if (animator != null)
@@ -244,6 +254,7 @@ namespace Framework
             }
 
             //退出震动前重置相机坐标、角度
+            _is_shaking = false;
             transform.localPosition = originalPosition;
             transform.localRotation = originalRotation;
 

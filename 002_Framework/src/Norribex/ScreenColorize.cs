@@ -82,6 +82,7 @@ namespace Norribex
 				float	add	= 0.5F * (1 - Contrast);
 				add			+= Brightness;
 				mul			*= (1 - FadeIntensity);
+				add			*= (1 - FadeIntensity);
 				material.SetVector("_SimpleControlMul", new Vector3(mul, mul, mul));
 				material.SetVector("_SimpleControlAdd", FadeColor * FadeIntensity + new Vector3(add, add, add));
 			}

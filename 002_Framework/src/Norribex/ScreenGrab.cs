@@ -55,6 +55,8 @@ namespace Norribex
             // screen coordinates onto the smaller texture.
             Shader.SetGlobalTexture(_grab_texture_id, _grab_texture);
             Shader.SetGlobalFloat(_grab_texture_scale_id, _downsample_ratio);
+            Shader.SetGlobalVector(_grab_texture_size_id, new Vector4(1f / _grab_texture.width,
+                1f / _grab_texture.height, _grab_texture.width, _grab_texture.height));
 
             // The frame itself passes through unchanged. Only the copy above is downsampled.
             Graphics.Blit(source, destination);

@@ -297,6 +297,7 @@ namespace Norribex
 				material.SetVector("_Input1TexSize", new Vector4(1f / width, 1f / height, 0f, 0f));
 				width *= 2;
 				height *= 2;
+				material.SetVector("_Input0TexSize", new Vector4(1f / buffer_major.width, 1f / buffer_major.height, 0f, 0f));
 				var buffer_blur7_2 = RenderTexture.GetTemporary(width, height, 0, source.format);
 				material.SetTexture("_SubTex", buffer_blur7_1);
 				Graphics.Blit(buffer_major, buffer_blur7_2, material, 3);

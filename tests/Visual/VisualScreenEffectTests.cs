@@ -129,6 +129,21 @@ public class VisualScreenEffectTests : IDisposable
         Assert.Null(Shader.GetGlobalTexture("_GrabTexture"));
     }
 
+    [Fact]
+    public void LdrTargetWithHdrChain_KeepsItsClearFlags_WhenTheFinalRenderCopiesTheCamera()
+    {
+        Add<UnPostProcessing>();                         // turns the chain from HDR to LDR
+        _camera.targetTexture = new RenderTexture(64, 32, 24, RenderTextureFormat.Default);
+        _camera.clearFlags = CameraClearFlags.SolidColor;
+        _go.SetActive(true);
+        EngineLoop.Frame(0.1f);
+        _go.SendMessage("OnPreCull", SendMessageOptions.DontRequireReceiver);
+        Camera.onPreCull?.Invoke(_camera);
+        Camera.onPostRender?.Invoke(_camera);
+        ScreenRenderer.FinalRender(true);                // as CanvasScreen does
+        Assert.Equal(CameraClearFlags.SolidColor, _camera.clearFlags);
+    }
+
     static Texture2D Lut(float tint)
     {
         var lut = new Texture2D(256, 16);                // 16 slices: red along x, green along y, blue by slice

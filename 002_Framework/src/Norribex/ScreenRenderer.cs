@@ -337,6 +337,7 @@ namespace Norribex
 					// because this branch happens only if the first renderer is removing which has large depth.
 					var last_depth = _default_hdr_last_renderer.target_camera.depth;
 					var cursor = _default_hdr_last_renderer;
+					var first = _default_hdr_last_renderer;
 					while ((next = cursor._default_hdr_next_renderer) != null)
 					{
 						cursor = next;
@@ -346,6 +347,19 @@ namespace Norribex
 							last_depth = next_depth;
 							_default_hdr_last_renderer = next;
 						}
+					}
+					var new_head = _default_hdr_last_renderer;
+					var head_prev = new_head._default_hdr_prev_renderer;
+					if (head_prev != null)
+					{
+						head_prev._default_hdr_next_renderer = new_head._default_hdr_next_renderer;
+						if (new_head._default_hdr_next_renderer != null)
+						{
+							new_head._default_hdr_next_renderer._default_hdr_prev_renderer = head_prev;
+						}
+						new_head._default_hdr_prev_renderer = null;
+						new_head._default_hdr_next_renderer = first;
+						first._default_hdr_prev_renderer = new_head;
 					}
 				}
 			}
@@ -591,6 +605,7 @@ namespace Norribex
 				if (custom_hdr_texture != null)
 				{
 					_ReleaseTemporaryRT(custom_hdr_texture);
+					target_camera.clearFlags = _custom_hdr_clear;
 				}
 				target_camera.targetTexture = original_texture;
 				target_camera.cullingMask = _original_culling_mask;
@@ -612,7 +627,7 @@ namespace Norribex
 			// still has to draw into the shared buffer.
 			var can_use_original_texture = is_final_blit && (!using_default_color_texture || _last_none_culling_mask == 0);
 
-			var original_clear = target_camera.clearFlags;
+			var original_clear = custom_hdr_texture != null ? _custom_hdr_clear : target_camera.clearFlags;
 			var original_is_projection_dirty = _is_original_projection_dirty;
 			var source_texture = using_default_color_texture ? _default_color_texture : (custom_hdr_texture ?? original_texture);
 			RenderTexture destination_texture = null;

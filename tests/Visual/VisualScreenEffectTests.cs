@@ -130,6 +130,28 @@ public class VisualScreenEffectTests : IDisposable
     }
 
     [Fact]
+    public void Sweeping_BindsASwappedTexture_AndRebindsAfterReEnable()
+    {
+        var sweep = Add<global::ScreenSweeping>();
+        sweep.Contrast = 1f;
+        sweep.SweepingGap = 0.1f;
+        sweep.SweepingTexture.Texture = new Texture2D(4, 4);
+        _go.SetActive(true);
+        Frame();
+        sweep.SweepingTexture.Texture = new Texture2D(8, 8);   // swapped by the user
+        Frame();
+        Assert.Same(sweep.SweepingTexture.Texture, MaterialOf(sweep).GetTexture("_SweepingTex"));
+
+        sweep.enabled = false;                           // CleanUp drops the material
+        sweep.enabled = true;
+        Frame();
+        var material = MaterialOf(sweep);
+        Assert.Same(sweep.SweepingTexture.Texture, material.GetTexture("_SweepingTex"));
+        Assert.True(material.IsKeywordEnabled("_USE_SWEEPING"));
+        Assert.True(material.IsKeywordEnabled("_USE_SIMPLE_CONTROL"));
+    }
+
+    [Fact]
     public void LdrTargetWithHdrChain_KeepsItsClearFlags_WhenTheFinalRenderCopiesTheCamera()
     {
         Add<UnPostProcessing>();                         // turns the chain from HDR to LDR

@@ -18,6 +18,17 @@ namespace Norribex
 			Graphics.Blit(source, destination, material);
 		}
 
+		protected override void	CleanUp()
+		{
+			// A recreated material starts without keywords, so every stage is set up afresh.
+			_use_basic				= false;
+			_use_saturation			= false;
+			_use_channel_mixer		= false;
+			_lookup_single_texture	= null;
+			_lookup_dual_texture	= null;
+			base.CleanUp();
+		}
+
 		public const float					MIN_CONTRAST		= -1.0f;
 		[FloatSliderAttribute(-1, 1, 0F)]
 		public float						Brightness			= 0F;

@@ -41,6 +41,7 @@ namespace Norribex
                 UnityEngine.Object.DestroyImmediate(material);
                 material = null;
             }
+            _sweeping_texture = null;
             
             base.CleanUp();
         }
@@ -64,8 +65,8 @@ namespace Norribex
             else
             {
                 // The texture and keyword are bound only on the first frame after a texture
-                // appears; later frames update only the vectors.
-                if (_sweeping_texture == null)
+                // appears or changes; later frames update only the vectors.
+                if (_sweeping_texture != SweepingTexture.Texture)
                 {
                     _sweeping_texture = null;
                     if (_sweeping_texture == null)

@@ -38,9 +38,8 @@ public class RimFlow : Norribex.Flow
 		var a = 0.7213475f * r + 0.39674112f;
 		material.SetFloat("_Rim_Approx_c", a);
 		material.SetFloat("_Rim_Approx_rcp_a2", r);
-		// Width 0 divides by zero and gives an infinite or NaN multiplier; only t above has a
-		// floor.
-		material.SetFloat("_RimMul", -1f / this.Width * this.Time);
+		// Uses the floored width t, so the multiplier stays finite at width 0.
+		material.SetFloat("_RimMul", -1f / t * this.Time);
 		material.SetFloat("_RimTime", Time);
 	}
 }

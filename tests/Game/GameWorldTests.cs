@@ -70,6 +70,25 @@ namespace Tests
         }
 
         [Fact]
+        public void BigWorld_PlayerPastTheRightEdge_KeepsItsRowsEdgeBlocks()
+        {
+            // 4 x 3 blocks of 100 units; the player 50 units past the right edge of the middle row.
+            var data = ScriptableObject.CreateInstance<WorldData>();
+            data.ColumnNumber = 4;
+            data.CreateBlocks(12);
+            var player = new GameObject("GamePlayer");
+            player.transform.position = new Vector3(450, 0, 150);
+            SceneObjectCache.InitObjectCache();
+            var world = WorldManager.CreateWorldManager(data);
+            world.SetPlayer(player.transform);
+            Assert.True(new[] { 2, 3, 6, 7, 10, 11 }.All(Shown));   // around block 7, the row's last
+            Assert.DoesNotContain(new[] { 4, 5, 8, 9 }, Shown);     // not the next row's first blocks
+            world.Release();
+            SceneObjectCache.Release();
+            Object.DestroyImmediate(player);
+        }
+
+        [Fact]
         public void Pool_RentsBackReturnedObjects_DestroysStrangers()
         {
             var r = GameLua.Run(@"local Cache = CS.Framework.SceneObjectCache

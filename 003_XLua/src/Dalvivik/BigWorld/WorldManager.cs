@@ -119,8 +119,9 @@ namespace Dalvivik.BigWorld
             // them toward zero, e.g. x = Origin.x - 1 with step 100 gives -1.
             int scene_index_x = Mathf.FloorToInt((x - WorldData.WorldRange.x) / WorldData.SplitStep);
             int scene_index_z = Mathf.FloorToInt((z - WorldData.WorldRange.y) / WorldData.SplitStep);
-            // Row-major index, e.g. cell (3, 2) with 10 columns gives 2 * 10 + 3 = 23; x is not
-            // clamped, so a cell past the right edge lands in the next row.
+            // Row-major index, e.g. cell (3, 2) with 10 columns gives 2 * 10 + 3 = 23; x is
+            // clamped, so a cell past the left or right edge stays in the same row's edge column.
+            scene_index_x = Mathf.Clamp(scene_index_x, 0, WorldData.Column - 1);
             return scene_index_z * WorldData.Column + scene_index_x;
         }
 

@@ -83,8 +83,11 @@ namespace Dalvivik.CutScenes
                                         }
                                         // The unit's layer is saved before being moved to the
                                         // cutscene layer, so that OnGraphStop can restore it.
-                                        _backupUnit = entity;
-                                        _backupLayer = entity.layer;
+                                        if (_backupUnit != entity)
+                                        {
+                                                _backupUnit = entity;
+                                                _backupLayer = entity.layer;
+                                        }
                                         // The cutscene layer is set before the controller check
                                         // below. If that check fails, the layer stays changed
                                         // until the graph stops.

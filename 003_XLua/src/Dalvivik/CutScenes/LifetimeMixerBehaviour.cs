@@ -68,10 +68,11 @@ namespace Dalvivik.CutScenes
                         {
                             if (child is UnityEngine.Timeline.AnimationTrack)
                             {
-                                // ?? bypasses Unity's overloaded null check, so a destroyed
-                                // Animator would count as present. AlwaysAnimate keeps the object
-                                // animating even when it is off screen.
-                                var animator = entity.GetComponent<Animator>() ?? entity.gameObject.AddComponent<Animator>();
+                                // Unity's overloaded null check is used so that a missing or
+                                // destroyed Animator counts as absent. AlwaysAnimate keeps the
+                                // object animating even when it is off screen.
+                                var animator = entity.GetComponent<Animator>();
+                                if (animator == null) animator = entity.gameObject.AddComponent<Animator>();
                                 animator.cullingMode = AnimatorCullingMode.AlwaysAnimate;
                             }
                             director.SetGenericBinding(child, entity.gameObject);
@@ -85,7 +86,8 @@ namespace Dalvivik.CutScenes
             // clip creates a new one.
             if (entity)
             {
-                GameObject.Destroy(entity.gameObject);
+                if (Application.isPlaying) GameObject.Destroy(entity.gameObject);
+                else GameObject.DestroyImmediate(entity.gameObject);
             }
         }
 
@@ -98,6 +100,10 @@ namespace Dalvivik.CutScenes
                 {
                     GameObject.Destroy(entity.gameObject);
                 }
+            }
+            else if (entity)
+            {
+                GameObject.DestroyImmediate(entity.gameObject);
             }
         }
     }

@@ -109,5 +109,33 @@ namespace Tests
                 foreach (var go in new[] { director.gameObject, cam_a.gameObject, hero, rig, parent, prefab }) Object.DestroyImmediate(go);
             }
         }
+
+        [Fact]
+        public void ParentFind_ResetParent_ReturnsTheNpc_WhenTheCameraStays()
+        {
+            var rig = new GameObject("GameNpcRig");
+            var npc = new GameObject("GameNpc");
+            npc.transform.SetParent(rig.transform);
+            var parent = new GameObject("GameCutParent");
+            GameLua.Run("Game = Game or {} Game.Modules = Game.Modules or {} Game.Modules.Cutscenes = { CutscenesDefine = { ParentName = 'GameCutParent' } }");
+            var timeline = ScriptableObject.CreateInstance<TimelineAsset>();
+            var parent_find = timeline.CreateTrack<ParentFindTrack>(null, "ParentFind");
+            Clip<ParentFindPlayableAsset>(parent_find, 0, 1).ResetParent = true;   // cameraType 0: no camera moves
+            var director = new GameObject("GameCutscene").AddComponent<PlayableDirector>();
+            try
+            {
+                director.SetGenericBinding(parent_find, npc);
+                director.Play(timeline);
+                EngineLoop.Frame(0.25f);
+                Assert.Same(parent.transform, npc.transform.parent);
+                EngineLoop.RunFrames(4, 0.3f);   // the clip has ended
+                Assert.Same(rig.transform, npc.transform.parent);
+            }
+            finally
+            {
+                GameLua.Run("Game.Modules.Cutscenes = nil");
+                foreach (var go in new[] { director.gameObject, rig, parent }) Object.DestroyImmediate(go);
+            }
+        }
     }
 }

@@ -57,8 +57,8 @@ namespace Dalvivik.CutScenes
 				return;
 			}
 
-			// Parenting happens once per behaviour. If the lookup fails, it is retried every frame
-			// and an error is logged each time.
+			// Parenting happens once per play of the clip. If the lookup fails, it is retried every
+			// frame and an error is logged each time.
 			if (parent_go == null)
 			{
 				parent_go = GameObject.Find(parent_name);
@@ -84,11 +84,11 @@ namespace Dalvivik.CutScenes
 		public override void OnBehaviourPause(Playable playable, FrameData info)
 		{
 			base.OnBehaviourPause(playable, info);
-			// The NPC is restored only if the camera was moved as well, because the check depends
-			// on pre_parent_camera.
-			if (resetParent && pre_parent_camera != null)
+			// Once parented, the NPC is restored whenever resetParent is set; the camera only if it
+			// was moved. Parenting runs again if the clip resumes.
+			if (resetParent && parent_go != null)
 			{
-				if (Track != null)
+				if (Track != null && cameraType == 1)
 				{
 					Track.transform.SetParent(pre_parent_camera);
 				}
@@ -96,6 +96,7 @@ namespace Dalvivik.CutScenes
 				{
 					bind_obj.transform.SetParent(pre_parent_npc);
 				}
+				parent_go = null;
 			}
 		}
 	}

@@ -41,7 +41,7 @@ namespace Dalvivik
 		public void OnDestroy()
 		{
 			Destroy (this._attack_eff_obj);
-			Destroy (this._attack_eff_obj);
+			Destroy (this._bg_eff_obj);
 		}
 
 		public void OnEnterBattle(int profession_id)

@@ -321,6 +321,11 @@ namespace XLua
             }
             if (need_uncompress)
             {
+                if (_lua_src_stream != null)
+                {
+                    _lua_src_stream.Close();
+                    _lua_src_stream = null;
+                }
                 var ie = LuaFileOperate.UnCompress(src_path, path);
                 while (ie.MoveNext())
                 {
@@ -331,8 +336,12 @@ namespace XLua
             // Without a script package the modules come from the search roots alone.
             if (!File.Exists(path)) yield break;
             LuaFileOperate.LoadUnCompressFile(path, _lua_key_index);
-            // Kept open for RequireFile. A later call replaces the reference without closing the
-            // earlier stream.
+            // Kept open for RequireFile. A later call closes the earlier stream before replacing
+            // the reference.
+            if (_lua_src_stream != null)
+            {
+                _lua_src_stream.Close();
+            }
             _lua_src_stream = File.OpenRead(path);
             watch.Stop();
         }
@@ -1025,6 +1034,7 @@ namespace XLua
             if (func_name == "[?(null)]" || func_name == "[?resume]" || func_name == "[?yield]" ||
                 func_name == "[?for iterator]" || func_name == "[?pairs]" || func_name == "[?ipairs]")
             {
+                _watch.Start();
                 return;
             }
 

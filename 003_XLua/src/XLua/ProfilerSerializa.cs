@@ -196,9 +196,11 @@ namespace XLua
 
                 if (_io != null && _io.CanWrite)
                 {
-                    // The buffer is sent only up to the written length, so one frame per call; a
-                    // second call before the write callback runs reuses the same buffer.
-                    _io.BeginWrite(_buffer, 0, (int)val,_EndWriteCallback, _io);
+                    // The written length is copied out, so a second call before the write callback
+                    // runs may reuse the buffer while this frame is still being sent.
+                    byte[] frame = new byte[val];
+                    Array.Copy(_buffer, frame, (int)val);
+                    _io.BeginWrite(frame, 0, (int)val,_EndWriteCallback, _io);
                 }
             }
             catch (Exception e)
@@ -241,68 +243,113 @@ namespace XLua
 
         void _EndWriteCallback(IAsyncResult asr)
         {
-            if (_io!=null)
+            try
             {
-                _io.EndWrite(asr);
-                _io.Flush();
+                if (_io!=null)
+                {
+                    _io.EndWrite(asr);
+                    _io.Flush();
+                }
             }
+            catch (Exception e)
+            {
+                Develop.LogErrorF(e.Message + e.StackTrace);
+                Close();
+            }
+        }
+
+        bool _ReadFully(int offset, int got, int count)
+        {
+            while (got < count)
+            {
+                int n = _io.Read(_buffer, offset + got, count - got);
+                if (n <= 0) return false;
+                got += n;
+            }
+            return true;
         }
 
         void _EndReadCallback(IAsyncResult asr)
         {
-            if (_io != null)
+            try
             {
-                _io.EndRead(asr);
-                var len = _ReadInt();
-                _read_byte_len = (uint)len;
-                // A length of 4 or less has no body, and one above SIZE cannot fit the buffer; the
-                // frame is skipped and reading is re-armed for the next Deserialization call.
-                if (len <= _INT_SIZE || len > SIZE)
+                if (_io != null)
                 {
-                    _begin_read = true;
-                    return;
+                    if (!_ReadFully(0, _io.EndRead(asr), _INT_SIZE))
+                    {
+                        Close();
+                        return;
+                    }
+                    var len = _ReadInt();
+                    _read_byte_len = (uint)len;
+                    // A length of 4 or less has no body, and one above SIZE cannot fit the buffer; the
+                    // frame is skipped and reading is re-armed for the next Deserialization call.
+                    if (len <= _INT_SIZE || len > SIZE)
+                    {
+                        _begin_read = true;
+                        return;
+                    }
+                    // The body lands right after the prefix, so positions match the layout
+                    // Serialization wrote.
+                    _io.BeginRead(_buffer, _INT_SIZE, len - _INT_SIZE, _EndReadDataCallback, asr.AsyncState);
                 }
-                // The body lands right after the prefix, so positions match the layout
-                // Serialization wrote.
-                _io.BeginRead(_buffer, _INT_SIZE, len - _INT_SIZE, _EndReadDataCallback, asr.AsyncState);
+            }
+            catch (Exception e)
+            {
+                _begin_read = true;
+                Develop.LogErrorF(e.Message + e.StackTrace);
+                Close();
             }
         }
 
         void _EndReadDataCallback(IAsyncResult asr)
         {
-            // Re-armed first so any early return below still lets the next Deserialization call
-            // issue a read.
-            _begin_read = true;
-            if (_io != null)
+            // Re-armed in the finally below, after parsing, so any early return still lets the
+            // next Deserialization call issue a read.
+            try
             {
-                _io.EndRead(asr);
-                var count = _ReadInt();
-                var total_time = _ReadFloat();
-                // Each item takes at least 24 bytes (five ints: ID, Pid, two string lengths,
-                // CallNumber; plus one float), so 10 items need 240 bytes past the header. A count
-                // that cannot fit drops the frame.
-                if (count < 0 || _pos + (long)count * (_INT_SIZE * 5 + _FLOAT_SIZE) > _read_byte_len) return;
-
-                Action<List<TreeData>, float> back = asr.AsyncState as Action<List<TreeData>, float>;
-                List<TreeData> list = new List<TreeData>(count);
-                for (int i = 0; i < count; i++)
+                if (_io != null)
                 {
-                    TreeData item = new TreeData()
+                    if (!_ReadFully(_INT_SIZE, _io.EndRead(asr), (int)_read_byte_len - _INT_SIZE))
                     {
-                        ID = _ReadInt(),
-                        Pid = _ReadInt(),
-                        Name = _ReadString(),
-                        Source = _ReadString(),
-                        TotalTime = _ReadFloat(),
-                        CallNumber = _ReadInt(),
-                        Children = new List<TreeData>()
-                    };
-                    list.Add(item);
+                        Close();
+                        return;
+                    }
+                    var count = _ReadInt();
+                    var total_time = _ReadFloat();
+                    // Each item takes at least 24 bytes (five ints: ID, Pid, two string lengths,
+                    // CallNumber; plus one float), so 10 items need 240 bytes past the header. A count
+                    // that cannot fit drops the frame.
+                    if (count < 0 || _pos + (long)count * (_INT_SIZE * 5 + _FLOAT_SIZE) > _read_byte_len) return;
+
+                    Action<List<TreeData>, float> back = asr.AsyncState as Action<List<TreeData>, float>;
+                    List<TreeData> list = new List<TreeData>(count);
+                    for (int i = 0; i < count; i++)
+                    {
+                        TreeData item = new TreeData()
+                        {
+                            ID = _ReadInt(),
+                            Pid = _ReadInt(),
+                            Name = _ReadString(),
+                            Source = _ReadString(),
+                            TotalTime = _ReadFloat(),
+                            CallNumber = _ReadInt(),
+                            Children = new List<TreeData>()
+                        };
+                        list.Add(item);
+                    }
+                    if (back != null) back(list, total_time);
                 }
-                if (back != null) back(list, total_time);
             }
-
-
+            catch (Exception e)
+            {
+                Develop.LogErrorF(e.Message + e.StackTrace);
+                Close();
+            }
+            finally
+            {
+                _begin_read = true;
+            }
         }
 
         public FileStream Initialization(string path, FileMode mode)

@@ -55,6 +55,13 @@ namespace Tests
         }
 
         [Fact]
+        public void Math_MaxAndMin_OfPlainNumbers_KeepTheExactDouble()
+        {
+            Assert.Equal(new object[] { 0.2, 0.1, 16777217.0 },
+                LuaEngine.DoString("local M = CS.System.Math return M.Max(0.1, 0.2), M.Min(0.1, 0.3), M.Max(16777217, 1)"));
+        }
+
+        [Fact]
         public void Restart_FromInitialize_LeavesBootedVm_AndTickReleasesHandles()
         {
             // Boot leaves a booted VM (entry table and handles read from the new VM); IsInitialized is put

@@ -411,22 +411,21 @@ namespace XLua
                 
                 int gen_param_count = LuaAPI.lua_gettop(L);
             
-                // With two plain numbers this float branch always wins over every later branch,
-                // including double. Both values are narrowed to float before comparing, so
-                // Max(0.1, 0.2) returns the float nearest 0.2 (about 0.200000003), not the double
-                // 0.2. Moving the double branch above it would change the results scripts see.
+                // With two plain numbers this branch always wins over every later branch. Both
+                // values are compared as double, so Max(0.1, 0.2) returns the double 0.2.
+                // Reordering the blocks would change the results scripts see.
                 if(gen_param_count == 2&& (LuaAPI.lua_type(L, 1) == LuaTypes.LUA_TNUMBER) && (LuaAPI.lua_type(L, 2) == LuaTypes.LUA_TNUMBER))
                 {
-                    float val1 = (float)LuaAPI.lua_tonumber(L, 1);
-                    float val2 = (float)LuaAPI.lua_tonumber(L, 2);
-                    float gen_ret = System.Math.Max( val1, val2 );
+                    double val1 = (double)LuaAPI.lua_tonumber(L, 1);
+                    double val2 = (double)LuaAPI.lua_tonumber(L, 2);
+                    double gen_ret = System.Math.Max( val1, val2 );
                     LuaAPI.lua_pushnumber(L, gen_ret);
                     
                     
                     
                     return 1;
                 }
-                // The byte, double, int, sbyte, short, uint and ushort branches repeat the float
+                // The byte, double, int, sbyte, short, uint and ushort branches repeat the first
                 // branch's test, so with two plain numbers control never reaches them. Only the
                 // int64, uint64 and decimal branches can still match, through their extra type
                 // checks.
@@ -561,21 +560,21 @@ namespace XLua
                 
                 int gen_param_count = LuaAPI.lua_gettop(L);
             
-                // This mirrors Max. Two plain numbers always take this float branch, so Min(0.1,
-                // 0.3) returns the float nearest 0.1, not the exact double. Reordering the blocks
+                // This mirrors Max. Two plain numbers always take this branch, so Min(0.1,
+                // 0.3) returns the exact double 0.1. Reordering the blocks
                 // changes the precision scripts get back.
                 if(gen_param_count == 2&& (LuaAPI.lua_type(L, 1) == LuaTypes.LUA_TNUMBER) && (LuaAPI.lua_type(L, 2) == LuaTypes.LUA_TNUMBER))
                 {
-                    float val1 = (float)LuaAPI.lua_tonumber(L, 1);
-                    float val2 = (float)LuaAPI.lua_tonumber(L, 2);
-                    float gen_ret = System.Math.Min( val1, val2 );
+                    double val1 = (double)LuaAPI.lua_tonumber(L, 1);
+                    double val2 = (double)LuaAPI.lua_tonumber(L, 2);
+                    double gen_ret = System.Math.Min( val1, val2 );
                     LuaAPI.lua_pushnumber(L, gen_ret);
                     
                     
                     
                     return 1;
                 }
-                // As in Max, these same-test branches follow the float branch and are not reached
+                // As in Max, these same-test branches follow the first branch and are not reached
                 // for plain numbers. Only int64, uint64 and decimal values get past it through
                 // their extra checks.
                 if(gen_param_count == 2&& (LuaAPI.lua_type(L, 1) == LuaTypes.LUA_TNUMBER) && (LuaAPI.lua_type(L, 2) == LuaTypes.LUA_TNUMBER))

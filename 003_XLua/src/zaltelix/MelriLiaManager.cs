@@ -617,8 +617,8 @@ namespace zaltelix
         public override void unBindFail(string unBindFailResult)
         {
             var temp = JsonUtility.FromJson<FailCallBackResult>(unBindFailResult);
-            // Unbind failures are tagged as Social rather than Binding.
-            SDKManager.Instance.OnFail(SDKFailType.Social, temp.type, temp.errorCode, temp.errorMsg);
+            // Unbind failures are tagged as Binding.
+            SDKManager.Instance.OnFail(SDKFailType.Binding, temp.type, temp.errorCode, temp.errorMsg);
         }
 
         public override void unBindSuccess(string unBindSuccessResult)

@@ -17,16 +17,16 @@ namespace Framework {
 		/// </summary>
 		protected override float GetSize(RectTransform item)
 		{
-			float num = 0f;
+			float size = 0f;
 			if (m_GridLayout != null)
 			{
-				num += m_GridLayout.cellSize.y + m_GridLayout.spacing.y;
+				size += m_GridLayout.cellSize.y + m_GridLayout.spacing.y;
 			}
 			else
 			{
-				num += item.rect.size.y;
+				size += item.rect.size.y;
 			}
-			return num;
+			return size;
 		}
 
 		protected override float GetDimension(Vector2 vector)
@@ -43,10 +43,10 @@ namespace Framework {
 		{
 			base.Awake();
 			this.directionSign = -1;
-			GridLayoutGroup component = this.content.GetComponent<GridLayoutGroup>();
+			GridLayoutGroup grid_layout = this.content.GetComponent<GridLayoutGroup>();
 			// Only FixedColumnCount grids are expected; any other constraint is logged as an
 			// error, but Awake still continues.
-			if (component != null && component.constraint != GridLayoutGroup.Constraint.FixedColumnCount)
+			if (grid_layout != null && grid_layout.constraint != GridLayoutGroup.Constraint.FixedColumnCount)
 			{
 				UnityEngine.Debug.LogError("[LoopHorizontalScrollRect] unsupported GridLayoutGroup constraint");
 			}
@@ -64,56 +64,56 @@ namespace Framework {
 			bool result = false;
 			if (viewBounds.min.y < contentBounds.min.y)
 			{
-				float num = this.NewItemAtEnd();
-				float num2 = num;
-				while (num > 0f && viewBounds.min.y < contentBounds.min.y - num2)
+				float size = this.NewItemAtEnd();
+				float total = size;
+				while (size > 0f && viewBounds.min.y < contentBounds.min.y - total)
 				{
-					num = this.NewItemAtEnd();
-					num2 += num;
+					size = this.NewItemAtEnd();
+					total += size;
 				}
-				if (num2 > 0f)
+				if (total > 0f)
 				{
 					result = true;
 				}
 			}
 			else if (viewBounds.min.y > contentBounds.min.y + this.threshold)
 			{
-				float num3 = this.DeleteItemAtEnd();
-				float num4 = num3;
-				while (num3 > 0f && viewBounds.min.y > contentBounds.min.y + this.threshold + num4)
+				float size = this.DeleteItemAtEnd();
+				float total = size;
+				while (size > 0f && viewBounds.min.y > contentBounds.min.y + this.threshold + total)
 				{
-					num3 = this.DeleteItemAtEnd();
-					num4 += num3;
+					size = this.DeleteItemAtEnd();
+					total += size;
 				}
-				if (num4 > 0f)
+				if (total > 0f)
 				{
 					result = true;
 				}
 			}
 			if (viewBounds.max.y > contentBounds.max.y)
 			{
-				float num5 = this.NewItemAtStart();
-				float num6 = num5;
-				while (num5 > 0f && viewBounds.max.y > contentBounds.max.y + num6)
+				float size = this.NewItemAtStart();
+				float total = size;
+				while (size > 0f && viewBounds.max.y > contentBounds.max.y + total)
 				{
-					num5 = this.NewItemAtStart();
-					num6 += num5;
+					size = this.NewItemAtStart();
+					total += size;
 				}
-				if (num6 > 0f)
+				if (total > 0f)
 				{
 					result = true;
 				}
 			}
 			else if (viewBounds.max.y < contentBounds.max.y - this.threshold)
 			{
-				float num7 = this.DeleteItemAtStart();
-				float num8 = num7;
-				while (num7 > 0f && viewBounds.max.y < contentBounds.max.y - this.threshold - num8)
+				float size = this.DeleteItemAtStart();
+				float total = size;
+				while (size > 0f && viewBounds.max.y < contentBounds.max.y - this.threshold - total)
 				{
-					num7 = this.DeleteItemAtStart();
-					num8 += num7;
+					size = this.DeleteItemAtStart();
+					total += size;
 				}
-				if (num8 > 0f)
+				if (total > 0f)
 				{
 					result = true;
 				}

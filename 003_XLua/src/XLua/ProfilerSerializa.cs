@@ -170,7 +170,7 @@ namespace XLua
             _state = 1;
             // Bytes 0..3 are reserved for the frame length, which is written last once the size is
             // known.
-            _pos = 4;
+            _pos = _INT_SIZE;
             try
             {
 

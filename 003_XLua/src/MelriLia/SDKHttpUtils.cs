@@ -19,7 +19,7 @@ namespace MelriLia
         static void Post(object o, string url)
         {
             // 编码
-            byte[] tmp = Encoding.GetEncoding("UTF-8").GetBytes(JsonUtility.ToJson(o));
+            byte[] body = Encoding.GetEncoding("UTF-8").GetBytes(JsonUtility.ToJson(o));
             Debug.Log("received registration request: " + JsonUtility.ToJson(o));
             // 头部
             Dictionary<string, string> head = new Dictionary<string, string>();
@@ -29,11 +29,11 @@ namespace MelriLia
             HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(url);
             request.Method = "POST";
             request.ContentType = "application/json;charset=utf-8";
-            request.ContentLength = tmp.Length;
-            Debug.Log("received registration request: " + tmp.Length);
+            request.ContentLength = body.Length;
+            Debug.Log("received registration request: " + body.Length);
             using (Stream stream = request.GetRequestStream ())
             {
-                stream.Write(tmp , 0 , tmp.Length);
+                stream.Write(body , 0 , body.Length);
                 stream.Close();
             }
             HttpWebResponse response = (HttpWebResponse)request.GetResponse();
@@ -41,8 +41,8 @@ namespace MelriLia
             using (Stream stream = response.GetResponseStream())
             {
                 StreamReader sr = new StreamReader(stream, Encoding.UTF8);
-                string getTokenResult = sr.ReadToEnd();
-                Debug.Log("result: " + getTokenResult);
+                string response_body = sr.ReadToEnd();
+                Debug.Log("result: " + response_body);
             }
         }
 
@@ -97,8 +97,7 @@ namespace MelriLia
                 using (Stream stream = response.GetResponseStream())
                 {
                     StreamReader sr = new StreamReader(stream, Encoding.UTF8);
-                    string getTokenResult = sr.ReadToEnd();
-                    return getTokenResult;
+                    return sr.ReadToEnd();
                 }
             }
             return string.Empty;
@@ -125,8 +124,7 @@ namespace MelriLia
             using (Stream stream = response.GetResponseStream())
             {
                 StreamReader sr = new StreamReader(stream, Encoding.UTF8);
-                string getTokenResult = sr.ReadToEnd();
-                return getTokenResult;
+                return sr.ReadToEnd();
             }
         }
     }
@@ -144,9 +142,9 @@ namespace MelriLia
         public static string md5_32(string ConvertString)
         {
             var md5 = new MD5CryptoServiceProvider();
-            string t2 = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString)));
-            t2 = t2.Replace("-", string.Empty);
-            return t2.ToLower();
+            string hex = BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.Default.GetBytes(ConvertString)));
+            hex = hex.Replace("-", string.Empty);
+            return hex.ToLower();
         }
 
         /// <summary>

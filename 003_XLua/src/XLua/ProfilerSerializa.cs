@@ -190,17 +190,17 @@ namespace XLua
 
                 // Backfill the total frame length, including these 4 prefix bytes, e.g. a 100-byte
                 // frame starts with the int 100.
-                uint val = _pos;
+                uint frame_length = _pos;
                 _pos = 0;
-                _WriteInt((int)val);
+                _WriteInt((int)frame_length);
 
                 if (_io != null && _io.CanWrite)
                 {
                     // The written length is copied out, so a second call before the write callback
                     // runs may reuse the buffer while this frame is still being sent.
-                    byte[] frame = new byte[val];
-                    Array.Copy(_buffer, frame, (int)val);
-                    _io.BeginWrite(frame, 0, (int)val,_EndWriteCallback, _io);
+                    byte[] frame = new byte[frame_length];
+                    Array.Copy(_buffer, frame, (int)frame_length);
+                    _io.BeginWrite(frame, 0, (int)frame_length,_EndWriteCallback, _io);
                 }
             }
             catch (Exception e)

@@ -93,9 +93,9 @@ namespace Proto
         public static void AddListener(uint command, FListener1 listener)
         {
             uint event_id = command;
-            var count_parent_object = EventServer.GetListenerObject(event_id);
+            var stored_object = EventServer.GetListenerObject(event_id);
             ListenerNode listener_object = null;
-            if (count_parent_object == null)
+            if (stored_object == null)
             {
                 listener_object = new ListenerNode
                 {
@@ -105,7 +105,7 @@ namespace Proto
             }
             else
             {
-                listener_object = (ListenerNode)count_parent_object;
+                listener_object = (ListenerNode)stored_object;
                 if (listener_object.Listener1 == null)
                 {
                     listener_object.Listener1 = listener;
@@ -127,12 +127,12 @@ namespace Proto
         public static void RemoveListener(uint command, FListener1 listener)
         {
             var event_id = command;
-            var count_parent_object = EventServer.GetListenerObject(event_id);
-            if (count_parent_object == null)
+            var stored_object = EventServer.GetListenerObject(event_id);
+            if (stored_object == null)
             {
                 return;
             }
-            var listener_object = (ListenerNode)count_parent_object;
+            var listener_object = (ListenerNode)stored_object;
             if (listener_object.Listener1 != null)
             {
                 // The node is kept even when its delegate chain becomes empty.
@@ -156,9 +156,9 @@ namespace Proto
                 return;
             }
             
-            ListenerNode count_parent_object = (ListenerNode)listener_object;
-            if (count_parent_object.Listener1 != null)
-                count_parent_object.Listener1();
+            ListenerNode listener_node = (ListenerNode)listener_object;
+            if (listener_node.Listener1 != null)
+                listener_node.Listener1();
             return;
         }
         static readonly FlatBufferBuilder _send_builder;

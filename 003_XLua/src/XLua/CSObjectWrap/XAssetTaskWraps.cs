@@ -175,12 +175,12 @@ namespace XLua.CSObjectWrap
             try
             {
                 ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
-                XAsset.LogType s;
+                XAsset.LogType log_type;
                 // A first argument that cannot convert to XAsset.LogType throws, and Lua sees that
                 // as an error. The two strings are read, but no value is returned.
-                translator.Get<XAsset.LogType>(L, 1, out s);
-                string text = LuaDLL.Lua.lua_tostring(L, 2);
-                string text2 = LuaDLL.Lua.lua_tostring(L, 3);
+                translator.Get<XAsset.LogType>(L, 1, out log_type);
+                string tag = LuaDLL.Lua.lua_tostring(L, 2);
+                string message = LuaDLL.Lua.lua_tostring(L, 3);
                 result = 0;
             }
             catch (Exception e)

@@ -86,7 +86,7 @@ namespace Norribex
                 // removed so a later reuse begins without it.
                 entity.SetActive(false);
 
-                var disappear = (Component) entity.GetComponent(typeof(ParticleDisappear));
+                var disappear = entity.GetComponent(typeof(ParticleDisappear));
                 if ( disappear )
                 {
                     Object.Destroy(disappear);

@@ -118,15 +118,15 @@ public static class XLuaExtensions
         // assembly-qualified name for types outside this assembly and mscorlib.
         var type = Type.GetType(class_name);
         var mi = GetMethodInfo(type, method_name, args.Length, BindingFlags.Static | BindingFlags.Public);
-        var mii = mi.GetParameters();
+        var parameters = mi.GetParameters();
 
         int count = args.Length;
         for (int i = 0; i < count; ++i)
         {
             // Args whose runtime type differs from the parameter type are converted; ChangeType
             // handles only the integer types, and for any other parameter type it returns null.
-            if (mii[i].ParameterType != args[i].GetType())
-                args[i] = ChangeType(args[i], mii[i].ParameterType);
+            if (parameters[i].ParameterType != args[i].GetType())
+                args[i] = ChangeType(args[i], parameters[i].ParameterType);
         }
         
         try
@@ -143,12 +143,12 @@ public static class XLuaExtensions
     internal static Type[] GetTypes(string[] types)
     {
         int len = types.Length;
-        Type[] type_temp = new Type[len];
+        Type[] type_args = new Type[len];
         for (int i = 0; i < len; ++i)
         {
-            type_temp[i] = Type.GetType(types[i]);
+            type_args[i] = Type.GetType(types[i]);
         }
-        return type_temp;
+        return type_args;
     }
 
     internal static object ChangeType(object o, Type t)
@@ -196,9 +196,9 @@ public static class XLuaExtensions
 
     public static object CallGenericInClass(string name, Type name_type, string[] types, params object[] args)
     {
-        Type[] type_temp = GetTypes(types);
-        var mi = GetGenericMethodInfo(name_type, name, type_temp.Length, BindingFlags.Static | BindingFlags.Public);
-        var new_mi = mi.MakeGenericMethod(type_temp);
+        Type[] type_args = GetTypes(types);
+        var mi = GetGenericMethodInfo(name_type, name, type_args.Length, BindingFlags.Static | BindingFlags.Public);
+        var new_mi = mi.MakeGenericMethod(type_args);
         try
         {
             return new_mi.Invoke(null, args);
@@ -213,9 +213,9 @@ public static class XLuaExtensions
     public static object CallGenricInInstance(string name, object obj, string[] types, params object[] args)
     {
         var instance_type = obj.GetType();
-        Type[] type_temp = GetTypes(types);
+        Type[] type_args = GetTypes(types);
 
-        var mi = GetGenericMethodInfo(instance_type, name, type_temp.Length, BindingFlags.Instance | BindingFlags.Public);
+        var mi = GetGenericMethodInfo(instance_type, name, type_args.Length, BindingFlags.Instance | BindingFlags.Public);
         var new_mi = mi.MakeGenericMethod(GetTypes(types));
         try
         {

@@ -1,1092 +1,972 @@
-using System;
-using Framework.Battle;
 using UnityEngine;
+using System.Collections.Generic;
+using System.Collections;
+using System;
+using System.Linq;
 
 namespace Framework.Take
 {
     [Serializable]
-    public class CameraTargetData
+    public class TakeData : ScriptableObject
     {
-        [HideInInspector]
-        public CameraTargetType CameraTargetType;
-
-        [HideInInspector]
-        public BattleTargetType TargetType;
-
-        [HideInInspector]
-        public BattleTargetSide TargetSide;
-
-        [HideInInspector]
-        public bool OnlySelf;
-
-        [HideInInspector]
-        public string BattleActorTransformName;
-
-        [HideInInspector]
-        public int PlotActorIndex;
-
-        [HideInInspector]
-        public string PlotActorTransformName;
-
-        [HideInInspector]
-        public Vector3 TargetPosition;
-    }
-
-    [Serializable]
-    public class CameraAnimateClipData : BaseClipData
-    {
-        [HideInInspector]
-        public bool WorldSpace;
-
-        [HideInInspector]
-        public bool CameraRoot;
-        
-        [HideInInspector]
-        public BattleTargetType TargetType;
-        [HideInInspector]
-        public BattleTargetSide TargetSide;
-        [HideInInspector]
-        public bool OnlySelf;
-        [HideInInspector]
-        public string TransformName;
-
-        [HideInInspector] 
-        public TakeCameraType CameraType;
-
-        [HideInInspector]
-        public CameraTargetData CameraTargetData;
-
-        [HideInInspector]
-        public AnimatedData_Vector3 PositionCurve;
-
-        [HideInInspector]
-        public AnimatedData_Vector3 RotationCurve;
-
-        [HideInInspector]
-        public AnimatedData_Float FOVCurve;
-
         /// <summary>
-        /// Defaults to returning the camera to its default state when the clip ends.
+        /// Loaded once on first use and kept for every TakeData.
         /// </summary>
-        [HideInInspector] 
-        public CameraRestoreType RestoreType = CameraRestoreType.RestoreDefault;
+        private static ShakeCameraConfig _shakeCameraConfig;
 
-        public override TakePlayClip CreatePlay(TakePlay play, TakePlayTrack track)
+        public static ShakeCameraConfig shakeCameraConfig
         {
-            var clip = new CameraAnimatePlayClip(play, track, this);
-            return clip;
+            get
+            {
+                // If the load returns null it is tried again on the next access.
+                if (_shakeCameraConfig == null)
+                {
+                    _shakeCameraConfig =
+                        (ShakeCameraConfig)AssetManager.LoadSync(
+                            "DungeonResource/SceneConfigs/TemplateCamera/ShakeCameraConfig.asset",
+                            typeof(ShakeCameraConfig), false, true);
+                }
+
+                return _shakeCameraConfig;
+            }
         }
 
-        protected override void Reset()
-        {
-            base.Reset();
+        public DirectorGroupData[] DirectorGroupDatas;
+        public ActorGroupData[] ActorGroupData;
+        public PlotActorGroupData[] PlotActorGroupDatas;
+        public PlotUIGroupData[] PlotUIGroupDatas;
+        public float Length = 5;
+        public int Priority = 10;
 
-            // Default clip is one second, half of it blending in and half blending out.
-            Length = 1.0f;
-            BlendIn = 0.5f;
-            BlendOut = 0.5f;
+        private bool _cameraEnabled = true;
+        public void SetCameraEnabled(bool v)
+        {
+            _cameraEnabled = v;
         }
-    }
 
-    [Serializable]
-    public class BaseCameraTemplateClipData : BaseClipData
-    {
-        [HideInInspector] 
-        public AnimationCurve SpeedCurve = new AnimationCurve();
-        [HideInInspector]
-        public CameraRestoreType RestoreType = CameraRestoreType.RestoreDefault;
-
-        protected override void Reset()
+        private bool _bigShake = false;
+        public void SetBigShake(bool v)
         {
-            base.Reset();
-            // Template camera clips default to staying where they end, unlike
-            // CameraAnimateClipData which restores by default; derived resets may then override
-            // this from their config.
-            RestoreType = CameraRestoreType.Stay;
+            _bigShake = v;
         }
 
         /// <summary>
-        /// Moves the blend-in boundary while keeping the rest of the clip fixed: Length grows or
-        /// shrinks by the change. Example: BlendIn 0.5, Length 2, SetDuration(1.2) gives BlendIn
-        /// 1.2, Length 2.7.
+        /// True when any trigger clip of any actor group is a camera event with a known template.
         /// </summary>
-        public virtual void SetDuration(float duration)
+        public bool GetHasCameraEvent()
         {
-            float oldIn = this.BlendIn;
-            BlendIn = duration;
-            Length += (duration - oldIn); 
+            CameraTrackData cameraTrack = ParseCameraEvent(ActorGroupData);
+            return !cameraTrack.GetIsEmpty();
         }
-    }
-
-    [Serializable]
-    public class CameraRestoreClipData : BaseCameraTemplateClipData
-    {
-        private static CameraRestoreConfig _cfg;
-
-        public static void LoadCfg()
+        
+        /// <summary>
+        /// Builds one play group per director, actor, plot actor and plot UI group, in that order.
+        /// Camera and shake tracks of the first director group are swapped in temporarily and put
+        /// back before returning; a director group, camera track or motion track that camera
+        /// events need and the asset lacks is added to the asset.
+        /// </summary>
+        public TakePlayGroup[] GetGroups(TakePlay play)
         {
-            // Loads once per domain and caches in a static, so later resets reuse the same config
-            // asset instance.
-            if (_cfg == null)
+            var directorGroup = this.DirectorGroupDatas;
+            var actorGroup = this.ActorGroupData;
+            var plotActorGroup = this.PlotActorGroupDatas;
+
+            bool needCreateCameraTrack = _cameraEnabled;
+            CameraTrackData cameraTrackData = ParseCameraEvent(actorGroup);
+            CameraTrackData olderCameraTrackData = null;
+
+            // With the camera disabled, the first camera track is replaced by an empty one while
+            // groups are created.
+            if (!needCreateCameraTrack)
             {
-                _cfg = AssetManager.LoadSync("DungeonResource/SceneConfigs/TemplateCamera/CameraRestoreConfig.asset", typeof(CameraRestoreConfig), false, true) as CameraRestoreConfig;
+                if (directorGroup != null && directorGroup.Length > 0)
+                {
+                    if (directorGroup[0].CameraTrackDatas != null && directorGroup[0].CameraTrackDatas.Length > 0)
+                    {
+                        olderCameraTrackData = directorGroup[0].CameraTrackDatas[0];
+                        directorGroup[0].CameraTrackDatas[0] = new CameraTrackData();
+                    }
+                }
             }
-        }
-
-        public override TakePlayClip CreatePlay(TakePlay play, TakePlayTrack track)
-        {
-            var clip = new CameraRestorePlayClip(play, track, this);
-            return clip;
-        }
-
-        protected override void Reset()
-        {
-            base.Reset();
-
-            // Reset only applies template defaults after LoadCfg has run; with no loaded config
-            // the clip keeps the base defaults and Stay restore type.
-            var cfg = _cfg;
-            // Unity's object bool check also treats a destroyed asset as missing, not just a null
-            // reference.
-            if (!cfg)
+            else if (!cameraTrackData.GetIsEmpty())
             {
-                return;
+                // A newly created director group is stored in the asset, as the tracks below are,
+                // so TakePlay reads its camera priority.
+                if (directorGroup == null || directorGroup.Length == 0)
+                {
+                    directorGroup = DirectorGroupDatas = new DirectorGroupData[1];
+                    directorGroup[0] = new DirectorGroupData();
+                    directorGroup[0].CameraTrackDatas = new CameraTrackData[1];
+                    directorGroup[0].CameraTrackDatas[0] = new CameraTrackData();
+                }
+                else if (directorGroup[0].CameraTrackDatas == null || directorGroup[0].CameraTrackDatas.Length == 0)
+                {
+                    directorGroup[0].CameraTrackDatas = new CameraTrackData[1];
+                    directorGroup[0].CameraTrackDatas[0] = new CameraTrackData();
+                }
+                
+                if (directorGroup[0].CameraMotionTrackDatas == null ||
+                    directorGroup[0].CameraMotionTrackDatas.Length == 0)
+                {
+                    directorGroup[0].CameraMotionTrackDatas = new CameraMotionTrackData[1];
+                    directorGroup[0].CameraMotionTrackDatas[0] = new CameraMotionTrackData();
+                }
+
+                // The parsed track takes the slot and absorbs the authored track, which is saved
+                // to be restored afterwards.
+                olderCameraTrackData = directorGroup[0].CameraTrackDatas[0];
+                directorGroup[0].CameraTrackDatas[0] = cameraTrackData;
+                cameraTrackData.Absorb(olderCameraTrackData);
             }
 
-            RestoreType = cfg.RestoreType;
-            SpeedCurve = cfg.Curve;
-            // Restore templates have no middle hold: the clip is exactly blend-in followed by
-            // blend-out.
-            Length = cfg.BlendIn + cfg.BlendOut;
+            //大招震屏值特殊处理
+            bool needProcessBigShake = _bigShake;
+            RFX4_CameraShakeTrackData olderCameraShakeTrackData = null;
+            if (needProcessBigShake)
+            {
+                // Only the first shake track of the first director group is replaced; clips keep
+                // their timing but take curve, speed and force from the shared config.
+                if (directorGroup != null && directorGroup.Length > 0)
+                {
+                    if (directorGroup[0].CameraShakeTrackDatas != null &&
+                        directorGroup[0].CameraShakeTrackDatas.Length > 0)
+                    {
+                        olderCameraShakeTrackData = directorGroup[0].CameraShakeTrackDatas[0];
 
-            BlendIn = cfg.BlendIn;
-            BlendOut = cfg.BlendOut;
+                        RFX4_CameraShakeTrackData bigShakeTrackData = new RFX4_CameraShakeTrackData();
+                        directorGroup[0].CameraShakeTrackDatas[0] = bigShakeTrackData;
+
+                        var bigClips = new List<RFX4_CameraShakeClipData>();
+                        foreach (var oldClip in olderCameraShakeTrackData.RFX4_CameraShakeClipDatas)
+                        {
+                            var newClip = new RFX4_CameraShakeClipData();
+                            bigClips.Add(newClip);
+                            newClip.StartTime = oldClip.StartTime;
+                            newClip.Length = oldClip.Length;
+                            newClip.Duration = oldClip.Duration;
+
+                            var shakeCameraConfig = TakeData.shakeCameraConfig;
+                            // Without the config the new clips keep only start time, length and
+                            // duration, with default shake values.
+                            if (shakeCameraConfig != null)
+                            {
+                                newClip.ShakeCurve = shakeCameraConfig.ShakeCurve;
+                                newClip.Speed = shakeCameraConfig.Speed;
+                                newClip.Magnitude = shakeCameraConfig.Magnitude;
+                                newClip.DistanceForce = shakeCameraConfig.DistanceForce;
+                                newClip.RotationDamper = shakeCameraConfig.RotationDamper;
+                            }
+                        }
+
+                        bigShakeTrackData.RFX4_CameraShakeClipDatas = bigClips.ToArray();
+                    }
+                }
+            }
+
+            int groupCount = 0;
+            if (directorGroup != null)
+            {
+                groupCount += directorGroup.Length;
+            }
+
+            if (actorGroup != null && actorGroup.Length > 0)
+            {
+                groupCount += actorGroup.Length;
+            }
+
+            if (plotActorGroup != null)
+            {
+                groupCount += plotActorGroup.Length;
+            }
+
+            if (this.PlotUIGroupDatas != null)
+            {
+                groupCount += this.PlotUIGroupDatas.Length;
+            }
+
+            TakePlayGroup[] groups = new TakePlayGroup[groupCount];
+            int index = 0;
+            if (directorGroup != null)
+            {
+                foreach (var it in directorGroup)
+                {
+                    groups[index++] = it.CreatePlayGroup(play);
+                }
+            }
+
+            if (actorGroup != null)
+            {
+                foreach (var it in actorGroup)
+                {
+                    groups[index++] = it.CreatePlayGroup(play);
+                }
+            }
+
+            if (plotActorGroup != null)
+            {
+                foreach (var it in plotActorGroup)
+                {
+                    groups[index++] = it.CreatePlayGroup(play);
+                }
+            }
+
+            if (this.PlotUIGroupDatas != null)
+            {
+                foreach (var it in this.PlotUIGroupDatas)
+                {
+                    groups[index++] = it.CreatePlayGroup(play);
+                }
+            }
+
+            // Restoring must come after CreatePlayGroup, which is given the swapped tracks.
+            if (olderCameraTrackData != null)
+            {
+                directorGroup[0].CameraTrackDatas[0] = olderCameraTrackData;
+            }
+
+            if (olderCameraShakeTrackData != null)
+            {
+                directorGroup[0].CameraShakeTrackDatas[0] = olderCameraShakeTrackData;
+            }
+
+            return groups;
         }
 
         /// <summary>
-        /// Restore clips resize through BlendOut instead of BlendIn, so the blend-in part stays and
-        /// Length changes by the same delta. Example: BlendOut 0.3, Length 1, SetDuration(0.8)
-        /// gives Length 1.5.
+        /// Collects Camera-type trigger clips from every actor group into a new camera track,
+        /// choosing the clip class by the first int parameter; unknown templates are skipped.
         /// </summary>
-        public override void SetDuration(float duration)
+        private CameraTrackData ParseCameraEvent(ActorGroupData[] actorGroupData)
         {
-            float oldOut = this.BlendOut;
-            BlendOut = duration;
-            Length += (duration - oldOut); 
-        }
-    }
-
-    [Serializable]
-    public class CameraFocusClipData : BaseCameraTemplateClipData
-    {
-
-        [HideInInspector]
-        public BattleTargetType TargetType;
-
-        [HideInInspector]
-        public BattleTargetSide TargetSide; 
-            
-        [HideInInspector]
-        public bool OnlySelf; 
-
-        [HideInInspector]
-        public string TransformName; 
-
-        [HideInInspector]
-        public Vector3 PositionOffset; 
-
-        [HideInInspector]
-        public float HorizontalDistance;
-
-        [HideInInspector]
-        public float FocusAngle;
-        
-        private static CameraFocusConfig _cfg;
-
-        public static void LoadCfg()
-        {
-            if (_cfg == null)
+            CameraTrackData result = new CameraTrackData();
+            if (actorGroupData == null || actorGroupData.Length == 0)
             {
-                _cfg = AssetManager.LoadSync("DungeonResource/SceneConfigs/TemplateCamera/CameraFocusConfig.asset", typeof(CameraFocusConfig), false, true) as CameraFocusConfig;
-            }
-        }
-
-        public override TakePlayClip CreatePlay(TakePlay play, TakePlayTrack track)
-        {
-            var clip = new CameraFocusPlayClip(play, track, this);
-            return clip;
-        }
-
-        protected override void Reset()
-        {
-            base.Reset();
-            
-            var cfg = _cfg;
-            if (!cfg)
-            {
-                return;
+                return result;
             }
 
-            RestoreType = cfg.RestoreType;
-            SpeedCurve = cfg.Curve;
-            // Focus adds a hold between blending in and out, so Length covers all three phases.
-            // Example: 0.5 + 0.5 + 1 gives 2.
-            Length = cfg.BlendIn + cfg.BlendOut + cfg.MiddleTime;
-
-            BlendIn = cfg.BlendIn;
-            BlendOut = cfg.BlendOut;
-
-            TargetType = cfg.TargetType;
-            TargetSide = cfg.TargetSide;
-            OnlySelf = cfg.OnlySelf;
-            TransformName = cfg.TransformName;
-            HorizontalDistance = cfg.HorizontalDistance;
-            FocusAngle = cfg.FocusAngle;
-        }
-    }
-
-    [Serializable]
-    public class CameraParallelClipData : BaseCameraTemplateClipData
-    {
-        [HideInInspector]
-        public BattleTargetType FromTargetType;
-
-        [HideInInspector]
-        public BattleTargetSide FromTargetSide;
-        
-        [HideInInspector]
-        public bool FromOnlySelf;
-        
-        [HideInInspector]
-        public string FromTransformName;
-        
-        [HideInInspector]
-        public Vector3 FromPositionOffset;
-        
-        [HideInInspector]
-        public BattleTargetType ToTargetType;
-        
-        [HideInInspector]
-        public BattleTargetSide ToTargetSide;
-            
-        [HideInInspector]
-        public bool ToOnlySelf;
-        
-        [HideInInspector]
-        public string ToTransformName;
-        
-        [HideInInspector]
-        public Vector3 ToPositionOffset;
-        
-        private static CameraParallelConfig _cfg;
-
-
-
-        public static void LoadCfg()
-        {
-            if (_cfg == null)
+            List<CameraFocusClipData> focusClips = new List<CameraFocusClipData>();
+            List<CameraParallelClipData> parallelClips = new List<CameraParallelClipData>();
+            List<CameraRestoreClipData> restoreClips = new List<CameraRestoreClipData>();
+            foreach (var actorGroup in actorGroupData)
             {
-                _cfg = AssetManager.LoadSync("DungeonResource/SceneConfigs/TemplateCamera/CameraParallelConfig.asset", typeof(CameraParallelConfig), false, true) as CameraParallelConfig;
-            }
-        }
-        
-        public override TakePlayClip CreatePlay(TakePlay play, TakePlayTrack track)
-        {
-            var clip = new CameraParallelPlayClip(play, track, this);
-            return clip;
-        }
+                foreach (var trigger in actorGroup.TriggerTrackDatas)
+                {
+                    foreach (var clip in trigger.TriggerClipDatas)
+                    {
+                        if (clip.EventType == TakeEventType.Camera)
+                        {
+                            BaseCameraTemplateClipData camera = null;
+                            switch ((CameraTemplate) clip.GetIntParam(0))
+                            {
+                                case CameraTemplate.Focus:
+                                    focusClips.Add(new CameraFocusClipData());
+                                    camera = focusClips[focusClips.Count - 1];
+                                    break;
+                                case CameraTemplate.PARALLEL:
+                                    parallelClips.Add(new CameraParallelClipData());
+                                    camera = parallelClips[parallelClips.Count - 1];
+                                    break;
+                                case CameraTemplate.RESTORE:
+                                    restoreClips.Add(new CameraRestoreClipData());
+                                    camera = restoreClips[restoreClips.Count - 1];
+                                    break;
+                                default:
+                                    break;
+                            }
 
-        protected override void Reset()
-        {
-            base.Reset();
-            
-            var cfg = _cfg;
-            if (!cfg)
-            {
-                return;
+                            if (camera != null)
+                            {
+                                camera.StartTime = clip.StartTime;
+                                float blend = clip.GetFloatParam(0);
+                                // A blend of zero or less leaves the template's default duration.
+                                if (blend > 0)
+                                {
+                                    camera.SetDuration(blend);
+                                }
+                            }
+                        }
+                    }
+                }
             }
 
-            RestoreType = cfg.RestoreType;
-            SpeedCurve = cfg.Curve;
-            // Parallel templates, like restore, span only the two blend phases with no hold.
-            Length = cfg.BlendIn + cfg.BlendOut;
+            // The clip arrays stay unset when no camera events are found, which is what GetIsEmpty
+            // is checked against.
+            if (focusClips.Count > 0 || parallelClips.Count > 0 || restoreClips.Count > 0)
+            {
+                result.CameraFocusClipDatas = focusClips.ToArray();
+                result.CameraParallelClipDatas = parallelClips.ToArray();
+                result.CameraRestoreClipDatas = restoreClips.ToArray();
+            }
 
-            BlendIn = cfg.BlendIn;
-            BlendOut = cfg.BlendOut;
-
-            FromTargetType = cfg.FromTargetType;
-            FromTargetSide = cfg.FromTargetSide;
-            FromOnlySelf = cfg.FromOnlySelf;
-            FromTransformName = cfg.FromTransformName;
-            
-
-            ToTargetType = cfg.ToTargetType;
-            ToTargetSide = cfg.ToTargetSide;
-            ToOnlySelf = cfg.ToOnlySelf;
-            ToTransformName = cfg.ToTransformName;
+            return result;
         }
-    }
-
-    [Serializable]
-    public class AttachCameraClipData : BaseClipData
-    {
-        [HideInInspector]
-        public CameraAttachData AttachData;
-
-        public override TakePlayClip CreatePlay(TakePlay play, TakePlayTrack track)
-        {
-            var clip = new CameraAttachPlayClip(play, track, this);
-            return clip;
-        }
-
-        protected override void Reset()
-        {
-            base.Reset();
-
-            Length = 1.0f;
-            BlendIn = 0.5f;
-            BlendOut = 0.5f;
-        }
-    }
-
-    [Serializable]
-    public class CameraAttachData
-    {
-        public string SourcePosString;
-
-        public bool IsRestorePosition;
 
         /// <summary>
-        /// Unity's inspector clamps this to 1..179 degrees; values set from code are not clamped.
+        /// Uses the StartTime of the last TakeEnd clip on the first trigger track of the first
+        /// actor group, else Length, then converts it to real time.
         /// </summary>
-        [Range(1, 179 )] 
-        public float FOV = 60;
+        public float LogicEndTakeTime()
+        {
+            if (ActorGroupData == null || ActorGroupData.Length == 0)
+            {
+                return Length;
+            }
 
-        public CameraRestoreType RestoreType = CameraRestoreType.RestoreDefault;
+            if (ActorGroupData[0].TriggerTrackDatas == null || ActorGroupData[0].TriggerTrackDatas.Length == 0)
+            {
+                return Length;
+            }
+
+            if (ActorGroupData[0].TriggerTrackDatas[0].TriggerClipDatas == null)
+            {
+                return Length;
+            }
+
+            float end_time = Length;
+            for (int i = 0; i < ActorGroupData[0].TriggerTrackDatas[0].TriggerClipDatas.Length; i++)
+            {
+                var trigger_clip = ActorGroupData[0].TriggerTrackDatas[0].TriggerClipDatas[i];
+                if (trigger_clip.EventType == TakeEventType.TakeEnd)
+                {
+                    end_time = trigger_clip.StartTime;
+                }
+            }
+
+            return GetRealTime(end_time);
+        }
+
+        /// <summary>
+        /// Scans every trigger track of the first actor group and keeps the StartTime of the last
+        /// clip whose EventType is 0, returning 0 when there is none, then converts to real time.
+        /// </summary>
+        public float GetCombineHitTime()
+        {
+            if (ActorGroupData == null || ActorGroupData.Length == 0)
+            {
+                return 0;
+            }
+
+            // Only the first track's clip array is checked for null; later tracks are read without
+            // that check.
+            if (ActorGroupData[0].TriggerTrackDatas == null || ActorGroupData[0].TriggerTrackDatas.Length == 0)
+            {
+                return 0;
+            }
+
+            if (ActorGroupData[0].TriggerTrackDatas[0].TriggerClipDatas == null)
+            {
+                return 0;
+            }
+
+            float end_time = 0;
+            for (int i = 0; i < ActorGroupData[0].TriggerTrackDatas.Length; i++)
+            {
+                for (int j = 0; j < ActorGroupData[0].TriggerTrackDatas[i].TriggerClipDatas.Length; j++)
+                {
+                    var trigger_clip = ActorGroupData[0].TriggerTrackDatas[i].TriggerClipDatas[j];
+                    if (trigger_clip.EventType == 0)
+                    {
+                        end_time = trigger_clip.StartTime;
+                    }
+                }
+            }
+
+            return GetRealTime(end_time);
+        }
+
+        /// <summary>
+        /// Converts a time on the take's timeline into elapsed real time by integrating each
+        /// time-control clip's scale curve (ramp in over BlendIn, hold at TimeScale, ramp out over
+        /// BlendOut).
+        /// </summary>
+        protected float GetRealTime(float logic_time)
+        {
+            // Only the first actor group and its first time-control track are read; ActorGroupData
+            // must be non-null and non-empty before calling.
+            if (ActorGroupData[0].TimeControlTrackDatas == null || ActorGroupData[0].TimeControlTrackDatas.Length == 0)
+            {
+                return logic_time;
+            }
+
+            if (ActorGroupData[0].TimeControlTrackDatas[0].TimeControlClipDatas == null)
+            {
+                return logic_time;
+            }
+
+            float real_end_time = 0;
+
+            for (int i = 0; i < ActorGroupData[0].TimeControlTrackDatas[0].TimeControlClipDatas.Length; i++)
+            {
+                var control_clip = ActorGroupData[0].TimeControlTrackDatas[0].TimeControlClipDatas[i];
+                // Clips that end before logic_time count in full, clips that start before it count
+                // up to logic_time, and the first clip starting at or after it stops the loop, so
+                // clips must be sorted by StartTime.
+                if (control_clip.StartTime + control_clip.Length < logic_time)
+                {
+                    real_end_time += TakeUtility.GetIntegralTime(1, control_clip.TimeScale, control_clip.BlendIn);
+
+                    real_end_time += TakeUtility.GetIntegralTime(control_clip.TimeScale,
+                        control_clip.TimeScale,
+                        (control_clip.Length - control_clip.BlendIn - control_clip.BlendOut)
+                    );
+
+                    real_end_time += TakeUtility.GetIntegralTime(control_clip.TimeScale, 1, control_clip.BlendOut);
+
+                    // The clip's own logic length is subtracted so only the extra or saved time
+                    // from slow motion is added to logic_time; e.g. a 1s clip at TimeScale 0.5
+                    // with no blends integrates to 2s real, adding +1s.
+                    real_end_time -= control_clip.Length; //不该参与这个计算部分消耗的时间
+                }
+                else if (control_clip.StartTime < logic_time)
+                {
+                    float now_time = logic_time - control_clip.StartTime;
+
+                    // Still inside the blend-in: the scale ramps from 1 toward TimeScale in
+                    // proportion to the elapsed part of BlendIn.
+                    if (control_clip.BlendIn > now_time)
+                    {
+                        float blend_timescale = Mathf.Lerp(1, control_clip.TimeScale, now_time / control_clip.BlendIn);
+                        real_end_time += TakeUtility.GetIntegralTime(1, blend_timescale, now_time);
+                    }
+
+                    // Blend-in is finished and blend-out has not begun, so the full blend-in plus
+                    // the constant-scale part up to now_time is counted.
+                    if (control_clip.BlendIn <= now_time && now_time <= (control_clip.Length - control_clip.BlendOut))
+                    {
+                        real_end_time += TakeUtility.GetIntegralTime(1, control_clip.TimeScale, control_clip.BlendIn);
+                        real_end_time += TakeUtility.GetIntegralTime(control_clip.TimeScale, control_clip.TimeScale,
+                            now_time - control_clip.BlendIn);
+                    }
+
+                    // Inside the blend-out: the blend-in, the constant part and a ramp from
+                    // TimeScale back toward 1 are all counted.
+                    if (now_time > (control_clip.Length - control_clip.BlendOut))
+                    {
+                        real_end_time += TakeUtility.GetIntegralTime(1, control_clip.TimeScale, control_clip.BlendIn);
+
+                        real_end_time += TakeUtility.GetIntegralTime(control_clip.TimeScale, control_clip.TimeScale,
+                            control_clip.Length - control_clip.BlendIn - control_clip.BlendOut);
+
+                        float blend_timescale = Mathf.Lerp(
+                            control_clip.TimeScale,
+                            1,
+                            1 - (control_clip.Length - now_time) / control_clip.BlendOut
+                        );
+
+                        real_end_time += TakeUtility.GetIntegralTime(control_clip.TimeScale, blend_timescale,
+                            now_time - (control_clip.Length - control_clip.BlendOut));
+                    }
+
+                    // Same as for whole clips: only the difference between real and logic time
+                    // inside the partly elapsed clip is kept.
+                    real_end_time -= now_time; //不该参与这个计算部分消耗的时间
+                }
+                else
+                {
+                    // Later clips cannot affect a time that lies before them, so the accumulated
+                    // offset is final here.
+                    return logic_time + real_end_time;
+                }
+            }
+
+            return logic_time + real_end_time;
+        }
     }
 
     /// <summary>
-    /// 摄像机震动剪辑
+    /// Base for a serialized group of tracks that can produce its runtime play group.
     /// </summary>
     [Serializable]
-    [Obsolete]
-    public class RFX4_CameraShakeData : BaseClipData
+    public abstract class TakeGroupData
     {
-        /// <summary>
-        /// Curve runs from 1 at the start to 0 at the end, so the shake fades out over its
-        /// normalized duration.
-        /// </summary>
-        public AnimationCurve ShakeCurve = AnimationCurve.EaseInOut(0, 1, 1, 0); //震动曲线
+        public string GroupName;
+        public abstract TakePlayGroup CreatePlayGroup(TakePlay play);
+        public abstract IEnumerator<TakeTrackData> GetTrackData();
+    }
 
-        public float Duration = 2f; //时间
-        public float Speed = 22f; //摇动速度 Shake speed
-        public float Magnitude = 1f; //摇动级别 Shake magnitude
-        public float DistanceForce = 100f; //力距离，衰减速度 Distance to epicenter that produces shake with full magnitude
-        public float RotationDamper = 2; //损失速度
+    [Serializable]
+    public class DirectorGroupData : TakeGroupData
+    {
+        public int CameraPriority = 10;
+        [HideInInspector] public CameraMotionTrackData[] CameraMotionTrackDatas;
+        [HideInInspector] public CameraTrackData[] CameraTrackDatas;
+        [HideInInspector] public RFX4_CameraShakeTrackData[] CameraShakeTrackDatas;
+        [HideInInspector] public BehaviourStateTrackData[] BehaviourStateTrackDatas;
+        [HideInInspector] public SceneTrackData[] SceneTrackDatas;
 
-        public override TakePlayClip CreatePlay(TakePlay play, TakePlayTrack track)
+        public override TakePlayGroup CreatePlayGroup(TakePlay play)
         {
-            // Kept only so existing data still loads; it never produces a playback clip, so tracks
-            // must skip a null result.
+            DirectorPlayGroup group = new DirectorPlayGroup(play, this);
+            return group;
+        }
+
+        /// <summary>
+        /// Yields tracks in a fixed order, scene, camera, shake, motion, then behaviour state,
+        /// skipping null arrays and null entries.
+        /// </summary>
+        public override IEnumerator<TakeTrackData> GetTrackData()
+        {
+            if (SceneTrackDatas != null)
+            {
+                foreach (var scene_data in SceneTrackDatas)
+                {
+                    if (scene_data != null)
+                    {
+                        yield return scene_data;
+                    }
+                }
+            }
+
+            if (CameraTrackDatas != null)
+            {
+                foreach (var camera_track_data in CameraTrackDatas)
+                {
+                    if (camera_track_data != null)
+                    {
+                        yield return camera_track_data;
+                    }
+                }
+            }
+
+            if (CameraShakeTrackDatas != null)
+            {
+                foreach (var camera_shake_data in CameraShakeTrackDatas)
+                {
+                    if (camera_shake_data != null)
+                    {
+                        yield return camera_shake_data;
+                    }
+                }
+            }
+
+            if (CameraMotionTrackDatas != null)
+            {
+                foreach (var camera_motion_data in CameraMotionTrackDatas)
+                {
+                    if (camera_motion_data != null)
+                    {
+                        yield return camera_motion_data;
+                    }
+                }
+            }
+
+            if (BehaviourStateTrackDatas != null)
+            {
+                foreach (var data in BehaviourStateTrackDatas)
+                {
+                    if (data != null)
+                    {
+                        yield return data;
+                    }
+                }
+            }
+        }
+    }
+
+    [Serializable]
+    public class ActorGroupData : TakeGroupData
+    {
+        [HideInInspector] public AnimatorTrackData[] AnimatorTrackDatas;
+        [HideInInspector] public MoveTrackData[] MoveTrackDatas;
+        [HideInInspector] public TriggerTrackData[] TriggerTrackDatas;
+        [HideInInspector] public ActiveTrackData[] ActiveTrackDatas;
+        [HideInInspector] public TimeControlTrackData[] TimeControlTrackDatas;
+        [HideInInspector] public TrailTrackData[] TrailTrackDatas;
+        [HideInInspector] public AudioWwiseTrackData[] WwiseTrackDatas;
+        [HideInInspector] public FancyMoveTrackData[] FancyMoveTrackDatas;
+        [HideInInspector] public WalkTrackData[] WalkTrackDatas;
+        [HideInInspector] public TargetBehaviourStateTrackData[] TargetBehaviourStateTrackDatas;
+        [HideInInspector] public TargetModifyLayerTrackData[] TargetModifyLayerTrackDatas;
+        [HideInInspector] public BlackScreenTrackData[] BlackScreenTrackDatas;
+        [HideInInspector] public CommonTrackData[] CommonTrackDatas;
+
+        public override TakePlayGroup CreatePlayGroup(TakePlay play)
+        {
+            ActorPlayGroup actor_group = new ActorPlayGroup(play, this);
+            return actor_group;
+        }
+
+        /// <summary>
+        /// Yields tracks per type in declaration order, skipping null arrays and null entries.
+        /// </summary>
+        public override IEnumerator<TakeTrackData> GetTrackData()
+        {
+            if (AnimatorTrackDatas != null)
+            {
+                foreach (var track_data in AnimatorTrackDatas)
+                {
+                    if (track_data != null)
+                    {
+                        yield return track_data;
+                    }
+                }
+            }
+
+            if (MoveTrackDatas != null)
+            {
+                foreach (var track_data in MoveTrackDatas)
+                {
+                    if (track_data != null)
+                    {
+                        yield return track_data;
+                    }
+                }
+            }
+
+            if (TriggerTrackDatas != null)
+            {
+                foreach (var track_data in TriggerTrackDatas)
+                {
+                    if (track_data != null)
+                    {
+                        yield return track_data;
+                    }
+                }
+            }
+
+            if (ActiveTrackDatas != null)
+            {
+                foreach (var track_data in ActiveTrackDatas)
+                {
+                    if (track_data != null)
+                    {
+                        yield return track_data;
+                    }
+                }
+            }
+
+            if (TimeControlTrackDatas != null)
+            {
+                foreach (var track_data in TimeControlTrackDatas)
+                {
+                    if (track_data != null)
+                    {
+                        yield return track_data;
+                    }
+                }
+            }
+
+            if (TrailTrackDatas != null)
+            {
+                foreach (var track_data in TrailTrackDatas)
+                {
+                    if (track_data != null)
+                    {
+                        yield return track_data;
+                    }
+                }
+            }
+
+            if (WwiseTrackDatas != null)
+            {
+                foreach (var track_data in WwiseTrackDatas)
+                {
+                    if (track_data != null)
+                    {
+                        yield return track_data;
+                    }
+                }
+            }
+
+            if (FancyMoveTrackDatas != null)
+            {
+                foreach (var track_data in FancyMoveTrackDatas)
+                {
+                    if (track_data != null)
+                    {
+                        yield return track_data;
+                    }
+                }
+            }
+
+            if (WalkTrackDatas != null)
+            {
+                foreach (var track_data in WalkTrackDatas)
+                {
+                    if (track_data != null)
+                    {
+                        yield return track_data;
+                    }
+                }
+            }
+
+            if (TargetBehaviourStateTrackDatas != null)
+            {
+                foreach (var track_data in TargetBehaviourStateTrackDatas)
+                {
+                    if (track_data != null)
+                    {
+                        yield return track_data;
+                    }
+                }
+            }
+
+            if (TargetModifyLayerTrackDatas != null)
+            {
+                foreach (var track_data in TargetModifyLayerTrackDatas)
+                {
+                    if (track_data != null)
+                    {
+                        yield return track_data;
+                    }
+                }
+            }
+
+            if (BlackScreenTrackDatas != null)
+            {
+                foreach (var track_data in BlackScreenTrackDatas)
+                {
+                    if (track_data != null)
+                    {
+                        yield return track_data;
+                    }
+                }
+            }
+
+            if (CommonTrackDatas != null)
+            {
+                foreach (var track_data in CommonTrackDatas)
+                {
+                    if (track_data != null)
+                    {
+                        yield return track_data;
+                    }
+                }
+            }
+        }
+    }
+
+    [Serializable]
+    public class PlotActorGroupData : TakeGroupData
+    {
+        [HideInInspector] public bool MainActor;
+        [HideInInspector] public GameObject ActorAsset;
+        [HideInInspector] public string ActorName;
+        [HideInInspector] public Vector3 BornPosition;
+        [HideInInspector] public Vector3 BornRotation;
+        public AnimationClip StartClip;
+
+        [HideInInspector] public AnimatorTrackData[] AnimatorTrackDatas;
+        [HideInInspector] public PlotActorMoveTrackData[] PlotActorMoveTrackDatas;
+        [HideInInspector] public AudioWwiseTrackData[] WwiseTrackDatas;
+        [HideInInspector] public BehaviourStateTrackData[] BehaviourStateTrackDatas;
+        [HideInInspector] public PlotActorModifyLayerTrackData[] PlotActorModifyLayerTrackDatas;
+
+        public override TakePlayGroup CreatePlayGroup(TakePlay play)
+        {
+            PlotActorPlayGroup group = new PlotActorPlayGroup(play, this);
+            return group;
+        }
+
+        public override IEnumerator<TakeTrackData> GetTrackData()
+        {
+            if (AnimatorTrackDatas != null)
+            {
+                foreach (var track_data in AnimatorTrackDatas)
+                {
+                    if (track_data != null)
+                    {
+                        yield return track_data;
+                    }
+                }
+            }
+
+            if (PlotActorMoveTrackDatas != null)
+            {
+                foreach (var track_data in PlotActorMoveTrackDatas)
+                {
+                    if (track_data != null)
+                    {
+                        yield return track_data;
+                    }
+                }
+            }
+
+            if (WwiseTrackDatas != null)
+            {
+                foreach (var track_data in WwiseTrackDatas)
+                {
+                    if (track_data != null)
+                    {
+                        yield return track_data;
+                    }
+                }
+            }
+
+            if (BehaviourStateTrackDatas != null)
+            {
+                foreach (var track_data in BehaviourStateTrackDatas)
+                {
+                    if (track_data != null)
+                    {
+                        yield return track_data;
+                    }
+                }
+            }
+
+            if (PlotActorModifyLayerTrackDatas != null)
+            {
+                foreach (var track_data in PlotActorModifyLayerTrackDatas)
+                {
+                    if (track_data != null)
+                    {
+                        yield return track_data;
+                    }
+                }
+            }
+        }
+    }
+
+    [Serializable]
+    public class PlotUIGroupData : TakeGroupData
+    {
+        [HideInInspector] public PlotFadeTrackData[] PlotFadeTrackDatas;
+        [HideInInspector] public PlotClipperTrackData[] PlotClipperTrackDatas;
+
+        public override TakePlayGroup CreatePlayGroup(TakePlay play)
+        {
+            return new PlotUIPlayGroup(play, this);
+        }
+
+        public override IEnumerator<TakeTrackData> GetTrackData()
+        {
+            if (PlotFadeTrackDatas != null)
+            {
+                foreach (var track_data in PlotFadeTrackDatas)
+                {
+                    if (track_data != null)
+                    {
+                        yield return track_data;
+                    }
+                }
+            }
+
+            if (PlotClipperTrackDatas != null)
+            {
+                foreach (var track_data in PlotClipperTrackDatas)
+                {
+                    if (track_data != null)
+                    {
+                        yield return track_data;
+                    }
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Base for a serialized track; CreatePlay returns null by default, meaning the track has
+    /// nothing to play.
+    /// </summary>
+    [Serializable]
+    public abstract class TakeTrackData
+    {
+        [HideInInspector] public string TrackName;
+        public abstract IEnumerator<BaseClipData> GetClipDatas();
+
+        public virtual TakePlayTrack CreatePlay(TakePlay play, TakePlayGroup group)
+        {
             return null;
         }
     }
 
     [Serializable]
-    public class RFX4_CameraShakeClipData : BaseClipData
+    public class AnimatorTrackData : TakeTrackData
     {
-        public AnimationCurve ShakeCurve = AnimationCurve.EaseInOut(0, 1, 1, 0); //震动曲线
+        [HideInInspector] public AnimatorClipData[] AnimatorClipDatas;
 
-        public float Duration = 2f; //时间
-        public float Speed = 22f; //摇动速度 Shake speed
-        public float Magnitude = 1f; //摇动级别 Shake magnitude
-        public float DistanceForce = 100f; //力距离，衰减速度 Distance to epicenter that produces shake with full magnitude
-        public float RotationDamper = 2; //损失速度
-
-        public override TakePlayClip CreatePlay(TakePlay play, TakePlayTrack track)
+        public override TakePlayTrack CreatePlay(TakePlay play, TakePlayGroup group)
         {
-            var clip = new RFX4_CameraShakePlayClip(play, track, this);
-            return clip;
+            // A track with no clips produces no play track.
+            if (AnimatorClipDatas == null || AnimatorClipDatas.Length <= 0)
+            {
+                return null;
+            }
+
+            AnimatorPlayTrack track = new AnimatorPlayTrack(play, group, this);
+            return track;
         }
-    }
 
-    #region 事件
-
-    [Serializable]
-    public class PlayWwiseAudioData : BaseClipData
-    {
-        public string EventName;
-        public override TakePlayClip CreatePlay(TakePlay play, TakePlayTrack track)
+        public override IEnumerator<BaseClipData> GetClipDatas()
         {
-            var clip = new WwiseAudioPlayClip(play, track, this);
-            return clip;
-        }
-        
-        protected override void Reset()
-        {
-            base.Reset();
-            EventName = string.Empty;
+            // Throws if AnimatorClipDatas is null, unlike CameraMotionTrackData which checks
+            // first.
+            foreach (var clip_data in AnimatorClipDatas)
+            {
+                yield return clip_data;
+            }
         }
     }
 
     [Serializable]
-    public class ActiveClipData : BaseClipData
+    public class AnimTrackData : TakeTrackData
     {
-        public ActivePlayClip.EType Type;
+        [HideInInspector] public AnimatorClipData[] AnimatorClipDatas;
 
-        public override TakePlayClip CreatePlay(TakePlay play, TakePlayTrack track)
+        public override TakePlayTrack CreatePlay(TakePlay play, TakePlayGroup group)
         {
-            var clip = new ActivePlayClip(play, track, this);
-            return clip;
+            return null;
+        }
+
+        public override IEnumerator<BaseClipData> GetClipDatas()
+        {
+            foreach (var clip_data in AnimatorClipDatas)
+            {
+                yield return clip_data;
+            }
         }
     }
 
     [Serializable]
-    public class TimeControlClipData : BaseClipData
+    public class MoveTrackData : TakeTrackData
     {
-        public override TakePlayClip CreatePlay(TakePlay play, TakePlayTrack track)
+        [HideInInspector] public MoveClipData[] MoveClipDatas;
+
+        public override TakePlayTrack CreatePlay(TakePlay play, TakePlayGroup group)
         {
-            var clip = new TimeControlPlayClip(play, track, this);
-            return clip;
+            if (MoveClipDatas == null || MoveClipDatas.Length <= 0)
+            {
+                return null;
+            }
+
+            MovePlayTrack track = new MovePlayTrack(play, group, this);
+            return track;
         }
 
-        protected override void Reset()
+        public override IEnumerator<BaseClipData> GetClipDatas()
         {
-            base.Reset();
-
-            Length = 1f;
-            BlendIn = 0f;
-            BlendOut = 0f;
-
-            // Reset sets the time scale to 1, meaning normal speed, and uses no blending so the
-            // setting applies sharply over the clip.
-            TimeScale = 1;
-        }
-    }
-
-    [Serializable]
-    public class TrailClipData : BaseClipData
-    {
-        public string StartPointName;
-        public string EndPointName;
-        public Material Material;
-        public int MaxFrame = 14;
-        public int Granularity = 40;
-        public Color Color = Color.white;
-
-        public override TakePlayClip CreatePlay(TakePlay play, TakePlayTrack track)
-        {
-            var clip = new TrailPlayClip(play, track, this);
-            return clip;
-        }
-
-        protected override void Reset()
-        {
-            base.Reset();
-            
-            Length = 1f;
-        }
-    }
-
-    [Serializable]
-    public class MoveConfig
-    {
-        [HideInInspector]
-        public bool Attach;
-        [HideInInspector]
-        public bool Move;
-        [HideInInspector]
-        public bool HoldInMove;
-        [HideInInspector]
-        public bool Follow;
-        [HideInInspector]
-        public bool SourceIgnoreRange;
-        [HideInInspector]
-        public bool DestinationIgnoreRange;
-
-        [HideInInspector]
-        public BattleTargetType SourceType;
-
-        [HideInInspector]
-        public BattleTargetSide SourceSide;
-
-        [HideInInspector]
-        public string SourcePosString;
-
-        [HideInInspector]
-        public bool CanSourcePosStringModifiedFromScript;
-        
-        [HideInInspector]
-        public bool IsNeedOffsetMovePoint;
-        
-        [HideInInspector]
-        public bool IngnoreScale = true;
-
-        [HideInInspector]
-        public bool SourceOnlySelf = true;
-
-        [HideInInspector]
-        public Vector3 SourcePositionOffset;
-        
-        [HideInInspector]
-        public Vector3 SourceRotationOffset;
-
-        [HideInInspector]
-        public BattleTargetType DestinationType;
-
-        [HideInInspector]
-        public BattleTargetSide DestinationSide;
-
-        /// <summary>
-        /// Null rather than empty until set by the editor or data.
-        /// </summary>
-        [HideInInspector]
-        public string DestinationPosString = null;
-
-        [HideInInspector]
-        public bool DestinationOnlySelf = true;
-
-        [HideInInspector]
-        public Vector3 DestinationPositionOffset;
-        
-        [HideInInspector]
-        public Vector3 DestinationRotationOffset;
-
-        [HideInInspector]
-        public bool UseSpotDirection = true;
-
-        [HideInInspector]
-        public EMoveType MoveType;
-
-        [HideInInspector]
-        public float Length = 1f;
-
-        /// <summary>
-        /// Both control points default one unit up, the first relative to the source and the second
-        /// to the destination, which gives the path an upward arc.
-        /// </summary>
-        [HideInInspector]
-        public MoveCtlPoint CtrlPoint0 = new MoveCtlPoint { SpaceType = EMovePointSpaceType.Source, Position = Vector3.up };
-
-        [HideInInspector]
-        public MoveCtlPoint CtrlPoint1 = new MoveCtlPoint { SpaceType = EMovePointSpaceType.Destination, Position = Vector3.up };
-
-        [HideInInspector]
-        public AnimationCurve SpeedCurve = new AnimationCurve();
-    }
-
-    [Serializable]
-    public class FancyMoveClipData : BaseClipData
-    {
-        [HideInInspector]
-        public GameObject Asset;
-
-        [HideInInspector]
-        public bool ForBalckScreen = false;
-        
-        [HideInInspector]
-        public MoveConfig MoveConfig = new MoveConfig();
-
-        [HideInInspector]
-        public Vector3 InitScale = Vector3.one;
-
-        /// <summary>
-        /// Defaults to 0.2 so the move finishes that much before the clip end.
-        /// </summary>
-        [HideInInspector]
-        public float StopEarly = 0.2f;
-
-        public override TakePlayClip CreatePlay(TakePlay play, TakePlayTrack track)
-        {
-            var clip = new FancyMovePlayClip(play, track, this);
-            return clip;
-        }
-    }
-
-    [Serializable]
-    public class WalkClipData : BaseClipData
-    {
-        [TakePlayClipAttribute(typeof(TakePlayClip))]
-        public string TakePlay;
-          
-        [HideInInspector]
-        public MoveConfig MoveConfig = new MoveConfig();
-
-        public override TakePlayClip CreatePlay(TakePlay play, TakePlayTrack track)
-        {
-            var clip = new WalkPlayClip(play, track, this);
-            return clip;
-        }
-    }
-    #endregion
-    #region 剧情演出事件
-    [Serializable]
-    public class PlotActorMoveClipData : BaseClipData
-    {
-        [HideInInspector]
-        public GameObject Asset;
-
-        [HideInInspector]
-        public bool BeginWithCurrent = false;
-        
-        [HideInInspector]
-        public Vector3 StartPoint;
-        
-        [HideInInspector]
-        public Vector3 StartRotation;
-        
-        [HideInInspector]
-        public Vector3 EndPoint;
-        
-        [HideInInspector]
-        public Vector3 EndRotation;
-
-        [HideInInspector]
-        public bool ForBalckScreen = false;
-        
-        [HideInInspector]
-        public MoveDirection Direction = MoveDirection.UseMoveDirection;
-        
-        [HideInInspector]
-        public SimplePathControlPointData ControlPointData = new SimplePathControlPointData();
-        
-        [HideInInspector]
-        public bool LookAhead = true;
-        
-        public override TakePlayClip CreatePlay(TakePlay play, TakePlayTrack track)
-        {
-            var clip = new PlotActorMovePlayClip(play, track, this);
-            return clip;
-        }
-        
-        protected override void Reset()
-        {
-            base.Reset();
-
-            Length = 3f;
+            foreach (var clip_data in MoveClipDatas)
+            {
+                yield return clip_data;
+            }
         }
     }
     
     [Serializable]
-    public class PlotActorModifyLayerClipData : BaseClipData
+    public class CameraMotionTrackData : TakeTrackData
     {
-        [HideInInspector]
-        public int Layer;
-
-        [HideInInspector]
-        public bool IncludeEffect = true;
-
-        public override TakePlayClip CreatePlay(TakePlay play, TakePlayTrack track)
-        {
-            var clip = new PlotActorModifyLayerPlayClip(play, track, this);
-            return clip;
-        }
-
-        protected override void Reset()
-        {
-            base.Reset();
-
-            Length = 1f;
-        }
-    }
-
-    [Serializable]
-    public class PlotFadeClipData : BaseClipData
-    {
-        public FadeType FadeType;
-        public Color FadeColor = Color.black;
-
-        public override TakePlayClip CreatePlay(TakePlay play, TakePlayTrack track)
-        {
-            return new PlotFadePlayClip(play, track, this);
-        }
-
-        protected override void Reset()
-        {
-            base.Reset();
-            Length = 2.5f;
-        }
-    }
-
-    [Serializable]
-    public abstract class PlotDialogueClipData : BaseClipData
-    {
-        /// <summary>
-        /// -1 marks a dialogue not yet chosen.
-        /// </summary>
-        [HideInInspector]
-        public int DialogueID = -1;
-
-        protected override void Reset()
-        {
-            base.Reset();
-
-            Length = 3f;
-        }
-    }
-    [Serializable]
-    public class PlotClipperClipData : BaseClipData
-    {
-        public override TakePlayClip CreatePlay(TakePlay play, TakePlayTrack track)
-        {
-            return new PlotClipperPlayClip(play, track, this);
-        }
-        /// <summary>
-        /// base.Reset is not called here, so only these three values are set on reset; everything
-        /// else keeps its prior state.
-        /// </summary>
-        protected override void Reset()
-        {
-            Length = 3f;
-            BlendIn = 0.1f;
-            BlendOut = 0.1f;
-        }
-    }
-    [Serializable]
-    public class SimplePathControlPointData
-    {
-        [HideInInspector]
-        public EMoveType MoveType;
-        
-        /// <summary>
-        /// Unlike MoveConfig, these points are in world space, so they do not follow any actor.
-        /// </summary>
-        [HideInInspector]
-        public MoveCtlPoint CtrlPoint0 = new MoveCtlPoint { SpaceType = EMovePointSpaceType.World, Position = Vector3.up };
-
-        [HideInInspector]
-        public MoveCtlPoint CtrlPoint1 = new MoveCtlPoint { SpaceType = EMovePointSpaceType.World, Position = Vector3.up };
-        
-        [HideInInspector]
-        public AnimationCurve SpeedCurve = new AnimationCurve();
-    }
-
-    #endregion
-    [Serializable]
-    public class MoveCtlPoint
-    {
-        public EMovePointSpaceType SpaceType;
-        public Vector3 Position;
-    }
-
-    [Serializable]
-    public class BehaviourData
-    {
-        /// <summary>
-        /// 组件类型
-        /// </summary>
-        [HideInInspector]
-        public Type ComponentType;
-        
-        /// <summary>
-        /// 组件索引
-        /// </summary>
-        [HideInInspector]
-        public int ComponentIndex;
+        [HideInInspector] public CameraMotionClipData[] CameraMotionClipDatas;
 
         /// <summary>
-        /// 是否启用组件
+        /// A play track is always created, even when there are no clips, since GetGroups may add an
+        /// empty motion track.
         /// </summary>
-        [HideInInspector]
-        public bool Enabled = true;
-
-        /// <summary>
-        /// 获取组件
-        /// </summary>
-        public static Behaviour GetBehaviour(Behaviour[] behaviours, Type type, int index)
+        public override TakePlayTrack CreatePlay(TakePlay play, TakePlayGroup group)
         {
-            Behaviour behaviour = null;
+            var track = new CameraMotionPlayTrack(play, group, this);
+            return track;
+        }
 
-            var behaviourIndex = 0;
-            for (var i = 0; i < behaviours.Length; i++)
+        public override IEnumerator<BaseClipData> GetClipDatas()
+        {
+            // A null clip array yields nothing instead of throwing.
+            if (CameraMotionClipDatas == null)
+                yield break;
+
+            foreach (var clip_data in CameraMotionClipDatas)
             {
-                if (behaviours[i].GetType() == type)
-                {
-                    // Counting only matching types keeps index stable when components of other
-                    // types are added or reordered between them.
-                    if (behaviourIndex == index)
-                    {
-                        behaviour = behaviours[i];
-                        break;
-                    }
-                    else
-                    {
-                        behaviourIndex++;
-                    }
-                }
+                yield return clip_data;
             }
-
-            return behaviour;
-        }
-    }
-
-    [Serializable]
-    public class BehaviourStateClipData : BaseClipData
-    {
-        [HideInInspector]
-        public BehaviourData BehaviourData;
-
-        public override TakePlayClip CreatePlay(TakePlay play, TakePlayTrack track)
-        {
-            var clip = new BehaviourStatePlayClip(play, track, this);
-            return clip;
-        }
-
-        protected override void Reset()
-        {
-            base.Reset();
-
-            Length = 1f;
-        }
-    }
-
-    [Serializable]
-    public class TargetBehaviourStateClipData : BehaviourStateClipData
-    {
-        [HideInInspector]
-        public BattleTargetSide TargetSide;
-
-        [HideInInspector]
-        public bool TargetOnlySelf = true;
-
-        public override TakePlayClip CreatePlay(TakePlay play, TakePlayTrack track)
-        {
-            var clip = new TargetBehaviourStatePlayClip(play, track, this);
-            return clip;
-        }
-    }
-
-    [Serializable]
-    public class ModifyLayerClipData : BaseClipData
-    {
-        public int Layer;
-
-        public override TakePlayClip CreatePlay(TakePlay play, TakePlayTrack track)
-        {
-            var clip = new ModifyLayerPlayClip(play, track, this);
-            return clip;
-        }
-
-        protected override void Reset()
-        {
-            base.Reset();
-
-            Length = 1f;
-        }
-    }
-
-    [Serializable]
-    public class TargetModifyLayerClipData : BaseClipData
-    {
-        [HideInInspector]
-        public int Layer;
-
-        [HideInInspector]
-        public BattleTargetSide TargetSide = BattleTargetSide.All;
-
-        [HideInInspector]
-        public bool TargetOnlySelf = true;
-
-        [HideInInspector]
-        public bool IncludeEffect = true;
-
-        public override TakePlayClip CreatePlay(TakePlay play, TakePlayTrack track)
-        {
-            var clip = new TargetModifyLayerPlayClip(play, track, this);
-            return clip;
-        }
-
-        protected override void Reset()
-        {
-            base.Reset();
-
-            Length = 1f;
-        }
-    }
-
-    [Serializable]
-    public class BlackScreenClipData : BaseClipData
-    {
-        /// <summary>
-        /// Names the material asset the editor assigns by default when the field is empty.
-        /// </summary>
-        [DefaultAsset("Assets/Asset/Material/TakeBlackScreen.mat", typeof(Material))]
-        public Material Material;
-
-        public override TakePlayClip CreatePlay(TakePlay play, TakePlayTrack track)
-        {
-            var clip = new BlackScreenPlayClip(play, track, this);
-            return clip;
-        }
-
-        protected override void Reset()
-        {
-            base.Reset();
-
-            Length = 1f;
-            // Short 0.1 second blends at each end so the screen change is near instant.
-            BlendIn = 0.1f;
-            BlendOut = 0.1f;
-        }
-    }
-
-    [Serializable]
-    public class MoveToPointData
-    {
-        public enum InterpolationType
-        {
-            Linear,
-            Bezier,
-        }
-
-        public enum PositionType
-        {
-            Global,
-            Local,
-        }
-
-        public enum TargetType
-        {
-            None,
-            Spot,
-            Actor,
-            Transform
-        }
-
-        /// <summary>
-        /// 关键时间点
-        /// </summary>
-        [Tooltip("时间关键点")]
-        public float Time;
-        
-        /// <summary>
-        /// 阵营
-        /// </summary>
-        [Tooltip("阵营类型")]
-        public BattleTargetSide Side;
-        
-        /// <summary>
-        /// 目标索引
-        /// </summary>
-        [Tooltip("目标索引")]
-        public int TargetIndex;
-
-        [Tooltip("移动类型")] public InterpolationType MoveType = InterpolationType.Linear;
-
-        [Tooltip("挂点名称")]
-        [ConditionalField("Target", TargetType.Transform)]
-        public string SlotName;
-
-        /// <summary>
-        /// 坐标关系
-        /// </summary>
-        [Tooltip("相对类型")]
-        public PositionType Position = PositionType.Local;
-
-        [Tooltip("目标类型")]
-        public TargetType Target = TargetType.Actor;
-
-        [Tooltip("偏移")]
-        public Vector3 Offset = Vector3.zero;
-        /// <summary>
-        /// A property rather than a field, so Unity does not serialize it and it is not saved with
-        /// the clip.
-        /// </summary>
-        public int Index { get; set; }
-    }
-
-
-    [Serializable]
-    public class MoveToClipData : BaseClipData
-    {
-        [Tooltip("是否允许角度跟随")] 
-        public bool FollowRotation;
-
-        [TakePlayClipAttribute(typeof(TakePlayClip))]
-        public string TakePlay;
-        
-        public MoveToPointData[] MovePoints;
-        public override TakePlayClip CreatePlay(TakePlay play, TakePlayTrack track)
-        {
-            var clip = new MoveToPlayClip(play, track, this);
-            return clip;
-        }
-
-        protected override void Reset()
-        {
-            base.Reset();
-            Length = 0.5f;
-            // The two points sit at the clip start and end; Time is taken from Length after it is
-            // set above, so the last point is at 0.5.
-            MovePoints = new[] 
-            { 
-                new MoveToPointData() { Time = 0}, 
-                new MoveToPointData() { Time = Length}
-            };
-        }
-    }
-
-    [Serializable]
-    public class TimeScaleClipData : BaseClipData
-    {
-        public enum ScaleType
-        {
-            Multiply,
-            Assignment,
-        }
-        public enum ScopeType
-        {
-            Global,
-            Take
-        }
-        [Tooltip("缩放模式 Multiply 相乘 Assignment 赋值")]
-        public ScaleType ScaleEnum;
-        [Tooltip("缩放作用域 Global 全局 Take 当前Take")]
-        public ScopeType ScopeEnum = ScopeType.Take;
-        
-        
-        /// <summary>
-        /// Inspector range only; 0 freezes time in scope, and values set in code are not limited.
-        /// </summary>
-        [Range(0,5)]
-        public float GlobalScale = 1;
-
-        
-
-        public override TakePlayClip CreatePlay(TakePlay play, TakePlayTrack track)
-        {
-            var clip = new TimeScalePlayClip(play, track, this);
-            return clip;
-        }
-        protected override void Reset()
-        {
-            base.Reset();
-            Length = 0.5f;
-        }
-    }
-
-    [Serializable]
-    public class RadialBlurClipData : BaseClipData
-    {
-        [Tooltip("强度")]
-        [Range(0.0f,10f)]
-        public float Strength = 7;
-        [Tooltip("半径")]
-        [Range(0.0f,1f)]
-        public float Radius = 0.3f;
-        /// <summary>
-        /// Center is in normalized screen coordinates, 0.5 by 0.5 being the middle.
-        /// </summary>
-        [Tooltip("中心X")]
-        [Range(0.0f,1f)]
-        public float CenterX = 0.5f;
-        [Tooltip("中心Y")]
-        [Range(0.0f,1f)]
-        public float CenterY = 0.5f;
-        public override TakePlayClip CreatePlay(TakePlay play, TakePlayTrack track)
-        {
-            var clip = new RadialBlurPlayClip(play, track, this);
-            return clip;
         }
     }
 }

@@ -303,18 +303,18 @@ namespace Framework.Take
                 return;
             }
 
-            var c = _root;
+            var node = _root;
             // A weight budget shared down the list. Example: requests of 0.6, 0.8 and 1 (idle) get
             // 0.6, 0.4 and 0.
             var left_weight = 1f;
-            while (c != null)
+            while (node != null)
             {
-                var greyhoud = Mathf.Min(left_weight, c.Weight);
-                _animation_mixer.SetInputWeight(c.Port, greyhoud);
-                left_weight -= greyhoud;
+                var weight = Mathf.Min(left_weight, node.Weight);
+                _animation_mixer.SetInputWeight(node.Port, weight);
+                left_weight -= weight;
                 // Keeps float rounding from taking the budget below zero.
                 left_weight = Mathf.Max(0, left_weight);
-                c = c.Next;
+                node = node.Next;
             }
         }
     }

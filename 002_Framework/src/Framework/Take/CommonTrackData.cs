@@ -74,10 +74,10 @@ namespace Framework.Take
 
             for (int i = 0; i < size; i++)
             {
-                var data1 = ClipDatas[i];
-                var data2 = _scriptable_datas[i];
+                var clip_data = ClipDatas[i];
+                var proxy = _scriptable_datas[i];
 
-                if (data1 == null)
+                if (clip_data == null)
                 {
                     _scriptable_datas[i] = null;
                 }
@@ -85,10 +85,10 @@ namespace Framework.Take
                 {
                     // A new proxy is made only when the slot is empty or wraps a different clip,
                     // so an unchanged clip keeps its existing proxy.
-                    if (data2 == null || data2.Data != data1)
+                    if (proxy == null || proxy.Data != clip_data)
                     {
 
-                        _scriptable_datas[i] = CommonRegister.CreateProxy(data1);
+                        _scriptable_datas[i] = CommonRegister.CreateProxy(clip_data);
                     }
                 }
             }
@@ -106,19 +106,19 @@ namespace Framework.Take
 
             for (int i = 0; i < size; i++)
             {
-                var data2 = _scriptable_datas[i];
+                var proxy = _scriptable_datas[i];
 
                 // A null proxy becomes a null clip, which keeps indices aligned with the proxy
                 // array.
-                if (data2 == null)
+                if (proxy == null)
                 {
                     ClipDatas[i] = null;
                 }
                 else
                 {
-                    var data1 = _scriptable_datas[i].Data;
+                    var clip_data = _scriptable_datas[i].Data;
 
-                    ClipDatas[i] = data1;
+                    ClipDatas[i] = clip_data;
 
                 }
             }

@@ -207,7 +207,7 @@ namespace Framework
                 {
                     // A declared length under 39 is treated as a broken stream. The thread is
                     // ended and the buffered bytes are left in place.
-                    if (t_pkt_size < 39)
+                    if (t_pkt_size < PackageBuilder.PACKAGEHEAD_LEN)
                     {
                         IsError = true;
                         End();

@@ -58,7 +58,7 @@ namespace Framework
             builder.SetCmd(command_id);
 
             // Uses a uid of 0 when no client id provider is set.
-            builder.SetUid(ScriptSystem.GetClientID == null ? 0 : (ulong)ScriptSystem.GetClientID());
+            builder.SetUid(ScriptSystem.GetClientID == null ? 0 : ScriptSystem.GetClientID());
 
             builder.EnCodePackage(byte_buffer);
 
@@ -77,7 +77,7 @@ namespace Framework
             Framework.PackageBuilder builder = new Framework.PackageBuilder();
             builder.SetCmd(command_id);
 
-            builder.SetUid(ScriptSystem.GetClientID == null ? 0 : (ulong)ScriptSystem.GetClientID());
+            builder.SetUid(ScriptSystem.GetClientID == null ? 0 : ScriptSystem.GetClientID());
 
             builder.EnCodePackage(byte_buffer, offset);
 

@@ -967,7 +967,7 @@ namespace Framework
                     return false;
                 }
 
-                result = result * 10 + (int)(ch - '0');
+                result = result * 10 + (ch - '0');
             } while (++i < text.Length); //체크할 문자열의 총 인덱스 수보다 적을 때 까지 ++i(전위증가연산자 i = i+1 )
 
             return true;

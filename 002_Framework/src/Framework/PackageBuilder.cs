@@ -173,7 +173,7 @@ namespace Framework
         {
             // Length counts the header plus body and is taken as a 4-byte int, but only its low 2
             // bytes are kept: the next field is written over bytes 2 and 3 at offset 2.
-            byte[] package_len = BitConverter.GetBytes((int)(PACKAGEHEAD_LEN + _package_body.Length));
+            byte[] package_len = BitConverter.GetBytes(PACKAGEHEAD_LEN + _package_body.Length);
             // Written as 2 bytes, but the byte at offset 3 is then overwritten by msg_cmd, leaving
             // the flag in 1 byte.
             byte[] pkt_flag = BitConverter.GetBytes((short)_pkt_flag);

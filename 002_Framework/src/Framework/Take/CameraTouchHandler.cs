@@ -119,7 +119,7 @@ namespace Framework.Take
                         _current_state = _CalFromPosition(_camera_info.Position);
                         // Each gesture gets a fresh processor at the configured touch priority,
                         // and the manager decides whether it becomes Current.
-                        _current_porcessor = new CameraTouchProcessor((int)_config.TouchPriority,
+                        _current_porcessor = new CameraTouchProcessor(_config.TouchPriority,
                             _camera_info);
                         TakeCameraManager.SetProcessor(_current_porcessor);
                     }
@@ -253,7 +253,7 @@ namespace Framework.Take
                         _pre_pos = Input.mousePosition;
                         _camera_info = TakeCameraManager.GetCustomInfo();
                         _current_state = _CalFromPosition(_camera_info.Position);
-                        _current_porcessor = new CameraTouchProcessor((int)_config.TouchPriority,
+                        _current_porcessor = new CameraTouchProcessor(_config.TouchPriority,
                             _camera_info);
                         TakeCameraManager.SetProcessor(_current_porcessor);
                         Debug.Log("CameraTouchHandler-------step3");
@@ -362,7 +362,7 @@ namespace Framework.Take
                         _pre_touch_pos = first_touch.position;
                         _camera_info = TakeCameraManager.GetCustomInfo();
                         _current_state = _CalFromPosition(_camera_info.Position);
-                        _current_porcessor = new CameraTouchProcessor((int)_config.TouchPriority,
+                        _current_porcessor = new CameraTouchProcessor(_config.TouchPriority,
                             _camera_info);
                         TakeCameraManager.SetProcessor(_current_porcessor);
                     }
@@ -466,7 +466,7 @@ namespace Framework.Take
                         _pre_pos = Input.mousePosition;
                         _camera_info = TakeCameraManager.GetCustomInfo();
                         _current_state = _CalFromPosition(_camera_info.Position);
-                        _current_porcessor = new CameraTouchProcessor((int)_config.TouchPriority,
+                        _current_porcessor = new CameraTouchProcessor(_config.TouchPriority,
                             _camera_info);
                         TakeCameraManager.SetProcessor(_current_porcessor);
                         Debug.Log("CameraTouchHandler-------step3");

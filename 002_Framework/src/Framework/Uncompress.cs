@@ -23,7 +23,7 @@ namespace Framework
 					while((zipEntry = zip_stream.GetNextEntry()) != null)
 					{
 						string file_full_path = zipEntry.Name;
-						var file_name = Path.GetFileName(file_full_path) as string;
+						var file_name = Path.GetFileName(file_full_path);
 						if(
 							file_name.IsNullOrEmpty() ||
 							file_name == "del" //patch强制删除

@@ -106,7 +106,7 @@ namespace Framework
         {
             if (_cache.Count < count)
             {
-                var obj = GameObject.Instantiate(Asset, _root.transform, false) as GameObject;
+                var obj = GameObject.Instantiate(Asset, _root.transform, false);
                 ++Total;
                 _cache.Enqueue(obj);
             }
@@ -129,7 +129,7 @@ namespace Framework
                     if (Asset == null)
                         return null;
 
-                    var obj = GameObject.Instantiate(Asset, _root.transform, false) as GameObject;
+                    var obj = GameObject.Instantiate(Asset, _root.transform, false);
                     ++Total;
                     return obj;
                 }

@@ -159,7 +159,7 @@ namespace Framework
 					{
 						continue;
 					}
-					var sub_canvase = UnityEngine.Object.Instantiate(sub_canvas_assets as GameObject, MainCanvas.transform, false) as GameObject;  //实例化子画布
+					var sub_canvase = UnityEngine.Object.Instantiate(sub_canvas_assets as GameObject, MainCanvas.transform, false);  //实例化子画布
 					if (sub_canvase == null)
 					{
 						continue;

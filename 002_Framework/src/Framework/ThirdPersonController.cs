@@ -154,8 +154,7 @@ namespace Framework
                 this.transform.position = aim;
                 if (mag_deta != Vector3.zero)   // 使用 LookRotation 此向量不能为 0向量
                 {
-                    Quaternion ll = Quaternion.LookRotation(mag_deta);
-                    this.transform.rotation = ll;
+                    this.transform.rotation = Quaternion.LookRotation(mag_deta);
                 }
                 if (count-- < 0)
                 {

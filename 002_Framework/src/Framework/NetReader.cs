@@ -64,8 +64,7 @@ namespace Framework
 
             // Little-endian: bytes 0x34 0x12 give 0x1234. Every multi-byte integer read here uses
             // this order.
-            UInt16 num = (UInt16)(b2 << 8 | b1);
-            return num;
+            return (UInt16)(b2 << 8 | b1);
         }
         /// <summary>
         /// 读取字节数组
@@ -92,8 +91,7 @@ namespace Framework
             var b3 = _buffer[Position++];
             var b4 = _buffer[Position++];
             // A set high bit in the fourth byte gives a negative result.
-            int num = (b4 << 24 | b3 << 16 | b2 << 8 | b1);
-            return num;
+            return (b4 << 24 | b3 << 16 | b2 << 8 | b1);
         }
         /// <summary>
         /// 读取一个int数组 
@@ -176,9 +174,8 @@ namespace Framework
             var hight3 = (long)_buffer[Position++];
             var hight4 = (long)_buffer[Position++];
 
-            var num = (hight4 << 56 | hight3 << 48 | hight2 << 40 | hight1 << 32 |
+            return (hight4 << 56 | hight3 << 48 | hight2 << 40 | hight1 << 32 |
                   low4 << 24 | low3 << 16 | low2 << 8 | low1);
-            return num;
         }
         /// <summary>
         /// 读取一个 64 位无符号整数
@@ -196,9 +193,8 @@ namespace Framework
             var hight3 = (ulong)_buffer[Position++];
             var hight4 = (ulong)_buffer[Position++];
 
-            var num = (hight4 << 56 | hight3 << 48 | hight2 << 40 | hight1 << 32 |
+            return (hight4 << 56 | hight3 << 48 | hight2 << 40 | hight1 << 32 |
                   low4 << 24 | low3 << 16 | low2 << 8 | low1);
-            return num;
         }
 
         /// <summary>
@@ -233,8 +229,7 @@ namespace Framework
             // successful copy.
             _buffer.CopyTo( Position, bytes, 0, len );
             Position += len;
-            var str = System.Text.Encoding.UTF8.GetString(bytes);
-            return  str ;
+            return System.Text.Encoding.UTF8.GetString(bytes);
         }
 
         public string ReadString()

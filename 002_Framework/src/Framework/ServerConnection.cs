@@ -102,8 +102,7 @@ namespace Framework
 
         protected override ConnectServerStatus GetPreStatus()
         {
-            var status = ConnectServerStatus.Onprocess;
-            return status;
+            return ConnectServerStatus.Onprocess;
         }
 
         protected override void SendMsg()
@@ -153,8 +152,7 @@ namespace Framework
 
         protected override ConnectServerStatus GetPreStatus()
         {
-            var status = ConnectServerStatus.Onprocess;
-            return status;
+            return ConnectServerStatus.Onprocess;
         }
 
         protected override void SendMsg()

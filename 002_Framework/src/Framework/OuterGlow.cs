@@ -93,8 +93,7 @@ using UnityEngine;
                      top = (int)end.position.y;
                  }
              }
-             Vector4 _mRect = new Vector4(left, bottom, right, top);
-             return _mRect;
+             return new Vector4(left, bottom, right, top);
          }
  
          public override void ModifyMesh(VertexHelper vh) {

@@ -126,8 +126,7 @@ namespace Framework {
         public static string GetPath()
         {
             // The name is appended as is, so it must carry any subfolder and extension.
-            string str = "jar:file://" + Application.dataPath + "!/assets/";
-            return str;
+            return "jar:file://" + Application.dataPath + "!/assets/";
         }
     }
 }

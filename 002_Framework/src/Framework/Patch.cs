@@ -213,7 +213,7 @@ namespace Framework
 
 		public static void PatchWithoutUI(Action event_finish = null)
 		{
-			EventCheckUpdateResult += delegate (bool is_ok, int byte_count, string temp) {
+			EventCheckUpdateResult += delegate (bool is_ok, int byte_count, string new_version) {
 			};
 			EventUpdateResult += delegate (bool is_ok) {
 			};

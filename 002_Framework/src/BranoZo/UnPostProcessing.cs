@@ -237,7 +237,7 @@ namespace BranoZo {
             // Pass 14 is PostEffectPass.Final. It reads final_source, plus PostprocessInput1 and
             // PostprocessInput2 when they were bound above, and applies the LUT keywords set just
             // before.
-            Graphics.Blit(final_source, destination, material, 14);
+            Graphics.Blit(final_source, destination, material, (int)PostEffectPass.Final);
             // final_source differs from source only when UnrealPostEffectMobile swapped in its
             // temporary mask target. The caller's source must never be released here.
             if (final_source != source) {

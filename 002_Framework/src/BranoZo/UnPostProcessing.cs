@@ -572,12 +572,12 @@ namespace BranoZo {
             // LutParam is only updated when a LUT is present. With no LUT the previous value stays
             // on the material, but the keyword below is then disabled.
             if (null != lut1) {
-                float result = lut1.width;
-                float a = Mathf.Sqrt(result);
+                float lutWidth = lut1.width;
+                float sliceCount = Mathf.Sqrt(lutWidth);
                 // Assumes a 2D-unwrapped LUT whose width is a square number of slices. For
-                // example, width 256 gives a = 16 and LutParam = (15/256, 1/512, 16, 1/16),
+                // example, width 256 gives sliceCount = 16 and LutParam = (15/256, 1/512, 16, 1/16),
                 // covering the slice span, the half-texel offset, the slice count and its inverse.
-                Vector4 lutParam = new Vector4((a - 1f) / result, 1f / (2f * result), a, 1f / a);
+                Vector4 lutParam = new Vector4((sliceCount - 1f) / lutWidth, 1f / (2f * lutWidth), sliceCount, 1f / sliceCount);
                 material.SetVector(Uniforms.LutParam, lutParam);
             }
             if (null != lut1 && lut1Intensity > 0f) {

@@ -590,17 +590,17 @@ namespace Norribex
 			}
 
 			var effect_index = _active_effect_count - 1;
-			ScreenEffect first_effect = null;
+			ScreenEffect current_effect = null;
 			if (_is_awaken && effect_index >= 0)
 			{
-				first_effect = _active_effects[effect_index].Effect;
-				if (!first_effect)
+				current_effect = _active_effects[effect_index].Effect;
+				if (!current_effect)
 				{
 					UpdateActiveComponents();
 				}
 			}
 
-			if (!first_effect)
+			if (!current_effect)
 			{
 				if (custom_hdr_texture != null)
 				{
@@ -644,7 +644,7 @@ namespace Norribex
 					}
 					destination_texture = original_texture;
 				}
-				else if (first_effect.IsSelfDestination)
+				else if (current_effect.IsSelfDestination)
 				{ // Self destination
 					if (destination_texture != null && destination_texture != original_texture)
 					{
@@ -674,7 +674,7 @@ namespace Norribex
 				}
 
 				GL.sRGBWrite = true;
-				first_effect.DoScreenEffect(source_texture, destination_texture, camera_to_restore_next);
+				current_effect.DoScreenEffect(source_texture, destination_texture, camera_to_restore_next);
 				GL.sRGBWrite = false;
 				if (destination_texture == source_texture)
 				{
@@ -706,7 +706,7 @@ namespace Norribex
 					destination_texture = next_destination;
 				}
 
-				first_effect.RestoreCamera(camera_to_restore_next);
+				current_effect.RestoreCamera(camera_to_restore_next);
 				if (--effect_index < 0)
 				{
 					if (destination_texture != null && destination_texture != original_texture)
@@ -721,7 +721,7 @@ namespace Norribex
 				}
 
 				var next_node = _active_effects[effect_index];
-				first_effect = next_node.Effect;
+				current_effect = next_node.Effect;
 				// Layers that belong to the next effect are drawn into the current source before
 				// that effect runs, using a camera with no clear so earlier results are kept.
 				if (next_node.CullingMask != 0)

@@ -847,8 +847,7 @@ namespace Norribex
 			int width, int height, bool use_depth)
 		{
 			var depth = use_depth ? 24 : 0;
-			var temp = RenderTexture.GetTemporary(width, height, depth, format, RenderTextureReadWrite.Default, 1);
-			return temp;
+			return RenderTexture.GetTemporary(width, height, depth, format, RenderTextureReadWrite.Default, 1);
 		}
 
 		private static void _ReleaseTemporaryRT(RenderTexture texture)

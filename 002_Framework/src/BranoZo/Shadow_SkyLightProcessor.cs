@@ -522,18 +522,18 @@ namespace BranoZo
         {
             UnityEngine.Rendering.SphericalHarmonicsL2 light;
             light = new UnityEngine.Rendering.SphericalHarmonicsL2();
-            List<double> L1 = new List<double>(9);
-            List<double> L2 = new List<double>(9);
-            List<double> L3 = new List<double>(9);
+            List<double> shRed = new List<double>(9);
+            List<double> shGreen = new List<double>(9);
+            List<double> shBlue = new List<double>(9);
 
             double weight = 0;
             List<double> sh = new List<double>(9);
             List<double> color = new List<double>(9);
             for (int j = 0; j < 9; j++)
             {
-                L1.Add(0f);
-                L2.Add(0f);
-                L3.Add(0f);
+                shRed.Add(0f);
+                shGreen.Add(0f);
+                shBlue.Add(0f);
                 sh.Add(0f);
                 color.Add(0f);
             }
@@ -609,26 +609,26 @@ namespace BranoZo
                             c.b = Mathf.GammaToLinearSpace(c.b);
                         }
                         sphericalHarmonicsScaleL2(color, sh, c.r * diffSolid);
-                        sphericalHarmonicsAddL2(L1, L1, color);
+                        sphericalHarmonicsAddL2(shRed, shRed, color);
                         sphericalHarmonicsScaleL2(color, sh, c.g * diffSolid);
-                        sphericalHarmonicsAddL2(L2, L2, color);
+                        sphericalHarmonicsAddL2(shGreen, shGreen, color);
                         sphericalHarmonicsScaleL2(color, sh, c.b * diffSolid);
-                        sphericalHarmonicsAddL2(L3, L3, color);
+                        sphericalHarmonicsAddL2(shBlue, shBlue, color);
                     }
                 }
             }
 
             // Normalises by the summed weights, so the total comes to 4π whatever the resolution.
             double factor = (4.0 * Mathf.PI) / weight;
-            sphericalHarmonicsScaleL2(L1, L1, factor);
-            sphericalHarmonicsScaleL2(L2, L2, factor);
-            sphericalHarmonicsScaleL2(L3, L3, factor);
+            sphericalHarmonicsScaleL2(shRed, shRed, factor);
+            sphericalHarmonicsScaleL2(shGreen, shGreen, factor);
+            sphericalHarmonicsScaleL2(shBlue, shBlue, factor);
 
             for (int i = 0; i < 9; i++)
             {
-                light[0, i] = (float)L1[i];
-                light[1, i] = (float)L2[i];
-                light[2, i] = (float)L3[i];
+                light[0, i] = (float)shRed[i];
+                light[1, i] = (float)shGreen[i];
+                light[2, i] = (float)shBlue[i];
             }
             return light;
         }

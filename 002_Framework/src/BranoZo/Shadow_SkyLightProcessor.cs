@@ -388,40 +388,40 @@ namespace BranoZo
         {
             int CubeSize = size * size;
             Cubemap skybox = new Cubemap(size, TextureFormat.RGBA32, true);
-            Color[] YPlaneColors = new Color[CubeSize];
+            Color[] faceColors = new Color[CubeSize];
             for (int a = 0; a < CubeSize; a++)
             {
-                YPlaneColors[a] = PosX;
+                faceColors[a] = PosX;
             }
-            skybox.SetPixels(YPlaneColors, CubemapFace.PositiveX);
+            skybox.SetPixels(faceColors, CubemapFace.PositiveX);
             for (int a = 0; a < CubeSize; a++)
             {
-                YPlaneColors[a] = NegX;
+                faceColors[a] = NegX;
             }
-            skybox.SetPixels(YPlaneColors, CubemapFace.NegativeX);
+            skybox.SetPixels(faceColors, CubemapFace.NegativeX);
             
             for (int a = 0; a < CubeSize; a++)
             {
-                YPlaneColors[a] = PosY;
+                faceColors[a] = PosY;
             }
-            skybox.SetPixels(YPlaneColors, CubemapFace.PositiveY);
+            skybox.SetPixels(faceColors, CubemapFace.PositiveY);
 
             for (int a = 0; a < CubeSize; a++)
             {
-                YPlaneColors[a] = NegY;
+                faceColors[a] = NegY;
             }
-            skybox.SetPixels(YPlaneColors, CubemapFace.NegativeY);
+            skybox.SetPixels(faceColors, CubemapFace.NegativeY);
             for (int a = 0; a < CubeSize; a++)
             {
-                YPlaneColors[a] = PosZ;
+                faceColors[a] = PosZ;
             }
-            skybox.SetPixels(YPlaneColors, CubemapFace.PositiveZ);
+            skybox.SetPixels(faceColors, CubemapFace.PositiveZ);
 
             for (int a = 0; a < CubeSize; a++)
             {
-                YPlaneColors[a] = NegZ;
+                faceColors[a] = NegZ;
             }
-            skybox.SetPixels(YPlaneColors, CubemapFace.NegativeZ);
+            skybox.SetPixels(faceColors, CubemapFace.NegativeZ);
 
             skybox.Apply(true);
             return skybox;

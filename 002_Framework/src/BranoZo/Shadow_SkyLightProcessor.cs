@@ -237,8 +237,7 @@ namespace BranoZo
         /// </summary>
         public void Bake()
         {
-            UnityEngine.Rendering.SphericalHarmonicsL2 bakeProbe = BakeProbe();
-            SetStupidSHCoff(bakeProbe);
+            SetStupidSHCoff(BakeProbe());
         }
 
         /// <summary>

@@ -369,7 +369,7 @@ namespace BranoZo
                 Vector3 fMixBlu     = Vector3.zero;
 
                 Vector3 fLumaCoeffs     = lumCoeffs * FilmShadowTintBlend;
-                Vector3 FilmMixerCyan       = TintColor;
+                Vector3 shadowTint1         = TintColor;
                 Vector3 FilmTintToShadow    = FilmShadowTintColor - TintColor;
 
                 if (UseColorMatrix)
@@ -400,7 +400,7 @@ namespace BranoZo
                     {
                         fLumaCoeffs *= ExposureIso100;
 
-                        FilmMixerCyan       *= ExposureIso100;
+                        shadowTint1         *= ExposureIso100;
                         FilmTintToShadow    *= ExposureIso100;
                     }
                 }
@@ -484,7 +484,7 @@ namespace BranoZo
                 Constants[3] = new Vector4(colorCurveCm0Cd0 , colorCurveCd2 , colorCurveCh0Cm1 , colorCurveCh3);
                 Constants[4] = new Vector4(colorCurveCh1 , colorCurveCh2 , 0.0f , 0.0f);
                 Constants[5] = new Vector4(fLumaCoeffs.x, fLumaCoeffs.y, fLumaCoeffs.z, 0);
-                Constants[6] = new Vector4(FilmMixerCyan.x, FilmMixerCyan.y, FilmMixerCyan.z, 0);
+                Constants[6] = new Vector4(shadowTint1.x, shadowTint1.y, shadowTint1.z, 0);
                 Constants[7] = new Vector4(FilmTintToShadow.x, FilmTintToShadow.y, FilmTintToShadow.z,0);
 
                 return Constants;

@@ -355,7 +355,7 @@ namespace BranoZo
                 // Each component is the mean of one column of the normalised mixer. Saturation
                 // blends each row from this monochrome vector (at 0) toward the row itself (at 1),
                 // and goes past the row when Saturation is above 1.
-                Vector3 ToElllowMixerGreenCrossover = new Vector3(
+                Vector3 mixerMonochrome = new Vector3(
                     Vector3.Dot(
                         Vector3.Scale(channelMixerMonochrome.x * Vector3.one, new Vector3(channelMixerR.x, channelMixerG.x, channelMixerB.x)), Vector3.one),
                     Vector3.Dot(
@@ -374,9 +374,9 @@ namespace BranoZo
 
                 if (UseColorMatrix)
                 {
-                    fMixRed = (ToElllowMixerGreenCrossover + (channelMixerR - ToElllowMixerGreenCrossover) * FilmSaturation) * ExposureIso100;
-                    fMixGrn = (ToElllowMixerGreenCrossover + (channelMixerG - ToElllowMixerGreenCrossover) * FilmSaturation) * ExposureIso100;
-                    fMixBlu = (ToElllowMixerGreenCrossover + (channelMixerB - ToElllowMixerGreenCrossover) * FilmSaturation) * ExposureIso100;
+                    fMixRed = (mixerMonochrome + (channelMixerR - mixerMonochrome) * FilmSaturation) * ExposureIso100;
+                    fMixGrn = (mixerMonochrome + (channelMixerG - mixerMonochrome) * FilmSaturation) * ExposureIso100;
+                    fMixBlu = (mixerMonochrome + (channelMixerB - mixerMonochrome) * FilmSaturation) * ExposureIso100;
                     
                     // When shadow tint is on, the tint is not folded into the matrix; it is sent
                     // separately through Constants[6] and Constants[7].

@@ -104,7 +104,7 @@ namespace Take.TakePlay
 
         public void RemoveClipPlayable(AnimationClipPlayable clip_playable)
         {
-            var output = PlayableGraph.GetOutput(0).GetSourcePlayable();
+            var mixer = PlayableGraph.GetOutput(0).GetSourcePlayable();
               
             AnimationClipPlayableWrap wrap;
             if (_clip_dic.TryGetValue(clip_playable, out wrap))
@@ -112,7 +112,7 @@ namespace Take.TakePlay
                 if (clip_playable.IsValid())
                 {
                     // Frees this entry's port before the list shrinks.
-                    PlayableGraph.Disconnect(output, wrap.PortIndex);    
+                    PlayableGraph.Disconnect(mixer, wrap.PortIndex);    
                 }
                 
                 _clip_dic.Remove(clip_playable);
@@ -123,7 +123,7 @@ namespace Take.TakePlay
                 RefreshWeight(false);
                 // Shrinks only after ResetPort has packed every input into ports 0 to Count-1, so
                 // the dropped last port is empty.
-                output.SetInputCount(_clip_graph.Count);
+                mixer.SetInputCount(_clip_graph.Count);
             }
         }
 

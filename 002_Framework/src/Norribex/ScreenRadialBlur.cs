@@ -275,9 +275,9 @@ namespace Norribex
 				source_buffer.filterMode = FilterMode.Bilinear;
 				var buffer = RenderTexture.GetTemporary(buffer_width, buffer_height, 0, format);
 				
-				Vector2 texel_size_half = source_buffer.texelSize;
-				material.SetVector("_Parameter", new Vector4(texel_size_half.x, texel_size_half.y
-					, -texel_size_half.x, -texel_size_half.y));
+				Vector2 texel_size = source_buffer.texelSize;
+				material.SetVector("_Parameter", new Vector4(texel_size.x, texel_size.y
+					, -texel_size.x, -texel_size.y));
 				material.SetFloat("_SourceRatio", (float)source_buffer.height / (float)source_buffer.width);
 				
 				Graphics.Blit(source_buffer, buffer, material, blur_pass);
@@ -298,9 +298,9 @@ namespace Norribex
 
 			var final_buffer = RenderTexture.GetTemporary(w, h, 0, format);
 
-			Vector2 texel_Final_size_half = source_buffer.texelSize;
-			material.SetVector("_Parameter", new Vector4(texel_Final_size_half.x, texel_Final_size_half.y
-				, -texel_Final_size_half.x, -texel_Final_size_half.y));
+			Vector2 final_texel_size = source_buffer.texelSize;
+			material.SetVector("_Parameter", new Vector4(final_texel_size.x, final_texel_size.y
+				, -final_texel_size.x, -final_texel_size.y));
 			material.SetFloat("_SourceRatio", (float)source_buffer.height / (float)source_buffer.width);
 
 			Graphics.Blit(source_buffer, final_buffer, material, blur_pass);

@@ -99,7 +99,7 @@ namespace Norribex
 			float downsampling_scale;
 			int iterations;
 			// Base blur offset in UV, before the mode-specific scaling below.
-			float downsample = Radius / 300.0f;
+			float blur_offset = Radius / 300.0f;
 
 			//	블러 설정
 			{
@@ -129,7 +129,7 @@ namespace Norribex
 					}
 					// In both modes the base offset comes to a third of the radius in source
 					// pixels, measured in UV of the longer side.
-					downsample *= 100.0f / real_max_length;
+					blur_offset *= 100.0f / real_max_length;
 				}
 				else
 				{
@@ -159,12 +159,12 @@ namespace Norribex
 			float blur_angle_step = (Mathf.PI / 4.0f) / iterations;
 			// Offsets triple every iteration, so the first pass runs at 1/3^(iterations-1) of the
 			// base offset and the last pass reaches it.
-			downsample /= Mathf.Pow(3.0f, iterations - 1);
+			blur_offset /= Mathf.Pow(3.0f, iterations - 1);
 			// The short axis is stretched by the aspect ratio so that both axes cover the same
 			// pixel distance.
 			Vector2 blur_size = (blur_width > blur_height)
-				? new Vector2(downsample, downsample / blur_height * blur_width)
-				: new Vector2(downsample / blur_width * blur_height, downsample);
+				? new Vector2(blur_offset, blur_offset / blur_height * blur_width)
+				: new Vector2(blur_offset / blur_width * blur_height, blur_offset);
 
 			//	다운 샘플링된 텍스처와 블러 반복용 텍스처
 			RenderTexture downsampled_texture = blur_texture;

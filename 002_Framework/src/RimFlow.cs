@@ -28,11 +28,11 @@ public class RimFlow : Norribex.Flow
 	{
 		// Use Approx_rim function; slightly different in this case.
 		material.SetVector("_RimColor", this.Color);
-		var phase_delay = this.Width;
-		var t = phase_delay * phase_delay;
+		var width = this.Width;
+		var t = width * width;
 		// The result of the previous line is discarded. Width is floored at 0.008 so that 1 / t²
 		// stays finite; 0.008 gives r = 15625.
-		t = Mathf.Max(phase_delay, 0.008f);
+		t = Mathf.Max(width, 0.008f);
 		var v = t * t;
 		var r = 1f / v;
 		var a = 0.7213475f * r + 0.39674112f;

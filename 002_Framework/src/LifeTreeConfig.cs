@@ -12,8 +12,8 @@ public class LifeTreeConfig : MonoBehaviour
     {
         // Needs a scene object named TargetName that carries a BoxCollider. Region corners are
         // rotated about that collider's world center.
-        var collider = GameObject.Find(config.TargetName).transform;
-        Vector3 center = collider.TransformPoint(collider.GetComponent<BoxCollider>().center);
+        var target = GameObject.Find(config.TargetName).transform;
+        Vector3 center = target.TransformPoint(target.GetComponent<BoxCollider>().center);
         // Turns +Z onto RegionDirection.
         Quaternion rotation = Quaternion.FromToRotation(Vector3.forward, config.RegionDirection);
         Gizmos.color = Color.red;

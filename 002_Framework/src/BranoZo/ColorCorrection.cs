@@ -97,10 +97,10 @@ namespace BranoZo
 		{
 			if (temp2DTex)
 			{
-				int num = temp2DTex.width * temp2DTex.height;
+				int size = temp2DTex.width * temp2DTex.height;
 
 				#region 現在のバージョン専門
-				num = temp2DTex.height;
+				size = temp2DTex.height;
 
 				// validate dimensions
 				if (!ValidDimensions(temp2DTex))
@@ -114,38 +114,38 @@ namespace BranoZo
 
 				Color[] srcPixelAll = temp2DTex.GetPixels();
 				// For a 16-high source this gives 16^4 pixels, a 256 by 256 output.
-				Color[] newC = new Color[num * num * num * num];
-				for (int blueX = 0; blueX < num; blueX++)
+				Color[] newC = new Color[size * size * size * size];
+				for (int blueX = 0; blueX < size; blueX++)
 				{
-					for (int blueY = 0; blueY < num; blueY++)
+					for (int blueY = 0; blueY < size; blueY++)
 					{
-						for (int x = 0; x < num; x++)
+						for (int x = 0; x < size; x++)
 						{
-							for (int z = 0; z < num; z++)
+							for (int z = 0; z < size; z++)
 							{
 								// ResoinateColor ( Blue )
-								float generalValue = (blueX + blueY * num * 1f) / num;
+								float generalValue = (blueX + blueY * size * 1f) / size;
 								// Blue runs from 0 to 255/16. For example, blueX 8 and blueY 3
 								// give 3.5, which blends slices 3 and 4 equally.
 								int min = Mathf.FloorToInt(generalValue);
-								int max = Mathf.Min(min + 1, num - 1);
+								int max = Mathf.Min(min + 1, size - 1);
 								float lerpValue = generalValue - min;
 
 								// GradationColor ( Red / Green )
-								int orgPixelNum = x + ((num - z - 1) * num * num);
-								// Slice min starts min*num pixels into each row. The rows are
+								int orgPixelNum = x + ((size - z - 1) * size * size);
+								// Slice min starts min*size pixels into each row. The rows are
 								// flipped because GetPixels starts at the bottom.
-								Color minColor = srcPixelAll[orgPixelNum + (min * num)];
-								Color maxColor = srcPixelAll[orgPixelNum + (max * num)];
+								Color minColor = srcPixelAll[orgPixelNum + (min * size)];
+								Color maxColor = srcPixelAll[orgPixelNum + (max * size)];
 
-								newC[x + blueX * num + z * num * num + blueY * num * num * num] = Color.Lerp(minColor, maxColor, lerpValue);
+								newC[x + blueX * size + z * size * size + blueY * size * size * size] = Color.Lerp(minColor, maxColor, lerpValue);
 							}
 						}
 					}
 				}
 
 				if (converted2DLut) UnityEngine.Object.DestroyImmediate(converted2DLut);
-				converted2DLut = new Texture2D(num * num, num * num, TextureFormat.ARGB32, false);
+				converted2DLut = new Texture2D(size * size, size * size, TextureFormat.ARGB32, false);
 				converted2DLut.SetPixels(newC);
 				converted2DLut.wrapMode = TextureWrapMode.Clamp;
 				converted2DLut.Apply();

@@ -114,7 +114,7 @@ namespace BranoZo
 
 				Color[] srcPixelAll = temp2DTex.GetPixels();
 				// For a 16-high source this gives 16^4 pixels, a 256 by 256 output.
-				Color[] newC = new Color[size * size * size * size];
+				Color[] convertedPixels = new Color[size * size * size * size];
 				for (int blueX = 0; blueX < size; blueX++)
 				{
 					for (int blueY = 0; blueY < size; blueY++)
@@ -138,7 +138,7 @@ namespace BranoZo
 								Color minColor = srcPixelAll[orgPixelNum + (min * size)];
 								Color maxColor = srcPixelAll[orgPixelNum + (max * size)];
 
-								newC[x + blueX * size + z * size * size + blueY * size * size * size] = Color.Lerp(minColor, maxColor, lerpValue);
+								convertedPixels[x + blueX * size + z * size * size + blueY * size * size * size] = Color.Lerp(minColor, maxColor, lerpValue);
 							}
 						}
 					}
@@ -146,7 +146,7 @@ namespace BranoZo
 
 				if (converted2DLut) UnityEngine.Object.DestroyImmediate(converted2DLut);
 				converted2DLut = new Texture2D(size * size, size * size, TextureFormat.ARGB32, false);
-				converted2DLut.SetPixels(newC);
+				converted2DLut.SetPixels(convertedPixels);
 				converted2DLut.wrapMode = TextureWrapMode.Clamp;
 				converted2DLut.Apply();
 				converted2DLut.name = "_" + temp2DTex.name;

@@ -22,13 +22,13 @@ public class AlbedoSaturateFlow : Norribex.Flow
 	/// </summary>
 	protected override void UpdateFlow(Material material, float delta_time)
 	{
-		var vector5 = new Vector4()
+		var vector = new Vector4()
 		{
 			x = 0.30f * Intensity,
 			y = 0.59f * Intensity,
 			z = 0.11f * Intensity,
 			w = 1f - Intensity,
 		};
-		material.SetVector("_AlbedoSatuate", vector5);
+		material.SetVector("_AlbedoSatuate", vector);
 	}
 }

@@ -264,13 +264,13 @@ namespace Norribex
       var deltaTime = Time.deltaTime;
       // Walks the flags backwards, moving to the previous renderer when its slot index drops below
       // zero. This assumes BaseIndex ascends from 0.
-      var forIndex = head_datas.Length - 1;
-      var renderer = head_datas[forIndex].Renderer;
+      var head_index = head_datas.Length - 1;
+      var renderer = head_datas[head_index].Renderer;
       var index = _material_enables.Length - 1;
-      var index2 = index - head_datas[forIndex].BaseIndex;
+      var slot_index = index - head_datas[head_index].BaseIndex;
       while (true) {
         if (_material_enables[index]) {
-          var material = _GetMaterial(renderer, index2);
+          var material = _GetMaterial(renderer, slot_index);
           if (material) {
             UpdateFlow(material, deltaTime);
           }
@@ -280,10 +280,10 @@ namespace Norribex
           break;
         }
 
-        if (--index2 < 0) {
-          forIndex--;
-          renderer = head_datas[forIndex].Renderer;
-          index2 = index - head_datas[forIndex].BaseIndex;
+        if (--slot_index < 0) {
+          head_index--;
+          renderer = head_datas[head_index].Renderer;
+          slot_index = index - head_datas[head_index].BaseIndex;
         }
       }
     }

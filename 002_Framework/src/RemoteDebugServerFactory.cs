@@ -14,11 +14,11 @@ public RemoteDebugServerFactory()
 	public void Awake()
 	{
 
-		Assembly[] ass = AppDomain.CurrentDomain.GetAssemblies ();
+		Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies ();
 		Type type = null;
 
-		for (int i = 0; i < ass.Length; i++) {
-			Assembly assembly = ass [i];
+		for (int i = 0; i < assemblies.Length; i++) {
+			Assembly assembly = assemblies [i];
 
 			type = assembly.GetType ("Hdg.RemoteDebugServer");
 			if (type != null)

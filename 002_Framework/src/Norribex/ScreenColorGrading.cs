@@ -75,7 +75,7 @@ namespace Norribex
 				{
 					// Row-major index into the 1024-wide texture: y picks the 32-pixel slice, x
 					// the row (step 1024), z the column within the slice.
-					int		decx	= yOffset + x * SIZE_XY;
+					int		row_start	= yOffset + x * SIZE_XY;
 
 					for (int z = 0; z < SIZE_Y; ++z)
 					{
@@ -89,7 +89,7 @@ namespace Norribex
 						byte	cg	= (byte)(g * 255);
 						byte	cb	= (byte)(b * 255);
 						
-						color_array[decx + z]	= new Color32(cr, cg, cb, 255);
+						color_array[row_start + z]	= new Color32(cr, cg, cb, 255);
 					}
 				}
 			}

@@ -431,13 +431,13 @@ public class DalvivikOption
     /// Returns the index of the last threshold not above grade, or 0 if grade is below all of them
     /// or none are given. Grade 2 with {0,2,3,9} gives 1.
     /// </summary>
-    private int Grade2Tier(int grade, params int[] param)
+    private int Grade2Tier(int grade, params int[] thresholds)
     {
         int result = 0;
 
-        for (int i = 0; i < param.Length; ++i)
+        for (int i = 0; i < thresholds.Length; ++i)
         {
-            if (grade >= param[i])
+            if (grade >= thresholds[i])
             {
                 result = i; continue;
             }

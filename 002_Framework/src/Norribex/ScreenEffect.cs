@@ -297,8 +297,7 @@ namespace Norribex
 					DestroyImmediate(material);
 					material	= null;
 				}
-				var				shader_name	= ShaderName;
-				if (shader_name == null)
+				if (ShaderName == null)
 				{
 					return true;
 				}

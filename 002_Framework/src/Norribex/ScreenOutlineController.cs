@@ -15,8 +15,7 @@ namespace Norribex
 			if (null == outliners)
 			{
 				Renderer[] renderers = gameObject.GetComponentsInChildren<Renderer>();
-				int cnt = renderers.Length;
-				outliners = new ScreenSilhouetteOutline[cnt];
+				outliners = new ScreenSilhouetteOutline[renderers.Length];
 				for (int i = 0, imax = renderers.Length; i < imax; ++i)
 				{
 					var renderer = renderers[i];

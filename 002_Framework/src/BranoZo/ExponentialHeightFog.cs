@@ -68,11 +68,10 @@ namespace BranoZo
         {
             // The clamped value is never used or sent to the shader.
             var heightFalloff = Mathf.Clamp(fogHeightFalloff * (cameraHeight - fogHeight), -125.0F, 126.0f);
-            float fogDense = fogDensity;
 
             // This vector carries density, falloff and start distance but not fogHeight, so the
             // height is not passed through here.
-            var p = new Vector3(fogDense, fogHeightFalloff,startDistance);
+            var p = new Vector3(fogDensity, fogHeightFalloff,startDistance);
             Shader.SetGlobalVector(Uniforms.ExponentialFogParameters, p);
             Vector4 f = new Vector4(_FogXSpeed, _FogYSpeed, _NoiseAmount, SampleSize);
             Shader.SetGlobalVector(Uniforms.ExponentialFogDynamicParameters, f);

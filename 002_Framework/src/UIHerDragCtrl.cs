@@ -18,8 +18,7 @@ public class UIHerDragCtrl : MonoBehaviour
 			Vector2 vec = new Vector2 (0.0f, 0.0f);
 			UnityEngine.RectTransformUtility.ScreenPointToLocalPointInRectangle (this.gameObject.GetComponent<RectTransform> (), Input.mousePosition, UIManager.MainCameraScript, out vec);
 			RaycastHit hit;
-			Vector3 vecV3 = Input.mousePosition;
-			Ray ray = Camera != null ? Camera.ScreenPointToRay (vecV3) : default(Ray);
+			Ray ray = Camera != null ? Camera.ScreenPointToRay (Input.mousePosition) : default(Ray);
 			// No raycast happens without a Camera. The mask 1 << 27 selects layer 27 only.
 			if (Camera != null && ForOverload.Raycast (ray, out hit, 1000f, (1 << 27))) {
 				if (hit.collider.gameObject != null) {

@@ -173,24 +173,24 @@ namespace Framework.Take
         /// </summary>
         void RefreshInfo()
         {
-            var greyhoud = _root;
+            var take_play = _root;
             var pos    = Vector3.zero;
             Vector4 rot    = Vector4.zero;
             // A weight budget over takes with valid move info. Example: weights 0.7 and 0.5 get
             // 0.7 and 0.3, and the current transform gets 0.
             float   total  = 1f;
-            while (greyhoud != null)
+            while (take_play != null)
             {
-                if (greyhoud.ActorMoveInfo.Valid)
+                if (take_play.ActorMoveInfo.Valid)
                 {
-                    var weight = Mathf.Min(total, greyhoud.ActorMoveInfo.Weight);
-                    pos += greyhoud.ActorMoveInfo.MoveInfo.Position * weight;
-                    rot += greyhoud.ActorMoveInfo.MoveInfo.Rotation.QuaternionToVector4() * weight;
+                    var weight = Mathf.Min(total, take_play.ActorMoveInfo.Weight);
+                    pos += take_play.ActorMoveInfo.MoveInfo.Position * weight;
+                    rot += take_play.ActorMoveInfo.MoveInfo.Rotation.QuaternionToVector4() * weight;
                     total -= weight;
                     total = Mathf.Max(0, total);
                 }
 
-                greyhoud = greyhoud.Next;
+                take_play = take_play.Next;
             }
             // Leftover weight keeps the current transform, so with no valid take nothing moves.
             pos += _take_actor.GameObject.transform.position * total;

@@ -22,17 +22,6 @@ namespace UnityEngine
         {
             RenderTexture.active = dest;
         }
-
-        // Pixels kept on the CPU side (Texture2D) are copied; render textures hold only what a plain Blit gave them.
-        public static void CopyTexture(Texture src, Texture dst)
-        {
-            var from = src as Texture2D;
-            var to = dst as Texture2D;
-            if (from != null && to != null && from.width == to.width && from.height == to.height)
-            {
-                to.SetPixels(from.GetPixels());
-            }
-        }
     }
 
     public sealed class GL

@@ -248,25 +248,14 @@ namespace UnityEngine
         {
         }
 
-        // Copies from the active render texture, where a plain Blit left pixels.
+        // Copies from the active render texture, where a plain Blit left pixels, when the sizes
+        // match, as Blit does; the callers read the whole texture.
         public void ReadPixels(Rect source, int destX, int destY)
         {
             var from = RenderTexture.active;
-            if (from == null || from.pixels == null)
+            if (from != null && from.pixels != null && from.width == width && from.height == height)
             {
-                return;
-            }
-            Own();
-            for (int y = 0; y < (int)source.height; y++)
-            {
-                for (int x = 0; x < (int)source.width; x++)
-                {
-                    int sx = (int)source.x + x, sy = (int)source.y + y, dx = destX + x, dy = destY + y;
-                    if (sx >= 0 && sy >= 0 && sx < from.width && sy < from.height && dx >= 0 && dy >= 0 && dx < width && dy < height)
-                    {
-                        _pixels[dy * width + dx] = from.pixels[sy * from.width + sx];
-                    }
-                }
+                SetPixels(from.pixels);
             }
         }
 

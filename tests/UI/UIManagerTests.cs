@@ -109,6 +109,15 @@ namespace Tests
                 // A screen with no prefab fails to show; the switch back from it still runs.
                 Lua("CS.Framework.UIManager.PushShow(CS.Framework.UIInfo(nil, 'UI_prefab/Test/UIMissing', CS.Framework.UIDepth.Dialog, false, false, false))");
                 Assert.Equal(true, Lua("return CS.Framework.UIManager.PopShow() == ui_test_shop")[0]);
+
+                // Back with nothing queued from a screen without fade-out: it closes and the lobby reopens.
+                var was_booted = ScriptSystem.IsInitialized;
+                LuaPackageTests.RunToEnd(ScriptSystem.Boot());   // the lobby is called on the scripts' entry table
+                typeof(ScriptSystem).GetProperty("IsInitialized").SetValue(null, was_booted);
+                Lua("Cs2Lua.Dalvivik.ScriptMain.ShowUILobby = function() ui_test_lobby = true end");
+                Lua("CS.Framework.UIManager.PopShow()");
+                Assert.Null(Lua("return CS.Framework.UIManager.GetActiveUI(ui_test_shop)")[0]);
+                Assert.Equal(true, Lua("local shown = ui_test_lobby; Cs2Lua.Dalvivik.ScriptMain.ShowUILobby, ui_test_lobby = nil; return shown")[0]);
             }
             finally
             {

@@ -626,12 +626,11 @@ namespace Framework
 				_deactive_map.Add(ui, script_fixture);
 			}
 			UIInfo cur_ui = ui;
-			// Passes IsBlurBottom (true here) to ShowEffBgImage, so hiding calls the background
-			// toggle with true as well.
+			// Hiding a screen that blurs what is below it turns the background layer off again.
 			if (cur_ui.IsBlurBottom)
 			{
 				BlurUI(false);
-				UIEffectManager.Instance.ShowEffBgImage(cur_ui.IsBlurBottom);
+				UIEffectManager.Instance.ShowEffBgImage(false);
 			}
 		}
 
@@ -862,13 +861,17 @@ namespace Framework
 			else   //不需要淡出的情况，直接隐藏当前UI并显示弹出的UI
 			{
 				Hide(current_info);
-				// Show with null only clears the lock; unlike the fade path the lobby is not
-				// reopened here.
+				// Show with null only clears the lock; as on the fade path the lobby is then
+				// reopened.
 				Show(ui, true, obj);
 				_is_fade_animation = false;
 				if (current_ui_base != null)
 				{
 					current_ui_base.OnBack();  //通知UI返回
+				}
+				if (ui == null)
+				{
+					ScriptSystem.ShowUILobby();
 				}
 			}
 			return ui;//返回被弹出的UI

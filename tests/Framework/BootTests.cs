@@ -48,6 +48,10 @@ namespace Tests
             Assert.Equal(frames + 1, (long)Lua("timer.frames"));
             Assert.True((double)Lua("timer.time") >= 0.25);
 
+            enter.gameObject.SendMessage("OnApplicationPause", true);    // to the background and back: the game runs on
+            enter.gameObject.SendMessage("OnApplicationPause", false);
+            Assert.Equal(false, Lua("Cs2Lua.Dalvivik.ScriptMain.quit"));
+
             Application.Quit();   // OnApplicationQuit: ScriptSystem.OnQuit reaches ScriptMain.OnQuit
             Assert.Equal(true, Lua("Cs2Lua.Dalvivik.ScriptMain.quit"));
             Object.DestroyImmediate(enter.gameObject);

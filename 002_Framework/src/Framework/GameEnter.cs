@@ -165,17 +165,6 @@ namespace Framework
 
         void OnApplicationPause(bool pause)
         {
-            try
-            {
-                // Quit handling runs on both pause and resume; the empty finally does not catch
-                // exceptions.
-                ScriptSystem.OnQuit();
-            }
-            finally
-            {
-                
-            }
-
             // android 
             if (NetworkClientProcess.Instance.DeviceHomeAction != null)
             {

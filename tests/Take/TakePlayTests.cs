@@ -164,4 +164,27 @@ public class TakePlayTests : TakeKit
         Assert.False(Timekeeper.instance.HasTakeClock(early));
         Assert.Empty(Errors);
     }
+
+    [Fact]
+    public void Manager_TakePlayedAgainDropsItsOldSuccessor_RotationsBlendTheShortWay()
+    {
+        var actor = NewActor("take_list");
+        Script(actor);
+        var manager = actor.ActorTakePlayManager;
+        var first = Play(actor, Take(1f, 10));
+        var second = Play(actor, Take(1f, 10), TakeType.Show);
+        Assert.Same(first, second.Next);
+        manager.RemoveTake(second);
+        manager.RemoveTake(first);
+        Assert.True(manager.PlayTake(second));
+        Assert.False(manager.Exist(first));
+
+        // Half of 200° about Y blended with the actor's 0° is 280°, not 100° the long way round.
+        second.ActorMoveInfo.Valid = true;
+        second.ActorMoveInfo.Weight = 0.5f;
+        second.ActorMoveInfo.MoveInfo.Rotation = Quaternion.Euler(0, 200, 0);
+        EngineLoop.RunFrames(1, 0.05f);
+        Assert.True(Quaternion.Angle(Quaternion.Euler(0, 280, 0), actor.transform.rotation) < 0.1f);
+        Assert.Empty(Errors);
+    }
 }

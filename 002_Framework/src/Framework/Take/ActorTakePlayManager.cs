@@ -185,7 +185,7 @@ namespace Framework.Take
                 {
                     var weight = Mathf.Min(total, take_play.ActorMoveInfo.Weight);
                     pos += take_play.ActorMoveInfo.MoveInfo.Position * weight;
-                    rot += take_play.ActorMoveInfo.MoveInfo.Rotation.QuaternionToVector4() * weight;
+                    rot += _SameHemisphere(rot, take_play.ActorMoveInfo.MoveInfo.Rotation.QuaternionToVector4()) * weight;
                     total -= weight;
                     total = Mathf.Max(0, total);
                 }
@@ -194,12 +194,21 @@ namespace Framework.Take
             }
             // Leftover weight keeps the current transform, so with no valid take nothing moves.
             pos += _take_actor.GameObject.transform.position * total;
-            rot += _take_actor.GameObject.transform.rotation.QuaternionToVector4() * total;
+            rot += _SameHemisphere(rot, _take_actor.GameObject.transform.rotation.QuaternionToVector4()) * total;
             // A weighted sum of rotations is generally not unit length. Normalizing makes it a
             // usable rotation.
             rot = rot.normalized;
             _take_actor.GameObject.transform.position = pos;
             _take_actor.GameObject.transform.rotation = rot.Vector4ToQuaternion();
+        }
+
+        /// <summary>
+        /// q and -q are the same rotation. The one on the side of the sum so far is added, so the
+        /// two do not cancel.
+        /// </summary>
+        static Vector4 _SameHemisphere(Vector4 sum, Vector4 rotation)
+        {
+            return Vector4.Dot(sum, rotation) < 0 ? -rotation : rotation;
         }
         bool _InsertTake(TakePlay take_play)
         {
@@ -215,10 +224,9 @@ namespace Framework.Take
             // becomes the new head. Any other take is refused.
             if (_root == null || take_play.TakePriority <= _root.TakePriority)
             {
-                if (_root != null)
-                {
-                    take_play.Next = _root;
-                }
+                // Next is set even when the list is empty, so a take played again drops the
+                // successor it had before.
+                take_play.Next = _root;
                 _root = take_play;
                 return true;
             }

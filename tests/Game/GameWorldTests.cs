@@ -67,6 +67,9 @@ namespace Tests
             var map = new StrategyMap(new[] { 0, 1, 0, 1, 3, 1, 0, 1, 2 }, 3, 3);
             Assert.Equal(4, map.CenterIndex);
             Assert.Equal(StrategyBlockFlag.Hide, map.GatBlockFlag(0));
+
+            // A Windows file path gives the same asset path as a forward-slash one.
+            Assert.Equal("Assets/Asset/Map/a.prefab", BigWorldHelper.FilePathToAssetPath(@"D:\Client\Assets\Asset\Map\a.prefab"));
         }
 
         [Fact]

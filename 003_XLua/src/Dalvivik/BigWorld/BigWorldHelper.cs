@@ -108,11 +108,11 @@ namespace Dalvivik.BigWorld
 
         public static string FilePathToAssetPath(string path)
         {
-            // The path must contain "Assets/" with a forward slash, because the search runs before
-            // backslashes are replaced; otherwise Substring throws.
+            // Backslashes are replaced first, so a Windows path finds "Assets/" too. A path
+            // without it still makes Substring throw.
+            path = path.Replace("\\", "/");
             var resource_path_index = path.IndexOf("Assets/");
             path = path.Substring(resource_path_index);
-            path = path.Replace("\\", "/");
             return path;
         }
 

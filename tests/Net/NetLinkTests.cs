@@ -59,6 +59,7 @@ namespace Tests
 
             Assert.True(NetServer.EndConnect());
             Assert.False(GlobalClient.NetworkClient.IsConnected());
+            Assert.Equal(DisconnectStatus.SocketClose, GlobalClient.NetworkClient.GetConnectStatue());
         }
 
         [Fact]

@@ -151,6 +151,9 @@ namespace Framework
         /// </summary>
         public DisconnectStatus GetConnectStatue()
         {
+            // With no connection the socket counts as closed.
+            if (_net_client_tcp == null)
+                return DisconnectStatus.SocketClose;
             return _net_client_tcp.CheckConnection();
         }
 

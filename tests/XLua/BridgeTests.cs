@@ -1,3 +1,5 @@
+using System.Net;
+using System.Net.Sockets;
 using Framework;
 using Xunit;
 
@@ -25,6 +27,23 @@ namespace Tests
             XLua.LuaEngine.DoString("Cs2Lua = Cs2Lua or {} Cs2Lua.BridgeProbe = { Twice = function(v) return v * 2 end }");
             Assert.Equal(42, ScriptSystem.FindMethod("BridgeProbe", "Twice").Invoke(null, typeof(int), 21));
             Assert.Null(ScriptSystem.FindMethod("NoSuchTable", "Twice"));
+        }
+
+        [Fact]
+        public void ProfilerServer_CloseFreesItsPort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var closed = false;
+            var server = new XLua.ProfilerSerializa();
+            server.Initialization(null, port, true, () => closed = true);
+            server.Close();
+            Assert.True(closed);
+            var again = new TcpListener(IPAddress.Any, port);
+            again.Start();   // throws while the closed server still listens
+            again.Stop();
         }
     }
 }

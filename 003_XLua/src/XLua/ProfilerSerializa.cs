@@ -368,8 +368,9 @@ namespace XLua
                 Thread th = new Thread(_ListenClientConnect)
                 { IsBackground = true };
                 th.Start(listen);
-                // The callback runs when this side is closed, not when a client connects.
-                _close_back = callback;
+                // Closing this side stops the listener, then runs the callback. The callback does
+                // not run when a client connects.
+                _close_back = () => { listen.Stop(); if (callback != null) callback(); };
                 return th;
             }
             else
@@ -399,7 +400,16 @@ namespace XLua
                 // routed to Serialization.
                 while(true)
                 {
-                    TcpClient client = listen.AcceptTcpClient();
+                    TcpClient client;
+                    try
+                    {
+                        client = listen.AcceptTcpClient();
+                    }
+                    catch (Exception)
+                    {
+                        // Close stopped the listener, while or before it waited.
+                        break;
+                    }
                     Initialization(client.GetStream());
                     LuaProfiler.AddFrameData = Serialization;
                 }

@@ -120,9 +120,9 @@ namespace Framework
                   if (_vert_count > 0)
                   {
                         // Pictures are only built in the path without offset. When the pivot point
-                        // falls between pixels, every glyph is drawn as plain text with the
-                        // rounding offset applied.
-                        if (is_exit_off)
+                        // falls between pixels, text without pictures is drawn with the rounding
+                        // offset applied; text with pictures still takes the picture path.
+                        if (is_exit_off && _text_image_info.Count == 0)
                         {
                               _AddFillWithOffset(to_fill);
                         }

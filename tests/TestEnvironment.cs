@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -37,6 +39,16 @@ namespace Tests
             // LuaEngine fixes its script search roots from Application.dataPath once: fix them here,
             // before any test points the data path elsewhere for a while.
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(XLua.LuaEngine).TypeHandle);
+        }
+
+        /// <summary>A 127.0.0.1 port that was free a moment ago, for a server that takes its port as a number.</summary>
+        public static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
         }
     }
 }

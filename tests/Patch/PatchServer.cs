@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using Framework;
 using ICSharpCode.SharpZipLib.Zip;
 using UnityEngine;
@@ -20,10 +19,7 @@ namespace Tests
 
         public PatchServer(Func<HttpListenerRequest, (int status, byte[] body)> handler)
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            var port = TestEnvironment.FreePort();
             _handler = handler;
             _listener.Prefixes.Add(Url = "http://127.0.0.1:" + port + "/");
             _listener.Start();

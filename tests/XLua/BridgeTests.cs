@@ -32,10 +32,7 @@ namespace Tests
         [Fact]
         public void ProfilerServer_CloseFreesItsPort()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            var port = TestEnvironment.FreePort();
             var closed = false;
             var server = new XLua.ProfilerSerializa();
             server.Initialization(null, port, true, () => closed = true);
